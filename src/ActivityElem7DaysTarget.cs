@@ -1,0 +1,205 @@
+using Net;
+using Protocols;
+using StaticData;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One row of the seven-day goal list: title, description, status text, a claim button and a pooled
+/// strip of reward icons.
+/// </summary>
+public class ActivityElem7DaysTarget : MonoBehaviour
+{
+    #region Inspector
+    [SerializeField]
+    private Text m_Title;
+    [SerializeField]
+    private Text m_Description;
+    [SerializeField]
+    private Text m_Status;
+    [SerializeField]
+    private GameObject m_RewardItemPrefab;
+    [SerializeField]
+    private RectTransform m_ItemContainer;
+    [SerializeField]
+    private Button m_ReceiveBtn;
+    [SerializeField]
+    private Text m_ReceiveBtnTxt; 
+
+    #endregion
+
+    private List<GameItemBase> m_UpgradeRewards;
+    private readonly List<ActivityRewardItem> m_VipRewardItems = new List<ActivityRewardItem>();
+    #region property
+
+    public SevenDayTargetConf SevenDayTargetConf { get; private set; }
+
+    public ACTIVITY_TARGET_STATUS_TYPE CurType { get; set; }
+    #endregion
+
+    public Button GetReceiveBtn()
+    {
+        return this.m_ReceiveBtn;
+    }
+
+    public RectTransform GetDesc()
+    {
+        return this.m_Description.gameObject.GetComponent<RectTransform>();
+    }
+    public void OnClickReceiveBtn()
+    {
+       // Sends the claim for this goal and blocks input until the seven-day target state notice
+       // arrives, so the button state is refreshed by that notice rather than here.
+       Protocols.PlayerActivityClaimRewardReq req = new Protocols.PlayerActivityClaimRewardReq();
+        req.activityId = SevenDayTargetConf.ActivityId;
+        req.targetId = SevenDayTargetConf.Id;
+        ClientNet.SendMessage(req);
+        CommonUI.Instance.NetWaitControl.StartWaiting(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF);
+    }
+
+    /// <summary>
+    /// Only COMPLETED enables the button; every other status shows a disabled button, and only
+    /// CLAIMED changes its caption.
+    /// </summary>
+    public void RefreshUI(ACTIVITY_TARGET_STATUS_TYPE type)
+    {
+        CurType = type;
+        switch (type)
+        {
+            case ACTIVITY_TARGET_STATUS_TYPE.UNOPENED:
+                m_ReceiveBtn.interactable = false;
+                m_Status.text = SystemTips.GetTipsContent("All_NotOpen");
+                m_ReceiveBtnTxt.text = SystemTips.GetTipsContent("All_Get");
+                break;
+            case ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED:
+                m_ReceiveBtn.interactable = false;
+                m_Status.text = SystemTips.GetTipsContent("All_NotComplete");
+                m_ReceiveBtnTxt.text = SystemTips.GetTipsContent("All_Get");
+                break;
+            case ACTIVITY_TARGET_STATUS_TYPE.COMPLETED:
+                m_ReceiveBtn.interactable = true;
+                m_Status.text = SystemTips.GetTipsContent("All_Complete");
+                m_ReceiveBtnTxt.text = SystemTips.GetTipsContent("All_Get");
+
+                break;
+            case ACTIVITY_TARGET_STATUS_TYPE.CLAIMED:
+                m_ReceiveBtn.interactable = false;
+                m_Status.text = SystemTips.GetTipsContent("All_HaveGet");
+                m_ReceiveBtnTxt.text = SystemTips.GetTipsContent("All_HaveGet");
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Must run before OnClickReceiveBtn, which reads SevenDayTargetConf to build the claim
+    /// request.
+    /// </summary>
+    public void RefreshUI(SevenDayTargetConf data)
+    {
+        this.SevenDayTargetConf = data;
+        this.m_Title.text = data.TargetTitle;
+        this.m_Description.text = data.TargetDescription;
+       
+        // Item rewards are picked by the main player's sex; resources are the same for both, so
+        // the same list is passed twice.
+        m_UpgradeRewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+
+        if(data.RewardResource != null)
+        {
+            m_UpgradeRewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
+        }
+     
+        CheckCreateUpgradeRewardItem();
+    }
+
+    /// <summary>
+    /// Pools reward views: existing ones are reused, extras are hidden, and only the shortfall is
+    /// instantiated. With 5 views and 3 rewards, views 3 and 4 are hidden; with 2 views and 4
+    /// rewards, 2 new ones are created.
+    /// </summary>
+    private void CheckCreateUpgradeRewardItem()
+    {
+        if (m_VipRewardItems.Count > m_UpgradeRewards.Count)
+        {
+            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            {
+                m_VipRewardItems[i].gameObject.SetActive(true);
+            }
+            for (int i = m_UpgradeRewards.Count; i < m_VipRewardItems.Count; i++)
+            {
+                m_VipRewardItems[i].gameObject.SetActive(false);
+            }
+        }
+        else
+        {
+            int vipRewardCounter = m_VipRewardItems.Count;
+            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            {
+                if (i < vipRewardCounter)
+                {
+                    m_VipRewardItems[i].gameObject.SetActive(true);
+                    continue;
+                }
+                GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject) as GameObject;
+                m_VipRewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
+            }
+        }
+        // Active views line up one to one with m_UpgradeRewards by index, because the loops above
+        // activate exactly the first m_UpgradeRewards.Count views.
+        for (int i = 0; i < m_VipRewardItems.Count; i++)
+        {
+            if (this.m_VipRewardItems[i].gameObject.activeSelf)
+            {
+                var item = m_VipRewardItems[i];
+                var rectTrans = item.gameObject.transform;
+                // New instances are parented here, and reused ones are parented again, so position
+                // and scale are reset every refresh.
+                rectTrans.SetParent(m_ItemContainer);
+                rectTrans.localPosition = Vector3.zero;
+                rectTrans.localScale = Vector3.one;
+                CommonItemInfo itemInfo = new CommonItemInfo();
+                if (m_UpgradeRewards[i].GetType() == typeof(GameNormalItem))
+                {
+                    itemInfo.ItemId = (m_UpgradeRewards[i] as GameNormalItem).itemId;
+                    itemInfo.Count = (m_UpgradeRewards[i] as GameNormalItem).quantity;
+                    itemInfo.LeftTime = (m_UpgradeRewards[i] as GameNormalItem).duration;
+                }
+                else
+                    if (m_UpgradeRewards[i].GetType() == typeof(GameResourceItem))
+                    {
+                        itemInfo.ItemId = (m_UpgradeRewards[i] as GameResourceItem).ItemId;
+                        itemInfo.Count = (m_UpgradeRewards[i] as GameResourceItem).amount;
+                    }
+
+                // Only VItem and Resource rewards are passed to the view; a reward of any other
+                // catalog leaves its view active but not re-initialised.
+                if (m_UpgradeRewards[i].catalog == EItemCatalogues.VItem)
+                {
+                    var vip = (GameNormalItem)m_UpgradeRewards[i];
+                    item.InitItem(new CommonItemInfo
+                    {
+                        ItemId = vip.ItemId,
+                        Count = vip.ItemCount,
+                        LeftTime = vip.ItemDuration
+                    }, false);
+                    item.SetViewVisible(true);
+                }
+                else if (m_UpgradeRewards[i].catalog == EItemCatalogues.Resource)
+                {
+                    var vip = (GameResourceItem)m_UpgradeRewards[i];
+                    item.InitItem(new CommonItemInfo
+                    {
+                        ItemId = vip.ItemId,
+                        Count = vip.ItemCount,
+                        LeftTime = vip.ItemDuration
+                    }, false);
+                    item.SetViewVisible(true);
+                }
+
+        
+            }
+        }
+    }
+}
