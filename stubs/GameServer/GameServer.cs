@@ -51,23 +51,12 @@ public class GameServer
         new Thread(Accept) { IsBackground = true }.Start();
     }
 
-    public void Stop()
-    {
-        m_Listener.Stop();
-    }
-
     void Accept()
     {
-        try
+        while (true)
         {
-            while (true)
-            {
-                TcpClient client = m_Listener.AcceptTcpClient();
-                new Thread(() => Serve(client)) { IsBackground = true }.Start();
-            }
-        }
-        catch (SocketException)
-        {
+            TcpClient client = m_Listener.AcceptTcpClient();
+            new Thread(() => Serve(client)) { IsBackground = true }.Start();
         }
     }
 
