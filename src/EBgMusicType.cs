@@ -1,0 +1,5 @@
+public enum EBgMusicType
+{
+    None,
+    World,
+}

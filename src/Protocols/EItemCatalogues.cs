@@ -1,0 +1,10 @@
+namespace Protocols
+{
+    public enum EItemCatalogues : byte
+    {
+        Normal,
+        VItem,
+        Equip,
+        Resource,
+    }
+}
