@@ -1,0 +1,11 @@
+public enum EPlayerLocation
+{
+    None,
+    WORLD,
+    Lobby,
+    Scene,
+    GBSCENE,
+    DANCEWAITROOM,
+    DANCESCENE,
+    WEDDINGSCENE,
+}

@@ -1,0 +1,11 @@
+namespace Protocols
+{
+    public enum EBloodType
+    {
+        None,
+        A,
+        B,
+        AB,
+        O,
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace StaticData
+{
+    [ProtoContract]
+    public class SevenDayCrazyGoods
+    {
+        [ProtoMember(1)]
+        public readonly int Id;
+    }
+}

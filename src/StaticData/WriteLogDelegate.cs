@@ -1,0 +1,4 @@
+namespace StaticData
+{
+    public delegate void WriteLogDelegate(string format, params object[] args);
+}
