@@ -1,0 +1,6 @@
+/// <summary>
+/// Item record shown in item lists and tips boxes; the issues that show items add its fields.
+/// </summary>
+public class CommonItemInfo
+{
+}
