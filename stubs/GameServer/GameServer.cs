@@ -2,6 +2,8 @@
 // answers from a JSON script; it computes nothing.
 // Script: { "push": [replies sent on connect], "answers": { "RequestClass": [replies] } },
 // a reply being { "message": "BodyClass", "fields": { field: value, ... } } (enums by name).
+// Several scripts may be given: their pushes add up, and a later script's answers to a request replace
+// an earlier one's. A reply typed on the server's standard input is pushed to every client.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +24,9 @@ public class GameServer
 
     readonly Action<string> m_Log;
     TcpListener m_Listener;
-    JsonElement m_Script;
+    readonly List<JsonElement> m_Push = new List<JsonElement>();
+    readonly Dictionary<string, JsonElement> m_Answers = new Dictionary<string, JsonElement>();
+    readonly List<Stream> m_Clients = new List<Stream>();
 
     public int Port { get; private set; }
 
@@ -34,17 +38,32 @@ public class GameServer
     public static void Main(string[] args)
     {
         GameServer server = new GameServer(Console.WriteLine);
-        server.Start(int.Parse(args[0]), args[1]);
+        server.Start(int.Parse(args[0]), args[1..]);
         Console.WriteLine("GameServer listening on 127.0.0.1:" + server.Port);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (line.Trim().Length > 0)
+                server.Push(line);
+        }
         Thread.Sleep(Timeout.Infinite);
     }
 
     /// <summary>
     /// Port 0 takes a free port, given then by Port.
     /// </summary>
-    public void Start(int port, string scriptPath)
+    public void Start(int port, params string[] scriptPaths)
     {
-        m_Script = JsonDocument.Parse(File.ReadAllText(scriptPath), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).RootElement;
+        foreach (string path in scriptPaths)
+        {
+            JsonElement script = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).RootElement;
+            JsonElement part;
+            if (script.TryGetProperty("push", out part))
+                m_Push.AddRange(part.EnumerateArray());
+            if (script.TryGetProperty("answers", out part))
+                foreach (JsonProperty answer in part.EnumerateObject())
+                    m_Answers[answer.Name] = answer.Value;
+        }
         m_Listener = new TcpListener(IPAddress.Loopback, port);
         m_Listener.Start();
         Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
@@ -65,35 +84,50 @@ public class GameServer
         NetworkStream stream = client.GetStream();
         try
         {
-            JsonElement replies;
-            if (m_Script.TryGetProperty("push", out replies))
-                Send(stream, replies);
+            lock (m_Clients)
+            {
+                m_Clients.Add(stream);
+                foreach (JsonElement reply in m_Push)
+                    Send(stream, reply);
+            }
             while (true)
             {
                 Protocol protocol = ProtoTable.ReadFrame(stream);
                 string name = protocol.GetBody() == null ? "unknown ID " + protocol.GetID() : protocol.GetBody().GetType().Name;
                 m_Log("GameServer received " + name);
-                JsonElement answers;
-                if (m_Script.TryGetProperty("answers", out answers) && answers.TryGetProperty(name, out replies))
-                    Send(stream, replies);
+                JsonElement replies;
+                if (m_Answers.TryGetValue(name, out replies))
+                    lock (m_Clients)
+                        foreach (JsonElement reply in replies.EnumerateArray())
+                            Send(stream, reply);
             }
         }
         catch (IOException)
         {
         }
+        lock (m_Clients)
+            m_Clients.Remove(stream);
         client.Close();
     }
 
-    void Send(Stream stream, JsonElement replies)
+    /// <summary>
+    /// Sends one reply, given as its JSON text, to every connected client.
+    /// </summary>
+    public void Push(string replyJson)
     {
-        foreach (JsonElement reply in replies.EnumerateArray())
-        {
-            Type type = typeof(ProtoBody).Assembly.GetType("Protocols." + reply.GetProperty("message").GetString());
-            JsonElement fields;
-            ProtoBody body = reply.TryGetProperty("fields", out fields)
-                ? (ProtoBody)fields.Deserialize(type, s_Options)
-                : (ProtoBody)Activator.CreateInstance(type);
-            ProtoTable.WriteFrame(stream, body);
-        }
+        JsonElement reply = JsonDocument.Parse(replyJson).RootElement;
+        lock (m_Clients)
+            foreach (Stream stream in m_Clients)
+                Send(stream, reply);
+    }
+
+    void Send(Stream stream, JsonElement reply)
+    {
+        Type type = typeof(ProtoBody).Assembly.GetType("Protocols." + reply.GetProperty("message").GetString());
+        JsonElement fields;
+        ProtoBody body = reply.TryGetProperty("fields", out fields)
+            ? (ProtoBody)fields.Deserialize(type, s_Options)
+            : (ProtoBody)Activator.CreateInstance(type);
+        ProtoTable.WriteFrame(stream, body);
     }
 }
