@@ -7,5 +7,11 @@ namespace StaticData
     {
         [ProtoMember(1)]
         public readonly int Id;
+        [ProtoMember(2)]
+        public readonly int Type;
+        [ProtoMember(3)]
+        public readonly string ModuleName;
+        [ProtoMember(4)]
+        public readonly string EffectInfo;
     }
 }

@@ -140,7 +140,7 @@ namespace UnityEngine
         public AssetBundle assetBundle { get; private set; }
     }
 
-    /// <summary>A bundle loads when its file exists; its assets are blank placeholders.</summary>
+    /// <summary>A bundle loads when its file exists; its assets are blank placeholders (a ".ani" bundle's main asset is a clip).</summary>
     public sealed class AssetBundle : Object
     {
         public Object mainAsset { get; internal set; }
@@ -148,7 +148,8 @@ namespace UnityEngine
         private static AssetBundle FromPath(string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return null;
-            return new AssetBundle { name = Path.GetFileName(path), mainAsset = new GameObject(Path.GetFileNameWithoutExtension(path), true) };
+            string n = Path.GetFileNameWithoutExtension(path);
+            return new AssetBundle { name = Path.GetFileName(path), mainAsset = path.EndsWith(".ani") ? new AnimationClip { name = n } : new GameObject(n, true) };
         }
 
         public static AssetBundle LoadFromFile(string path) { return FromPath(path); }

@@ -80,6 +80,7 @@ namespace UnityEngine
         public Material[] materials { get { return new[] { material }; } set { if (value != null && value.Length > 0) material = value[0]; } }
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public int sortingOrder { get; set; }
+        public bool useLightProbes { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Movement component that PlayerAni.AddMovingScript puts on a player.
+/// </summary>
+public class PlayerMovementMotor : MonoBehaviour
+{
+}
