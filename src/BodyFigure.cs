@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// One body part of an item type, built from the item's dress bundle. LoadFigure picks the kind of
-/// part by type; other types (the halo) only clone their parts.
+/// part by type; other types (the halo) load their bundle but build nothing.
 /// </summary>
 public class BodyFigure
 {
@@ -49,7 +49,11 @@ public class BodyFigure
 
     public virtual void CreateFigure(EGameLayer eBodyLayer, bool bUseLightProb)
     {
-        m_BodyNodes = m_BodyLoader.CloneAccessory();
+        // A halo shows only its effects, so only the part kinds are cloned.
+        if (GetType() != typeof(BodyFigure))
+        {
+            m_BodyNodes = m_BodyLoader.CloneAccessory();
+        }
         m_bHasCreated = true;
         ChangeLayer(eBodyLayer);
         ChangeLight(bUseLightProb);
