@@ -21,7 +21,7 @@ namespace UnityEngine
     {
         internal readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
         /// <summary>A blank clip lasts one second.</summary>
-        public float length { get; internal set; } = 1f;
+        public float length { get { return 1f; } }
         public WrapMode wrapMode { get; set; }
         public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
     }
@@ -37,7 +37,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public bool enabled { get; set; }
-        public float length { get { return clip.length; } }
 
         internal bool Loops { get { WrapMode m = wrapMode == WrapMode.Default ? clip.wrapMode : wrapMode; return m == WrapMode.Loop || m == WrapMode.PingPong || m == WrapMode.ClampForever; } }
     }
@@ -52,8 +51,6 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
 
-        public bool isPlaying { get { Sync(); return m_States.Exists(s => s.enabled); } }
-
         /// <summary>Advances the playing states to the clock: a clip that does not loop stops at its end, then the queue moves.</summary>
         private void Sync()
         {
@@ -63,7 +60,7 @@ namespace UnityEngine
             {
                 if (!s.enabled) continue;
                 s.time += dt * s.speed;
-                if (!s.Loops && s.time >= s.length) { s.enabled = false; s.time = 0; }
+                if (!s.Loops && s.time >= s.clip.length) { s.enabled = false; s.time = 0; }
             }
             while (m_Queue.Count > 0 && !m_States.Exists(s => s.enabled))
             {

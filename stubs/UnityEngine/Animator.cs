@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public bool GetBool(string name) { return m_Params.TryGetValue(name, out object v) && v is bool b && b; }
         public void SetBool(string name, bool value) { m_Params[name] = value; }
-        public int GetInteger(string name) { return m_Params.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetInteger(string name, int value) { m_Params[name] = value; }
         public void SetTrigger(string name) { m_Params[name] = true; }
         public float GetLayerWeight(int layer) { return m_Weights.TryGetValue(layer, out float w) ? w : layer == 0 ? 1f : 0f; }
