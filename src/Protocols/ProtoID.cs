@@ -72,5 +72,7 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 21: quest guides
+        CMD_QUEST_LIST_NTF,
     }
 }

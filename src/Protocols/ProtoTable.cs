@@ -17,6 +17,7 @@ namespace Protocols
             { ProtoID.CMD_GATE_CLIENT_HEART_NTF, typeof(GateClientHeartNtf) },
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
+            { ProtoID.CMD_QUEST_LIST_NTF, typeof(QuestListNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Protocols;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class GuideTests
+{
+    private static GuideText NewGuideText(int fontSize)
+    {
+        GuideText guide = new GameObject("Guide", typeof(RectTransform)).AddComponent<GuideText>();
+        guide.transform.Find("m_Text").GetComponent<Text>().fontSize = fontSize;
+        return guide;
+    }
+
+    [Fact]
+    public void LoginScriptSignInQuestGetsItsGuideAndBubble()
+    {
+        using (TempAppDir dir = new TempAppDir())
+        {
+            File.WriteAllText(dir.PathOf("systemtip.txt"), "Guide_ToSignIt=Sign in today\n");
+            SystemTipsMgr.LoadSysTip();
+            GameServer server = new GameServer(line => { });
+            server.Start(0, Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GameServer/guide.json"));
+            ClientNet.ConnectServer("127.0.0.1", server.Port);
+            Protocol protocol = null;
+            for (int i = 0; i < 500 && (protocol == null || protocol.GetID() != (ushort)ProtoID.CMD_QUEST_LIST_NTF); i++, Thread.Sleep(10))
+                protocol = ClientNet.GetMessage();
+            ClientNet.DisconnectServer();
+            NetMsgDispatcher.DispatchNetMsg(protocol);
+        }
+        int runs = 0;
+        GuideData.Instance.RegisterResponse(EGuideStep.Quest_ClickTaskMenu, () => runs++);
+        GuideData.Instance.RegisterResponse(EGuideStep.SignIn_EncourageTip, () => runs += 10);
+        GuideData.Instance.Trigger(EGuideStep.Quest_TaskTitle);
+        GuideData.Instance.Trigger(EGuideStep.Quest_ClickTaskMenu);
+        GuideData.Instance.Trigger(EGuideStep.SignIn_EncourageTip);
+        string desc = new GuideProc_SignIn(QuestLogic.Instance.GetQuestInfoBodyByTemplateId(203)).TaskDesc;
+        GuideData.Instance.ClearData();
+        LogicManager.logicmanager.OnPlayerLogout();
+
+        Assert.Equal(11, runs);
+        Assert.Equal("Sign in today", desc);
+        GuideText guide = NewGuideText(25);
+        guide.SetText(desc);
+        Assert.Equal(new Vector2(200, 70), guide.Size);
+        Assert.Equal(guide.Size, guide.GetComponent<RectTransform>().sizeDelta);
+        UnityEngine.Object.Destroy(guide.gameObject);
+    }
+
+    [Theory]
+    [InlineData(typeof(GuideProc_SetRoom), EGuideStep.MatchTeach_ClickTeachBtn, EGuideStep.SetWaitRoom_EndClick, EGuideStep.SetWaitRoom_ClickStart)]
+    [InlineData(typeof(GuideProc_ShoppingMall), EGuideStep.SetWaitRoom_EndClick, EGuideStep.Mall_EndGuide, EGuideStep.Mall_ClickMall)]
+    [InlineData(typeof(GuideProc_SignIn), EGuideStep.Mall_EndGuide, EGuideStep.SignIn_EncourageTip, EGuideStep.SignIn_ClickSignInIcon)]
+    public void ProcessClaimsItsRangesAndRespondsInOrder(Type type, EGuideStep before, EGuideStep last, EGuideStep listener)
+    {
+        QuestInfoBody quest = new QuestInfoBody();
+        GuideProcBase proc = (GuideProcBase)Activator.CreateInstance(type, quest);
+        Assert.False(proc.IsValid(before) || proc.IsValid(last + 1) || proc.IsValid(EGuideStep.Quest_TaskTitle - 1));
+        Assert.True(proc.IsValid(EGuideStep.Quest_TaskTitle) && proc.IsValid(EGuideStep.Quest_CompleteTask) && proc.IsValid(before + 1) && proc.IsValid(last));
+
+        List<EGuideStep> ran = new List<EGuideStep>();
+        foreach (EGuideStep step in Enum.GetValues(typeof(EGuideStep)))
+            GuideData.Instance.RegisterResponse(step, () => ran.Add(GuideData.Instance.CurrentStep));
+        proc.Trigger(EGuideStep.Quest_TaskTitle);
+        proc.Trigger(listener);
+        proc.Trigger(EGuideStep.Quest_ClickTaskMenu);
+        proc.NextStep = listener;
+        proc.Trigger(listener);
+        proc.Trigger(last);
+        quest.Status = (int)QuestStatus.QUEST_STATUS_COMPLETE;
+        proc.Trigger(last);
+        proc.Trigger(EGuideStep.SignIn_SignInClose);
+        GuideData.Instance.ClearData();
+
+        List<EGuideStep> expected = new List<EGuideStep> { EGuideStep.Quest_ClickTaskMenu, listener, last };
+        if (type == typeof(GuideProc_SignIn))
+            expected.Add(EGuideStep.SignIn_SignInClose);
+        Assert.Equal(expected, ran);
+    }
+
+    [Fact]
+    public void WideBubbleKeepsHalfItsWidthInsideTheScreenMarkers()
+    {
+        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        FieldInfo mainGame = typeof(GameMain).GetField("s_MainGame", BindingFlags.Static | BindingFlags.NonPublic);
+        mainGame.SetValue(null, main);
+        GuideText guide = NewGuideText(25);
+        try
+        {
+            guide.SetText(new string('x', 15));
+            Assert.Equal(new Vector2(240, 70), guide.Size);
+
+            main.m_TLRecttPoint.position = new Vector3(-100, 300, 0);
+            main.m_BRRecttPoint.position = new Vector3(500, -300, 0);
+            guide.AdjustPosition();
+            Assert.Equal(new Vector3(20, 0, 0), guide.transform.Find("m_Bg").GetComponent<RectTransform>().anchoredPosition3D);
+
+            main.m_TLRecttPoint.position = new Vector3(-500, 300, 0);
+            main.m_BRRecttPoint.position = new Vector3(100, -300, 0);
+            guide.AdjustPosition();
+            Assert.Equal(new Vector3(-20, 0, 0), guide.transform.Find("m_Bg").GetComponent<RectTransform>().anchoredPosition3D);
+        }
+        finally
+        {
+            mainGame.SetValue(null, null);
+            UnityEngine.Object.Destroy(main.gameObject);
+            UnityEngine.Object.Destroy(guide.gameObject);
+        }
+    }
+}
