@@ -24,6 +24,7 @@ public class LogicManager
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
         QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
     };
 
     public void OnPlayerLogout()

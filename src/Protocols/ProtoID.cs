@@ -74,5 +74,8 @@ namespace Protocols
         CMD_SYNTHRSIZE_JEWEL_RSP,
         // issue 21: quest guides
         CMD_QUEST_LIST_NTF,
+        // issue 22: wait-room teams
+        CMD_DANCESCENE_TeamOperationReq,
+        CMD_DANCESCENE_WaitRoomStateNtf,
     }
 }

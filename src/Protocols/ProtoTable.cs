@@ -18,6 +18,9 @@ namespace Protocols
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
             { ProtoID.CMD_QUEST_LIST_NTF, typeof(QuestListNtf) },
+            { ProtoID.CMD_DANCESCENE_TeamOperationReq, typeof(TeamOperationReq) },
+            { ProtoID.CMD_DANCESCENE_TeamOperationRsp, typeof(TeamOperationRsp) },
+            { ProtoID.CMD_DANCESCENE_WaitRoomStateNtf, typeof(WaitRoomStateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

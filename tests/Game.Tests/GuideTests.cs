@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,14 +24,9 @@ public class GuideTests
         {
             File.WriteAllText(dir.PathOf("systemtip.txt"), "Guide_ToSignIt=Sign in today\n");
             SystemTipsMgr.LoadSysTip();
-            GameServer server = new GameServer(line => { });
-            server.Start(0, Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GameServer/guide.json"));
-            ClientNet.ConnectServer("127.0.0.1", server.Port);
-            Protocol protocol = null;
-            for (int i = 0; i < 500 && (protocol == null || protocol.GetID() != (ushort)ProtoID.CMD_QUEST_LIST_NTF); i++, Thread.Sleep(10))
-                protocol = ClientNet.GetMessage();
-            ClientNet.DisconnectServer();
-            NetMsgDispatcher.DispatchNetMsg(protocol);
+            ScriptServer.Connect("guide.json");
+            ScriptServer.DispatchUntil((ushort)ProtoID.CMD_QUEST_LIST_NTF);
+            ScriptServer.Disconnect();
         }
         int runs = 0;
         GuideData.Instance.RegisterResponse(EGuideStep.Quest_ClickTaskMenu, () => runs++);

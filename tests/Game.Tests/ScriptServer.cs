@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Protocols;
+
+/// <summary>
+/// The stand-in server on scripts of stubs/GameServer, with ClientNet connected to it.
+/// </summary>
+public static class ScriptServer
+{
+    public static List<string> Connect(params string[] scripts)
+    {
+        List<string> log = new List<string>();
+        GameServer server = new GameServer(line => { lock (log) log.Add(line); });
+        server.Start(0, Array.ConvertAll(scripts, s => Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GameServer", s)));
+        ClientNet.ConnectServer("127.0.0.1", server.Port);
+        DispatchUntil(ProtoIDReserve.CMD_SERVER_CONNECTED);
+        return log;
+    }
+
+    /// <summary>
+    /// Dispatches what arrives, up to and including a message with this id.
+    /// </summary>
+    public static void DispatchUntil(ushort id)
+    {
+        for (int i = 0; i < 500; i++, Thread.Sleep(10))
+        {
+            Protocol protocol = ClientNet.GetMessage();
+            if (protocol == null)
+                continue;
+            NetMsgDispatcher.DispatchNetMsg(protocol);
+            if (protocol.GetID() == id)
+                return;
+        }
+        throw new TimeoutException("no message " + id);
+    }
+
+    public static void Disconnect()
+    {
+        ClientNet.DisconnectServer();
+        DispatchUntil(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
+    }
+}

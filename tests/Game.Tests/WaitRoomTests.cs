@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Protocols;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class WaitRoomTests : IDisposable
+{
+    readonly GamePlayer m_Player;
+
+    public WaitRoomTests()
+    {
+        m_Player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
+        m_Player.PlayerAttr.AttrData = new PlayerAttrData { RoleId = 1001 };
+        SetMainPlayer(m_Player);
+        LogicManager.logicmanager.ReAwake();
+    }
+
+    public void Dispose()
+    {
+        UIManager.HideUI(EWndID.UI_WaitRoom);
+        WaitRoomLogic.waitRoomlogic.ClearLogicData();
+        SetMainPlayer(null);
+        UnityEngine.Object.Destroy(m_Player.gameObject);
+        EngineLoop.RunFrame();
+    }
+
+    static void SetMainPlayer(GamePlayer player)
+    {
+        typeof(GamePlayer).GetField("s_MainPlayer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, player);
+    }
+
+    static void AssertLastTip(string key)
+    {
+        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        Assert.Equal(SystemTips.GetTipsContent(key), tips[tips.Count - 1]);
+        tips.Clear();
+    }
+
+    [Fact]
+    public void ScriptRoom_PanelChecksTheMove_JoinIsSentAndItsReplyEndsTheWait()
+    {
+        List<string> log = ScriptServer.Connect("waitroom.json");
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_DANCESCENE_WaitRoomStateNtf);
+        UIManager.ShowUISync(EWndID.UI_WaitRoom);
+        UI_WaitRoom room = (UI_WaitRoom)UIManager.uimanager.GetUIWnd(EWndID.UI_WaitRoom);
+        TeamBtnsView panel = room.GetComponentInChildren<TeamBtnsView>(true);
+        Assert.False(panel.gameObject.activeSelf);
+        room.OnClickTeamBtn();
+
+        panel.OnTeamBtnClick(1);
+        AssertLastTip("WaitRoom_TeamIsFull");
+        panel.OnTeamBtnClick(0);
+        AssertLastTip("WaitRoom_NotInTeam");
+        Assert.True(panel.gameObject.activeSelf);
+        panel.OnTeamBtnClick(2);
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.True(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_DANCESCENE_WaitRoomStateNtf);
+        Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+        room.OnClickTeamBtn();
+        panel.OnTeamBtnClick(2);
+        AssertLastTip("WaitRoom_HasBeenInTeam");
+        ScriptServer.Disconnect();
+
+        Assert.Equal(new[] { "GameServer received TeamOperationReq" }, log);
+    }
+
+    [Fact]
+    public void OnlyADancerJoins_TheRequestNamesRoleOpAndTeam()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        TeamBtnsView panel = new GameObject("Teams").AddComponent<TeamBtnsView>();
+        using (TcpClient peer = listener.AcceptTcpClient())
+        {
+            ScriptServer.DispatchUntil(ProtoIDReserve.CMD_SERVER_CONNECTED);
+            WaitRoomStateNtf ntf = new WaitRoomStateNtf { dancerMaxCount = 6, players = { new WaitRoomPlayer { roleId = 1001 } } };
+            NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)ProtoID.CMD_DANCESCENE_WaitRoomStateNtf, ntf));
+            panel.OnTeamBtnClick(1);
+            AssertLastTip("WaitRoom_YouAreNotDancer");
+            Assert.True(panel.gameObject.activeSelf);
+
+            ntf.players[0].status = EDanceScenePlayerStatus.Dancer;
+            panel.OnTeamBtnClick(1);
+            TeamOperationReq req = (TeamOperationReq)ProtoTable.ReadFrame(peer.GetStream()).GetBody();
+            Assert.Equal((1001ul, TeamOpCode.JoinTeam1, TeamId.Team1), (req.roleId, req.opCode, req.teamId));
+        }
+        ScriptServer.Disconnect();
+        listener.Stop();
+        CommonUI.Instance.NetWaitControl.StopWaiting();
+        UnityEngine.Object.Destroy(panel.gameObject);
+    }
+
+    [Fact]
+    public void TeamTypeTogglesShowTheTypeAndAClickChangesIt()
+    {
+        TeamTypeGroup group = new GameObject("TeamType").AddComponent<TeamTypeGroup>();
+        Toggle[] toggles = group.GetComponentsInChildren<Toggle>(true);
+        group.InitToggles(1);
+        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(toggles, t => t.isOn));
+        Assert.Equal(1, group.CurType);
+
+        toggles[0].isOn = true;
+        group.OnClickToggle(toggles[0]);
+        Assert.Equal(0, group.CurType);
+
+        group.InitToggles(5);
+        Assert.DoesNotContain(toggles, t => t.isOn);
+        Assert.Equal(5, group.CurType);
+        UnityEngine.Object.Destroy(group.gameObject);
+    }
+
+    [Fact]
+    public void TeamParticleColoursAllThreeSystems()
+    {
+        TeamParticle particle = new GameObject("TeamEffect").AddComponent<TeamParticle>();
+        particle.SetStartColor(new Color32(255, 0, 0, 255));
+        ParticleSystem[] systems = particle.GetComponentsInChildren<ParticleSystem>(true);
+        Assert.Equal(3, systems.Length);
+        Assert.All(systems, s => Assert.Equal(Color.red, s.startColor));
+        UnityEngine.Object.Destroy(particle.gameObject);
+    }
+}
