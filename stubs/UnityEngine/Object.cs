@@ -85,7 +85,10 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c)) found.Add(c);
                 }
             }
-            return found.ToArray();
+            // Typed as asked, as Unity's is: callers cast the result to T[].
+            Object[] result = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(result);
+            return result;
         }
     }
 
