@@ -29,6 +29,8 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private BeInvitedSceneView m_BeInvitedSceneView;
+    private ExpressLoveControl m_ExpressLoveControl;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -37,6 +39,8 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
+    public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -80,6 +84,8 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
+        m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -23,6 +23,11 @@ public static class EventManager
         s_L2UMessenger.AddListener(eventType, handler);
     }
 
+    public static void AddL2UEventListener<T1, T2, T3>(string eventType, Callback<T1, T2, T3> handler)
+    {
+        s_L2UMessenger.AddListener(eventType, handler);
+    }
+
     public static void RemoveL2UEventListener(string eventType, Callback handler)
     {
         s_L2UMessenger.RemoveListener(eventType, handler);
@@ -34,6 +39,11 @@ public static class EventManager
     }
 
     public static void RemoveL2UEventListener<T1, T2>(string eventType, Callback<T1, T2> handler)
+    {
+        s_L2UMessenger.RemoveListener(eventType, handler);
+    }
+
+    public static void RemoveL2UEventListener<T1, T2, T3>(string eventType, Callback<T1, T2, T3> handler)
     {
         s_L2UMessenger.RemoveListener(eventType, handler);
     }

@@ -15,6 +15,8 @@ public class UIManager : MonoBehaviour
     {
         { EWndID.UI_SelectServer, typeof(UI_SelectServer) },
         { EWndID.UI_Login, typeof(UI_Login) },
+        { EWndID.UI_CreateRole, typeof(UI_CreateRole) },
+        { EWndID.UI_World, typeof(UI_World) },
     };
 
     private static UIManager s_UIManager = null;

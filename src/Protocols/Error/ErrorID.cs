@@ -8,5 +8,7 @@ namespace Protocols.Error
         Success = 0,
         DramaStage_BuyThew_Exceed_Max_Times,
         CoupleDateLevelNotEnough,
+        Login_PasswordWrong,
+        Login_RoleNameUsed,
     }
 }

@@ -1,0 +1,5 @@
+public enum EPhotoSize
+{
+    Small,
+    Big,
+}

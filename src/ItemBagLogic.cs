@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Protocols;
+using StaticData;
+
+/// <summary>
+/// The player's bag; at login it keeps the default clothes of each sex that the server sent.
+/// </summary>
+public class ItemBagLogic : LogicModule
+{
+    private static ItemBagLogic s_ItemBagLogic = null;
+    public static ItemBagLogic Instance
+    {
+        get
+        {
+            if (s_ItemBagLogic == null)
+            {
+                s_ItemBagLogic = new ItemBagLogic();
+            }
+            return s_ItemBagLogic;
+        }
+    }
+
+    private Dictionary<EItemType, int> m_MaleDefaultCloth = new Dictionary<EItemType, int>();
+    private Dictionary<EItemType, int> m_FemaleDefaultCloth = new Dictionary<EItemType, int>();
+
+    public void InitDefaultEquip(Dictionary<EItemType, int> maleCloth, Dictionary<EItemType, int> femaleCloth)
+    {
+        m_MaleDefaultCloth = new Dictionary<EItemType, int>(maleCloth);
+        m_FemaleDefaultCloth = new Dictionary<EItemType, int>(femaleCloth);
+    }
+
+    public Dictionary<EItemType, int> GetAllDefaultClothEquips(ESex sex)
+    {
+        return sex == ESex.Male ? m_MaleDefaultCloth : m_FemaleDefaultCloth;
+    }
+
+    /// <summary>
+    /// 0 when the sex has no default item of that type.
+    /// </summary>
+    public int GetDefaultClothEquip(EItemType type, ESex sex)
+    {
+        int itemId;
+        GetAllDefaultClothEquips(sex).TryGetValue(type, out itemId);
+        return itemId;
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class BuffData
+    {
+        [ProtoMember(1)]
+        public int Id;
+    }
+}

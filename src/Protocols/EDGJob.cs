@@ -1,0 +1,10 @@
+namespace Protocols
+{
+    /// <summary>
+    /// A member's post in the dance group.
+    /// </summary>
+    public enum EDGJob
+    {
+        None,
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class MomoMemberStateNtf : ProtoBody
+    {
+        [ProtoMember(1)]
+        public EMomoMemberType memberType;
+    }
+}

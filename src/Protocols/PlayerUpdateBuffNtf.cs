@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class PlayerUpdateBuffNtf : ProtoBody
+    {
+        [ProtoMember(1)]
+        public BuffData buff;
+    }
+}
