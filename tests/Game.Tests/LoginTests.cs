@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using ProtoBuf;
 using Protocols;
 using Protocols.Error;
 using StaticData;
@@ -8,8 +9,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LoginTests
+public class LoginTests : IDisposable
 {
+    [ProtoContract]
+    private class LocationRow
+    {
+        [ProtoMember(1)] public int Id;
+        [ProtoMember(2)] public string Name;
+    }
+
     /// <summary>A new world with the shipped data and GameMain started on the Internal platform.</summary>
     private static TempAppDir Start()
     {
@@ -27,6 +35,12 @@ public class LoginTests
         new GameObject("GameMain").AddComponent<GameMain>().SendMessage("StartGame", "Internal");
         EngineLoop.RunFrame();
         return dir;
+    }
+
+    // GameMain would otherwise go on taking messages in later tests' frames.
+    public void Dispose()
+    {
+        EngineLoop.Reset();
     }
 
     private static void Dispatch(ProtoID id, ProtoBody body)
@@ -116,5 +130,21 @@ public class LoginTests
         Assert.False(settings.GetPlayerSettingsByType(EPlayerSettingType.AutoReady));
         settings.UpdatePlayerSettingsByType(EPlayerSettingType.BackgroundMusic, true);
         Assert.True(BgMusicManager.Instance.EnableBgMusic);
+    }
+
+    [Fact]
+    public void ExpandStaticDataNtfAddsRowsOfTheNamedTypes()
+    {
+        MemoryStream data = new MemoryStream();
+        BinaryWriter writer = new BinaryWriter(data);
+        writer.Write("LocationStaticData");
+        writer.Flush();
+        Serializer.SerializeWithLengthPrefix(data, new List<LocationRow> { new LocationRow { Id = 77, Name = "Park" } }, PrefixStyle.Base128, 1);
+        PlayerExpandStaticDataNtf ntf = new PlayerExpandStaticDataNtf { data = data.ToArray() };
+        ntf.listType.Add(typeof(LocationStaticData).FullName);
+        Dispatch(ProtoID.CMD_PLAYER_EXPAND_STATIC_DATA_NTF, ntf);
+
+        Assert.Equal("Park", LoginLogic.loginLogic.GetLocationNameById(77));
+        Assert.Equal(string.Empty, LoginLogic.loginLogic.GetLocationNameById(78));
     }
 }
