@@ -11,7 +11,7 @@ public class ServerSetting
     public static SceneSetting SceneSetting;
     public static WishSetting WishSetting;
     public static VipItemSetting VipItemSetting;
-    public static SwitchSetting SwitchSetting = new SwitchSetting();
+    public static SwitchSetting SwitchSetting;
     public static DramaSetting DramaSetting;
     public static LoverDateSetting LoverDateSetting;
     public static IndianaSetting IndianaSetting;
