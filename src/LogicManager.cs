@@ -25,6 +25,8 @@ public class LogicManager
     {
         QuestLogic.Instance,
         WaitRoomLogic.waitRoomlogic,
+        LoginLogic.loginLogic,
+        BuffLogic.Instance,
     };
 
     public void OnPlayerLogout()
