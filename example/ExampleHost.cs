@@ -4,7 +4,7 @@
 //   type PATH TEXT          an InputField's text
 //   add PATH TYPE           adds a component, as a scene that is not written would have it
 //   dump [PATH]             the active hierarchy with each Text's text
-//   frames N                runs N frames
+//   frames N                runs N frames, 30 a second
 //   quit
 // PATH is the GameObject path from a root, as GameObject.Find takes it.
 using System;
@@ -34,7 +34,7 @@ public static class ExampleHost
             switch (words[0])
             {
                 case "quit": return false;
-                case "frames": EngineLoop.RunFrames(int.Parse(words[1])); break;
+                case "frames": for (int i = int.Parse(words[1]); i > 0; i--) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep((int)(EngineLoop.FrameTime * 1000)); } break;
                 case "dump": Console.Write(Dump(words.Length > 1 ? string.Join(" ", words.Skip(1)) : null)); break;
                 case "click": Click(Find(words[1])); break;
                 case "type": Find(words[1]).GetComponent<InputField>().text = words.Length > 2 ? string.Join(" ", words.Skip(2)) : ""; break;

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LoginTests : IDisposable
+public class LoginTests
 {
     [ProtoContract]
     private class LocationRow
@@ -18,49 +18,14 @@ public class LoginTests : IDisposable
         [ProtoMember(2)] public string Name;
     }
 
-    /// <summary>A new world with the shipped data and GameMain started on the Internal platform.</summary>
-    private static TempAppDir Start()
-    {
-        EngineLoop.Reset();
-        TempAppDir dir = new TempAppDir();
-        string shipped = AppContext.BaseDirectory;
-        while (!File.Exists(shipped + "/Game.sln"))
-            shipped = Path.GetDirectoryName(shipped);
-        foreach (string file in Directory.GetFiles(shipped + "/data/StreamingAssets", "*", SearchOption.AllDirectories))
-        {
-            string to = GlobalDefine.BakDir + file.Substring(shipped.Length + "/data/StreamingAssets".Length);
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
-        new GameObject("GameMain").AddComponent<GameMain>().SendMessage("StartGame", "Internal");
-        EngineLoop.RunFrame();
-        return dir;
-    }
-
-    // GameMain would otherwise go on taking messages in later tests' frames.
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-    }
-
-    private static void Dispatch(ProtoID id, ProtoBody body)
-    {
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
-    }
-
-    private static string TextOf(string path)
-    {
-        return GameObject.Find(path).GetComponent<Text>().text;
-    }
-
     [Fact]
     public void NewAccountCreatesRoleThenRoleLoginEntersWorldWithItsAttrs()
     {
-        using (Start())
+        using (new GameHarness())
         {
             UserLoginRsp rsp = new UserLoginRsp { zoneID = 3, pictureServerHostUrl = "http://127.0.0.1:9" };
             rsp.dictFemaleDefaultCloth[EItemType.Cloth_Hair] = 20001;
-            Dispatch(ProtoID.CMD_LOGIN_USERLOGIN_RSP, rsp);
+            GameHarness.Dispatch(ProtoID.CMD_LOGIN_USERLOGIN_RSP, rsp);
             Assert.True(UIManager.uimanager.IsUIShowing(EWndID.UI_CreateRole));
             Assert.Equal(20001, ItemBagLogic.Instance.GetDefaultClothEquip(EItemType.Cloth_Hair, ESex.Female));
 
@@ -68,10 +33,10 @@ public class LoginTests : IDisposable
             ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
             ntf.attr = new PlayerAttrClientNtf { attrs = { { "Name", "Ann" }, { "Level", "7" }, { "Sex", "2" } } };
             ntf.buff = new PlayerBuffNtf { m_dictBuffs = { { 3, new BuffData { Id = 3 } } } };
-            Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
+            GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
             Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
 
-            Assert.Equal("Ann Lv.7", TextOf("UIManager/UI_World/RoleInfo"));
+            Assert.Equal("Ann Lv.7", GameHarness.TextOf("UIManager/UI_World/RoleInfo"));
             Assert.Equal(1001ul, GamePlayer.MainPlayer.PlayerAttr.AttrData.RoleId);
             Assert.Equal(ESex.Female, GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
             Assert.False(UIManager.uimanager.IsUIShowing(EWndID.UI_CreateRole));
@@ -84,17 +49,17 @@ public class LoginTests : IDisposable
     [Fact]
     public void FailedLoginShowsTheErrorTipAndStaysOnLogin()
     {
-        using (Start())
+        using (new GameHarness())
         {
             UIManager.ShowUISync(EWndID.UI_Login, null, EWndID.UI_SelectServer);
             bool failed = false;
             Callback onFailed = () => failed = true;
             EventManager.AddL2UEventListener("L2U_Login_UserLoginFailed", onFailed);
-            Dispatch(ProtoID.CMD_LOGIN_USERLOGIN_RSP, new UserLoginRsp { errorCode = ErrorID.Login_PasswordWrong });
+            GameHarness.Dispatch(ProtoID.CMD_LOGIN_USERLOGIN_RSP, new UserLoginRsp { errorCode = ErrorID.Login_PasswordWrong });
             EventManager.RemoveL2UEventListener("L2U_Login_UserLoginFailed", onFailed);
 
             Assert.True(failed);
-            Assert.Equal("账号或密码错误", TextOf("CommonUI/TipsBox/Text"));
+            Assert.Equal("账号或密码错误", GameHarness.TextOf("CommonUI/TipsBox/Text"));
             Assert.True(UIManager.uimanager.IsUIShowing(EWndID.UI_Login));
         }
     }
@@ -108,7 +73,7 @@ public class LoginTests : IDisposable
         PlayerChangeAttrRsp rsp = new PlayerChangeAttrRsp { req = new PlayerChangeAttrReq() };
         rsp.req.dictAttrs = new Dictionary<string, string> { { "HeadIcon", "face.jpg" }, { "Sign", "hi" }, { "Name", "Bob" } };
         rsp.dictErrors = new Dictionary<string, ErrorID> { { "HeadIcon", ErrorID.Success }, { "Name", ErrorID.Login_RoleNameUsed } };
-        Dispatch(ProtoID.CMD_PLAYER_CHANGE_ATTR_RSP, rsp);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_CHANGE_ATTR_RSP, rsp);
 
         Assert.Equal(new[] { "face.jpg", "hi", "Ann" }, new[] { attr.Avatar, attr.Sign, attr.Name });
         Assert.True(LoginLogic.loginLogic.m_bSetHeadIconSuccess);
@@ -142,7 +107,7 @@ public class LoginTests : IDisposable
         Serializer.SerializeWithLengthPrefix(data, new List<LocationRow> { new LocationRow { Id = 77, Name = "Park" } }, PrefixStyle.Base128, 1);
         PlayerExpandStaticDataNtf ntf = new PlayerExpandStaticDataNtf { data = data.ToArray() };
         ntf.listType.Add(typeof(LocationStaticData).FullName);
-        Dispatch(ProtoID.CMD_PLAYER_EXPAND_STATIC_DATA_NTF, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_EXPAND_STATIC_DATA_NTF, ntf);
 
         Assert.Equal("Park", LoginLogic.loginLogic.GetLocationNameById(77));
         Assert.Equal(string.Empty, LoginLogic.loginLogic.GetLocationNameById(78));

@@ -1,0 +1,57 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[Collection("ClientNet")]
+public class StartTests
+{
+    private static int StartServer()
+    {
+        GameServer server = new GameServer(line => { });
+        string repo = Directory.GetCurrentDirectory();
+        while (!File.Exists(repo + "/Game.sln"))
+            repo = Path.GetDirectoryName(repo);
+        server.Start(0, repo + "/stubs/GameServer/sample.json");
+        return server.Port;
+    }
+
+    [Fact]
+    public void StartShowsServerListWhoseButtonConnectsLoadsDataAndShowsLogin_DisconnectGoesBack()
+    {
+        using (new GameHarness(StartServer()))
+        {
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer)));
+            Assert.Equal("Local", GameHarness.TextOf("UIManager/UI_SelectServer/ServerList/Local"));
+
+            ExampleHost.Click(GameObject.Find("UIManager/UI_SelectServer/ServerList/Local"));
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_Login)));
+            Assert.True(LoginLogic.loginLogic.InitMainGame);
+            Assert.False(UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer));
+
+            ClientNet.DisconnectServer();
+            Assert.True(GameHarness.WaitFor(() => GameObject.Find("CommonUI/GameExit") != null));
+            Assert.Equal(SystemTips.GetTipsContent("NetworkAnomaly"), GameHarness.TextOf("CommonUI/GameExit/Text"));
+            ExampleHost.Click(GameObject.Find("CommonUI/GameExit/Yes"));
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer)));
+        }
+    }
+
+    [Fact]
+    public void RefusedConnectShowsDisconnectedTipsBox()
+    {
+        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        using (new GameHarness(port))
+        {
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer)));
+            ExampleHost.Click(GameObject.Find("UIManager/UI_SelectServer/ServerList/Local"));
+            Assert.True(GameHarness.WaitFor(() => GameObject.Find("CommonUI/TipsBox") != null));
+            Assert.Equal(SystemTips.GetTipsContent("Error_ServerDisconnected"), GameHarness.TextOf("CommonUI/TipsBox/Text"));
+            Assert.False(UIManager.uimanager.IsUIShowing(EWndID.UI_Login));
+        }
+    }
+}
