@@ -14,6 +14,7 @@ public class UI_World : UIWindow
         if (m_RoleInfo == null)
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
         }
     }
 
