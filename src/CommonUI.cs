@@ -29,6 +29,11 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private AchievementTipsControl m_AchievementTips;
+    private BubbleTipsControl m_BubbleTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -37,6 +42,14 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -80,6 +93,10 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_BubbleTips = CreateChild<BubbleTipsControl>(transform, "BubbleTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -73,6 +73,14 @@ public class GlobalFunc
         InitialTransform(rectTrans);
     }
 
+    /// <summary>
+    /// The window of the scene the player is in; the world is the only scene with one in the program.
+    /// </summary>
+    public static EWndID GetCurSceneWndID()
+    {
+        return EWndID.UI_World;
+    }
+
     public static void InitialTransform(Transform trans)
     {
         trans.localPosition = Vector3.zero;

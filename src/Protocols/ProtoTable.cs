@@ -17,6 +17,12 @@ namespace Protocols
             { ProtoID.CMD_GATE_CLIENT_HEART_NTF, typeof(GateClientHeartNtf) },
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
+            { ProtoID.CMD_ACHIEVEMENT_LIST_RSP, typeof(AchievementListRsp) },
+            { ProtoID.CMD_ACHIEVEMENT_COMPLETED_NTF, typeof(AchievementCompletedNtf) },
+            { ProtoID.CMD_ACHIEVEMENT_UPDATE_NTF, typeof(AchievementUpdateNtf) },
+            { ProtoID.CMD_OTHER_PLAYER_ACHIEVEMENT_LIST_RSP, typeof(OtherPlayerAchievementListRsp) },
+            { ProtoID.CMD_PLAYER_MEDAL_NTF, typeof(PlayerMedalNtf) },
+            { ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, typeof(PlayerUpdateMedalRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -7,5 +7,13 @@ namespace StaticData
     {
         [ProtoMember(1)]
         public readonly int Id;
+        [ProtoMember(2)]
+        public readonly int Type;
+        [ProtoMember(3)]
+        public readonly string Icon;
+        [ProtoMember(4)]
+        public readonly string IconPath;
+        [ProtoMember(5)]
+        public readonly string Desc;
     }
 }

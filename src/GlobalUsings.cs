@@ -1,0 +1,2 @@
+// AchievementUIControl names Protocols.AchievementItem without importing Protocols.
+global using AchievementItem = Protocols.AchievementItem;

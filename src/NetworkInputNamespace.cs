@@ -1,0 +1,9 @@
+namespace NetworkInput
+{
+    /// <summary>
+    /// Holds the namespace that AchievementUnit and AchievementUIControl import; they use nothing of it.
+    /// </summary>
+    internal static class NetworkInputNamespace
+    {
+    }
+}

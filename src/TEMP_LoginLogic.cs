@@ -1,0 +1,36 @@
+// TEMP until issue 5's LoginLogic, PlayerAttrData and issue 4's GamePlayer land on main.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LoginLogic
+{
+    public static LoginLogic loginLogic = new LoginLogic();
+    public Dictionary<string, string> m_ErrorCodeDic = new Dictionary<string, string>();
+    public string ServerId;
+    public string ZoneName;
+    public bool IsLoginSuccess;
+}
+
+public enum ESex { Male = 1, Female = 2 }
+
+public class PlayerAttrData
+{
+    public ESex Sex;
+    public string Medal;
+}
+
+public class PlayerAttr
+{
+    public PlayerAttrData AttrData = new PlayerAttrData();
+}
+
+public class GamePlayer : MonoBehaviour
+{
+    public static GamePlayer MainPlayer;
+    public PlayerAttr PlayerAttr = new PlayerAttr();
+}
+
+public class GameMain : MonoBehaviour
+{
+    public static GameMain maingame;
+}
