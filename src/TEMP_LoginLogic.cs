@@ -15,8 +15,8 @@ public enum ESex { Male = 1, Female = 2 }
 
 public class PlayerAttrData
 {
-    public ESex Sex;
-    public string Medal;
+    public ESex Sex { get; set; }
+    public string Medal { get; set; }
 }
 
 public class PlayerAttr
@@ -28,9 +28,18 @@ public class GamePlayer : MonoBehaviour
 {
     public static GamePlayer MainPlayer;
     public PlayerAttr PlayerAttr = new PlayerAttr();
+    public static GamePlayer CreatePlayer(PlayerAttrData attr, bool isMain)
+    {
+        GamePlayer p = new GameObject("Player").AddComponent<GamePlayer>();
+        p.PlayerAttr.AttrData = attr;
+        if (isMain) MainPlayer = p;
+        return p;
+    }
+    public static void DestoryPlayer(GamePlayer p) { if (MainPlayer == p) MainPlayer = null; Destroy(p.gameObject); }
 }
 
 public class GameMain : MonoBehaviour
 {
-    public static GameMain maingame;
+    static GameMain s_MainGame;
+    public static GameMain maingame { get { return s_MainGame; } }
 }

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public sealed class AchievementTests : IDisposable
+{
+    const string Wnd = "UIManager/UI_Achievement/";
+    readonly GamePlayer m_Player;
+    readonly FieldInfo m_MainGame = typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static);
+
+    static T Row<T>(params object[] fields) where T : new()
+    {
+        T row = new T();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static AchievementItem Item(int id, EAchievementFlag flag = 0, string date = "0001-01-01")
+    {
+        return new AchievementItem { Id = id, flag = flag, complete_date = DateTime.Parse(date) };
+    }
+
+    static void Dispatch(ProtoID id, ProtoBody body)
+    {
+        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
+    }
+
+    static Text Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<Text>();
+    }
+
+    /// <summary>The text of child `field` (or the text) of each active row under path.</summary>
+    static string[] Rows(string path, string field = null)
+    {
+        return GameObject.Find(path).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf)
+            .Select(t => (field == null ? t : t.Find(field)).GetComponent<Text>().text).ToArray();
+    }
+
+    public AchievementTests()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(AchievementEntry), new List<AchievementEntry>
+        {
+            Row<AchievementEntry>("Id", 1010101, "Catalog", 1, "Name", "First Dance", "Desc", "Dance 10 songs", "RewardPoint", 10,
+                "Priority", 1, "Medal", 501, "MaleReward", "101,2,0"),
+            Row<AchievementEntry>("Id", 1010201, "Catalog", 1, "Name", "Star", "Priority", 2, "RewardPoint", 20),
+            Row<AchievementEntry>("Id", 1020101, "Catalog", 2, "Name", "Guild Friend"),
+        });
+        StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf> { Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal") });
+        m_Player = GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Male }, true);
+        m_MainGame.SetValue(null, new GameObject("GameMain").AddComponent<GameMain>());
+        LogicManager.logicmanager.ReAwake();
+        Dispatch(ProtoID.CMD_ACHIEVEMENT_LIST_RSP, new AchievementListRsp
+        {
+            progress = { CurrentPoint = 30, TotalPoint = 100 },
+            achieve_list = { Item(1010101), Item(1010201) },
+            completed_achieves = { Item(1020101, EAchievementFlag.Completed, "2024-05-01") },
+        });
+        UIManager.ShowUISync(EWndID.UI_Achievement);
+        // The history prefab carries the dated row (a placeholder adds what it is asked for).
+        GameObject.Find(Wnd + "m_CompletedAchievementBox/m_CompletedAchievementPreb").GetComponent<AchievementCompletedItem>();
+        Window.ToggleType = AchievementCatalog.Person;
+    }
+
+    AchievementUIControl Window { get { return (AchievementUIControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Achievement); } }
+
+    public void Dispose()
+    {
+        UIManager.HideUI(EWndID.UI_Achievement);
+        AchievementLogic.Instance.ClearLogicData();
+        GamePlayer.DestoryPlayer(m_Player);
+        UnityEngine.Object.Destroy(GameMain.maingame.gameObject);
+        m_MainGame.SetValue(null, null);
+        StaticDataVisitor.Instance.SetTable(typeof(AchievementEntry), new List<AchievementEntry>());
+        StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>());
+        EngineLoop.RunFrame();
+    }
+
+    [Fact]
+    public void ListReply_WindowShowsPointsRowsByPriorityHistoryAndRewards()
+    {
+        Assert.Equal("30/100", Text(Wnd + "m_ProgressPercent").text);
+        Assert.Equal(new[] { "First Dance", "Star" }, Rows(Wnd + "m_RootNode", "m_TitleTxt"));
+        Assert.Equal(new[] { "Dance 10 songs", "" }, Rows(Wnd + "m_RootNode", "m_ConditionTxt"));
+        Assert.Equal(new[] { "10", "20" }, Rows(Wnd + "m_RootNode", "m_Points"));
+
+        Window.OnClickHistoryBtn();
+        Assert.Equal(new[] { "Guild Friend" }, Rows(Wnd + "m_CompletedAchievementBox/m_Parent", "m_TitleTxt"));
+        Assert.Equal(new[] { "2024.05.01" }, Rows(Wnd + "m_CompletedAchievementBox/m_Parent", "m_TimeText"));
+
+        Window.OnClickRewardBtn();
+        Assert.Equal(new[] { "First Dance" }, Rows(Wnd + "m_RewardBox/m_Layout", "m_AchivementName"));
+        Assert.Equal(new[] { "Activity_Go" }, Rows(Wnd + "m_RewardBox/m_Layout", "m_ButtonText"));
+        AchievementRewardItem reward = GameObject.Find(Wnd + "m_RewardBox/m_Layout").GetComponentInChildren<AchievementRewardItem>();
+        Assert.True(reward.transform.Find("m_GoButton").GetComponent<Button>().interactable);
+        Assert.Equal(new[] { "101 x2" }, Rows(Wnd + "m_RewardBox/m_Layout/" + reward.name + "/m_RewardGroup"));
+        reward.OnClickGo();
+        Assert.Null(GameObject.Find(Wnd + "m_RewardBox"));
+    }
+
+    [Fact]
+    public void CompletedNotice_LeavesRestAndShowsTipThatFadesIntoPool()
+    {
+        LoginLogic.loginLogic.IsLoginSuccess = true;
+        Dispatch(ProtoID.CMD_ACHIEVEMENT_COMPLETED_NTF, new AchievementCompletedNtf
+        {
+            progress = { CurrentPoint = 40, TotalPoint = 100 },
+            item = Item(1010101, EAchievementFlag.Completed),
+        });
+        Assert.Equal(new[] { "Star" }, Rows(Wnd + "m_RootNode", "m_TitleTxt"));
+        Assert.Equal("40/100", Text(Wnd + "m_ProgressPercent").text);
+
+        EngineLoop.RunFrame();
+        AchievementTipItemBase tip = GameObject.Find("CommonUI/AchievementTips/m_RootNode").GetComponentInChildren<AchievementTipItemBase>();
+        Assert.Equal("First Dance", tip.transform.Find("m_TitleTxt").GetComponent<Text>().text);
+        Assert.True(tip.transform.Find("m_FinishTag").gameObject.activeSelf);
+        EngineLoop.RunFrames(95);
+        Assert.True(tip.gameObject.activeSelf);
+        EngineLoop.RunFrames(5);
+        Assert.False(tip.gameObject.activeSelf);
+        Assert.Equal("m_CacheNode", tip.transform.parent.name);
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+    }
+
+    [Fact]
+    public void MedalNotice_WornIds_InfoViewHidesLastLine()
+    {
+        Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 } } });
+        Assert.Equal("m501", AchievementLogic.Instance.allMedals.Single(m => m.Key == 501).Value.Icon);
+        Assert.Equal(new List<int> { 501, 7 }, AchievementLogic.Instance.GetHeadMedalIDs("501|0|x|7"));
+
+        MedalInfoView view = new GameObject("MedalInfo").AddComponent<MedalInfoView>();
+        view.ShowItems(new[] { AchievementLogic.Instance.GetMedalConfById(501), Row<MedalConf>("Id", 502) });
+        Transform items = view.transform.Find("m_ItemParent");
+        Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
+        UnityEngine.Object.Destroy(view.gameObject);
+    }
+}
