@@ -1,6 +1,7 @@
 // The commands the example reads, standing in for screen, mouse and keyboard:
 //   click PATH              a Button's onClick, or a Toggle
-//   call PATH METHOD [ARG]  a method of a component on that object (a prefab's persistent onClick listener)
+//   call PATH METHOD [ARG]  a method of a component on that object (a prefab's persistent onClick listener;
+//                           a component argument is named by its object's PATH)
 //   type PATH TEXT          an InputField's text
 //   add PATH TYPE           adds a component, as a scene that is not written would have it
 //   dump [PATH]             the active hierarchy with each Text's text
@@ -89,6 +90,7 @@ public static class ExampleHost
     private static object Convert(string text, Type type)
     {
         if (type.IsEnum) return Enum.Parse(type, text);
+        if (typeof(Component).IsAssignableFrom(type)) return Find(text).GetComponent(type);
         return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
     }
 
