@@ -30,7 +30,7 @@ public class MedalItem : MonoBehaviour
 
     public void Init(int medalId)
     {
-        // Hidden until SetViewVisible; m_Obj appears only once the sprite is set in Update.
+        // Hidden until SetViewVisible; an atlas icon appears once Update sets its sprite.
         gameObject.SetActive(false);
 
         string iconPath = string.Empty;
@@ -67,8 +67,8 @@ public class MedalItem : MonoBehaviour
                 image.sprite = CommonUI.Instance.GetMedalDefaultSprite();
             }       
         }
-        // Also hides the default sprite; SetViewVisible(true) does not reactivate m_Obj.
-        m_Obj.SetActive(false);
+        // The default sprite shows at once; an atlas icon waits for Update.
+        m_Obj.SetActive(IconSet);
     }
 
     /// <summary>

@@ -141,5 +141,18 @@ public sealed class AchievementTests : IDisposable
         Transform items = view.transform.Find("m_ItemParent");
         Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         UnityEngine.Object.Destroy(view.gameObject);
+
+        MedalItem medal = new GameObject("Medal").AddComponent<MedalItem>();
+        Image icon = medal.transform.Find("m_Obj").GetComponent<Image>();
+        medal.Init(0);
+        Assert.True(icon.gameObject.activeSelf);
+        Assert.Equal("m_MedalDefaultSprite", icon.sprite.name);
+        medal.Init(501);
+        medal.SetViewVisible(true);
+        Assert.False(icon.gameObject.activeSelf);
+        EngineLoop.RunFrame();
+        Assert.True(icon.gameObject.activeSelf);
+        Assert.Equal("m501", icon.sprite.name);
+        UnityEngine.Object.Destroy(medal.gameObject);
     }
 }
