@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Protocols;
@@ -53,7 +54,11 @@ public sealed class AchievementTests : IDisposable
             Row<AchievementEntry>("Id", 1010201, "Catalog", 1, "Name", "Star", "Priority", 2, "RewardPoint", 20),
             Row<AchievementEntry>("Id", 1020101, "Catalog", 2, "Name", "Guild Friend"),
         });
-        StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf> { Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal") });
+        StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>
+        {
+            Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal"),
+            Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3"),
+        });
         m_Player = GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Male }, true);
         m_MainGame.SetValue(null, new GameObject("GameMain").AddComponent<GameMain>());
         LogicManager.logicmanager.ReAwake();
@@ -142,17 +147,21 @@ public sealed class AchievementTests : IDisposable
         Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         UnityEngine.Object.Destroy(view.gameObject);
 
-        MedalItem medal = new GameObject("Medal").AddComponent<MedalItem>();
-        Image icon = medal.transform.Find("m_Obj").GetComponent<Image>();
-        medal.Init(0);
-        Assert.True(icon.gameObject.activeSelf);
-        Assert.Equal("m_MedalDefaultSprite", icon.sprite.name);
-        medal.Init(501);
-        medal.SetViewVisible(true);
-        Assert.False(icon.gameObject.activeSelf);
-        EngineLoop.RunFrame();
-        Assert.True(icon.gameObject.activeSelf);
-        Assert.Equal("m501", icon.sprite.name);
-        UnityEngine.Object.Destroy(medal.gameObject);
+        using (new TempAppDir())
+        {
+            Directory.CreateDirectory(GlobalDefine.AppDir + "/Atlas");
+            File.WriteAllBytes(GlobalDefine.AppDir + "/Atlas/medal3.atl", new byte[0]);
+            MedalItem medal = new GameObject("Medal").AddComponent<MedalItem>();
+            Image icon = medal.transform.Find("m_Obj").GetComponent<Image>();
+            medal.Init(0);
+            Assert.True(icon.gameObject.activeSelf);
+            Assert.Equal("m_MedalDefaultSprite", icon.sprite.name);
+            medal.Init(503);
+            medal.SetViewVisible(true);
+            Assert.False(icon.gameObject.activeSelf);
+            Assert.True(EngineLoop.RunUntil(() => icon.gameObject.activeSelf, 3));
+            Assert.Equal("m503", icon.sprite.name);
+            UnityEngine.Object.Destroy(medal.gameObject);
+        }
     }
 }
