@@ -13,7 +13,12 @@ public sealed class AchievementTests : IDisposable
 {
     const string Wnd = "UIManager/UI_Achievement/";
     readonly GamePlayer m_Player;
-    readonly FieldInfo m_MainGame = typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static);
+
+    /// <summary>The main player and game object, as login and start would set them.</summary>
+    static void SetMain<T>(string field, T value)
+    {
+        typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
 
     static T Row<T>(params object[] fields) where T : new()
     {
@@ -59,8 +64,10 @@ public sealed class AchievementTests : IDisposable
             Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal"),
             Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3"),
         });
-        m_Player = GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Male }, true);
-        m_MainGame.SetValue(null, new GameObject("GameMain").AddComponent<GameMain>());
+        m_Player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
+        m_Player.PlayerAttr.AttrData = new PlayerAttrData { Sex = ESex.Male };
+        SetMain("s_MainPlayer", m_Player);
+        SetMain("s_MainGame", m_Player.gameObject.AddComponent<GameMain>());
         LogicManager.logicmanager.ReAwake();
         Dispatch(ProtoID.CMD_ACHIEVEMENT_LIST_RSP, new AchievementListRsp
         {
@@ -72,6 +79,7 @@ public sealed class AchievementTests : IDisposable
         // The history prefab carries the dated row (a placeholder adds what it is asked for).
         GameObject.Find(Wnd + "m_CompletedAchievementBox/m_CompletedAchievementPreb").GetComponent<AchievementCompletedItem>();
         Window.ToggleType = AchievementCatalog.Person;
+        EngineLoop.RunFrame();
     }
 
     AchievementUIControl Window { get { return (AchievementUIControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Achievement); } }
@@ -81,8 +89,7 @@ public sealed class AchievementTests : IDisposable
         UIManager.HideUI(EWndID.UI_Achievement);
         AchievementLogic.Instance.ClearLogicData();
         GamePlayer.DestoryPlayer(m_Player);
-        UnityEngine.Object.Destroy(GameMain.maingame.gameObject);
-        m_MainGame.SetValue(null, null);
+        SetMain<GameMain>("s_MainGame", null);
         StaticDataVisitor.Instance.SetTable(typeof(AchievementEntry), new List<AchievementEntry>());
         StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>());
         EngineLoop.RunFrame();
