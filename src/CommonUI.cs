@@ -29,6 +29,8 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private BeInvitedSceneView m_BeInvitedSceneView;
+    private ExpressLoveControl m_ExpressLoveControl;
     private AchievementTipsControl m_AchievementTips;
     private BubbleTipsControl m_BubbleTips;
     private ItemDetailView m_ItemDetailView;
@@ -42,6 +44,8 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
+    public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
     public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
@@ -93,6 +97,8 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
+        m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
         m_BubbleTips = CreateChild<BubbleTipsControl>(transform, "BubbleTips");
