@@ -32,7 +32,6 @@ public class CommonUI : MonoBehaviour
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
     private AchievementTipsControl m_AchievementTips;
-    private BubbleTipsControl m_BubbleTips;
     private ItemDetailView m_ItemDetailView;
     [SerializeField]
     private Sprite m_MedalDefaultSprite;
@@ -47,7 +46,6 @@ public class CommonUI : MonoBehaviour
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
-    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
 
     public Sprite GetMedalDefaultSprite()
@@ -101,7 +99,6 @@ public class CommonUI : MonoBehaviour
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
-        m_BubbleTips = CreateChild<BubbleTipsControl>(transform, "BubbleTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
     }
 

@@ -24,6 +24,8 @@ public class LogicManager
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
         AchievementLogic.Instance,
+        QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
     };

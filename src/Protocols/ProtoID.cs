@@ -72,6 +72,11 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 21: quest guides
+        CMD_QUEST_LIST_NTF,
+        // issue 22: wait-room teams
+        CMD_DANCESCENE_TeamOperationReq,
+        CMD_DANCESCENE_WaitRoomStateNtf,
         CMD_LOGIN_CREATE_ACCOUNT_REQ,
         CMD_LOGIN_SELECT_ROLE_REQ,
         CMD_LOGIN_CREATE_ROLE_REQ,
