@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+[Collection("ClientNet")]
 public sealed class AchievementTests : IDisposable
 {
     const string Wnd = "UIManager/UI_Achievement/";
@@ -26,21 +27,6 @@ public sealed class AchievementTests : IDisposable
         for (int i = 0; i < fields.Length; i += 2)
             typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
         return row;
-    }
-
-    static AchievementItem Item(int id, EAchievementFlag flag = 0, string date = "0001-01-01")
-    {
-        return new AchievementItem { Id = id, flag = flag, complete_date = DateTime.Parse(date) };
-    }
-
-    static void Dispatch(ProtoID id, ProtoBody body)
-    {
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
-    }
-
-    static Text Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<Text>();
     }
 
     /// <summary>The text of child `field` (or the text) of each active row under path.</summary>
@@ -69,12 +55,9 @@ public sealed class AchievementTests : IDisposable
         SetMain("s_MainPlayer", m_Player);
         SetMain("s_MainGame", m_Player.gameObject.AddComponent<GameMain>());
         LogicManager.logicmanager.ReAwake();
-        Dispatch(ProtoID.CMD_ACHIEVEMENT_LIST_RSP, new AchievementListRsp
-        {
-            progress = { CurrentPoint = 30, TotalPoint = 100 },
-            achieve_list = { Item(1010101), Item(1010201) },
-            completed_achieves = { Item(1020101, EAchievementFlag.Completed, "2024-05-01") },
-        });
+        ScriptServer.Connect("achievement.json");
+        ClientNet.SendMessage(new AchievementListReq());
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_ACHIEVEMENT_LIST_RSP);
         UIManager.ShowUISync(EWndID.UI_Achievement);
         // The history prefab carries the dated row (a placeholder adds what it is asked for).
         GameObject.Find(Wnd + "m_CompletedAchievementBox/m_CompletedAchievementPreb").GetComponent<AchievementCompletedItem>();
@@ -86,6 +69,7 @@ public sealed class AchievementTests : IDisposable
 
     public void Dispose()
     {
+        ScriptServer.Disconnect();
         UIManager.HideUI(EWndID.UI_Achievement);
         AchievementLogic.Instance.ClearLogicData();
         GamePlayer.DestoryPlayer(m_Player);
@@ -98,7 +82,7 @@ public sealed class AchievementTests : IDisposable
     [Fact]
     public void ListReply_WindowShowsPointsRowsByPriorityHistoryAndRewards()
     {
-        Assert.Equal("30/100", Text(Wnd + "m_ProgressPercent").text);
+        Assert.Equal("30/100", GameHarness.TextOf(Wnd + "m_ProgressPercent"));
         Assert.Equal(new[] { "First Dance", "Star" }, Rows(Wnd + "m_RootNode", "m_TitleTxt"));
         Assert.Equal(new[] { "Dance 10 songs", "" }, Rows(Wnd + "m_RootNode", "m_ConditionTxt"));
         Assert.Equal(new[] { "10", "20" }, Rows(Wnd + "m_RootNode", "m_Points"));
@@ -121,13 +105,13 @@ public sealed class AchievementTests : IDisposable
     public void CompletedNotice_LeavesRestAndShowsTipThatFadesIntoPool()
     {
         LoginLogic.loginLogic.IsLoginSuccess = true;
-        Dispatch(ProtoID.CMD_ACHIEVEMENT_COMPLETED_NTF, new AchievementCompletedNtf
+        GameHarness.Dispatch(ProtoID.CMD_ACHIEVEMENT_COMPLETED_NTF, new AchievementCompletedNtf
         {
             progress = { CurrentPoint = 40, TotalPoint = 100 },
-            item = Item(1010101, EAchievementFlag.Completed),
+            item = { Id = 1010101, flag = EAchievementFlag.Completed },
         });
         Assert.Equal(new[] { "Star" }, Rows(Wnd + "m_RootNode", "m_TitleTxt"));
-        Assert.Equal("40/100", Text(Wnd + "m_ProgressPercent").text);
+        Assert.Equal("40/100", GameHarness.TextOf(Wnd + "m_ProgressPercent"));
 
         EngineLoop.RunFrame();
         AchievementTipItemBase tip = GameObject.Find("CommonUI/AchievementTips/m_RootNode").GetComponentInChildren<AchievementTipItemBase>();
@@ -142,9 +126,9 @@ public sealed class AchievementTests : IDisposable
     }
 
     [Fact]
-    public void MedalNotice_WornIds_InfoViewHidesLastLine()
+    public void Medals_Owned_Worn_InfoLastLine_SettingBubble_DefaultAndAtlasIcon()
     {
-        Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 } } });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 } } });
         Assert.Equal("m501", AchievementLogic.Instance.allMedals.Single(m => m.Key == 501).Value.Icon);
         Assert.Equal(new List<int> { 501, 7 }, AchievementLogic.Instance.GetHeadMedalIDs("501|0|x|7"));
 
@@ -153,6 +137,11 @@ public sealed class AchievementTests : IDisposable
         Transform items = view.transform.Find("m_ItemParent");
         Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         UnityEngine.Object.Destroy(view.gameObject);
+
+        List<string> bubbles = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp());
+        Assert.Equal(new[] { "Medal_SettingFail", "Medal_SettingSuccess" }, bubbles.GetRange(bubbles.Count - 2, 2));
 
         using (new TempAppDir())
         {
