@@ -1,3 +1,4 @@
+using Protocols;
 using UnityEngine;
 
 /// <summary>
@@ -51,6 +52,14 @@ public class CommonUI : MonoBehaviour
     public Sprite GetMedalDefaultSprite()
     {
         return m_MedalDefaultSprite;
+    }
+
+    [SerializeField]
+    private Sprite[] m_GuildBadges;
+
+    public Sprite GetGuildBadge(int index)
+    {
+        return m_GuildBadges[index];
     }
 
     /// <summary>
@@ -107,5 +116,14 @@ public class CommonUI : MonoBehaviour
         T control = CreateChild<T>(transform, name);
         control.gameObject.SetActive(false);
         return control;
+    }
+
+    // By ESex value.
+    [SerializeField]
+    private Sprite[] m_SexSmallSprites;
+
+    public Sprite GetSexSmallSprite(ESex sex)
+    {
+        return m_SexSmallSprites[(int)sex];
     }
 }

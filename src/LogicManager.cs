@@ -28,6 +28,7 @@ public class LogicManager
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        GuildBattleLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Protocols;
 using StaticData;
 
 public class SceneLogic
@@ -21,5 +22,10 @@ public class SceneLogic
     public void InitSceneData()
     {
         m_SceneList = new List<SceneStaticData>(StaticDataVisitor.Instance.GetDataEnumerator<SceneStaticData>());
+    }
+
+    public void PlayerLeaveSceneReq(bool flag)
+    {
+        ClientNet.SendMessage(new PlayerLeaveSceneReq { flag = flag });
     }
 }

@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
+    private GBBox m_GBBox;
 
     protected override void PrepareToShow(object uiData)
     {
@@ -16,6 +17,9 @@ public class UI_World : UIWindow
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
             CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
             CommonUI.CreateChild<Button>(transform, "Achievement").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Achievement));
+            m_GBBox = CommonUI.CreateChild<GBBox>(transform, "GBBox");
+            m_GBBox.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBattle").onClick.AddListener(m_GBBox.ShowView);
         }
     }
 

@@ -97,5 +97,14 @@ namespace Protocols
         CMD_MALL_GOODS_LIST_REQ,
         CMD_WISH_GET_WISH_LIST_REQ,
         CMD_PLAYER_ACTIVITY_GET_LIST_REQ,
+        // issue 13: guild battle
+        CMD_DANCEGROUP_WarOpenEnrollUIReq,
+        CMD_DANCEGROUP_WarOpenPrepareUIReq,
+        CMD_DANCEGROUP_WarParticipateMemberListReq,
+        CMD_DANCEGROUP_WarStartChallengeReq,
+        CMD_DANCEGROUP_WarPhaseNtf,
+        CMD_DANCEGROUP_WarOpenRewardUIRsp,
+        CMD_DANCEGROUP_WarSettingRsp,
+        CMD_PLAYER_LEAVE_SCENE_REQ,
     }
 }

@@ -60,6 +60,18 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenEnrollUIReq, typeof(DanceGroupWarOpenEnrollUIReq) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenPrepareUIReq, typeof(DanceGroupWarOpenPrepareUIReq) },
+            { ProtoID.CMD_DANCEGROUP_WarParticipateMemberListReq, typeof(DanceGroupWarParticipateMemberListReq) },
+            { ProtoID.CMD_DANCEGROUP_WarStartChallengeReq, typeof(DanceGroupWarStartChallengeReq) },
+            { ProtoID.CMD_DANCEGROUP_WarPhaseNtf, typeof(DanceGroupWarPhaseNtf) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenRewardUIRsp, typeof(DanceGroupWarOpenRewardUIRsp) },
+            { ProtoID.CMD_DANCEGROUP_WarSettingRsp, typeof(DanceGroupWarSettingRsp) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenEnrollUIRsp, typeof(DanceGroupWarOpenEnrollUIRsp) },
+            { ProtoID.CMD_DANCEGROUP_WarPrepareUIStateNtf, typeof(DanceGroupWarPrepareUIStateNtf) },
+            { ProtoID.CMD_DANCEGROUP_WarParticipateMemberListStateNtf, typeof(DanceGroupWarParticipateMemberListStateNtf) },
+            { ProtoID.CMD_DANCEGROUP_WarStartChallengeRsp, typeof(DanceGroupWarStartChallengeRsp) },
+            { ProtoID.CMD_PLAYER_LEAVE_SCENE_REQ, typeof(PlayerLeaveSceneReq) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 
