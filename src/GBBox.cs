@@ -263,7 +263,8 @@ public class GBBox : MonoBehaviour
 
     void OnHandleSystemOnOff()
     {
-        PrepareView.OnHandleSystemOnOff();
+        if (m_PrepareView != null)
+            m_PrepareView.OnHandleSystemOnOff();
     }
     void OnHandleOpenRewardUIRsp(DanceGroupWarOpenRewardUIRsp rsp)
     {
@@ -290,7 +291,7 @@ public class GBBox : MonoBehaviour
     /// </summary>
     void OnHandlePhaseNtf()
     {
-        if (GuildBattleLogic.Instance.State == DanceGroupWarPhase.Enroll && SignUp.gameObject.activeSelf)
+        if (GuildBattleLogic.Instance.State == DanceGroupWarPhase.Enroll && m_EnrollView != null && m_EnrollView.gameObject.activeSelf)
         {
             SignUp.ShowView(true);
         }
@@ -301,7 +302,7 @@ public class GBBox : MonoBehaviour
     /// </summary>
     void OnHandleProtoBody(ProtoBody body)
     {
-        if (MemberView.gameObject.activeSelf)
+        if (m_MemberView != null && m_MemberView.gameObject.activeSelf)
         {
             MemberView.HandleProtobody(body);
         }
