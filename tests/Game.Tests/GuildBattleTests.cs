@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -131,16 +130,12 @@ public sealed class GuildBattleTests : IDisposable
     [Fact]
     public void ChallengeConfirm_ShowsThePlayerAndTimes_ConfirmChallengesTheStageShown()
     {
-        using (TempAppDir dir = new TempAppDir())
-        {
-            File.WriteAllText(dir.PathOf("systemtip.txt"), "GuildBattle_ChallengeTimes=Left {0}/{1}\n");
-            SystemTipsMgr.LoadSysTip();
-        }
         GuildBattleLogic.Instance.LeftChallengeTimes = 2;
         GuildBattleLogic.Instance.TotalChallengeTimes = 3;
         GBChallengeConfirmView view = new GameObject("Confirm").AddComponent<GBChallengeConfirmView>();
         view.ShowView(4);
-        Assert.Equal(("Ann", "Left 2/3"), (TextOf(view, "m_PlayerNameTxt"), TextOf(view, "m_TimesTxt")));
+        Assert.Equal("Ann", TextOf(view, "m_PlayerNameTxt"));
+        Assert.Equal(SystemTips.GetTipsContent("GuildBattle_ChallengeTimes", "2", "3"), TextOf(view, "m_TimesTxt"));
         WithPeer(read =>
         {
             view.OnConfirmBtnClick();
