@@ -1,3 +1,4 @@
+using Protocols;
 using UnityEngine;
 
 /// <summary>
@@ -86,6 +87,11 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        m_ApplyFriendTipsBox = CreatePart<ApplyFriendTipsBox>(transform, "ApplyFriendTips");
+        m_BeApplyFriendTipsBox = CreatePart<BeApplyFriendTipsBox>(transform, "BeApplyFriendTips");
+        m_ChangeRemarkName = CreatePart<ChangeRemarkName>(transform, "ChangeRemarkName");
+        m_RoleBriefInfoUI = CreatePart<RoleBriefInfoUI>(transform, "RoleBriefInfo");
+        m_MenuBar = AddControl<MenuBar>("MenuBar");
     }
 
     private T AddControl<T>(string name) where T : Component
@@ -93,5 +99,44 @@ public class CommonUI : MonoBehaviour
         T control = CreateChild<T>(transform, name);
         control.gameObject.SetActive(false);
         return control;
+    }
+
+    // The friend dialogs and the role brief panel: persistent parts that hide themselves.
+    private ApplyFriendTipsBox m_ApplyFriendTipsBox;
+    private BeApplyFriendTipsBox m_BeApplyFriendTipsBox;
+    private ChangeRemarkName m_ChangeRemarkName;
+    private RoleBriefInfoUI m_RoleBriefInfoUI;
+    private MenuBar m_MenuBar;
+    // By VIP level (non-VIP: 0) and by ESex value.
+    [SerializeField]
+    private Sprite[] m_VipBigSprites;
+    [SerializeField]
+    private Sprite[] m_SexSmallSprites;
+
+    public ApplyFriendTipsBox ApplyFriendTipsBox { get { return m_ApplyFriendTipsBox; } }
+    public BeApplyFriendTipsBox BeApplyFriendTipsBox { get { return m_BeApplyFriendTipsBox; } }
+    public ChangeRemarkName ChangeRemarkName { get { return m_ChangeRemarkName; } }
+    public RoleBriefInfoUI RoleBriefInfoUI { get { return m_RoleBriefInfoUI; } }
+    public MenuBar MenuBar { get { return m_MenuBar; } }
+
+    public Sprite GetVipBigSprite(bool isVip, int vipLevel)
+    {
+        return m_VipBigSprites[isVip ? vipLevel : 0];
+    }
+
+    public Sprite GetSexSmallSprite(ESex sex)
+    {
+        return m_SexSmallSprites[(int)sex];
+    }
+
+    /// <summary>
+    /// Makes a part as its prefab is instantiated: filled as a root of its own, then put under parent.
+    /// </summary>
+    public static T CreatePart<T>(Transform parent, string name) where T : Component
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        T part = go.AddComponent<T>();
+        go.transform.SetParent(parent, false);
+        return part;
     }
 }

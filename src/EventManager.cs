@@ -58,6 +58,11 @@ public static class EventManager
         s_U2UMessenger.AddListener(eventType, handler);
     }
 
+    public static void RemoveU2UEventListener(string eventType, Callback handler)
+    {
+        s_U2UMessenger.RemoveListener(eventType, handler);
+    }
+
     public static void RemoveU2UEventListener<T>(string eventType, Callback<T> handler)
     {
         s_U2UMessenger.RemoveListener(eventType, handler);

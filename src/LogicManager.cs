@@ -25,6 +25,8 @@ public class LogicManager
     {
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        FriendLogic.Instance,
+        WorldLogic.worldLogic,
     };
 
     public void OnPlayerLogout()

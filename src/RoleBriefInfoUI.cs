@@ -71,9 +71,9 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
         if (m_HasInited)
         {
             EventManager.RemoveL2UEventListener("L2U_PlayerBuffNtf", RefreshBuff);
-            EventManager.RemoveL2UEventListener<bool>("U2U_Role_BriefInfoUI", SetViewVisible);
+            EventManager.RemoveU2UEventListener<bool>("U2U_Role_BriefInfoUI", SetViewVisible);
             EventManager.RemoveL2UEventListener("L2U_PlayerAttr_ChangeAttrRsp", RefreshData);
-            EventManager.RemoveL2UEventListener("U2U_Role_ChangeFaceImage", RefreshFace);
+            EventManager.RemoveU2UEventListener("U2U_Role_ChangeFaceImage", RefreshFace);
         }
     }
 
@@ -244,9 +244,9 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
     {
         if(m_BuffItems.Count > m_ShowBuffDatas.Count)
         {
-            for(int i= m_ShowBuffDatas.Count;i<m_BuffItems.Count;i++)
+            for(int i= 0;i<m_BuffItems.Count;i++)
             {
-                m_BuffItems[i].gameObject.SetActive(false);
+                m_BuffItems[i].gameObject.SetActive(i < m_ShowBuffDatas.Count);
             }
         }
         else

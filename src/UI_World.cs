@@ -2,18 +2,28 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The world hub, shown after login: the main player's name and level, and a button for each
-/// window that a player opens from the world.
+/// The world hub, shown after login: the main player's name and level, the role brief panel, and a
+/// button for each window that a player opens from the world.
 /// </summary>
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
+    private AddFriendPanel m_AddFriendPanel;
 
     protected override void PrepareToShow(object uiData)
     {
         if (m_RoleInfo == null)
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            m_AddFriendPanel = CommonUI.CreatePart<AddFriendPanel>(transform, "AddFriendPanel");
+            // As its prefab does: each tab toggle calls OnClickTab with itself.
+            foreach (Toggle toggle in m_AddFriendPanel.GetComponentsInChildren<Toggle>(true))
+            {
+                Toggle t = toggle;
+                t.onValueChanged.AddListener(isOn => m_AddFriendPanel.OnClickTab(t));
+            }
+            m_AddFriendPanel.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "Friends").onClick.AddListener(() => m_AddFriendPanel.ShowVeiw(0));
         }
     }
 
@@ -21,5 +31,6 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
     }
 }

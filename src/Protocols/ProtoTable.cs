@@ -50,6 +50,18 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_FRIEND_RECOMMEND_FRIEND_REQ, typeof(RecommendFriendReq) },
+            { ProtoID.CMD_FRIEND_RECOMMEND_FRIEND_RSP, typeof(RecommendFriendRsp) },
+            { ProtoID.CMD_FRIEND_SEARCH_FRIEND_REQ, typeof(SearchFriendReq) },
+            { ProtoID.CMD_FRIEND_SEARCH_FRIEND_RSP, typeof(SearchFriendRsp) },
+            { ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_REQ, typeof(ApplyAddFriendReq) },
+            { ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, typeof(ApplyAddFriendNtf) },
+            { ProtoID.CMD_FRIEND_ANSWER_APPLY_FRIEND_REQ, typeof(AnswerApplyFriendReq) },
+            { ProtoID.CMD_FRIEND_CHANGE_REMARK_NAME_REQ, typeof(ChangeRemarkNameReq) },
+            { ProtoID.CMD_FRIEND_CHANGE_REMARK_NAME_RSP, typeof(ChangeRemarkNameRsp) },
+            { ProtoID.CMD_PLAYER_GET_ATTR_REQ, typeof(GetPlayerAttrReq) },
+            { ProtoID.CMD_PLAYER_GET_ATTR_RSP, typeof(GetPlayerAttrRsp) },
+            { ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, typeof(PlayerGetLineListRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -1,0 +1,12 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    /// <summary>
+    /// Only awaited: its arrival ends the net wait.
+    /// </summary>
+    [ProtoContract]
+    public class ChangeRemarkNameRsp : ProtoBody
+    {
+    }
+}
