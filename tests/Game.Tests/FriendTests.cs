@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The program connected to a listener that reads what it sends; replies are dispatched.
+/// </summary>
+[Collection("ClientNet")]
+public class FriendTests : IDisposable
+{
+    static readonly FriendInfo Lily = new FriendInfo { id = 1001, name = "Lily", sex = ESex.Female, level = 12, isVIP = true, vipLevel = 3 };
+    static readonly FriendInfo Tom = new FriendInfo { id = 1002, name = "Tom", sex = ESex.Male, level = 8 };
+    readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+    readonly GameHarness m_Game;
+    readonly Stream m_Server;
+
+    public FriendTests()
+    {
+        m_Listener.Start();
+        m_Game = new GameHarness(((IPEndPoint)m_Listener.LocalEndpoint).Port);
+        GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer));
+        ExampleHost.Click(GameObject.Find("UIManager/UI_SelectServer/ServerList/Local"));
+        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server.ReadTimeout = 5000;
+        Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_Login)));
+    }
+
+    public void Dispose()
+    {
+        m_Game.Dispose();
+        m_Listener.Stop();
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new List<SocialCallStaticData>());
+        StaticDataVisitor.Instance.SetTable(typeof(BuffStaticData), new List<BuffStaticData>());
+    }
+
+    /// <summary>The next request of type T that the client sent.</summary>
+    T Sent<T>() where T : ProtoBody
+    {
+        while (true)
+            if (ProtoTable.ReadFrame(m_Server).GetBody() is T body)
+                return body;
+    }
+
+    static T Row<T>(params object[] fields)
+    {
+        T row = Activator.CreateInstance<T>();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static void EnterWorld(PlayerBuffNtf buff, params string[] attrs)
+    {
+        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1, buff = buff, attr = new PlayerAttrClientNtf() };
+        for (int i = 0; i < attrs.Length; i += 2)
+            ntf.attr.attrs[attrs[i]] = attrs[i + 1];
+        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
+        Assert.True(EngineLoop.RunUntil(() => UIManager.uimanager.IsUIShowing(EWndID.UI_World)));
+    }
+
+    static string TextOf(Transform t, string path)
+    {
+        return t.Find(path).GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing()
+    {
+        EnterWorld(new PlayerBuffNtf());
+        ExampleHost.Click(GameObject.Find("UIManager/UI_World/Friends"));
+        Sent<RecommendFriendReq>();
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_RECOMMEND_FRIEND_RSP, new RecommendFriendRsp { friends = { Lily, Tom } });
+
+        Transform rows = GameObject.Find("UIManager/UI_World/AddFriendPanel/m_ItemContainer").transform;
+        Transform lily = rows.GetChild(0), tom = rows.GetChild(1);
+        Assert.Equal(new[] { "Lily", "Lv.12", "Tom", "Lv.8" },
+            new[] { TextOf(lily, "m_RemarksName"), TextOf(lily, "m_Level"), TextOf(tom, "m_RemarksName"), TextOf(tom, "m_Level") });
+        Assert.Equal(new[] { true, true, false, false, false, true },
+            new[] { lily, tom }.SelectMany(r => new[] { "m_VIP", "m_Woman", "m_Man" }.Select(n => r.Find(n).gameObject.activeSelf)).ToArray());
+
+        AddFriendPanel panel = rows.GetComponentInParent<AddFriendPanel>();
+        ExampleHost.Click(GameObject.Find("UIManager/UI_World/AddFriendPanel/m_Toggles_1"));
+        Assert.Equal(0, rows.childCount);
+        panel.OnClickSearch();
+        GameObject.Find("UIManager/UI_World/AddFriendPanel/m_SearchInputField").GetComponent<InputField>().text = "Li";
+        panel.OnClickSearch();
+        SearchFriendReq req = Sent<SearchFriendReq>();
+        Assert.Equal((ESearchFriendCondition.Name, "Li"), (req.condition, req.value));
+
+        SearchFriendRsp rsp = new SearchFriendRsp();
+        for (int i = 0; i < 13; i++)
+            rsp.friends.Add(new FriendInfo { id = (ulong)(3000 + i), name = "Li" + i });
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_SEARCH_FRIEND_RSP, rsp);
+        Assert.Equal(6, rows.childCount);
+        Assert.Equal("Li5", TextOf(rows.GetChild(5), "m_RemarksName"));
+    }
+
+    [Fact]
+    public void ApplyOffersFormsOfAddressBySexAndSendsTheChosenOne()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }
+            .Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToList());
+        ApplyFriendTipsBox box = CommonUI.Instance.ApplyFriendTipsBox;
+        box.RefreshUI(Lily);
+        box.gameObject.SetActive(true);
+        CustomComboBox combo = box.GetComponentInChildren<CustomComboBox>();
+        Assert.Equal("Friend", combo.m_CurText.text);
+
+        combo.OnClickBtn(2);
+        box.OnClickOk();
+        ApplyAddFriendReq req = Sent<ApplyAddFriendReq>();
+        Assert.Equal((1001ul, 4), (req.targetPlayerId, req.call));
+        Assert.False(box.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void IncomingRequestsQueueOncePerSenderAndAreAnsweredInTurn()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new List<SocialCallStaticData> { Row<SocialCallStaticData>("Id", 5, "Name", "Sir") });
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
+        Assert.Equal("Sir", GameHarness.TextOf("CommonUI/BeApplyFriendTips/m_CallNameText"));
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Lily, call = 9 });
+
+        BeApplyFriendTipsBox box = CommonUI.Instance.BeApplyFriendTipsBox;
+        box.OnClickOk();
+        AnswerApplyFriendReq answer = Sent<AnswerApplyFriendReq>();
+        Assert.Equal((1002ul, true), (answer.applyPlayerId, answer.agree));
+        Assert.Equal("Lily", GameHarness.TextOf("CommonUI/BeApplyFriendTips/m_Item/m_RemarksName"));
+        Assert.Equal("", GameHarness.TextOf("CommonUI/BeApplyFriendTips/m_CallNameText"));
+
+        box.OnClickCancel();
+        answer = Sent<AnswerApplyFriendReq>();
+        Assert.Equal((1001ul, false), (answer.applyPlayerId, answer.agree));
+        Assert.False(box.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RemarkNameIsSentAndTheDialogReturnsHidden_EmptyNameKeepsItOpen()
+    {
+        ChangeRemarkName dialog = CommonUI.Instance.ChangeRemarkName;
+        dialog.RefreshUI(Lily);
+        dialog.ShowUI(new GameObject("Window").transform, null, true);
+        dialog.OnOk();
+        Assert.True(dialog.gameObject.activeSelf);
+
+        InputField field = dialog.GetComponentInChildren<InputField>();
+        field.text = "Lil";
+        dialog.OnOk();
+        ChangeRemarkNameReq req = Sent<ChangeRemarkNameReq>();
+        Assert.Equal((1001ul, "Lil"), (req.playerId, req.remarkName));
+        Assert.Equal("", field.text);
+        Assert.Equal(CommonUI.Instance.GetTransform(), dialog.transform.parent);
+        Assert.False(dialog.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FewerBuffsReshowItems_DestroyedPanelStopsListening()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(BuffStaticData), Enumerable.Range(1, 5)
+            .Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToList());
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, new PlayerGetLineListRsp { lines = { new GameLineInfo { Id = 1, Name = "Line 1" } } });
+        PlayerBuffNtf buffs = new PlayerBuffNtf();
+        for (int id = 1; id <= 5; id++)
+            buffs.m_dictBuffs[id] = new BuffData { Id = id };
+        EnterWorld(buffs, "Name", "Amy", "Level", "20", "Sex", "2", "VIPLevel", "2", "IsVIP", "True", "LineId", "1");
+
+        Transform brief = GameObject.Find("UIManager/UI_World/RoleBriefInfo").transform;
+        Assert.Equal(new[] { "Amy", "20", "Line 1" }, new[] { TextOf(brief, "m_RoleNameTxt"), TextOf(brief, "m_TxtLevel"), TextOf(brief, "m_TxtLineName") });
+        Transform items = brief.Find("m_BuffContainer");
+        Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
+        Assert.Equal(3, shown());
+        GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_REMOVE_BUFF_NTF, new PlayerRemoveBuffNtf { m_listBuffIds = { 2, 3, 4, 5 } });
+        Assert.Equal(1, shown());
+        GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_ADD_BUFF_NTF, new PlayerAddBuffNtf { m_listBuffs = { new BuffData { Id = 2 } } });
+        Assert.Equal(2, shown());
+
+        EventManager.BroadcastU2UEvent("U2U_Role_BriefInfoUI", false);
+        Assert.False(brief.gameObject.activeSelf);
+        UnityEngine.Object.DestroyImmediate(brief.gameObject);
+        EventManager.BroadcastU2UEvent("U2U_Role_BriefInfoUI", true);
+        Assert.False(brief.gameObject.activeSelf);
+    }
+}
