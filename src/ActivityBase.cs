@@ -25,6 +25,14 @@ public class ActivityDetailBase : MonoBehaviour
     {
         
     }
+
+    // The kind of activity this page shows; set by the prefab.
+    public ACTIVITY_TYPE ActivityType;
+
+    public void SetViewVisible(bool flag)
+    {
+        gameObject.SetActive(flag);
+    }
 }
 
 public class MallRecommendCache

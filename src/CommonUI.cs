@@ -29,6 +29,10 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private BubbleTipsControl m_BubbleTips;
+    private BuffTips m_BuffTips;
+    private ItemDetailView m_ItemDetailView;
+    private VipControl m_VipControl;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -37,6 +41,10 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public BuffTips BuffTips { get { return m_BuffTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public VipControl VipControl { get { return m_VipControl; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -80,6 +88,10 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_BubbleTips = AddControl<BubbleTipsControl>("BubbleTips");
+        m_BuffTips = AddControl<BuffTips>("BuffTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_VipControl = AddControl<VipControl>("VipControl");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -72,5 +72,15 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 7: activity centre
+        CMD_PLAYER_ACTIVITY_DiscountGiftPackage_OpenUI_Req,
+        CMD_PLAYER_ACTIVITY_ClaimReward_Req,
+        CMD_PLAYER_ACTIVITY_ClaimReward_Rsp,
+        CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF,
+        CMD_PLAYER_ACTIVITY_SecretZone_OpenUI_Req,
+        CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf,
+        CMD_PLAYER_ACTIVITY_SecretZone_Reset_Req,
+        CMD_PLAYER_ACTIVITY_SecretZone_Draw_Req,
+        CMD_MALL_PLAYER_BUY_MERCHANDISE_REQ,
     }
 }

@@ -17,6 +17,21 @@ namespace Protocols
             { ProtoID.CMD_GATE_CLIENT_HEART_NTF, typeof(GateClientHeartNtf) },
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, typeof(PlayerActivityListStateNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_OpenUI_Req, typeof(PlayerActivityDiscountGiftPackageOpenUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, typeof(PlayerActivityDiscountGiftPackageStateNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Req, typeof(PlayerActivityClaimRewardReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, typeof(PlayerActivityClaimRewardRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, typeof(PlayerActivitySevenDayTargetStateNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, typeof(PlayerActivityTotalOnlineGiftStateNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_OpenUI_Req, typeof(PlayerActivitySecretZoneOpenUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, typeof(PlayerActivitySecretZoneStateNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Reset_Req, typeof(PlayerActivitySecretZoneResetReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Reset_Rsp, typeof(PlayerActivitySecretZoneResetRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Req, typeof(PlayerActivitySecretZoneDrawReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, typeof(PlayerActivitySecretZoneDrawRsp) },
+            { ProtoID.CMD_MALL_PLAYER_BUY_MERCHANDISE_REQ, typeof(PlayerBuyMerchandiseReq) },
+            { ProtoID.CMD_MALL_PLAYER_BUY_MERCHANDISE_RSP, typeof(PlayerBuyMerchandiseRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

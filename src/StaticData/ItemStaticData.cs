@@ -7,5 +7,30 @@ namespace StaticData
     {
         [ProtoMember(1)]
         public readonly int Id;
+        [ProtoMember(2)]
+        public readonly string Name;
+        [ProtoMember(3)]
+        public readonly int Type;
+
+        // A prop has no body slot.
+        public bool IsProps()
+        {
+            return Type == (int)EItemType.None;
+        }
+
+        public bool IsCloth()
+        {
+            return GlobalFunc.IsClothPart((EItemType)Type);
+        }
+
+        public bool IsAccessory()
+        {
+            return GlobalFunc.IsAccessoryPart((EItemType)Type);
+        }
+
+        public bool IsJewelry()
+        {
+            return GlobalFunc.IsJewelryPart((EItemType)Type);
+        }
     }
 }

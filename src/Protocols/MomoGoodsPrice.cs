@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class MomoGoodsPrice
+    {
+        [ProtoMember(1)]
+        public int price;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Protocols
+{
+    public enum QuestStatus
+    {
+        QUEST_STATUS_ACCEPT,
+        QUEST_STATUS_COMPLETE,
+        QUEST_STATUS_COMMIT,
+    }
+}

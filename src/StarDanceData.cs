@@ -1,0 +1,6 @@
+using System;
+
+public class StarDanceData
+{
+    public DateTime BeginTime;
+}
