@@ -123,6 +123,8 @@ namespace UnityEngine
                 foreach (Component c in t.gameObject.m_Components)
                     if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
             }
+            if (m_IsPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+                return AddComponent(type);
             return null;
         }
 

@@ -1,14 +1,41 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Net;
 using Protocols;
 using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+[Collection("ClientNet")]
 public class ActivityTests : IDisposable
 {
+    readonly List<string> m_Logs = new List<string>();
+    readonly List<GameObject> m_Made = new List<GameObject>();
+
+    public ActivityTests()
+    {
+        Application.logMessageReceived += OnLog;
+        GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Female }, true);
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        UIManager.DestroyAllUI();
+        m_Made.ForEach(go => UnityEngine.Object.Destroy(go));
+        GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
+        EngineLoop.RunFrame();
+    }
+
+    void OnLog(string condition, string stackTrace, LogType type)
+    {
+        m_Logs.Add(condition);
+    }
+
     static T Row<T>(params object[] fields) where T : new()
     {
         T row = new T();
@@ -27,39 +54,161 @@ public class ActivityTests : IDisposable
         return root.transform.Find(path).GetComponent<Text>();
     }
 
-    static void SetActivities(params ActivityStaticData[] rows)
+    static void SetActivities(ACTIVITY_STATUS_TYPE status, params ActivityStaticData[] rows)
     {
         StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), rows);
-        PlayerActivityListStateNtf ntf = new PlayerActivityListStateNtf();
+        PlayerActivityListStateNtf ntf = new PlayerActivityListStateNtf { starDanceBeginTime = ServerTime.Instance.CurServerTime.AddSeconds(3725.5) };
         foreach (ActivityStaticData row in rows)
-            ntf.activityList.Add(new PlayerActivityStatus { activityId = row.Id, activityStatus = ACTIVITY_STATUS_TYPE.OPENED });
+            ntf.activityList.Add(new PlayerActivityStatus { activityId = row.Id, activityStatus = status });
         Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
     }
 
-    public void Dispose()
+    T Make<T>(int activityId = 0) where T : Component
     {
-        UIManager.DestroyAllUI();
-        EngineLoop.RunFrame();
+        GameObject go = new GameObject(typeof(T).Name);
+        m_Made.Add(go);
+        T page = go.AddComponent<T>();
+        if (page is ActivityDetailBase detail)
+            detail.SetActivityId(activityId);
+        return page;
     }
 
     [Fact]
-    public void SelectedActivityOpensItsPage_WeekdaysOrderedInTimeRange()
+    public void SelectedActivityOpensItsPage_WeekdaysOrderedInTimeRange_OrTimesAlone()
     {
-        SetActivities(Row<ActivityStaticData>("Id", 201, "ActivityType", ACTIVITY_TYPE.Couple, "Description", "Dance with your partner",
-            "WeeklyActivity", "5,2", "BeginTime", "20:00", "EndTime", "22:00"));
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED,
+            Row<ActivityStaticData>("Id", 201, "ActivityType", ACTIVITY_TYPE.Couple, "Description", "Dance with your partner", "WeeklyActivity", "5,2", "BeginTime", "20:00", "EndTime", "22:00"),
+            Row<ActivityStaticData>("Id", 202, "ActivityType", ACTIVITY_TYPE.Couple, "WeeklyActivity", "", "BeginTime", "20:00", "EndTime", "22:00"));
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 201 } });
-        EngineLoop.RunFrames(3);
-
+        EngineLoop.RunFrame();
         UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
-        Console.WriteLine(ExampleDump(wnd.transform, ""));
         Assert.Equal("Dance with your partner", TextAt(wnd, "m_ActivityContent/m_Couple/m_ActivityDescription").text);
         Assert.Equal("周二20:00 - 周五22:00", TextAt(wnd, "m_ActivityContent/m_Couple/m_TimeRange").text);
+
+        ActivityCenterCouple page = Make<ActivityCenterCouple>(202);
+        page.InitUI();
+        Assert.Equal("20:00 - 22:00", TextAt(page, "m_TimeRange").text);
     }
 
-    static string ExampleDump(Transform t, string indent)
+    [Fact]
+    public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen()
     {
-        string s = indent + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (t.GetComponent<Text>() != null ? " '" + t.GetComponent<Text>().text + "'" : "") + "\n";
-        foreach (Transform c in t) s += ExampleDump(c, indent + "  ");
-        return s;
+        using (TempAppDir dir = new TempAppDir())
+        {
+            File.WriteAllText(dir.PathOf("systemtip.txt"), "All_HHMMSS={0}:{1}:{2}\n");
+            SystemTipsMgr.LoadSysTip();
+        }
+        SetActivities(ACTIVITY_STATUS_TYPE.UNOPENED, Row<ActivityStaticData>("Id", 301, "ActivityType", ACTIVITY_TYPE.StarDance));
+        ActivityCenterStarDance page = Make<ActivityCenterStarDance>(301);
+        page.InitUI();
+        Assert.Equal("1:2:5", TextAt(page, "m_CountDownTime").text);
+
+        page.OnClickIntoStarDance();
+        Assert.Contains(CommonUI.Instance.BubbleTips.GetComponentsInChildren<Text>(true), t => t.text == "Activity_StarDanceNotOpen");
+    }
+
+    [Fact]
+    public void OutfitPageKeepsWellFormedItemsOnly()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "") });
+        ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
+        Transform container = page.transform.Find("m_ItemContainer");
+        MallRecommendItem[] items = { new GameObject("Item0").AddComponent<MallRecommendItem>(), new GameObject("Item1").AddComponent<MallRecommendItem>() };
+        Array.ForEach(items, item => item.transform.SetParent(container));
+        page.InitUI();
+        EngineLoop.RunFrames(5);
+
+        Assert.Contains("Parse ItemId Error:x", m_Logs);
+        Assert.True(items[0].gameObject.activeSelf);
+        Assert.Equal(1001, items[0].m_ItemId);
+        Assert.False(items[1].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ChestRowPerTargetOfTheStateNotice()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 501, "ActivityType", ACTIVITY_TYPE.DiscountGiftPackage));
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 501 } });
+        ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
+        PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
+        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
+
+        Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
+        Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OnlineGiftRowsShowClaimedPrizeAndCountDown()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60) });
+        PlayerActivityTotalOnlineGiftStateNtf ntf = new PlayerActivityTotalOnlineGiftStateNtf { activityId = 601, countdownTargetId = 2, curOnlineSeconds = 3725 };
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });
+        ntf.targets[0].items.AddRange(new[] { new ActivityClaimedItem { itemId = 3, itemCount = 50 }, new ActivityClaimedItem() });
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 2, status = ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED });
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
+        page.InitUI();
+
+        Transform rows = page.transform.Find("m_ActivityElemGroup");
+        Assert.Equal("All_HaveGet", TextAt(rows.GetChild(0), "m_CountDownTime").text);
+        Assert.Equal("50", TextAt(rows.GetChild(0), "m_CommonItem/m_Duration").text);
+        Assert.Equal("01:02:05", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+        EngineLoop.RunFrames(31);
+        Assert.Equal("01:02:04", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+    }
+
+    [Fact]
+    public void ClaimRowsSendTheirTarget_RewardRowShowsWholeHours()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        NetworkStream server = listener.AcceptTcpClient().GetStream();
+        EngineLoop.RunUntil(() => ClientNet.GetMessage() != null);
+
+        ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
+        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
+        target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
+        Assert.True(target.GetReceiveBtn().interactable);
+        target.OnClickReceiveBtn();
+        PlayerActivityClaimRewardReq req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((701, 7), (req.activityId, req.targetId));
+
+        OnlineDayRewardElem reward = Make<OnlineDayRewardElem>();
+        reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"));
+        reward.RefreshUI(EOnlineRewardState.CanGetReward);
+        Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextAt(reward, "m_Time").text);
+        reward.OnClickReceiveBtn();
+        req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((801, 8), (req.activityId, req.targetId));
+
+        ClientNet.DisconnectServer();
+        listener.Stop();
+        EngineLoop.RunUntil(() => ClientNet.GetMessage() != null);
+    }
+
+    [Fact]
+    public void SecretZoneRefusesWrongCardCount_OneCardReplyRefreshesThatCard()
+    {
+        SecretZoneControl ctrl = Make<SecretZoneControl>();
+        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf();
+        for (int i = 0; i < 9; i++)
+            ntf.cards.Add(new SecretZoneCard());
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        Assert.Contains("Secret zone : Invalid card count !", m_Logs);
+
+        ntf.cards.Add(new SecretZoneCard());
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        PlayerActivitySecretZoneDrawRsp rsp = new PlayerActivitySecretZoneDrawRsp { drawType = 1 };
+        rsp.cardList.Add(3);
+        rsp.cards.Add(new SecretZoneCard { isOpen = true, itemId = 5, itemCount = 2 });
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, rsp);
+
+        Transform card = ctrl.transform.Find("m_View/m_ItemList_3");
+        Assert.False(card.Find("m_Back").gameObject.activeSelf);
+        Assert.Equal("2", TextAt(card, "m_CountText").text);
+        Assert.True(ctrl.transform.Find("m_View/m_ItemList_4/m_Back").gameObject.activeSelf);
     }
 }
