@@ -169,7 +169,7 @@ public class ActivityOnlinePackage : ActivityDetailBase
     {
         EventManager.AddL2UEventListener("L2U_PlayerActivityTotalOnlineGiftStateNtf", HandleActivityTotalOnlineGiftStateNtf);
         //领取奖励成功之后调用
-        EventManager.AddU2UEventListener<Protocols.PlayerActivityClaimRewardRsp>("L2U_PlayerActivityClaimRewardRsp", HandlePlayerActivityClaimRewardRsp);
+        EventManager.AddL2UEventListener<Protocols.PlayerActivityClaimRewardRsp>("L2U_PlayerActivityClaimRewardRsp", HandlePlayerActivityClaimRewardRsp);
 
         //仙术开关Rsp
         EventManager.AddL2UEventListener("L2U_PlayerAttr_ChangeAttrRsp", HandlePlayerAttrChangeAttrRsp);

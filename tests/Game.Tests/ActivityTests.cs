@@ -157,6 +157,14 @@ public class ActivityTests : IDisposable
         Assert.Equal("01:02:05", TextAt(rows.GetChild(1), "m_CountDownTime").text);
         EngineLoop.RunFrames(31);
         Assert.Equal("01:02:04", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, new PlayerActivityClaimRewardRsp { targetId = 2 });
+        ntf.targets[1].status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
+        ntf.targets[1].items.AddRange(ntf.targets[0].items);
+        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        Assert.Equal(0f, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale.x);
+        EngineLoop.RunFrames(12);
+        Assert.Equal(Vector3.one, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale);
     }
 
     [Fact]
