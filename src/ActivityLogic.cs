@@ -42,6 +42,11 @@ public class ActivityLogic : LogicModule
         return status == null || status.activityStatus == ACTIVITY_STATUS_TYPE.CLOSED;
     }
 
+    public void SendPlayerActivityGetListReq()
+    {
+        ClientNet.SendMessage(new PlayerActivityGetListReq());
+    }
+
     public void SendPlayerGetOnlineRewardReq(int activityId, int targetId)
     {
         PlayerActivityClaimRewardReq req = new PlayerActivityClaimRewardReq();

@@ -33,6 +33,8 @@ public class CommonUI : MonoBehaviour
     private BuffTips m_BuffTips;
     private ItemDetailView m_ItemDetailView;
     private VipControl m_VipControl;
+    private BeInvitedSceneView m_BeInvitedSceneView;
+    private ExpressLoveControl m_ExpressLoveControl;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -45,6 +47,8 @@ public class CommonUI : MonoBehaviour
     public BuffTips BuffTips { get { return m_BuffTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
     public VipControl VipControl { get { return m_VipControl; } }
+    public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
+    public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -92,6 +96,8 @@ public class CommonUI : MonoBehaviour
         m_BuffTips = AddControl<BuffTips>("BuffTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
         m_VipControl = AddControl<VipControl>("VipControl");
+        m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
+        m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -14,21 +14,24 @@ using Xunit;
 public class ActivityTests : IDisposable
 {
     readonly List<string> m_Logs = new List<string>();
-    readonly List<GameObject> m_Made = new List<GameObject>();
+    readonly GameHarness m_Game = new GameHarness();
 
     public ActivityTests()
     {
         Application.logMessageReceived += OnLog;
-        GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Female }, true);
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
+        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
+        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" } } };
+        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
+        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
     }
 
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
-        UIManager.DestroyAllUI();
-        m_Made.ForEach(go => UnityEngine.Object.Destroy(go));
-        GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
-        EngineLoop.RunFrame();
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        m_Game.Dispose();
     }
 
     void OnLog(string condition, string stackTrace, LogType type)
@@ -44,11 +47,6 @@ public class ActivityTests : IDisposable
         return row;
     }
 
-    static void Dispatch(ProtoID id, ProtoBody body)
-    {
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
-    }
-
     static Text TextAt(Component root, string path)
     {
         return root.transform.Find(path).GetComponent<Text>();
@@ -60,14 +58,12 @@ public class ActivityTests : IDisposable
         PlayerActivityListStateNtf ntf = new PlayerActivityListStateNtf { starDanceBeginTime = ServerTime.Instance.CurServerTime.AddSeconds(3725.5) };
         foreach (ActivityStaticData row in rows)
             ntf.activityList.Add(new PlayerActivityStatus { activityId = row.Id, activityStatus = status });
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
     }
 
-    T Make<T>(int activityId = 0) where T : Component
+    static T Make<T>(int activityId = 0) where T : Component
     {
-        GameObject go = new GameObject(typeof(T).Name);
-        m_Made.Add(go);
-        T page = go.AddComponent<T>();
+        T page = new GameObject(typeof(T).Name).AddComponent<T>();
         if (page is ActivityDetailBase detail)
             detail.SetActivityId(activityId);
         return page;
@@ -110,7 +106,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OutfitPageKeepsWellFormedItemsOnly()
     {
-        StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "") });
+        StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
         ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
         Transform container = page.transform.Find("m_ItemContainer");
         MallRecommendItem[] items = { new GameObject("Item0").AddComponent<MallRecommendItem>(), new GameObject("Item1").AddComponent<MallRecommendItem>() };
@@ -132,7 +128,7 @@ public class ActivityTests : IDisposable
         ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
         PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
         ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
 
         Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
@@ -147,7 +143,7 @@ public class ActivityTests : IDisposable
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });
         ntf.targets[0].items.AddRange(new[] { new ActivityClaimedItem { itemId = 3, itemCount = 50 }, new ActivityClaimedItem() });
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 2, status = ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED });
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
         ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
         page.InitUI();
 
@@ -158,10 +154,10 @@ public class ActivityTests : IDisposable
         EngineLoop.RunFrames(31);
         Assert.Equal("01:02:04", TextAt(rows.GetChild(1), "m_CountDownTime").text);
 
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, new PlayerActivityClaimRewardRsp { targetId = 2 });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, new PlayerActivityClaimRewardRsp { targetId = 2 });
         ntf.targets[1].status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
         ntf.targets[1].items.AddRange(ntf.targets[0].items);
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
         Assert.Equal(0f, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale.x);
         EngineLoop.RunFrames(12);
         Assert.Equal(Vector3.one, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale);
@@ -200,19 +196,20 @@ public class ActivityTests : IDisposable
     [Fact]
     public void SecretZoneRefusesWrongCardCount_OneCardReplyRefreshesThatCard()
     {
-        SecretZoneControl ctrl = Make<SecretZoneControl>();
+        ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
+        SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
         PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf();
         for (int i = 0; i < 9; i++)
             ntf.cards.Add(new SecretZoneCard());
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
         Assert.Contains("Secret zone : Invalid card count !", m_Logs);
 
         ntf.cards.Add(new SecretZoneCard());
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
         PlayerActivitySecretZoneDrawRsp rsp = new PlayerActivitySecretZoneDrawRsp { drawType = 1 };
         rsp.cardList.Add(3);
         rsp.cards.Add(new SecretZoneCard { isOpen = true, itemId = 5, itemCount = 2 });
-        Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, rsp);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, rsp);
 
         Transform card = ctrl.transform.Find("m_View/m_ItemList_3");
         Assert.False(card.Find("m_Back").gameObject.activeSelf);

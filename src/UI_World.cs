@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The world hub, shown after login: the main player's name and level, and a button for each
+/// window that a player opens from the world.
+/// </summary>
+public class UI_World : UIWindow
+{
+    private Text m_RoleInfo;
+
+    protected override void PrepareToShow(object uiData)
+    {
+        if (m_RoleInfo == null)
+        {
+            m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            CommonUI.CreateChild<Button>(transform, "ActivityCenter").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ActivityCenter));
+            SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
+            secretZone.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+        }
+    }
+
+    protected override void ReadyToShow(object uiData)
+    {
+        PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
+        m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+    }
+}
