@@ -35,7 +35,7 @@ public class SecretZoneCardItem : MonoBehaviour
     {
         m_Card = card;
         m_Back.SetActive(!card.isOpen);
-        m_CountText.text = card.itemCount.ToString();
+        m_CountText.text = card.isOpen ? card.itemCount.ToString() : string.Empty;
     }
 
     public void PlayAnim(float delay)
