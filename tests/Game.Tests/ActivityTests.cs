@@ -61,6 +61,13 @@ public class ActivityTests : IDisposable
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
     }
 
+    // Takes the connect or disconnect result before a frame would hand it to GameMain.
+    static void TakeNetMessage()
+    {
+        while (ClientNet.GetMessage() == null)
+            System.Threading.Thread.Sleep(5);
+    }
+
     static T Make<T>(int activityId = 0) where T : Component
     {
         T page = new GameObject(typeof(T).Name).AddComponent<T>();
@@ -100,6 +107,7 @@ public class ActivityTests : IDisposable
         Assert.Equal("1:2:5", TextAt(page, "m_CountDownTime").text);
 
         page.OnClickIntoStarDance();
+        EngineLoop.RunFrame();
         Assert.Contains(CommonUI.Instance.BubbleTips.GetComponentsInChildren<Text>(true), t => t.text == "Activity_StarDanceNotOpen");
     }
 
@@ -170,7 +178,7 @@ public class ActivityTests : IDisposable
         listener.Start();
         ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
         NetworkStream server = listener.AcceptTcpClient().GetStream();
-        EngineLoop.RunUntil(() => ClientNet.GetMessage() != null);
+        TakeNetMessage();
 
         ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
         target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
@@ -190,7 +198,7 @@ public class ActivityTests : IDisposable
 
         ClientNet.DisconnectServer();
         listener.Stop();
-        EngineLoop.RunUntil(() => ClientNet.GetMessage() != null);
+        TakeNetMessage();
     }
 
     [Fact]
