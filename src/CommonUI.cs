@@ -29,12 +29,12 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
-    private BubbleTipsControl m_BubbleTips;
-    private BuffTips m_BuffTips;
-    private ItemDetailView m_ItemDetailView;
-    private VipControl m_VipControl;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private AchievementTipsControl m_AchievementTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -43,12 +43,15 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
-    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
-    public BuffTips BuffTips { get { return m_BuffTips; } }
-    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
-    public VipControl VipControl { get { return m_VipControl; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -92,12 +95,11 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
-        m_BubbleTips = AddControl<BubbleTipsControl>("BubbleTips");
-        m_BuffTips = AddControl<BuffTips>("BuffTips");
-        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
-        m_VipControl = AddControl<VipControl>("VipControl");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
     }
 
     private T AddControl<T>(string name) where T : Component

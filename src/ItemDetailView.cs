@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The shared item detail panel; a window that can show it attaches it under its canvas and frees
-/// it back to CommonUI when hidden.
+/// The shared item detail panel: a window attaches it while it shows and frees it back to CommonUI.
 /// </summary>
 public class ItemDetailView : MonoBehaviour
 {

@@ -24,6 +24,9 @@ public class LogicManager
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
         ActivityLogic.Instance,
+        AchievementLogic.Instance,
+        QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
     };

@@ -1,13 +1,5 @@
-// TEMP: stands in for BubbleTipsControl (issue 11), BuffTips (issue 14) and VipControl (issue 8) until main has them; delete then.
+// TEMP: stands in for BuffTips (issue 14), VipControl (issue 8) and their CommonUI members until main has them; delete then.
 using UnityEngine;
-
-public class BubbleTipsControl : MonoBehaviour
-{
-    public void Push(string tip, bool isForceShow = false)
-    {
-        CommonUI.CreateChild<UnityEngine.UI.Text>(transform, "Tip").text = tip;
-    }
-}
 
 public class BuffTips : MonoBehaviour
 {
@@ -24,5 +16,21 @@ public class VipControl : MonoBehaviour
 {
     public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
     {
+    }
+}
+
+public static class TEMP_CommonUIParts
+{
+    extension(CommonUI ui)
+    {
+        public BuffTips BuffTips
+        {
+            get { return ui.GetComponentInChildren<BuffTips>(true) ?? CommonUI.CreateChild<BuffTips>(ui.transform, "BuffTips"); }
+        }
+
+        public VipControl VipControl
+        {
+            get { return ui.GetComponentInChildren<VipControl>(true) ?? CommonUI.CreateChild<VipControl>(ui.transform, "VipControl"); }
+        }
     }
 }

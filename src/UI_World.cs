@@ -14,6 +14,8 @@ public class UI_World : UIWindow
         if (m_RoleInfo == null)
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
+            CommonUI.CreateChild<Button>(transform, "Achievement").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Achievement));
             CommonUI.CreateChild<Button>(transform, "ActivityCenter").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ActivityCenter));
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);

@@ -82,6 +82,11 @@ namespace Protocols
         CMD_PLAYER_ACTIVITY_SecretZone_Reset_Req,
         CMD_PLAYER_ACTIVITY_SecretZone_Draw_Req,
         CMD_MALL_PLAYER_BUY_MERCHANDISE_REQ,
+        // issue 21: quest guides
+        CMD_QUEST_LIST_NTF,
+        // issue 22: wait-room teams
+        CMD_DANCESCENE_TeamOperationReq,
+        CMD_DANCESCENE_WaitRoomStateNtf,
         CMD_LOGIN_CREATE_ACCOUNT_REQ,
         CMD_LOGIN_SELECT_ROLE_REQ,
         CMD_LOGIN_CREATE_ROLE_REQ,

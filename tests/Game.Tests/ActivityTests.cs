@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Net;
 using Protocols;
 using StaticData;
@@ -107,8 +108,8 @@ public class ActivityTests : IDisposable
         Assert.Equal("1:2:5", TextAt(page, "m_CountDownTime").text);
 
         page.OnClickIntoStarDance();
-        EngineLoop.RunFrame();
-        Assert.Contains(CommonUI.Instance.BubbleTips.GetComponentsInChildren<Text>(true), t => t.text == "Activity_StarDanceNotOpen");
+        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        Assert.Equal("Activity_StarDanceNotOpen", tips[tips.Count - 1]);
     }
 
     [Fact]
