@@ -29,6 +29,9 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -37,6 +40,9 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -80,6 +86,9 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -23,6 +23,8 @@ public class LogicManager
     // Every LogicModule of the program; each one that joins the build is added here.
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
+        DramaLogic.Instance,
+        DramaQuestLogic.Instance,
     };
 
     public void OnPlayerLogout()

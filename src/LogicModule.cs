@@ -1,4 +1,5 @@
 using System;
+using Protocols;
 
 /// <summary>
 /// Base of the logic singletons. LogicManager calls RegistLogicMsg, where a module attaches its

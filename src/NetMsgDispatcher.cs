@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Protocols;
 
 /// <summary>
 /// Hands each received Protocol to the handlers attached for its ID: first those of the logic

@@ -72,5 +72,10 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 15: story campaign
+        CMD_PLAYER_STAGE_INFO_RSP,
+        CMD_DRAMA_QUEST_LIST_RSP,
+        CMD_DRAMA_BUY_THEW_REQ,
+        CMD_DRAMA_ENTER_STAGE_REQ,
     }
 }

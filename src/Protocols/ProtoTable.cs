@@ -17,6 +17,15 @@ namespace Protocols
             { ProtoID.CMD_GATE_CLIENT_HEART_NTF, typeof(GateClientHeartNtf) },
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
+            { ProtoID.CMD_CAMP_UPDATE_NTF, typeof(CampUpdateNtf) },
+            { ProtoID.CMD_DRAMA_BUY_THEW_RSP, typeof(DramaBuyThewRsp) },
+            { ProtoID.CMD_DRAMA_QUEST_UPDATE_NTF, typeof(DramaQuestUpdateNtf) },
+            { ProtoID.CMD_DRAMA_THEW_COUNTDOWN_RESET_NTF, typeof(DramaThewCountDownResetNtf) },
+            { ProtoID.CMD_DRAMA_THEW_NTF, typeof(DramaThewNtf) },
+            { ProtoID.CMD_PLAYER_STAGE_INFO_RSP, typeof(PlayerStageInfoRsp) },
+            { ProtoID.CMD_DRAMA_QUEST_LIST_RSP, typeof(DramaQuestListRsp) },
+            { ProtoID.CMD_DRAMA_BUY_THEW_REQ, typeof(DramaBuyThewReq) },
+            { ProtoID.CMD_DRAMA_ENTER_STAGE_REQ, typeof(DramaEnterStageReq) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

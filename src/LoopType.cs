@@ -1,0 +1,5 @@
+public enum LoopType
+{
+    None,
+    Pingpong,
+}

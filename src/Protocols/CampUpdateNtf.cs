@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class CampUpdateNtf : ProtoBody
+    {
+        [ProtoMember(1)]
+        public CampData Data = new CampData();
+    }
+}
