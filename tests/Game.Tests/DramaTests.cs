@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class DramaTests : IDisposable
+{
+    readonly List<Type> m_Tables = new List<Type>();
+    readonly List<string> m_ServerLog = new List<string>();
+
+    static T Row<T>(int id, params object[] fields)
+    {
+        T row = Activator.CreateInstance<T>();
+        typeof(T).GetField("Id").SetValue(row, id);
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    void Table<T>(params T[] rows)
+    {
+        m_Tables.Add(typeof(T));
+        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
+    }
+
+    static void Dispatch(ProtoID id, ProtoBody body)
+    {
+        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
+    }
+
+    static Text TextOf(Component root, string path)
+    {
+        return root.transform.Find(path).GetComponent<Text>();
+    }
+
+    public DramaTests()
+    {
+        Table(Row<DramaEntry>(1));
+        Table(Row<DramaCampEntry>(11, "DramaId", 1, "Name", "North"), Row<DramaCampEntry>(12, "DramaId", 1, "Name", "South"));
+        Table(Row<DramaStageEntry>(1101, "CampId", 11));
+        Table(Row<DramaBuyThewTimesEntry>(1, "CostMoneyType", 2, "CostMoneyNum", 20));
+        Table(Row<SpecialItemResStaticData>(2, "Res", "Gold"));
+        Table(Row<DramaDialoguesConf>(1, "StageId", 1101, "NPCID", 0, "NpcDialogue", "Ready?"),
+            Row<DramaDialoguesConf>(2, "StageId", 1101, "NPCID", 501, "NpcDialogue", "Show me"));
+        Table(Row<DramaBossConf>(501, "BossName", "Rival", "Sex", 2));
+        Table(Row<SystemOnOffStaticData>((int)SystemOnOffType.DramaStrength, "OnOff", 1));
+        SystemOnOffData.InitDate();
+        DramaLogic.Instance.InitDramaStaticData();
+        Dispatch(ProtoID.CMD_PLAYER_STAGE_INFO_RSP, new PlayerStageInfoRsp { thew = 40, maxThew = 100, maxBuyThewTimes = 2, thewCountDownS = 300 });
+        DramaQuestListRsp quests = new DramaQuestListRsp();
+        for (int i = 0; i < 5; i++)
+            quests.quests.Add(new DramaQuestInfo { questId = i, catalog = EDramaQuestCatalog.Daily, flag = i < 2 ? EQuestFlag.Rewarded : EQuestFlag.Completed });
+        Dispatch(ProtoID.CMD_DRAMA_QUEST_LIST_RSP, quests);
+
+        string script = Path.GetTempFileName();
+        File.WriteAllText(script, "{ \"answers\": { \"DramaBuyThewReq\": [ { \"message\": \"DramaBuyThewRsp\", \"fields\": { \"thewBuyTimes\": 1 } }, { \"message\": \"DramaThewNtf\", \"fields\": { \"thew\": 60 } } ] } }");
+        GameServer server = new GameServer(line => { lock (m_ServerLog) m_ServerLog.Add(line); });
+        server.Start(0, script);
+        ClientNet.ConnectServer("127.0.0.1", server.Port);
+        Assert.Equal(ProtoIDReserve.CMD_SERVER_CONNECTED, Next().GetID());
+    }
+
+    public void Dispose()
+    {
+        UIManager.HideUI(EWndID.UI_Drama);
+        ClientNet.DisconnectServer();
+        Next();
+        foreach (Type table in m_Tables)
+            StaticDataVisitor.Instance.SetTable(table, new object[0]);
+        SystemOnOffData.InitDate();
+    }
+
+    static Protocol Next()
+    {
+        Protocol protocol = null;
+        for (int i = 0; i < 500 && protocol == null; i++, Thread.Sleep(10))
+            protocol = ClientNet.GetMessage();
+        return protocol;
+    }
+
+    string[] Received()
+    {
+        Thread.Sleep(100);
+        lock (m_ServerLog) return m_ServerLog.ToArray();
+    }
+
+    /// <summary>
+    /// Shows the window; its tab toggles are named and wired as its prefab would have them.
+    /// </summary>
+    static DramaControl Open()
+    {
+        UIManager.ShowUISync(EWndID.UI_Drama);
+        DramaControl wnd = (DramaControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Drama);
+        string[] tabs = { "DramaMap", "DramaRank", "DramaReward" };
+        for (int i = 0; i < tabs.Length && wnd.transform.Find(tabs[i]) == null; i++)
+        {
+            Toggle toggle = wnd.transform.Find("m_TabToggleList_" + i).GetComponent<Toggle>();
+            toggle.gameObject.name = tabs[i];
+            toggle.onValueChanged.AddListener(on => wnd.OnToggleSelectDramaTab(toggle));
+        }
+        UIManager.HideUI(EWndID.UI_Drama);
+        UIManager.ShowUISync(EWndID.UI_Drama);
+        return wnd;
+    }
+
+    [Fact]
+    public void WindowShowsStaminaQuestsAndCamps_CampButtonSwitchesMap()
+    {
+        DramaControl wnd = Open();
+        EngineLoop.RunFrames(35);
+
+        Assert.Equal("40/100", TextOf(wnd, "m_TxtThewValue").text);
+        Assert.Matches("^" + SystemTips.GetTipsContent(ETipsCode.Drama_ThewTips) + @"0[45]:\d\d$", TextOf(wnd, "m_TxtTips").text);
+        Assert.Equal("(3)", TextOf(wnd, "m_QuestCountTxt").text);
+        CampBtnItem[] camps = wnd.GetComponentsInChildren<CampBtnItem>().Where(c => c.transform.parent.name == "m_CampBtnPTF").ToArray();
+        Assert.Equal(new[] { "North", "South" }, camps.Select(c => TextOf(c, "m_TxtName").text));
+        Assert.Equal("North", TextOf(wnd, "DMapView/m_TxtCampName").text);
+
+        camps[1].transform.Find("m_Btn").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("South", TextOf(wnd, "DMapView/m_TxtCampName").text);
+    }
+
+    [Fact]
+    public void AddStaminaConfirmsPriceAndBuys_AtMaxPurchasesOnlyTips()
+    {
+        using (TempAppDir dir = new TempAppDir())
+        {
+            File.WriteAllText(dir.PathOf("systemtip.txt"), "GuildBoss_CheckBuyTimes = Pay {0}? {1} left\nDramaStage_BuyThew_Exceed_Max_Times = No more today\n");
+            SystemTipsMgr.LoadSysTip();
+        }
+        DramaControl wnd = Open();
+        wnd.OnClickAddThew();
+        TipsBoxControl box = CommonUI.Instance.TipsBox;
+        Assert.Equal("Pay 20Gold? 2 left", TextOf(box, "Text").text);
+
+        box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        Assert.Contains("GameServer received DramaBuyThewReq", Received());
+        NetMsgDispatcher.DispatchNetMsg(Next());
+        NetMsgDispatcher.DispatchNetMsg(Next());
+        EngineLoop.RunFrames(35);
+        Assert.Equal("60/100", TextOf(wnd, "m_TxtThewValue").text);
+
+        DramaLogic.Instance.m_ThewBuyTimes = 2;
+        wnd.OnClickAddThew();
+        Assert.Equal("No more today", CommonUI.Instance.BubbleTips.m_LastTip);
+        Assert.Single(Received(), "GameServer received DramaBuyThewReq");
+    }
+
+    [Fact]
+    public void DialoguePlaysLinesThenFights_StageWithoutLinesStaysHidden()
+    {
+        GamePlayer.MainPlayer = new GameObject("Me").AddComponent<GamePlayer>();
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.Name = "Me";
+        DramaDialogureView view = new GameObject("Dialogue").AddComponent<DramaDialogureView>();
+        view.gameObject.SetActive(false);
+
+        view.ShowView(1101, false, EDramaStageType.Dance);
+        Assert.True(view.transform.Find("GOPlayerDialogure").gameObject.activeSelf);
+        Assert.Equal("Me", TextOf(view, "m_TxtNamePlayer").text);
+        Assert.Equal("Ready?", TextOf(view, "m_TxtContentPlayer").text);
+        Assert.True(view.transform.Find("m_BtnNextPlayer").gameObject.activeSelf);
+
+        view.OnClickNext();
+        Assert.False(view.transform.Find("GOPlayerDialogure").gameObject.activeSelf);
+        Assert.Equal("Rival", TextOf(view, "m_TxtNameBoss").text);
+        Assert.Equal("Show me", TextOf(view, "m_TxtContentBoss").text);
+        Assert.True(view.transform.Find("m_BtnFightBoss").gameObject.activeSelf);
+        Assert.False(view.transform.Find("m_BtnNextBoss").gameObject.activeSelf);
+
+        view.OnClickFight();
+        Assert.Contains("GameServer received DramaEnterStageReq", Received());
+        Assert.False(view.gameObject.activeSelf);
+
+        view.ShowView(1102, false, EDramaStageType.Dance);
+        Assert.False(view.gameObject.activeSelf);
+        GamePlayer.MainPlayer = null;
+    }
+}
