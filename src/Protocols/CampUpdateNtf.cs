@@ -6,6 +6,6 @@ namespace Protocols
     public class CampUpdateNtf : ProtoBody
     {
         [ProtoMember(1)]
-        public CampData Data = new CampData();
+        public CampData Data;
     }
 }
