@@ -156,13 +156,20 @@ public class DramaTests : IDisposable
     [Fact]
     public void DialoguePlaysLinesThenFights_StageWithoutLinesStaysHidden()
     {
-        GamePlayer.MainPlayer = new GameObject("Me").AddComponent<GamePlayer>();
-        GamePlayer.MainPlayer.PlayerAttr.AttrData.Name = "Me";
+        using (TempAppDir dir = new TempAppDir())
+        {
+            Directory.CreateDirectory(GlobalDefine.AppDir + "/Dress");
+            File.WriteAllBytes(GlobalDefine.AppDir + "/Dress/bone.drs", new byte[0]);
+            BoneLoader bone = BoneLoader.LoadBone();
+            Assert.True(EngineLoop.RunUntil(() => bone.AssetReady));
+        }
+        GamePlayer.CreatePlayer(new PlayerAttrData { Name = "Me" }, true);
         DramaDialogureView view = new GameObject("Dialogue").AddComponent<DramaDialogureView>();
         view.gameObject.SetActive(false);
 
         view.ShowView(1101, false, EDramaStageType.Dance);
         Assert.True(view.transform.Find("GOPlayerDialogure").gameObject.activeSelf);
+        Assert.NotNull(view.transform.Find("m_OwnModel/Player"));
         Assert.Equal("Me", TextOf(view, "m_TxtNamePlayer").text);
         Assert.Equal("Ready?", TextOf(view, "m_TxtContentPlayer").text);
         Assert.True(view.transform.Find("m_BtnNextPlayer").gameObject.activeSelf);
@@ -180,6 +187,7 @@ public class DramaTests : IDisposable
 
         view.ShowView(1102, false, EDramaStageType.Dance);
         Assert.False(view.gameObject.activeSelf);
-        GamePlayer.MainPlayer = null;
+        GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
+        UnityEngine.Object.Destroy(view.gameObject);
     }
 }
