@@ -29,6 +29,8 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private BeInvitedSceneView m_BeInvitedSceneView;
+    private ExpressLoveControl m_ExpressLoveControl;
     private AttachPanelControl m_OperatePanel;
     private AttachPanelControl m_PersonalBoard;
     private AttachPanelControl m_WishView;
@@ -40,6 +42,8 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
+    public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
     public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
     public AttachPanelControl WishView { get { return m_WishView; } }
@@ -86,6 +90,8 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
+        m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
         m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
         m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
         m_WishView = AddControl<AttachPanelControl>("WishView");

@@ -25,6 +25,10 @@ public class LogicManager
     {
         DramaLogic.Instance,
         DramaQuestLogic.Instance,
+        QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
+        LoginLogic.loginLogic,
+        BuffLogic.Instance,
     };
 
     public void OnPlayerLogout()

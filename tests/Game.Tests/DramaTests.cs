@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Protocols;
 using StaticData;
@@ -149,7 +150,8 @@ public class DramaTests : IDisposable
 
         DramaLogic.Instance.m_ThewBuyTimes = 2;
         wnd.OnClickAddThew();
-        Assert.Equal("No more today", CommonUI.Instance.BubbleTips.m_LastTip);
+        object tips = typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CommonUI.Instance.BubbleTips);
+        Assert.Equal("No more today", ((List<string>)tips).Last());
         Assert.Single(Received(), "GameServer received DramaBuyThewReq");
     }
 
