@@ -15,6 +15,7 @@ public class UI_World : UIWindow
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
             CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
+            CommonUI.CreateChild<Button>(transform, "Drama").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Drama));
         }
     }
 
