@@ -25,6 +25,7 @@ public class LogicManager
     {
         DramaLogic.Instance,
         DramaQuestLogic.Instance,
+        AchievementLogic.Instance,
         QuestLogic.Instance,
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,

@@ -131,11 +131,9 @@ public class DramaTests : IDisposable
     [Fact]
     public void AddStaminaConfirmsPriceAndBuys_AtMaxPurchasesOnlyTips()
     {
-        using (TempAppDir dir = new TempAppDir())
-        {
-            File.WriteAllText(dir.PathOf("systemtip.txt"), "GuildBoss_CheckBuyTimes = Pay {0}? {1} left\nDramaStage_BuyThew_Exceed_Max_Times = No more today\n");
-            SystemTipsMgr.LoadSysTip();
-        }
+        Dictionary<string, string> texts = LoginLogic.loginLogic.m_ErrorCodeDic;
+        texts["GuildBoss_CheckBuyTimes"] = "Pay {0}? {1} left";
+        texts["DramaStage_BuyThew_Exceed_Max_Times"] = "No more today";
         DramaControl wnd = Open();
         wnd.OnClickAddThew();
         TipsBoxControl box = CommonUI.Instance.TipsBox;
@@ -153,6 +151,8 @@ public class DramaTests : IDisposable
         object tips = typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CommonUI.Instance.BubbleTips);
         Assert.Equal("No more today", ((List<string>)tips).Last());
         Assert.Single(Received(), "GameServer received DramaBuyThewReq");
+        texts.Remove("GuildBoss_CheckBuyTimes");
+        texts.Remove("DramaStage_BuyThew_Exceed_Max_Times");
     }
 
     [Fact]
