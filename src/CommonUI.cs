@@ -35,6 +35,9 @@ public class CommonUI : MonoBehaviour
     private ItemDetailView m_ItemDetailView;
     [SerializeField]
     private Sprite m_MedalDefaultSprite;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -47,6 +50,9 @@ public class CommonUI : MonoBehaviour
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
 
     public Sprite GetMedalDefaultSprite()
     {
@@ -100,6 +106,9 @@ public class CommonUI : MonoBehaviour
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -24,6 +24,8 @@ public class LogicManager
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
         ActivityLogic.Instance,
+        DramaLogic.Instance,
+        DramaQuestLogic.Instance,
         AchievementLogic.Instance,
         QuestLogic.Instance,
         WaitRoomLogic.waitRoomlogic,

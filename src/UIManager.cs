@@ -19,6 +19,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_World, typeof(UI_World) },
         { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
         { EWndID.UI_Achievement, typeof(AchievementUIControl) },
+        { EWndID.UI_Drama, typeof(DramaControl) },
         { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
     };
 

@@ -10,10 +10,8 @@ public class WorldScene : MonoBehaviour
     {
     }
 
-    // Turns the world camera to the place of a window and shows the window; the camera's places
-    // are art of the scene.
-    public void ResetCamera(EWndID wndId, bool smooth)
+    // The scene's camera positions per window are art of the scene, which is not written.
+    public void ResetCamera(EWndID wndId, bool immediately)
     {
-        UIManager.ShowUISync(wndId);
     }
 }

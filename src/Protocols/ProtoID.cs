@@ -82,6 +82,11 @@ namespace Protocols
         CMD_PLAYER_ACTIVITY_SecretZone_Reset_Req,
         CMD_PLAYER_ACTIVITY_SecretZone_Draw_Req,
         CMD_MALL_PLAYER_BUY_MERCHANDISE_REQ,
+        // issue 15: story campaign
+        CMD_PLAYER_STAGE_INFO_RSP,
+        CMD_DRAMA_QUEST_LIST_RSP,
+        CMD_DRAMA_BUY_THEW_REQ,
+        CMD_DRAMA_ENTER_STAGE_REQ,
         // issue 21: quest guides
         CMD_QUEST_LIST_NTF,
         // issue 22: wait-room teams
