@@ -32,6 +32,13 @@ public class CommonUI : MonoBehaviour
     private CommonRecordControl m_CommonRecord;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private AchievementTipsControl m_AchievementTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -42,6 +49,16 @@ public class CommonUI : MonoBehaviour
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -87,6 +104,12 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
         m_ApplyFriendTipsBox = CreatePart<ApplyFriendTipsBox>(transform, "ApplyFriendTips");
         m_BeApplyFriendTipsBox = CreatePart<BeApplyFriendTipsBox>(transform, "BeApplyFriendTips");
         m_ChangeRemarkName = CreatePart<ChangeRemarkName>(transform, "ChangeRemarkName");

@@ -35,6 +35,8 @@ public class FriendTests : IDisposable
 
     public void Dispose()
     {
+        ClientNet.DisconnectServer();
+        GameHarness.WaitFor(() => GameObject.Find("CommonUI/GameExit") != null);
         m_Game.Dispose();
         m_Listener.Stop();
         LoginLogic.loginLogic.IsLoginSuccess = false;
