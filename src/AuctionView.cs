@@ -122,6 +122,7 @@ public class AuctionView : AuctionViewBase
                CommonUI.Instance.TipsBox.ShowOKTipsBox(new TipsBoxContent(SystemTips.GetTipsContent("Auction_CantCancelToHelp"), string.Empty), null, false);
                return;
            }
+           m_TargetPlayerId = 0;
            BHelp = false;
        }, null, false);
     }

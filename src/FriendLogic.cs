@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using Protocols;
 
 /// <summary>
-/// Friends and the black list; at login the lists are requested once. Recommended and searched
-/// players come in replies; an incoming friend request goes to the request box.
+/// Friends and the black list; at login the lists are requested once. Friends are kept by id with
+/// their changes; recommended and searched players come in replies; an incoming friend request goes
+/// to the request box.
 /// </summary>
 public class FriendLogic : LogicModule
 {
@@ -33,6 +34,7 @@ public class FriendLogic : LogicModule
         ClientNet.SendMessage(new GetBlackListReq());
     }
 
+    public Dictionary<ulong, WrapFriendInfo> WrapFriends = new Dictionary<ulong, WrapFriendInfo>();
     public List<FriendInfo> RecommendFriends = new List<FriendInfo>();
     public List<FriendInfo> SearchFriends = new List<FriendInfo>();
 
@@ -41,6 +43,10 @@ public class FriendLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_RECOMMEND_FRIEND_RSP, OnRecommendFriendRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_SEARCH_FRIEND_RSP, OnSearchFriendRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, OnApplyAddFriendNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_GET_FRIEND_LIST_RSP, OnGetFriendListRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_FRIEND_INFO_CHANGE_NTF, OnFriendInfoChangeNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_ADD_FRIEND_NTF, OnAddFriendNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_FRIEND_REMOVE_FRIEND_NTF, OnRemoveFriendNtf);
     }
 
     private void OnRecommendFriendRsp(Protocol protocol)
@@ -59,5 +65,38 @@ public class FriendLogic : LogicModule
     {
         ApplyAddFriendNtf ntf = (ApplyAddFriendNtf)protocol.GetBody();
         CommonUI.Instance.BeApplyFriendTipsBox.Push(new BeApplyFriendModel { FriendInfo = ntf.friendInfo, Call = ntf.call });
+    }
+
+    private void OnGetFriendListRsp(Protocol protocol)
+    {
+        GetFriendListRsp rsp = (GetFriendListRsp)protocol.GetBody();
+        WrapFriends.Clear();
+        foreach (FriendInfo info in rsp.friends)
+        {
+            WrapFriends[info.id] = new WrapFriendInfo { friendInfo = info };
+        }
+        HasInitFriendData = true;
+        EventManager.BroadcastL2UEvent("L2U_Friend_GetFriendListRsp", rsp);
+    }
+
+    private void OnFriendInfoChangeNtf(Protocol protocol)
+    {
+        FriendInfo info = ((FriendInfoChangeNtf)protocol.GetBody()).friendInfo;
+        WrapFriends[info.id] = new WrapFriendInfo { friendInfo = info };
+        EventManager.BroadcastL2UEvent("L2U_Friend_FriendInfoChangeNtf", info.id);
+    }
+
+    private void OnAddFriendNtf(Protocol protocol)
+    {
+        FriendInfo info = ((AddFriendNtf)protocol.GetBody()).friendInfo;
+        WrapFriends[info.id] = new WrapFriendInfo { friendInfo = info };
+        EventManager.BroadcastL2UEvent("L2U_Friend_AddFriendNtf", info.id);
+    }
+
+    private void OnRemoveFriendNtf(Protocol protocol)
+    {
+        ulong playerId = ((RemoveFriendNtf)protocol.GetBody()).playerId;
+        WrapFriends.Remove(playerId);
+        EventManager.BroadcastL2UEvent("L2U_Friend_RemoveFriendNtf", playerId);
     }
 }

@@ -33,6 +33,7 @@ public class LogicManager
         BuffLogic.Instance,
         FriendLogic.Instance,
         WorldLogic.worldLogic,
+        AuctionLogic.Instance,
     };
 
     public void OnPlayerLogout()

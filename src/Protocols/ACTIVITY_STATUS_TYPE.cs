@@ -7,6 +7,6 @@ namespace Protocols
     {
         CLOSED,
         UNOPENED,
-        OPENED,
+        OPENING,
     }
 }

@@ -96,6 +96,18 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_GET_ATTR_REQ, typeof(GetPlayerAttrReq) },
             { ProtoID.CMD_PLAYER_GET_ATTR_RSP, typeof(GetPlayerAttrRsp) },
             { ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, typeof(PlayerGetLineListRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_OPEN_UI_REQ, typeof(ActivityAuctionOpenUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_OPEN_UI_RSP, typeof(ActivityAuctionOpenUIRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_CLOSE_UI_REQ, typeof(ActivityAuctionCloseUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_DARK_AUCTION_OPEN_UI_REQ, typeof(ActivityDarkAuctionOpenUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_DARK_AUCTION_CLOSE_UI_REQ, typeof(ActivityDarkAuctionCloseUIReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_BIDDING_REQ, typeof(ActivityAuctionBiddingReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_BIDDING_RSP, typeof(ActivityAuctionBiddingRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_AUCTION_CHANGE_NTF, typeof(ActivityAuctionChangeNtf) },
+            { ProtoID.CMD_FRIEND_GET_FRIEND_LIST_RSP, typeof(GetFriendListRsp) },
+            { ProtoID.CMD_FRIEND_FRIEND_INFO_CHANGE_NTF, typeof(FriendInfoChangeNtf) },
+            { ProtoID.CMD_FRIEND_ADD_FRIEND_NTF, typeof(AddFriendNtf) },
+            { ProtoID.CMD_FRIEND_REMOVE_FRIEND_NTF, typeof(RemoveFriendNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -80,7 +80,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void SelectedActivityOpensItsPage_WeekdaysOrderedInTimeRange_OrTimesAlone()
     {
-        SetActivities(ACTIVITY_STATUS_TYPE.OPENED,
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING,
             Row<ActivityStaticData>("Id", 201, "ActivityType", ACTIVITY_TYPE.Couple, "Description", "Dance with your partner", "WeeklyActivity", "5,2", "BeginTime", "20:00", "EndTime", "22:00"),
             Row<ActivityStaticData>("Id", 202, "ActivityType", ACTIVITY_TYPE.Couple, "WeeklyActivity", "", "BeginTime", "20:00", "EndTime", "22:00"));
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 201 } });
@@ -132,7 +132,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void ChestRowPerTargetOfTheStateNotice()
     {
-        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 501, "ActivityType", ACTIVITY_TYPE.DiscountGiftPackage));
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 501, "ActivityType", ACTIVITY_TYPE.DiscountGiftPackage));
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 501 } });
         ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
         PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
@@ -146,7 +146,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OnlineGiftRowsShowClaimedPrizeAndCountDown()
     {
-        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
         StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60) });
         PlayerActivityTotalOnlineGiftStateNtf ntf = new PlayerActivityTotalOnlineGiftStateNtf { activityId = 601, countdownTargetId = 2, curOnlineSeconds = 3725 };
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });

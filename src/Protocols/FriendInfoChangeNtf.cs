@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class FriendInfoChangeNtf : ProtoBody
+    {
+        [ProtoMember(1)]
+        public FriendInfo friendInfo;
+    }
+}

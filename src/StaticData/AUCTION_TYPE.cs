@@ -1,0 +1,8 @@
+namespace StaticData
+{
+    public enum AUCTION_TYPE
+    {
+        AUCTION,
+        AUCTION_DARK,
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A friend as FriendLogic keeps him.
+/// </summary>
+public class WrapFriendInfo
+{
+    public Protocols.FriendInfo friendInfo;
+}
