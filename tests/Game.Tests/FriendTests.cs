@@ -1,78 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Protocols;
 using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// The program connected to a listener that reads what it sends; replies are dispatched.
-/// </summary>
 [Collection("ClientNet")]
-public class FriendTests : IDisposable
+public class FriendTests : ListenedGame
 {
     static readonly FriendInfo Lily = new FriendInfo { id = 1001, name = "Lily", sex = ESex.Female, level = 12, isVIP = true, vipLevel = 3 };
     static readonly FriendInfo Tom = new FriendInfo { id = 1002, name = "Tom", sex = ESex.Male, level = 8 };
-    readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-    readonly GameHarness m_Game;
-    readonly Stream m_Server;
-
-    public FriendTests()
-    {
-        m_Listener.Start();
-        m_Game = new GameHarness(((IPEndPoint)m_Listener.LocalEndpoint).Port);
-        GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer));
-        ExampleHost.Click(GameObject.Find("UIManager/UI_SelectServer/ServerList/Local"));
-        m_Server = m_Listener.AcceptTcpClient().GetStream();
-        m_Server.ReadTimeout = 5000;
-        Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_Login)));
-    }
-
-    public void Dispose()
-    {
-        ClientNet.DisconnectServer();
-        GameHarness.WaitFor(() => GameObject.Find("CommonUI/GameExit") != null);
-        m_Game.Dispose();
-        m_Listener.Stop();
-        LoginLogic.loginLogic.IsLoginSuccess = false;
-        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new List<SocialCallStaticData>());
-        StaticDataVisitor.Instance.SetTable(typeof(BuffStaticData), new List<BuffStaticData>());
-    }
-
-    /// <summary>The next request of type T that the client sent.</summary>
-    T Sent<T>() where T : ProtoBody
-    {
-        while (true)
-            if (ProtoTable.ReadFrame(m_Server).GetBody() is T body)
-                return body;
-    }
-
-    static T Row<T>(params object[] fields)
-    {
-        T row = Activator.CreateInstance<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    static void EnterWorld(PlayerBuffNtf buff, params string[] attrs)
-    {
-        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1, buff = buff, attr = new PlayerAttrClientNtf() };
-        for (int i = 0; i < attrs.Length; i += 2)
-            ntf.attr.attrs[attrs[i]] = attrs[i + 1];
-        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
-        Assert.True(EngineLoop.RunUntil(() => UIManager.uimanager.IsUIShowing(EWndID.UI_World)));
-    }
-
-    static string TextOf(Transform t, string path)
-    {
-        return t.Find(path).GetComponent<Text>().text;
-    }
 
     [Fact]
     public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing()
@@ -109,8 +46,7 @@ public class FriendTests : IDisposable
     [Fact]
     public void ApplyOffersFormsOfAddressBySexAndSendsTheChosenOne()
     {
-        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }
-            .Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToList());
+        Table(new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }.Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToArray());
         ApplyFriendTipsBox box = CommonUI.Instance.ApplyFriendTipsBox;
         box.RefreshUI(Lily);
         box.gameObject.SetActive(true);
@@ -127,7 +63,7 @@ public class FriendTests : IDisposable
     [Fact]
     public void IncomingRequestsQueueOncePerSenderAndAreAnsweredInTurn()
     {
-        StaticDataVisitor.Instance.SetTable(typeof(SocialCallStaticData), new List<SocialCallStaticData> { Row<SocialCallStaticData>("Id", 5, "Name", "Sir") });
+        Table(Row<SocialCallStaticData>("Id", 5, "Name", "Sir"));
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
         Assert.Equal("Sir", GameHarness.TextOf("CommonUI/BeApplyFriendTips/m_CallNameText"));
@@ -168,8 +104,7 @@ public class FriendTests : IDisposable
     [Fact]
     public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FewerBuffsReshowItems_DestroyedPanelStopsListening()
     {
-        StaticDataVisitor.Instance.SetTable(typeof(BuffStaticData), Enumerable.Range(1, 5)
-            .Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToList());
+        Table(Enumerable.Range(1, 5).Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToArray());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, new PlayerGetLineListRsp { lines = { new GameLineInfo { Id = 1, Name = "Line 1" } } });
         PlayerBuffNtf buffs = new PlayerBuffNtf();
         for (int id = 1; id <= 5; id++)
@@ -179,7 +114,7 @@ public class FriendTests : IDisposable
         Transform brief = GameObject.Find("UIManager/UI_World/RoleBriefInfo").transform;
         Assert.Equal(new[] { "Amy", "20", "Line 1" }, new[] { TextOf(brief, "m_RoleNameTxt"), TextOf(brief, "m_TxtLevel"), TextOf(brief, "m_TxtLineName") });
         Transform items = brief.Find("m_BuffContainer");
-        Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
+        System.Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
         Assert.Equal(3, shown());
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_REMOVE_BUFF_NTF, new PlayerRemoveBuffNtf { m_listBuffIds = { 2, 3, 4, 5 } });
         Assert.Equal(1, shown());
