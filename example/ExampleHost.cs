@@ -1,6 +1,7 @@
 // The commands the example reads, standing in for screen, mouse and keyboard:
 //   click PATH              a Button's onClick, or a Toggle
-//   call PATH METHOD [ARG]  a method of a component on that object (a prefab's persistent onClick listener)
+//   call PATH METHOD [ARG]  a method of a component on that object (a prefab's persistent onClick listener);
+//                           ARG null passes null (an event trigger's event data)
 //   type PATH TEXT          an InputField's text
 //   add PATH TYPE           adds a component, as a scene that is not written would have it
 //   dump [PATH]             the active hierarchy with each Text's text
@@ -88,6 +89,7 @@ public static class ExampleHost
 
     private static object Convert(string text, Type type)
     {
+        if (text == "null") return null;
         if (type.IsEnum) return Enum.Parse(type, text);
         return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
     }

@@ -31,6 +31,13 @@ public class CommonUI : MonoBehaviour
     private CommonRecordControl m_CommonRecord;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private VipControl m_VipControl;
+    private VipEntry m_VipEntry;
+    // Element 0 is the badge of a non-member, element n that of VIP level n.
+    [SerializeField]
+    private Sprite[] m_VipSmallSprites;
+    [SerializeField]
+    private Sprite[] m_VipBigSprites;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -41,6 +48,8 @@ public class CommonUI : MonoBehaviour
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public VipControl VipControl { get { return m_VipControl; } }
+    public VipEntry VipEntry { get { return m_VipEntry; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -50,6 +59,21 @@ public class CommonUI : MonoBehaviour
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent, false);
         return go.AddComponent<T>();
+    }
+
+    public Sprite GetVipSmallSprite(bool isVip, int vipLevel)
+    {
+        return m_VipSmallSprites[isVip ? vipLevel : 0];
+    }
+
+    public Sprite GetVipBigSprite(bool isVip, int vipLevel)
+    {
+        return m_VipBigSprites[isVip ? vipLevel : 0];
+    }
+
+    public GameObject SpawnVipEffect(int vipLevel)
+    {
+        return (GameObject)Instantiate(Resources.Load("Effect/VipEffect" + vipLevel));
     }
 
     public Transform GetTransform()
@@ -86,6 +110,9 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        m_VipControl = AddControl<VipControl>("VipControl");
+        // Left active: its Start hides it before a window shows it.
+        m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -2,7 +2,8 @@ public enum EPlayerLocation
 {
     None,
     WORLD,
-    Lobby,
+    // The world is the lobby: VipEntry opens the VIP panel there.
+    Lobby = WORLD,
     Scene,
     GBSCENE,
     DANCEWAITROOM,

@@ -27,6 +27,7 @@ public class LogicManager
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        VipLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -220,7 +220,7 @@ public class VipDailyRewardInfo : MonoBehaviour
     private void HandleCheckGetRewardRsp(EVipRewardType vipRewardType)
     {
         // Only the daily type refreshes here; other reward types arrive on the same event.
-        if(vipRewardType == EVipRewardType.VIPEVERYDAY_TYPE)
+        if(vipRewardType == EVipRewardType.EveryDay)
         {
             RefreshGetRewardStatus();
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
+using Protocols;
 
 /// <summary>
 /// Spawns a glow effect over a badge image whose sprite is one of the level 17 to 20 sprites, and

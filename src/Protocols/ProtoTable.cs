@@ -54,6 +54,11 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ, typeof(PlayerGetVipEveryDayRewardReq) },
+            { ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_RSP, typeof(PlayerGetVipEveryDayRewardRsp) },
+            { ProtoID.CMD_PLAYER_CHECK_GET_REWARD_RSP, typeof(PlayerCheckGetRewardRsp) },
+            { ProtoID.CMD_PLAYER_VIP_DUE_TIME_NTF, typeof(PlayerVipDueTimeNtf) },
+            { ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, typeof(PlayerGetSpecialFairyRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

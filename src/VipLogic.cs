@@ -1,0 +1,70 @@
+using Protocols;
+
+/// <summary>
+/// VIP state from the server: whether today's daily reward is taken, how the membership's due
+/// time stands, and the fairies' uses left this week.
+/// </summary>
+public class VipLogic : LogicModule
+{
+    private static VipLogic s_Instance = null;
+    public static VipLogic Instance
+    {
+        get
+        {
+            if (s_Instance == null)
+            {
+                s_Instance = new VipLogic();
+            }
+            return s_Instance;
+        }
+    }
+
+    public bool VipGetDailyReward;
+    public EVipDueTimeState VipDueTimeState;
+    public int left_chest_crit_times;
+    public int m_left_add_discount_times;
+
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_RSP, OnGetVipEveryDayRewardRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_CHECK_GET_REWARD_RSP, OnCheckGetRewardRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_VIP_DUE_TIME_NTF, OnVipDueTimeNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, OnGetSpecialFairyRsp);
+    }
+
+    public override void ClearLogicData()
+    {
+        VipGetDailyReward = false;
+        VipDueTimeState = EVipDueTimeState.None;
+        left_chest_crit_times = 0;
+        m_left_add_discount_times = 0;
+    }
+
+    void OnGetVipEveryDayRewardRsp(Protocol netMsg)
+    {
+        VipGetDailyReward = true;
+        EventManager.BroadcastL2UEvent("L2U_Vip_PlayerGetVipEveryDayRewardRsp");
+    }
+
+    void OnCheckGetRewardRsp(Protocol netMsg)
+    {
+        PlayerCheckGetRewardRsp rsp = (PlayerCheckGetRewardRsp)netMsg.GetBody();
+        if (rsp.rewardType == EVipRewardType.EveryDay)
+        {
+            VipGetDailyReward = rsp.hasGet;
+        }
+        EventManager.BroadcastL2UEvent("L2U_Vip_PlayerCheckGetRewardRsp", rsp.rewardType);
+    }
+
+    void OnVipDueTimeNtf(Protocol netMsg)
+    {
+        VipDueTimeState = ((PlayerVipDueTimeNtf)netMsg.GetBody()).state;
+    }
+
+    void OnGetSpecialFairyRsp(Protocol netMsg)
+    {
+        PlayerGetSpecialFairyRsp rsp = (PlayerGetSpecialFairyRsp)netMsg.GetBody();
+        left_chest_crit_times = rsp.left_chest_crit_times;
+        m_left_add_discount_times = rsp.left_add_discount_times;
+    }
+}

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class VipTests : IDisposable
+{
+    readonly PlayerAttrData m_Attr = new PlayerAttrData { Sex = ESex.Male, IsVip = true, VipLevel = 5 };
+
+    public VipTests()
+    {
+        EngineLoop.Reset();
+        GamePlayer player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
+        player.PlayerAttr.AttrData = m_Attr;
+        SetMainPlayer(player);
+        LogicManager.logicmanager.ReAwake();
+        SetVipOn(1);
+        StaticDataVisitor.Instance.SetTable(typeof(VIPStaticData), new List<VIPStaticData>
+        {
+            Row<VIPStaticData>("VipLevel", 1, "VipDailyRewardMale", "30001,1,0"),
+            Row<VIPStaticData>("VipLevel", 5, "VipDailyRewardMale", "30001,2,0|1,100"),
+            Row<VIPStaticData>("VipLevel", 20, "VipDailyRewardMale", "30020,1,0|1,5|2,5"),
+        });
+        // The entry's Start hides it on the first frame, before a window shows it.
+        _ = CommonUI.Instance;
+        EngineLoop.RunFrame();
+    }
+
+    public void Dispose()
+    {
+        VipLogic.Instance.ClearLogicData();
+        GlobalDefine.s_CurPlayerLocation = EPlayerLocation.None;
+        SetVipOn(0);
+        SetMainPlayer(null);
+        EngineLoop.Reset();
+    }
+
+    static void SetMainPlayer(GamePlayer player)
+    {
+        typeof(GamePlayer).GetField("s_MainPlayer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, player);
+    }
+
+    static T Row<T>(params object[] fields) where T : new()
+    {
+        T row = new T();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static void SetVipOn(int onOff)
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(SystemOnOffStaticData), new List<SystemOnOffStaticData> { Row<SystemOnOffStaticData>("Id", 25, "OnOff", onOff) });
+        SystemOnOffData.InitDate();
+    }
+
+    static T Part<T>(Component view, string name)
+    {
+        return view.transform.Find(name).GetComponent<T>();
+    }
+
+    static VipDailyRewardInfo OpenPanel()
+    {
+        CommonUI.Instance.VipControl.ShowUI();
+        return CommonUI.Instance.VipControl.GetComponentInChildren<VipDailyRewardInfo>();
+    }
+
+    [Fact]
+    public void LobbyClickOpensTheLevelRewards_ClaimIsSentAndItsReplyDisablesTheButton()
+    {
+        List<string> log = ScriptServer.Connect("vip.json");
+        GlobalDefine.s_CurPlayerLocation = EPlayerLocation.Lobby;
+        CommonUI.Instance.VipEntry.OnClick(null);
+        VipDailyRewardInfo info = CommonUI.Instance.VipControl.GetComponentInChildren<VipDailyRewardInfo>();
+        Button button = Part<Button>(info, "m_VipDailyRewardBtn");
+        Assert.Equal(SystemTips.GetTipsContent("Vip_DailyRewardInfoTitle"), Part<Text>(info, "m_TitleText").text);
+        Assert.Equal(2, info.transform.Find("m_ItemContainer").childCount);
+        Assert.True(button.interactable);
+        Assert.Equal(SystemTips.GetTipsContent("Vip_GetDailyRewardText"), Part<Text>(info, "m_VipDailyRewardBtnText").text);
+
+        info.OnClickVipDailyRewardBtn();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_RSP);
+        Assert.False(button.interactable);
+        Assert.Equal(SystemTips.GetTipsContent("All_HaveGet"), Part<Text>(info, "m_VipDailyRewardBtnText").text);
+        Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+        ScriptServer.Disconnect();
+        Assert.Equal(new[] { "GameServer received PlayerGetVipEveryDayRewardReq" }, log);
+    }
+
+    [Fact]
+    public void RewardLevelIsCappedAt20_ANonMemberPreviewsLevel1WithTheButtonOff()
+    {
+        m_Attr.VipLevel = 25;
+        Assert.Equal(3, OpenPanel().transform.Find("m_ItemContainer").childCount);
+
+        m_Attr.IsVip = false;
+        m_Attr.VipLevel = 0;
+        VipDailyRewardInfo info = OpenPanel();
+        Assert.Single(info.transform.Find("m_ItemContainer").GetComponentsInChildren<VipRewardItem>());
+        Assert.False(Part<Button>(info, "m_VipDailyRewardBtn").interactable);
+        Assert.Equal(SystemTips.GetTipsContent("Vip_OpenVipToGetDailyRewardTip"), Part<Text>(info, "m_OpenVipTipText").text);
+    }
+
+    [Fact]
+    public void EntryWarnsOnceUnderADay_ANonMemberOnOverDueGetsTheBox_SystemOffKeepsItHidden()
+    {
+        VipEntry entry = CommonUI.Instance.VipEntry;
+        m_Attr.VipDueDate = ServerTime.Instance.CurServerTime.AddHours(10);
+        entry.ShowUI(new GameObject("Wnd").transform);
+        EngineLoop.RunFrame(1.1f);
+        EngineLoop.RunFrame(1.1f);
+        Assert.Equal(SystemTips.GetTipsContent("Vip_LessThanOneDay"), Part<Text>(entry, "m_VipDueDateText").text);
+        Assert.Single(CommonUI.Instance.MsgBox.GetMsgList(), m => m.MsgText == SystemTips.GetTipsContent("Vip_LessThanOneDayDesc"));
+
+        m_Attr.IsVip = false;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_VIP_DUE_TIME_NTF, new PlayerVipDueTimeNtf { state = EVipDueTimeState.OverDue });
+        EngineLoop.RunFrame(1.1f);
+        Assert.Equal(SystemTips.GetTipsContent("Vip_UnOpen"), Part<Text>(entry, "m_VipDueDateText").text);
+        Assert.Equal(SystemTips.GetTipsContent("Vip_DueDesc"), GameHarness.TextOf("CommonUI/TipsBox/Text"));
+
+        SetVipOn(0);
+        entry.ShowUI();
+        Assert.False(entry.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void GlowSpawnsOnlyOverLevel17To20Badges()
+    {
+        Image badge = new GameObject("Badge", typeof(RectTransform)).AddComponent<Image>();
+        badge.sprite = CommonUI.Instance.GetVipSmallSprite(true, 18);
+        badge.gameObject.AddComponent<VipEffectItem>();
+        EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+        Assert.NotNull(badge.transform.Find("VipEffect18(Clone)"));
+
+        badge.sprite = CommonUI.Instance.GetVipSmallSprite(true, 5);
+        EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+        Assert.Equal(1, badge.transform.childCount);
+    }
+
+    [Fact]
+    public void FairyTileShowsWeeklyUsesLeftAndPassesItsDescription_ATypePastTheSpritesLogs()
+    {
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, new PlayerGetSpecialFairyRsp { left_chest_crit_times = 3 });
+        VipFairyAdBaseElem tile = new GameObject("Tile").AddComponent<VipFairyAdBaseElem>();
+        string clicked = null;
+        tile.OnClickAction = desc => clicked = desc;
+        tile.RefreshUI("VipGodBless,2", "d");
+        Assert.Equal("本周剩余<color=yellow>3</color>次", Part<Text>(tile, "m_LeftTimeText").text);
+        Assert.Equal("m_MainSprites_3", Part<Image>(tile, "m_MainImg").sprite.name);
+        tile.OnClick();
+        Assert.Equal("d", clicked);
+
+        List<string> errors = new List<string>();
+        Application.LogCallback log = (text, stack, type) => errors.Add(text);
+        Application.logMessageReceived += log;
+        tile.RefreshUI("12", "e");
+        Application.logMessageReceived -= log;
+        Assert.Contains("EVipFairyAdType.index is out of range.", errors);
+        Assert.Equal("m_MainSprites_9", Part<Image>(tile, "m_MainImg").sprite.name);
+    }
+}
