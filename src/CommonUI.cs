@@ -31,6 +31,10 @@ public class CommonUI : MonoBehaviour
     private CommonRecordControl m_CommonRecord;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private AchievementTipsControl m_AchievementTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
     private VipControl m_VipControl;
     private VipEntry m_VipEntry;
     // Element 0 is the badge of a non-member, element n that of VIP level n.
@@ -48,8 +52,15 @@ public class CommonUI : MonoBehaviour
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
     public VipControl VipControl { get { return m_VipControl; } }
     public VipEntry VipEntry { get { return m_VipEntry; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -110,6 +121,9 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
         m_VipControl = AddControl<VipControl>("VipControl");
         // Left active: its Start hides it before a window shows it.
         m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
