@@ -35,6 +35,9 @@ public class CommonUI : MonoBehaviour
     private ItemDetailView m_ItemDetailView;
     [SerializeField]
     private Sprite m_MedalDefaultSprite;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
     private VipControl m_VipControl;
     private VipEntry m_VipEntry;
     // Element 0 is the badge of a non-member, element n that of VIP level n.
@@ -54,6 +57,9 @@ public class CommonUI : MonoBehaviour
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
     public VipControl VipControl { get { return m_VipControl; } }
     public VipEntry VipEntry { get { return m_VipEntry; } }
 
@@ -124,6 +130,9 @@ public class CommonUI : MonoBehaviour
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
         m_VipControl = AddControl<VipControl>("VipControl");
         // Left active: its Start hides it before a window shows it.
         m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");

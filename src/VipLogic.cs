@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using Protocols;
 
 /// <summary>
-/// VIP state from the server: whether today's daily reward is taken, how the membership's due
-/// time stands, and the fairies' uses left this week.
+/// VIP state: the page and fairy the VIP panel opens on, the player's active fairies and, from the
+/// server, whether today's daily reward is taken, how the membership's due time stands and the
+/// fairies' uses left this week.
 /// </summary>
 public class VipLogic : LogicModule
 {
@@ -19,6 +21,10 @@ public class VipLogic : LogicModule
         }
     }
 
+    public EVipUIActionType ShowAction;
+    public EVipSpecialFairy ShowFairyType;
+    // Null until the fairy state is known.
+    public Dictionary<EVipSpecialFairy, int> VipFairyDic;
     public bool VipGetDailyReward;
     public EVipDueTimeState VipDueTimeState;
     public int left_chest_crit_times;
