@@ -83,4 +83,7 @@ public class ActivityData
         return activityId == TotalOnlineGiftData.ActivityId && TotalOnlineGiftData.TargetStatus != null
             && TotalOnlineGiftData.TargetStatus.Contains(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
     }
+
+    // Null until the first month-card state notice.
+    public MonthCardData MonthCardData;
 }

@@ -35,6 +35,8 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, OnHandleDiscountGiftPackageStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, OnHandleClaimRewardRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, OnHandleTotalOnlineGiftStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp, OnHandleMonthCardCheckRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf, OnHandleMonthCardStateNtf);
     }
 
     public bool IsActivityClose(PlayerActivityStatus status)
@@ -75,5 +77,16 @@ public class ActivityLogic : LogicModule
     {
         m_ActivityData.TotalOnlineGiftData.SetState((PlayerActivityTotalOnlineGiftStateNtf)netMsg.GetBody());
         EventManager.BroadcastL2UEvent("L2U_PlayerActivityTotalOnlineGiftStateNtf");
+    }
+
+    void OnHandleMonthCardCheckRsp(Protocol netMsg)
+    {
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivityMonthCardCheckRsp");
+    }
+
+    void OnHandleMonthCardStateNtf(Protocol netMsg)
+    {
+        m_ActivityData.MonthCardData = ((PlayerActivityMonthCardStateNtf)netMsg.GetBody()).monthCard;
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivityMonthCardStateNtf");
     }
 }

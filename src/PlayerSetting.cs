@@ -7,4 +7,5 @@ public class PlayerSetting
     public static bool RemeberAccount = false;
     public static string Account = string.Empty;
     public static string AccountPwd = string.Empty;
+    public static int LastServerIdFirst = 0;
 }

@@ -54,6 +54,7 @@ public class UI_SelectServer : UIWindow
         {
             LoginLogic.loginLogic.ServerId = id;
             LoginLogic.loginLogic.ZoneName = name;
+            PlayerSetting.LastServerIdFirst = int.Parse(id);
             ClientNet.ConnectServer(host, port);
         });
     }

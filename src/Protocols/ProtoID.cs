@@ -117,5 +117,8 @@ namespace Protocols
         CMD_PLAYER_CHECK_GET_REWARD_RSP,
         CMD_PLAYER_VIP_DUE_TIME_NTF,
         CMD_PLAYER_GET_SPECIAL_FAIRY_RSP,
+        // issue 18: month card
+        CMD_PLAYER_ACTIVITY_MonthCard_Check_Req,
+        CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf,
     }
 }

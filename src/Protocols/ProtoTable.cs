@@ -89,6 +89,9 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_CHECK_GET_REWARD_RSP, typeof(PlayerCheckGetRewardRsp) },
             { ProtoID.CMD_PLAYER_VIP_DUE_TIME_NTF, typeof(PlayerVipDueTimeNtf) },
             { ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, typeof(PlayerGetSpecialFairyRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Req, typeof(PlayerActivityMonthCardCheckReq) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp, typeof(PlayerActivityMonthCardCheckRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf, typeof(PlayerActivityMonthCardStateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 
