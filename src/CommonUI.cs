@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Shared UI over every window: tips boxes, net wait, loading screens, exit box, guide, record.
@@ -29,6 +30,10 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private MsgBoxControl m_MsgBox;
+    private MsgBoxBtnControl m_MsgBoxBtn;
+    private BubbleTipsControl m_BubbleTips;
+    private TieshiTipsControl m_TieshiTips;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -37,6 +42,10 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public MsgBoxControl MsgBox { get { return m_MsgBox; } }
+    public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -80,6 +89,40 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        // The inbox's placeholders join its view and icon button to it; a window attaches the button.
+        m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
+        m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);
+        m_BubbleTips = AddTipsControl<BubbleTipsControl>("BubbleTips");
+        m_TieshiTips = AddTipsControl<TieshiTipsControl>("TieshiTips");
+        AddAnnounceTips();
+    }
+
+    /// <summary>
+    /// Gives the tip prefab of a new T its Text child before T wakes and copies the prefab.
+    /// </summary>
+    private T AddTipsControl<T>(string name) where T : Component
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(transform, false);
+        go.SetActive(false);
+        T control = go.AddComponent<T>();
+        Transform preb = go.transform.Find("m_TipItemPreb");
+        CreateChild<Text>(preb, "Text");
+        preb.gameObject.SetActive(false);
+        go.SetActive(true);
+        return control;
+    }
+
+    /// <summary>
+    /// The announcement banner wakes on a Canvas; its scrolling text gets a bar of its own.
+    /// </summary>
+    private void AddAnnounceTips()
+    {
+        GameObject go = new GameObject("AnnounceTips", typeof(RectTransform), typeof(Canvas));
+        go.transform.SetParent(transform, false);
+        AnnounceTipsControl announce = go.AddComponent<AnnounceTipsControl>();
+        go.transform.Find("m_NormalText").SetParent(CreateChild<RectTransform>(go.transform, "NormalBar"), false);
+        announce.HideCurTips();
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -20,7 +20,7 @@ public class TipItem : MonoBehaviour
     private float m_RunningTime;
     private bool m_Fade;
 
-    public void StartMove(Vector3 fromPos, Vector3 targetPos, bool anchoredPos3D, float duration, System.Action moveCompleted, bool fade)
+    public void StartMove(Vector3 fromPos, Vector3 targetPos, bool anchoredPos3D, float duration, System.Action moveCompleted, bool fade = false)
     {
         m_FromPos = fromPos;
         m_TargetPos = targetPos;

@@ -1,0 +1,10 @@
+/// <summary>
+/// Kind of an inbox message: None and Notification have no action button.
+/// </summary>
+public enum EMsgBoxItemMsgType
+{
+    None,
+    Notification,
+    Ads,
+    Record,
+}

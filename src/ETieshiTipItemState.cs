@@ -1,0 +1,6 @@
+public enum ETieshiTipItemState
+{
+    Normal,
+    MovingUp,
+    MovingLeft,
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when a tween ends.
+/// </summary>
+public delegate void TweenFinishCB();
