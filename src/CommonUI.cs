@@ -30,6 +30,8 @@ public class CommonUI : MonoBehaviour
     private GameExitControl m_GameExitControl;
     private CommonGuideControl m_CommonGuide;
     private CommonRecordControl m_CommonRecord;
+    private BeInvitedSceneView m_BeInvitedSceneView;
+    private ExpressLoveControl m_ExpressLoveControl;
     private MsgBoxControl m_MsgBox;
     private MsgBoxBtnControl m_MsgBoxBtn;
     private BubbleTipsControl m_BubbleTips;
@@ -42,6 +44,8 @@ public class CommonUI : MonoBehaviour
     public GameExitControl GameExitControl { get { return m_GameExitControl; } }
     public CommonGuideControl CommonGuide { get { return m_CommonGuide; } }
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
+    public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
+    public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public MsgBoxControl MsgBox { get { return m_MsgBox; } }
     public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
     public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
@@ -89,6 +93,8 @@ public class CommonUI : MonoBehaviour
         m_GameExitControl = AddControl<GameExitControl>("GameExit");
         m_CommonGuide = AddControl<CommonGuideControl>("CommonGuide");
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
+        m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
+        m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
         // The inbox's placeholders join its view and icon button to it; a window attaches the button.
         m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
         m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);

@@ -23,6 +23,10 @@ public class LogicManager
     // Every LogicModule of the program; each one that joins the build is added here.
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
+        QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
+        LoginLogic.loginLogic,
+        BuffLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -17,6 +17,27 @@ public class MSceneBehaviour : MonoBehaviour
         Current = this;
     }
 
+    /// <summary>
+    /// Shows or hides the layers in the scene's cameras.
+    /// </summary>
+    public void ChangeCameraMask(EGameLayer[] layers, bool show)
+    {
+        foreach (Camera camera in GetComponentsInChildren<Camera>(true))
+        {
+            foreach (EGameLayer layer in layers)
+            {
+                if (show)
+                {
+                    camera.cullingMask |= 1 << (int)layer;
+                }
+                else
+                {
+                    camera.cullingMask &= ~(1 << (int)layer);
+                }
+            }
+        }
+    }
+
     protected virtual void OnDestroy()
     {
         if (Current == this)

@@ -15,6 +15,9 @@ public class UIManager : MonoBehaviour
     {
         { EWndID.UI_SelectServer, typeof(UI_SelectServer) },
         { EWndID.UI_Login, typeof(UI_Login) },
+        { EWndID.UI_CreateRole, typeof(UI_CreateRole) },
+        { EWndID.UI_World, typeof(UI_World) },
+        { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
     };
 
     private static UIManager s_UIManager = null;
