@@ -72,6 +72,7 @@ public class CommonUI : MonoBehaviour
     public void AllFree()
     {
         m_CommonGuide.Free();
+        m_MsgBoxBtn.Free();
     }
 
     /// <summary>

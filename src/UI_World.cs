@@ -22,5 +22,6 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
     }
 }

@@ -56,7 +56,7 @@ public class MessagesTests
         Assert.Equal(7, grid.GetComponentsInChildren<MsgBoxViewItem>().Length);
         Transform row0 = grid.Find("MsgBoxViewItem0");
         Assert.Equal("ad", row0.Find("m_MsgText").GetComponent<Text>().text);
-        Assert.Equal("Message_DeleteMessage", row0.Find("m_BtnText").GetComponent<Text>().text);
+        Assert.Equal(SystemTips.GetTipsContent("Message_DeleteMessage"), row0.Find("m_BtnText").GetComponent<Text>().text);
         row0.GetComponent<MsgBoxViewItem>().OnActionBtnClick();
         Assert.True(looked);
         Assert.False(box.transform.Find("m_MsgBoxView").gameObject.activeSelf);
