@@ -32,6 +32,10 @@ public class CommonUI : MonoBehaviour
     private CommonRecordControl m_CommonRecord;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private AchievementTipsControl m_AchievementTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
     private MsgBoxControl m_MsgBox;
     private MsgBoxBtnControl m_MsgBoxBtn;
     private BubbleTipsControl m_BubbleTips;
@@ -46,6 +50,13 @@ public class CommonUI : MonoBehaviour
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
     public MsgBoxControl MsgBox { get { return m_MsgBox; } }
     public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
     public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
@@ -96,6 +107,9 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
         // The inbox's placeholders join its view and icon button to it; a window attaches the button.
         m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
         m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);

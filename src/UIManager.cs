@@ -18,6 +18,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_CreateRole, typeof(UI_CreateRole) },
         { EWndID.UI_World, typeof(UI_World) },
         { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
+        { EWndID.UI_Achievement, typeof(AchievementUIControl) },
     };
 
     private static UIManager s_UIManager = null;
