@@ -36,6 +36,9 @@ public class CommonUI : MonoBehaviour
     private ItemDetailView m_ItemDetailView;
     [SerializeField]
     private Sprite m_MedalDefaultSprite;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
     private MsgBoxControl m_MsgBox;
     private MsgBoxBtnControl m_MsgBoxBtn;
     private BubbleTipsControl m_BubbleTips;
@@ -52,15 +55,18 @@ public class CommonUI : MonoBehaviour
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
+    public MsgBoxControl MsgBox { get { return m_MsgBox; } }
+    public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
 
     public Sprite GetMedalDefaultSprite()
     {
         return m_MedalDefaultSprite;
     }
-    public MsgBoxControl MsgBox { get { return m_MsgBox; } }
-    public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
-    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
-    public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -110,6 +116,9 @@ public class CommonUI : MonoBehaviour
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
         // The inbox's placeholders join its view and icon button to it; a window attaches the button.
         m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
         m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);

@@ -22,6 +22,7 @@ public class ItemBagLogic : LogicModule
 
     private Dictionary<EItemType, int> m_MaleDefaultCloth = new Dictionary<EItemType, int>();
     private Dictionary<EItemType, int> m_FemaleDefaultCloth = new Dictionary<EItemType, int>();
+    private Dictionary<int, int> m_ItemCounts = new Dictionary<int, int>();
 
     public void InitDefaultEquip(Dictionary<EItemType, int> maleCloth, Dictionary<EItemType, int> femaleCloth)
     {
@@ -42,5 +43,17 @@ public class ItemBagLogic : LogicModule
         int itemId;
         GetAllDefaultClothEquips(sex).TryGetValue(type, out itemId);
         return itemId;
+    }
+
+    public int GetItemCount(int itemId)
+    {
+        int count;
+        m_ItemCounts.TryGetValue(itemId, out count);
+        return count;
+    }
+
+    public int GetItemCount(EItemType type, int itemId)
+    {
+        return GetItemCount(itemId);
     }
 }

@@ -1,4 +1,5 @@
 public enum LoopType
 {
+    None,
     Pingpong,
 }

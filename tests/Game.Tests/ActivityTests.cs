@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Net;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class ActivityTests : IDisposable
+{
+    readonly List<string> m_Logs = new List<string>();
+    readonly GameHarness m_Game = new GameHarness();
+
+    public ActivityTests()
+    {
+        Application.logMessageReceived += OnLog;
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
+        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
+        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" } } };
+        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
+        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        m_Game.Dispose();
+    }
+
+    void OnLog(string condition, string stackTrace, LogType type)
+    {
+        m_Logs.Add(condition);
+    }
+
+    static T Row<T>(params object[] fields) where T : new()
+    {
+        T row = new T();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static Text TextAt(Component root, string path)
+    {
+        return root.transform.Find(path).GetComponent<Text>();
+    }
+
+    static void SetActivities(ACTIVITY_STATUS_TYPE status, params ActivityStaticData[] rows)
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), rows);
+        PlayerActivityListStateNtf ntf = new PlayerActivityListStateNtf { starDanceBeginTime = ServerTime.Instance.CurServerTime.AddSeconds(3725.5) };
+        foreach (ActivityStaticData row in rows)
+            ntf.activityList.Add(new PlayerActivityStatus { activityId = row.Id, activityStatus = status });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
+    }
+
+    // Takes the connect or disconnect result before a frame would hand it to GameMain.
+    static void TakeNetMessage()
+    {
+        while (ClientNet.GetMessage() == null)
+            System.Threading.Thread.Sleep(5);
+    }
+
+    static T Make<T>(int activityId = 0) where T : Component
+    {
+        T page = new GameObject(typeof(T).Name).AddComponent<T>();
+        if (page is ActivityDetailBase detail)
+            detail.SetActivityId(activityId);
+        return page;
+    }
+
+    [Fact]
+    public void SelectedActivityOpensItsPage_WeekdaysOrderedInTimeRange_OrTimesAlone()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED,
+            Row<ActivityStaticData>("Id", 201, "ActivityType", ACTIVITY_TYPE.Couple, "Description", "Dance with your partner", "WeeklyActivity", "5,2", "BeginTime", "20:00", "EndTime", "22:00"),
+            Row<ActivityStaticData>("Id", 202, "ActivityType", ACTIVITY_TYPE.Couple, "WeeklyActivity", "", "BeginTime", "20:00", "EndTime", "22:00"));
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 201 } });
+        EngineLoop.RunFrame();
+        UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
+        Assert.Equal("Dance with your partner", TextAt(wnd, "m_ActivityContent/m_Couple/m_ActivityDescription").text);
+        Assert.Equal("周二20:00 - 周五22:00", TextAt(wnd, "m_ActivityContent/m_Couple/m_TimeRange").text);
+
+        ActivityCenterCouple page = Make<ActivityCenterCouple>(202);
+        page.InitUI();
+        Assert.Equal("20:00 - 22:00", TextAt(page, "m_TimeRange").text);
+    }
+
+    [Fact]
+    public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen()
+    {
+        using (TempAppDir dir = new TempAppDir())
+        {
+            File.WriteAllText(dir.PathOf("systemtip.txt"), "All_HHMMSS={0}:{1}:{2}\n");
+            SystemTipsMgr.LoadSysTip();
+        }
+        SetActivities(ACTIVITY_STATUS_TYPE.UNOPENED, Row<ActivityStaticData>("Id", 301, "ActivityType", ACTIVITY_TYPE.StarDance));
+        ActivityCenterStarDance page = Make<ActivityCenterStarDance>(301);
+        page.InitUI();
+        Assert.Equal("1:2:5", TextAt(page, "m_CountDownTime").text);
+
+        page.OnClickIntoStarDance();
+        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        Assert.Equal("Activity_StarDanceNotOpen", tips[tips.Count - 1]);
+    }
+
+    [Fact]
+    public void OutfitPageKeepsWellFormedItemsOnly()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
+        ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
+        Transform container = page.transform.Find("m_ItemContainer");
+        MallRecommendItem[] items = { new GameObject("Item0").AddComponent<MallRecommendItem>(), new GameObject("Item1").AddComponent<MallRecommendItem>() };
+        Array.ForEach(items, item => item.transform.SetParent(container));
+        page.InitUI();
+        EngineLoop.RunFrames(5);
+
+        Assert.Contains("Parse ItemId Error:x", m_Logs);
+        Assert.True(items[0].gameObject.activeSelf);
+        Assert.Equal(1001, items[0].m_ItemId);
+        Assert.False(items[1].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ChestRowPerTargetOfTheStateNotice()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 501, "ActivityType", ACTIVITY_TYPE.DiscountGiftPackage));
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 501 } });
+        ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
+        PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
+        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
+
+        Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
+        Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OnlineGiftRowsShowClaimedPrizeAndCountDown()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENED, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60) });
+        PlayerActivityTotalOnlineGiftStateNtf ntf = new PlayerActivityTotalOnlineGiftStateNtf { activityId = 601, countdownTargetId = 2, curOnlineSeconds = 3725 };
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });
+        ntf.targets[0].items.AddRange(new[] { new ActivityClaimedItem { itemId = 3, itemCount = 50 }, new ActivityClaimedItem() });
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 2, status = ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
+        page.InitUI();
+
+        Transform rows = page.transform.Find("m_ActivityElemGroup");
+        Assert.Equal("All_HaveGet", TextAt(rows.GetChild(0), "m_CountDownTime").text);
+        Assert.Equal("50", TextAt(rows.GetChild(0), "m_CommonItem/m_Duration").text);
+        Assert.Equal("01:02:05", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+        EngineLoop.RunFrames(31);
+        Assert.Equal("01:02:04", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, new PlayerActivityClaimRewardRsp { targetId = 2 });
+        ntf.targets[1].status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
+        ntf.targets[1].items.AddRange(ntf.targets[0].items);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
+        Assert.Equal(0f, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale.x);
+        EngineLoop.RunFrames(12);
+        Assert.Equal(Vector3.one, rows.GetChild(1).Find("m_CommonItem/m_Content").localScale);
+    }
+
+    [Fact]
+    public void ClaimRowsSendTheirTarget_RewardRowShowsWholeHours()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        NetworkStream server = listener.AcceptTcpClient().GetStream();
+        TakeNetMessage();
+
+        ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
+        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
+        target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
+        Assert.True(target.GetReceiveBtn().interactable);
+        target.OnClickReceiveBtn();
+        PlayerActivityClaimRewardReq req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((701, 7), (req.activityId, req.targetId));
+
+        OnlineDayRewardElem reward = Make<OnlineDayRewardElem>();
+        reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"));
+        reward.RefreshUI(EOnlineRewardState.CanGetReward);
+        Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextAt(reward, "m_Time").text);
+        reward.OnClickReceiveBtn();
+        req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((801, 8), (req.activityId, req.targetId));
+
+        ClientNet.DisconnectServer();
+        listener.Stop();
+        TakeNetMessage();
+    }
+
+    [Fact]
+    public void SecretZoneRefusesWrongCardCount_OneCardReplyRefreshesThatCard()
+    {
+        ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
+        SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
+        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf();
+        for (int i = 0; i < 9; i++)
+            ntf.cards.Add(new SecretZoneCard());
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        Assert.Contains("Secret zone : Invalid card count !", m_Logs);
+
+        ntf.cards.Add(new SecretZoneCard());
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        PlayerActivitySecretZoneDrawRsp rsp = new PlayerActivitySecretZoneDrawRsp { drawType = 1 };
+        rsp.cardList.Add(3);
+        rsp.cards.Add(new SecretZoneCard { isOpen = true, itemId = 5, itemCount = 2 });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, rsp);
+
+        Transform card = ctrl.transform.Find("m_View/m_ItemList_3");
+        Assert.False(card.Find("m_Back").gameObject.activeSelf);
+        Assert.Equal("2", TextAt(card, "m_CountText").text);
+        Assert.True(ctrl.transform.Find("m_View/m_ItemList_4/m_Back").gameObject.activeSelf);
+    }
+}
