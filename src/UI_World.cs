@@ -29,6 +29,7 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
         CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
     }
 }
