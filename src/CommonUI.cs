@@ -88,4 +88,13 @@ public class CommonUI : MonoBehaviour
         control.gameObject.SetActive(false);
         return control;
     }
+
+    // Index 0 when not VIP, else the VIP level.
+    [SerializeField]
+    private Sprite[] m_VipSmallSprites;
+
+    public Sprite GetVipSmallSprite(bool isVip, int vipLevel)
+    {
+        return m_VipSmallSprites[isVip ? vipLevel : 0];
+    }
 }

@@ -23,4 +23,6 @@ public enum EWndID
     UI_StarDance,
     UI_Summarize,
     UI_WaitRoom,
+    UI_Build,
+    UI_ExhibitionHall,
 }

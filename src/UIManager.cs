@@ -15,6 +15,8 @@ public class UIManager : MonoBehaviour
     {
         { EWndID.UI_SelectServer, typeof(UI_SelectServer) },
         { EWndID.UI_Login, typeof(UI_Login) },
+        { EWndID.UI_Build, typeof(BuildUIControl) },
+        { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
     };
 
     private static UIManager s_UIManager = null;

@@ -72,5 +72,9 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 20
+        CMD_SYNTHRSIZE_JEWEL_REQ,
+        CMD_PRODUCE_HALOS_REQ,
+        CMD_ITEM_UPDATE_NTF,
     }
 }

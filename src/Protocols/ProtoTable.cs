@@ -17,6 +17,11 @@ namespace Protocols
             { ProtoID.CMD_GATE_CLIENT_HEART_NTF, typeof(GateClientHeartNtf) },
             { ProtoID.CMD_LOGIN_USERLOGIN_REQ, typeof(UserLoginReq) },
             { ProtoID.CMD_LOGIN_USERLOGIN_RSP, typeof(UserLoginRsp) },
+            { ProtoID.CMD_SYNTHRSIZE_JEWEL_REQ, typeof(SynthesizeJewelReq) },
+            { ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, typeof(SynthesizeJewelRsp) },
+            { ProtoID.CMD_PRODUCE_HALOS_REQ, typeof(ProduceHalosReq) },
+            { ProtoID.CMD_PRODUCE_HALOS_RSP, typeof(ProduceHalosRsp) },
+            { ProtoID.CMD_ITEM_UPDATE_NTF, typeof(ItemUpdateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

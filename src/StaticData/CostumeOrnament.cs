@@ -7,5 +7,11 @@ namespace StaticData
     {
         [ProtoMember(1)]
         public readonly int Id;
+        [ProtoMember(2)]
+        public readonly Protocols.ESex Sex;
+        [ProtoMember(3)]
+        public readonly EExhibitionLevel Level;
+        [ProtoMember(4)]
+        public readonly EExhibitonGroupType GroupType;
     }
 }

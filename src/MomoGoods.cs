@@ -1,0 +1,6 @@
+/// <summary>
+/// A good of the mall.
+/// </summary>
+public class MomoGoods
+{
+}
