@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class ProductionTests
+{
+    static T Row<T>(params object[] fields)
+    {
+        T row = Activator.CreateInstance<T>();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static void Table<T>(params T[] rows)
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
+    }
+
+    static void Bag(int itemId, int count)
+    {
+        ItemUpdateNtf ntf = new ItemUpdateNtf();
+        ntf.items[itemId] = count;
+        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, ntf));
+    }
+
+    static string TextOf(Component root, string path)
+    {
+        return root.transform.Find(path).GetComponent<Text>().text;
+    }
+
+    static string Tip()
+    {
+        return CommonUI.Instance.TipsBox.transform.Find("Text").GetComponent<Text>().text;
+    }
+
+    static PlayerAttrData Player()
+    {
+        GamePlayer.MainPlayer = new GameObject("MainPlayer").AddComponent<GamePlayer>();
+        return GamePlayer.MainPlayer.PlayerAttr.AttrData;
+    }
+
+    /// <summary>
+    /// Stands for the server's socket: what the client sends arrives here.
+    /// </summary>
+    sealed class Server : IDisposable
+    {
+        readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+        readonly TcpClient m_Client;
+
+        public Server()
+        {
+            m_Listener.Start();
+            ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+            m_Client = m_Listener.AcceptTcpClient();
+            Assert.True(EngineLoop.RunUntil(() => ClientNet.GetMessage() != null));
+        }
+
+        public ProtoBody Next()
+        {
+            return ProtoTable.ReadFrame(m_Client.GetStream()).GetBody();
+        }
+
+        public bool Idle()
+        {
+            Thread.Sleep(50);
+            return m_Client.Available == 0;
+        }
+
+        public void Dispose()
+        {
+            ClientNet.DisconnectServer();
+            m_Client.Close();
+            m_Listener.Stop();
+        }
+    }
+
+    [Fact]
+    public void GemChainShowsSynthesisWithVipCost_SendsAndRefreshesOnReply()
+    {
+        Table(Row<ItemStaticData>("Id", 5001), Row<ItemStaticData>("Id", 5002));
+        Table(Row<JewelConf>("Id", 11, "ItemId", 5002, "JewelLevel", 1, "NeedItem", "5001,10", "CostdMoneyType", 1, "CostdMoneyNum", 250));
+        Table(Row<VipPrivilegeConf>("Id", 1, "VipLevel", 3, "ReduceConsumption", 15));
+        BuildData.Instance.LoadHalosData();
+        PlayerAttrData attr = Player();
+        attr.CurrencyG = 1000;
+        Bag(5001, 25);
+        using (Server server = new Server())
+        {
+            UIManager.ShowUISync(EWndID.UI_Build);
+            BuildUIControl wnd = (BuildUIControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Build);
+            SynthetizeGemstoneView syn = wnd.GetComponentInChildren<SynthetizeGemstoneView>(true);
+            FigureRegulator regulator = syn.GetComponentInChildren<FigureRegulator>(true);
+            wnd.ShowSynView(5002);
+            Assert.True(wnd.transform.Find("m_StoneSelectView/m_Toggles_1").GetComponent<Toggle>().isOn);
+            Assert.Equal("<color=#00FF00FF>25</color>/10", TextOf(syn, "m_NeedQuantity"));
+            Assert.Equal((1, 2), (regulator.Quantity, regulator.MaxNum));
+            Assert.Equal(("250", "250"), (TextOf(syn, "m_NeedMoneyQuantity"), TextOf(syn, "m_AfterReduceMoneyQuantity")));
+            Assert.True(syn.transform.Find("m_SynthetizeBtn").GetComponent<Button>().interactable);
+
+            attr.IsVip = true;
+            attr.VipLevel = 3;
+            wnd.ShowSynView(5002);
+            Assert.Equal("212", TextOf(syn, "m_AfterReduceMoneyQuantity"));
+
+            syn.OnClickSynthetizeBtn();
+            Assert.Equal(new[] { (11, 1) }, ((SynthesizeJewelReq)server.Next()).id_dict.Select(p => (p.Key, p.Value)));
+            Bag(5001, 5);
+            NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, new SynthesizeJewelRsp()));
+            Assert.Equal(SystemTips.GetTipsContent("Build_SynthesizeSuccess"), Tip());
+            Assert.Equal("<color=red>5</color>/10", TextOf(syn, "m_NeedQuantity"));
+            Assert.Equal("0", TextOf(syn, "m_AfterReduceMoneyQuantity"));
+            Assert.False(syn.transform.Find("m_SynthetizeBtn").GetComponent<Button>().interactable);
+
+            wnd.ShowSynView(7777);
+            Assert.Equal(SystemTips.GetTipsContent("Produce_CannotSynthetize"), Tip());
+            UIManager.HideUI(EWndID.UI_Build);
+        }
+        LogicManager.logicmanager.OnPlayerLogout();
+    }
+
+    [Fact]
+    public void HaloBuildBoxChecksStonesBeforeSending()
+    {
+        Table(Row<ItemStaticData>("Id", 9001, "Name", "Halo"));
+        Table(Row<ProduceItemConf>("Id", 7, "ItemId", 9001, "GoodsLevel", 1, "NeedPreGoodsId", 9000, "NeedJewelList", "1,5002,2"));
+        Table(Row<HalosGorgeousConf>("Id", 9001, "Gorgeous", 120));
+        using (Server server = new Server())
+        {
+            UIManager.ShowUISync(EWndID.UI_Build);
+            BuildUIControl wnd = (BuildUIControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Build);
+            HaloUIItem item = wnd.transform.Find("m_TryOnHaloView/m_ItemParent/Item7").GetComponent<HaloUIItem>();
+            item.OnClick();
+            item.OnClickBuild();
+            HalosBuildBox box = wnd.GetComponentInChildren<HalosBuildBox>();
+            Assert.Equal(("Halo", "120"), (TextOf(box, "m_HalosName"), TextOf(box, "m_Gorgeous")));
+
+            Bag(5002, 1);
+            box.OnClickBuildBtn();
+            Assert.Equal(SystemTips.GetTipsContent("Build_StonesNotEnough"), Tip());
+            Assert.True(server.Idle());
+
+            Bag(5002, 3);
+            box.OnClickBuildBtn();
+            Assert.Equal(7, ((ProduceHalosReq)server.Next()).id);
+            UIManager.HideUI(EWndID.UI_Build);
+        }
+        LogicManager.logicmanager.OnPlayerLogout();
+    }
+
+    [Fact]
+    public void ExhibitionPagesNineByButtonsAndSwipe()
+    {
+        Player().Sex = ESex.Female;
+        Table(Enumerable.Range(1, 21).Select(id => Row<CostumeOrnament>("Id", id, "Sex", id == 21 ? ESex.Male : ESex.Female)).ToArray());
+        UIManager.ShowUISync(EWndID.UI_ExhibitionHall);
+        ExhibitionView view = UIManager.uimanager.GetUIWnd(EWndID.UI_ExhibitionHall).GetComponentInChildren<ExhibitionView>();
+        EngineLoop.RunFrame();
+        Assert.Equal("1/3", TextOf(view, "m_PageText"));
+        Assert.False(view.transform.Find("m_PrePageButton").GetComponent<Button>().interactable);
+
+        view.OnClickNextPageBtn();
+        view.GetComponent<PageScrollRect>().OnEndDrag(new PointerEventData(null) { pressPosition = new Vector2(100, 0) });
+        Assert.Equal("3/3", TextOf(view, "m_PageText"));
+        Assert.Equal(2, view.transform.Find("m_ItemParent").GetComponentsInChildren<ExhibitionItem>().Length);
+
+        Table<CostumeOrnament>();
+        UIManager.ShowUISync(EWndID.UI_ExhibitionHall);
+        Assert.Equal("1/1", TextOf(view, "m_PageText"));
+        UIManager.HideUI(EWndID.UI_ExhibitionHall);
+    }
+}
