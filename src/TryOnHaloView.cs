@@ -3,8 +3,8 @@ using StaticData;
 using UnityEngine;
 
 /// <summary>
-/// The halo list: one HaloUIItem per ProduceItemConf; the selected halo is highlighted and its
-/// build button opens the build box.
+/// The halo list: one HaloUIItem per ProduceItemConf; the selected halo is highlighted and tried
+/// on the main player, and its build button opens the build box.
 /// </summary>
 public class TryOnHaloView : MonoBehaviour
 {
@@ -43,11 +43,13 @@ public class TryOnHaloView : MonoBehaviour
     public void SelectHaloItem(HaloUIItem item)
     {
         ChangeHightLight(item.Conf.ItemId);
+        StartCoroutine(GamePlayer.MainPlayer.RoleFitting.TryOnCloth(item.ItemStaticData));
     }
 
     public void OnTryOffCloth(ItemStaticData item)
     {
         ChangeHightLight(-1);
+        StartCoroutine(GamePlayer.MainPlayer.RoleFitting.TryOffCloth(item));
     }
 
     public void OpenBuildBox(ProduceItemConf conf)

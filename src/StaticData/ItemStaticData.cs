@@ -8,10 +8,16 @@ namespace StaticData
         [ProtoMember(1)]
         public readonly int Id;
         [ProtoMember(2)]
-        public readonly string Name;
+        public readonly int Type;
         [ProtoMember(3)]
-        public readonly string Desc;
+        public readonly string ModuleName;
         [ProtoMember(4)]
+        public readonly string EffectInfo;
+        [ProtoMember(5)]
+        public readonly string Name;
+        [ProtoMember(6)]
+        public readonly string Desc;
+        [ProtoMember(7)]
         public readonly string Tips;
     }
 }

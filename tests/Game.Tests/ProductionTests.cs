@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -11,7 +12,7 @@ using UnityEngine.UI;
 using Xunit;
 
 [Collection("ClientNet")]
-public class ProductionTests
+public class ProductionTests : IDisposable
 {
     static T Row<T>(params object[] fields)
     {
@@ -43,10 +44,29 @@ public class ProductionTests
         return CommonUI.Instance.TipsBox.transform.Find("Text").GetComponent<Text>().text;
     }
 
+    /// <summary>A new world with a main player, as after login.</summary>
     static PlayerAttrData Player()
     {
-        GamePlayer.MainPlayer = new GameObject("MainPlayer").AddComponent<GamePlayer>();
-        return GamePlayer.MainPlayer.PlayerAttr.AttrData;
+        Directory.CreateDirectory(GlobalDefine.AppDir + "/Dress");
+        File.WriteAllBytes(GlobalDefine.AppDir + "/Dress/bone.drs", new byte[0]);
+        BoneLoader bone = BoneLoader.LoadBone();
+        Assert.True(EngineLoop.RunUntil(() => bone.AssetReady));
+        return GamePlayer.CreatePlayer(new PlayerAttrData(), true).PlayerAttr.AttrData;
+    }
+
+    readonly TempAppDir m_Dir;
+
+    public ProductionTests()
+    {
+        EngineLoop.Reset();
+        m_Dir = new TempAppDir();
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        m_Dir.Dispose();
+        ItemBagLogic.Instance.ClearLogicData();
     }
 
     /// <summary>
@@ -79,6 +99,7 @@ public class ProductionTests
         public void Dispose()
         {
             ClientNet.DisconnectServer();
+            Assert.True(EngineLoop.RunUntil(() => ClientNet.GetMessage() != null));
             m_Client.Close();
             m_Listener.Stop();
         }
@@ -123,15 +144,14 @@ public class ProductionTests
 
             wnd.ShowSynView(7777);
             Assert.Equal(SystemTips.GetTipsContent("Produce_CannotSynthetize"), Tip());
-            UIManager.HideUI(EWndID.UI_Build);
         }
-        LogicManager.logicmanager.OnPlayerLogout();
     }
 
     [Fact]
     public void HaloBuildBoxChecksStonesBeforeSending()
     {
-        Table(Row<ItemStaticData>("Id", 9001, "Name", "Halo"));
+        Player();
+        Table(Row<ItemStaticData>("Id", 9001, "Name", "Halo", "Type", (int)EItemType.Suit_Halos));
         Table(Row<ProduceItemConf>("Id", 7, "ItemId", 9001, "GoodsLevel", 1, "NeedPreGoodsId", 9000, "NeedJewelList", "1,5002,2"));
         Table(Row<HalosGorgeousConf>("Id", 9001, "Gorgeous", 120));
         using (Server server = new Server())
@@ -140,6 +160,7 @@ public class ProductionTests
             BuildUIControl wnd = (BuildUIControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Build);
             HaloUIItem item = wnd.transform.Find("m_TryOnHaloView/m_ItemParent/Item7").GetComponent<HaloUIItem>();
             item.OnClick();
+            Assert.Equal(9001, GamePlayer.MainPlayer.RoleFitting.GetCloth(EItemType.Suit_Halos).Id);
             item.OnClickBuild();
             HalosBuildBox box = wnd.GetComponentInChildren<HalosBuildBox>();
             Assert.Equal(("Halo", "120"), (TextOf(box, "m_HalosName"), TextOf(box, "m_Gorgeous")));
@@ -152,9 +173,7 @@ public class ProductionTests
             Bag(5002, 3);
             box.OnClickBuildBtn();
             Assert.Equal(7, ((ProduceHalosReq)server.Next()).id);
-            UIManager.HideUI(EWndID.UI_Build);
         }
-        LogicManager.logicmanager.OnPlayerLogout();
     }
 
     [Fact]
@@ -176,6 +195,5 @@ public class ProductionTests
         Table<CostumeOrnament>();
         UIManager.ShowUISync(EWndID.UI_ExhibitionHall);
         Assert.Equal("1/1", TextOf(view, "m_PageText"));
-        UIManager.HideUI(EWndID.UI_ExhibitionHall);
     }
 }
