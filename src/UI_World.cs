@@ -14,6 +14,8 @@ public class UI_World : UIWindow
         if (m_RoleInfo == null)
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
+            CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
         }
     }
 

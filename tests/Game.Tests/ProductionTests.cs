@@ -151,7 +151,7 @@ public class ProductionTests : IDisposable
     public void HaloBuildBoxChecksStonesBeforeSending()
     {
         Player();
-        Table(Row<ItemStaticData>("Id", 9001, "Name", "Halo", "Type", (int)EItemType.Suit_Halos));
+        Table(Row<ItemStaticData>("Id", 5002), Row<ItemStaticData>("Id", 9001, "Name", "Halo", "Type", (int)EItemType.Suit_Halos, "ModuleName", "halo"));
         Table(Row<ProduceItemConf>("Id", 7, "ItemId", 9001, "GoodsLevel", 1, "NeedPreGoodsId", 9000, "NeedJewelList", "1,5002,2"));
         Table(Row<HalosGorgeousConf>("Id", 9001, "Gorgeous", 120));
         using (Server server = new Server())
@@ -161,16 +161,16 @@ public class ProductionTests : IDisposable
             HaloUIItem item = wnd.transform.Find("m_TryOnHaloView/m_ItemParent/Item7").GetComponent<HaloUIItem>();
             item.OnClick();
             Assert.Equal(9001, GamePlayer.MainPlayer.RoleFitting.GetCloth(EItemType.Suit_Halos).Id);
+            Bag(5002, 1);
             item.OnClickBuild();
             HalosBuildBox box = wnd.GetComponentInChildren<HalosBuildBox>();
-            Assert.Equal(("Halo", "120"), (TextOf(box, "m_HalosName"), TextOf(box, "m_Gorgeous")));
-
-            Bag(5002, 1);
+            Assert.Equal(("Halo", "120", "1/2"), (TextOf(box, "m_HalosName"), TextOf(box, "m_Gorgeous"), TextOf(box, "m_Stones_0/m_Quantity")));
             box.OnClickBuildBtn();
             Assert.Equal(SystemTips.GetTipsContent("Build_StonesNotEnough"), Tip());
             Assert.True(server.Idle());
 
             Bag(5002, 3);
+            Assert.Equal("3/2", TextOf(box, "m_Stones_0/m_Quantity"));
             box.OnClickBuildBtn();
             Assert.Equal(7, ((ProduceHalosReq)server.Next()).id);
         }
