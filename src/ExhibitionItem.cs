@@ -25,6 +25,7 @@ public class ExhibitionItem : MonoBehaviour
     public void Init(StaticData.CostumeOrnament ornament, int index, EExhibitionLevel level)
     {
         m_Ornament = ornament;
+        m_HighLight.SetActive(false);
         StaticData.ItemStaticData item = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(ornament.Id);
         m_Name.text = item == null ? string.Empty : item.Name;
     }
