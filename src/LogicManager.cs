@@ -23,6 +23,9 @@ public class LogicManager
     // Every LogicModule of the program; each one that joins the build is added here.
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
+        AchievementLogic.Instance,
+        QuestLogic.Instance,
+        WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
         ItemBagLogic.Instance,

@@ -17,6 +17,8 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_Login, typeof(UI_Login) },
         { EWndID.UI_CreateRole, typeof(UI_CreateRole) },
         { EWndID.UI_World, typeof(UI_World) },
+        { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
+        { EWndID.UI_Achievement, typeof(AchievementUIControl) },
         { EWndID.UI_Build, typeof(BuildUIControl) },
         { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
     };

@@ -76,6 +76,11 @@ namespace Protocols
         CMD_SYNTHRSIZE_JEWEL_REQ,
         CMD_PRODUCE_HALOS_REQ,
         CMD_ITEM_UPDATE_NTF,
+        // issue 21: quest guides
+        CMD_QUEST_LIST_NTF,
+        // issue 22: wait-room teams
+        CMD_DANCESCENE_TeamOperationReq,
+        CMD_DANCESCENE_WaitRoomStateNtf,
         CMD_LOGIN_CREATE_ACCOUNT_REQ,
         CMD_LOGIN_SELECT_ROLE_REQ,
         CMD_LOGIN_CREATE_ROLE_REQ,

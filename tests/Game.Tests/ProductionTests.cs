@@ -82,7 +82,13 @@ public class ProductionTests : IDisposable
             m_Listener.Start();
             ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
             m_Client = m_Listener.AcceptTcpClient();
-            Assert.True(EngineLoop.RunUntil(() => ClientNet.GetMessage() != null));
+            Queued();
+        }
+
+        static void Queued()
+        {
+            for (int i = 0; ClientNet.GetMessage() == null; i++, Thread.Sleep(10))
+                Assert.True(i < 500);
         }
 
         public ProtoBody Next()
@@ -99,7 +105,7 @@ public class ProductionTests : IDisposable
         public void Dispose()
         {
             ClientNet.DisconnectServer();
-            Assert.True(EngineLoop.RunUntil(() => ClientNet.GetMessage() != null));
+            Queued();
             m_Client.Close();
             m_Listener.Stop();
         }
