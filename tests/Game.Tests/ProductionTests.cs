@@ -31,7 +31,7 @@ public class ProductionTests : IDisposable
     {
         ItemUpdateNtf ntf = new ItemUpdateNtf();
         ntf.items[itemId] = count;
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, ntf));
+        GameHarness.Dispatch(ProtoID.CMD_ITEM_UPDATE_NTF, ntf);
     }
 
     static string TextOf(Component root, string path)
@@ -142,7 +142,7 @@ public class ProductionTests : IDisposable
             syn.OnClickSynthetizeBtn();
             Assert.Equal(new[] { (11, 1) }, ((SynthesizeJewelReq)server.Next()).id_dict.Select(p => (p.Key, p.Value)));
             Bag(5001, 5);
-            NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, new SynthesizeJewelRsp()));
+            GameHarness.Dispatch(ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, new SynthesizeJewelRsp());
             Assert.Equal(SystemTips.GetTipsContent("Build_SynthesizeSuccess"), Tip());
             Assert.Equal("<color=red>5</color>/10", TextOf(syn, "m_NeedQuantity"));
             Assert.Equal("0", TextOf(syn, "m_AfterReduceMoneyQuantity"));
