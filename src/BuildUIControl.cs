@@ -60,9 +60,13 @@ public class BuildUIControl : UIWindow
         m_DetailView.ShowView(itemId);
     }
 
+    // Only an item that a mall good sells can be bought.
     public void ShowQuickBuyView(int itemId)
     {
-        ShoppingCartLogic.Instance.OnQuickBuyItem(itemId);
+        if (MomoMallData.Instance.GetMomoGoodByItemId(itemId) != null)
+        {
+            ShoppingCartLogic.Instance.OnQuickBuyItem(itemId);
+        }
     }
 
     public void OnClickClose()

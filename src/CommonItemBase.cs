@@ -1,24 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of an item slot: the item's row, looked up by id.
+/// Base of the item slots: the item shown, by id.
 /// </summary>
 public class CommonItemBase : MonoBehaviour
 {
-    private StaticData.ItemStaticData m_ItemStaticData;
+    protected int m_ItemId;
 
     public StaticData.ItemStaticData ItemStaticData
     {
-        get { return m_ItemStaticData; }
+        get { return GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(m_ItemId); }
     }
 
-    public void InitItem(int itemId, bool showTips, bool showCount)
+    public void InitItem(int itemId, bool showTips, bool showCount = false)
     {
-        m_ItemStaticData = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(itemId);
+        m_ItemId = itemId;
     }
 
-    public void SetViewVisible(bool visible)
+    public void SetViewVisible(bool flag)
     {
-        gameObject.SetActive(visible);
+        gameObject.SetActive(flag);
+    }
+
+    // Icons are not loaded from atlases yet, so there is nothing to release.
+    public void ReleaseAtlas()
+    {
     }
 }

@@ -70,4 +70,9 @@ public class ItemBagLogic : LogicModule
             m_ItemCounts[item.Key] = item.Value;
         }
     }
+
+    public int GetItemCount(EItemType type, int itemId)
+    {
+        return GetItemCount(itemId);
+    }
 }

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
+using Protocols;
 
 /// <summary>
-/// Goods of the mall by the item they sell; the mall fills it when it loads.
+/// The mall's goods, as the mall list gives them.
 /// </summary>
 public class MomoMallData
 {
@@ -18,12 +19,11 @@ public class MomoMallData
         }
     }
 
-    private Dictionary<int, MomoGoods> m_GoodsByItemId = new Dictionary<int, MomoGoods>();
+    public readonly List<MomoGoods> MomoGoodsList = new List<MomoGoods>();
 
+    // Null when no good sells the item.
     public MomoGoods GetMomoGoodByItemId(int itemId)
     {
-        MomoGoods goods;
-        m_GoodsByItemId.TryGetValue(itemId, out goods);
-        return goods;
+        return MomoGoodsList.Find(good => good.itemId == itemId);
     }
 }

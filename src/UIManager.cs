@@ -19,6 +19,8 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_World, typeof(UI_World) },
         { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
         { EWndID.UI_Achievement, typeof(AchievementUIControl) },
+        { EWndID.UI_Drama, typeof(DramaControl) },
+        { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
         { EWndID.UI_Build, typeof(BuildUIControl) },
         { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
     };

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Protocols;
 using StaticData;
 
 /// <summary>
-/// VIP privileges and where an item drops.
+/// VIP state: the page and fairy the VIP panel opens on, and the player's active fairies; VIP
+/// privileges and where an item drops.
 /// </summary>
 public class VipLogic
 {
@@ -18,6 +20,11 @@ public class VipLogic
             return s_Instance;
         }
     }
+
+    public EVipUIActionType ShowAction;
+    public EVipSpecialFairy ShowFairyType;
+    // Null until the fairy state is known.
+    public Dictionary<EVipSpecialFairy, int> VipFairyDic;
 
     public List<JewelDropConf> GetJewelDropConfByItemId(int itemId)
     {

@@ -19,5 +19,26 @@ namespace StaticData
         public readonly string Desc;
         [ProtoMember(7)]
         public readonly string Tips;
+
+        // A prop has no body slot.
+        public bool IsProps()
+        {
+            return Type == (int)EItemType.None;
+        }
+
+        public bool IsCloth()
+        {
+            return GlobalFunc.IsClothPart((EItemType)Type);
+        }
+
+        public bool IsAccessory()
+        {
+            return GlobalFunc.IsAccessoryPart((EItemType)Type);
+        }
+
+        public bool IsJewelry()
+        {
+            return GlobalFunc.IsJewelryPart((EItemType)Type);
+        }
     }
 }

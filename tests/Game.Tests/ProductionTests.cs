@@ -112,10 +112,11 @@ public class ProductionTests : IDisposable
     }
 
     [Fact]
-    public void GemChainShowsSynthesisWithVipCost_SendsAndRefreshesOnReply()
+    public void GemChainShowsSynthesisWithVipCost_SendsAndRefreshesOnReply_LevelZeroOpensDetail()
     {
-        Table(Row<ItemStaticData>("Id", 5001), Row<ItemStaticData>("Id", 5002));
-        Table(Row<JewelConf>("Id", 11, "ItemId", 5002, "JewelLevel", 1, "NeedItem", "5001,10", "CostdMoneyType", 1, "CostdMoneyNum", 250));
+        Table(Row<ItemStaticData>("Id", 5000, "Name", "Dust", "Desc", "d", "Tips", "t"), Row<ItemStaticData>("Id", 5001), Row<ItemStaticData>("Id", 5002));
+        Table(Row<JewelConf>("Id", 10, "ItemId", 5000), Row<JewelConf>("Id", 11, "ItemId", 5002, "JewelLevel", 1, "NeedItem", "5001,10", "CostdMoneyType", 1, "CostdMoneyNum", 250));
+        Table(Row<JewelDropConf>("Id", 1, "ItemId", 5000, "Type", 3));
         Table(Row<VipPrivilegeConf>("Id", 1, "VipLevel", 3, "ReduceConsumption", 15));
         BuildData.Instance.LoadHalosData();
         PlayerAttrData attr = Player();
@@ -150,6 +151,12 @@ public class ProductionTests : IDisposable
 
             wnd.ShowSynView(7777);
             Assert.Equal(SystemTips.GetTipsContent("Produce_CannotSynthetize"), Tip());
+
+            wnd.ShowSynView(5000);
+            ProduceDetailView detail = wnd.GetComponentInChildren<ProduceDetailView>();
+            Assert.Equal(("Dust", "d", "t"), (TextOf(detail, "m_ProduceItemName"), TextOf(detail, "m_Describe"), TextOf(detail, "m_Source")));
+            Assert.Equal(Color.yellow, detail.transform.Find("m_ProduceItemName").GetComponent<Text>().color);
+            Assert.Equal((true, false), (detail.transform.Find("m_SynBtn").gameObject.activeSelf, detail.transform.Find("m_BuyBtn").gameObject.activeSelf));
         }
     }
 

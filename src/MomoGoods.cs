@@ -1,6 +1,0 @@
-/// <summary>
-/// A good of the mall.
-/// </summary>
-public class MomoGoods
-{
-}
