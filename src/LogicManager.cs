@@ -32,6 +32,7 @@ public class LogicManager
         LoginLogic.loginLogic,
         BuffLogic.Instance,
         VipLogic.Instance,
+        ItemBagLogic.Instance,
     };
 
     public void OnPlayerLogout()

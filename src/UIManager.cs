@@ -22,6 +22,8 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_Drama, typeof(DramaControl) },
         { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
         { EWndID.UI_MonthCard, typeof(MonthCardView) },
+        { EWndID.UI_Build, typeof(BuildUIControl) },
+        { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
     };
 
     private static UIManager s_UIManager = null;

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using Protocols;
+using StaticData;
 
 /// <summary>
 /// VIP state: the page and fairy the VIP panel opens on, the player's active fairies and, from the
 /// server, whether today's daily reward is taken, how the membership's due time stands and the
-/// fairies' uses left this week.
+/// fairies' uses left this week; VIP privileges and where an item drops.
 /// </summary>
 public class VipLogic : LogicModule
 {
@@ -72,5 +73,33 @@ public class VipLogic : LogicModule
         PlayerGetSpecialFairyRsp rsp = (PlayerGetSpecialFairyRsp)netMsg.GetBody();
         left_chest_crit_times = rsp.left_chest_crit_times;
         m_left_add_discount_times = rsp.left_add_discount_times;
+    }
+
+    public List<JewelDropConf> GetJewelDropConfByItemId(int itemId)
+    {
+        List<JewelDropConf> list = new List<JewelDropConf>();
+        foreach (JewelDropConf conf in StaticDataVisitor.Instance.GetDataEnumerator<JewelDropConf>())
+        {
+            if (conf.ItemId == itemId)
+            {
+                list.Add(conf);
+            }
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// The percent taken off a cost at this VIP level; 0 without a privilege row.
+    /// </summary>
+    public int GetReduceConsumptionByVipLevel(int vipLevel)
+    {
+        foreach (VipPrivilegeConf conf in StaticDataVisitor.Instance.GetDataEnumerator<VipPrivilegeConf>())
+        {
+            if (conf.VipLevel == vipLevel)
+            {
+                return conf.ReduceConsumption;
+            }
+        }
+        return 0;
     }
 }
