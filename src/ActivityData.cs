@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ClientDataModel;
 using lorronor;
 using Protocols;
 using StaticData;
@@ -82,5 +83,24 @@ public class ActivityData
     {
         return activityId == TotalOnlineGiftData.ActivityId && TotalOnlineGiftData.TargetStatus != null
             && TotalOnlineGiftData.TargetStatus.Contains(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
+    }
+
+    public readonly LoveDateData LoveDateData = new LoveDateData();
+    public readonly CoupleDateData CoupleDateData = new CoupleDateData();
+
+    // Whether date invitations pop up; the entry screen's toggle turns them off.
+    public bool ShowLoverDateInviteBox { get; set; } = true;
+
+    public Dictionary<int, LoverDateExchangeConf> LoverDateExchangeStaticDic
+    {
+        get
+        {
+            Dictionary<int, LoverDateExchangeConf> dic = new Dictionary<int, LoverDateExchangeConf>();
+            foreach (LoverDateExchangeConf conf in StaticDataVisitor.Instance.GetDataEnumerator<LoverDateExchangeConf>())
+            {
+                dic[conf.Id] = conf;
+            }
+            return dic;
+        }
     }
 }

@@ -35,6 +35,8 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, OnHandleDiscountGiftPackageStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, OnHandleClaimRewardRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, OnHandleTotalOnlineGiftStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, OnHandleLoverDateListRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP, OnHandleDateLoveValueExchangeRsp);
     }
 
     public bool IsActivityClose(PlayerActivityStatus status)
@@ -75,5 +77,30 @@ public class ActivityLogic : LogicModule
     {
         m_ActivityData.TotalOnlineGiftData.SetState((PlayerActivityTotalOnlineGiftStateNtf)netMsg.GetBody());
         EventManager.BroadcastL2UEvent("L2U_PlayerActivityTotalOnlineGiftStateNtf");
+    }
+
+    public void SendPlayerLoverDateListReq(int page)
+    {
+        PlayerLoverDateListReq req = new PlayerLoverDateListReq();
+        req.page = page;
+        ClientNet.SendMessage(req);
+    }
+
+    public void SendPlayerDateLoveValueExchangeReq(int confId)
+    {
+        PlayerDateLoveValueExchangeReq req = new PlayerDateLoveValueExchangeReq();
+        req.confId = confId;
+        ClientNet.SendMessage(req);
+    }
+
+    void OnHandleLoverDateListRsp(Protocol netMsg)
+    {
+        EventManager.BroadcastL2UEvent("L2U_PlayerLoverDateListRsp", (PlayerLoverDateListRsp)netMsg.GetBody());
+    }
+
+    void OnHandleDateLoveValueExchangeRsp(Protocol netMsg)
+    {
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.LoveValue = ((PlayerDateLoveValueExchangeRsp)netMsg.GetBody()).loveValue;
+        EventManager.BroadcastL2UEvent("L2U_RefreshOwnMoney");
     }
 }

@@ -21,4 +21,11 @@ public class CommonItemBase : MonoBehaviour
     public void ReleaseAtlas()
     {
     }
+
+    public void ShowDetailView()
+    {
+        ItemDetailViewModel model = new ItemDetailViewModel();
+        model.ItemId = m_ItemId;
+        CommonUI.Instance.ItemDetailView.ShowUI(null, model, true);
+    }
 }

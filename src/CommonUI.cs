@@ -109,6 +109,7 @@ public class CommonUI : MonoBehaviour
         m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
         m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
         m_WishView = AddControl<AttachPanelControl>("WishView");
+        m_LoveInviteControl = AddControl<LoveInviteControl>("LoveInvite");
     }
 
     private T AddControl<T>(string name) where T : Component
@@ -117,4 +118,7 @@ public class CommonUI : MonoBehaviour
         control.gameObject.SetActive(false);
         return control;
     }
+
+    private LoveInviteControl m_LoveInviteControl;
+    public LoveInviteControl LoveInviteControl { get { return m_LoveInviteControl; } }
 }

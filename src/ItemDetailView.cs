@@ -19,4 +19,17 @@ public class ItemDetailView : MonoBehaviour
         transform.SetParent(CommonUI.Instance.GetTransform(), false);
         gameObject.SetActive(false);
     }
+
+    private ItemDetailViewModel m_Model;
+
+    // Shows the item's details, attached to parentTran when given.
+    public void ShowUI(Transform parentTran, ItemDetailViewModel model, bool top)
+    {
+        if (parentTran != null)
+        {
+            AttachTo(parentTran, top);
+        }
+        m_Model = model;
+        gameObject.SetActive(true);
+    }
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TweenScale : MonoBehaviour
 {
+    private Vector3 m_Start;
     private Vector3 m_From;
     private Vector3 m_To;
     private LoopType m_LoopType;
@@ -13,13 +14,14 @@ public class TweenScale : MonoBehaviour
     private float m_Elapsed;
     private TweenFinishCB m_OnFinish;
 
-    public static TweenScale Tween(GameObject go, Vector3 to, EaseType easeType, LoopType loopType, float duration, TweenFinishCB onFinish)
+    public static TweenScale Tween(GameObject go, Vector3 to, EaseType easeType, LoopType loopType, float duration, TweenFinishCB onFinish = null)
     {
         TweenScale tween = go.GetComponent<TweenScale>();
         if (tween == null)
         {
             tween = go.AddComponent<TweenScale>();
         }
+        tween.m_Start = go.transform.localScale;
         tween.m_From = go.transform.localScale;
         tween.m_To = to;
         tween.m_LoopType = loopType;
@@ -28,6 +30,17 @@ public class TweenScale : MonoBehaviour
         tween.m_OnFinish = onFinish;
         tween.enabled = true;
         return tween;
+    }
+
+    // Stops the object's tween and puts back the scale it started from.
+    public static void Deactive(GameObject go)
+    {
+        TweenScale tween = go.GetComponent<TweenScale>();
+        if (tween != null)
+        {
+            tween.enabled = false;
+            go.transform.localScale = tween.m_Start;
+        }
     }
 
     private void Update()

@@ -84,6 +84,10 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_LIST_REQ, typeof(PlayerLoverDateListReq) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, typeof(PlayerLoverDateListRsp) },
+            { ProtoID.CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_REQ, typeof(PlayerDateLoveValueExchangeReq) },
+            { ProtoID.CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP, typeof(PlayerDateLoveValueExchangeRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -36,5 +36,11 @@ namespace StaticData
         {
             return GlobalFunc.IsJewelryPart((EItemType)Type);
         }
+
+        // Worn in a body slot.
+        public bool IsEquip()
+        {
+            return !IsProps();
+        }
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// What the item detail panel shows.
+/// </summary>
+public class ItemDetailViewModel
+{
+    public int ItemId;
+}
