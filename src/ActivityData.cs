@@ -85,6 +85,9 @@ public class ActivityData
             && TotalOnlineGiftData.TargetStatus.Contains(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
     }
 
+    // Null until the first month-card state notice.
+    public MonthCardData MonthCardData;
+
     public readonly LoveDateData LoveDateData = new LoveDateData();
     public readonly CoupleDateData CoupleDateData = new CoupleDateData();
 

@@ -1,4 +1,4 @@
-// TEMP: stands in for BuffTips (issue 14), VipControl (issue 8) and their CommonUI members until main has them; delete then.
+// TEMP: stands in for BuffTips (issue 14) and its CommonUI member until main has them; delete then.
 using UnityEngine;
 
 public class BuffTips : MonoBehaviour
@@ -12,13 +12,6 @@ public class BuffTips : MonoBehaviour
     }
 }
 
-public class VipControl : MonoBehaviour
-{
-    public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
-    {
-    }
-}
-
 public static class TEMP_CommonUIParts
 {
     extension(CommonUI ui)
@@ -26,11 +19,6 @@ public static class TEMP_CommonUIParts
         public BuffTips BuffTips
         {
             get { return ui.GetComponentInChildren<BuffTips>(true) ?? CommonUI.CreateChild<BuffTips>(ui.transform, "BuffTips"); }
-        }
-
-        public VipControl VipControl
-        {
-            get { return ui.GetComponentInChildren<VipControl>(true) ?? CommonUI.CreateChild<VipControl>(ui.transform, "VipControl"); }
         }
     }
 }

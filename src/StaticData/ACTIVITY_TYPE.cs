@@ -16,6 +16,7 @@ namespace StaticData
         StarDance,
         DiscountGiftPackage,
         TotalOnlineGift,
+        MonthCard,
         CoupleDate,
     }
 }
