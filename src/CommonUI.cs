@@ -152,6 +152,7 @@ public class CommonUI : MonoBehaviour
         m_VipControl = AddControl<VipControl>("VipControl");
         // Left active: its Start hides it before a window shows it.
         m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
+        m_LoveInviteControl = AddControl<LoveInviteControl>("LoveInvite");
     }
 
     /// <summary>
@@ -188,4 +189,7 @@ public class CommonUI : MonoBehaviour
         control.gameObject.SetActive(false);
         return control;
     }
+
+    private LoveInviteControl m_LoveInviteControl;
+    public LoveInviteControl LoveInviteControl { get { return m_LoveInviteControl; } }
 }

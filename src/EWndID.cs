@@ -25,4 +25,5 @@ public enum EWndID
     UI_WaitRoom,
     UI_Build,
     UI_ExhibitionHall,
+    UI_CoupleDate,
 }

@@ -24,6 +24,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_MonthCard, typeof(MonthCardView) },
         { EWndID.UI_Build, typeof(BuildUIControl) },
         { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
+        { EWndID.UI_CoupleDate, typeof(CoupleDateControl) },
     };
 
     private static UIManager s_UIManager = null;

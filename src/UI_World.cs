@@ -24,6 +24,7 @@ public class UI_World : UIWindow
             CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
             CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
             CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
+            CommonUI.CreateChild<Button>(transform, "CoupleDate").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
         }
     }
 

@@ -17,5 +17,6 @@ namespace StaticData
         DiscountGiftPackage,
         TotalOnlineGift,
         MonthCard,
+        CoupleDate,
     }
 }
