@@ -38,6 +38,7 @@ public class CommonUI : MonoBehaviour
     private AttachPanelControl m_OperatePanel;
     private AttachPanelControl m_PersonalBoard;
     private AttachPanelControl m_WishView;
+    private BuffTips m_BuffTips;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -53,6 +54,7 @@ public class CommonUI : MonoBehaviour
     public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
     public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
     public AttachPanelControl WishView { get { return m_WishView; } }
+    public BuffTips BuffTips { get { return m_BuffTips; } }
 
     public Sprite GetMedalDefaultSprite()
     {
@@ -109,6 +111,8 @@ public class CommonUI : MonoBehaviour
         m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
         m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
         m_WishView = AddControl<AttachPanelControl>("WishView");
+        // The buff tip hides itself on Start.
+        m_BuffTips = CreateChild<BuffTips>(transform, "BuffTips");
     }
 
     private T AddControl<T>(string name) where T : Component

@@ -1,3 +1,4 @@
+using System;
 using ProtoBuf;
 
 namespace Protocols
@@ -7,5 +8,8 @@ namespace Protocols
     {
         [ProtoMember(1)]
         public int Id;
+        // DateTime.MinValue: no timeout; DateTime.MaxValue: permanent.
+        [ProtoMember(2)]
+        public DateTime Timeout;
     }
 }

@@ -13,5 +13,15 @@ namespace StaticData
         public readonly string ModuleName;
         [ProtoMember(4)]
         public readonly string EffectInfo;
+        [ProtoMember(11)]
+        public readonly int BuffId1;
+        [ProtoMember(12)]
+        public readonly int BuffId2;
+        [ProtoMember(13)]
+        public readonly int BuffId3;
+        [ProtoMember(14)]
+        public readonly int BuffId4;
+        [ProtoMember(15)]
+        public readonly int BuffId5;
     }
 }

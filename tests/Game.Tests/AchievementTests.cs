@@ -21,7 +21,7 @@ public sealed class AchievementTests : IDisposable
         typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
     }
 
-    static T Row<T>(params object[] fields) where T : new()
+    internal static T Row<T>(params object[] fields) where T : new()
     {
         T row = new T();
         for (int i = 0; i < fields.Length; i += 2)

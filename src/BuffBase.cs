@@ -1,0 +1,6 @@
+/// <summary>
+/// A client effect of a buff (BuffTool).
+/// </summary>
+public class BuffBase
+{
+}
