@@ -20,6 +20,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_WaitRoom, typeof(UI_WaitRoom) },
         { EWndID.UI_Achievement, typeof(AchievementUIControl) },
         { EWndID.UI_Drama, typeof(DramaControl) },
+        { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
     };
 
     private static UIManager s_UIManager = null;

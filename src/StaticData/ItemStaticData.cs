@@ -13,6 +13,8 @@ namespace StaticData
         public readonly string ModuleName;
         [ProtoMember(4)]
         public readonly string EffectInfo;
+        [ProtoMember(5)]
+        public readonly string Name;
         [ProtoMember(11)]
         public readonly int BuffId1;
         [ProtoMember(12)]
@@ -23,5 +25,26 @@ namespace StaticData
         public readonly int BuffId4;
         [ProtoMember(15)]
         public readonly int BuffId5;
+
+        // A prop has no body slot.
+        public bool IsProps()
+        {
+            return Type == (int)EItemType.None;
+        }
+
+        public bool IsCloth()
+        {
+            return GlobalFunc.IsClothPart((EItemType)Type);
+        }
+
+        public bool IsAccessory()
+        {
+            return GlobalFunc.IsAccessoryPart((EItemType)Type);
+        }
+
+        public bool IsJewelry()
+        {
+            return GlobalFunc.IsJewelryPart((EItemType)Type);
+        }
     }
 }

@@ -42,6 +42,12 @@ public sealed class BuffTests : IDisposable
         return new BuffData { Id = id, Timeout = timeout };
     }
 
+    /// <summary>The tip texts of the keys (digits as they are), joined.</summary>
+    static string Tip(params string[] keys)
+    {
+        return string.Concat(keys.Select(k => char.IsDigit(k[0]) ? k : SystemTips.GetTipsContent(k)));
+    }
+
     static int[] Sorted()
     {
         return BuffLogic.Instance.GetSortedBuffs().Select(b => b.Id).ToArray();
@@ -87,18 +93,18 @@ public sealed class BuffTests : IDisposable
         Assert.Equal("Hidden:", desc.text);
         Assert.False(duration.gameObject.activeSelf);
         tips.BuffData = Buff(1002, DateTime.MaxValue);
-        Assert.Equal("Buff_LeftTimeAll_Forever", duration.text);
+        Assert.Equal(Tip("Buff_LeftTime", "All_Forever"), duration.text);
 
         tips.BuffData = BuffLogic.Instance.DictBuffs[1001];
         tips.ShowUI(canvas);
         EngineLoop.RunFrames(40);
         Assert.Same(canvas, tips.transform.parent);
         Assert.Equal("Exp x2:double exp", desc.text);
-        Assert.Equal("Buff_LeftTime1All_Day1All_Hour", duration.text);
+        Assert.Equal(Tip("Buff_LeftTime", "1", "All_Day", "1", "All_Hour"), duration.text);
         Assert.True(duration.gameObject.activeSelf);
 
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_UPDATE_BUFF_NTF, new PlayerUpdateBuffNtf { buff = Buff(1001, ServerTime.Instance.CurServerTime.AddSeconds(61.5)) });
-        Assert.Equal("Buff_LeftTime1All_Minute1All_Second", duration.text);
+        Assert.Equal(Tip("Buff_LeftTime", "1", "All_Minute", "1", "All_Second"), duration.text);
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_REMOVE_BUFF_NTF, new PlayerRemoveBuffNtf { m_listBuffIds = { 1001 } });
         Assert.False(tips.gameObject.activeSelf);
 
