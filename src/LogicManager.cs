@@ -31,6 +31,7 @@ public class LogicManager
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        PlayerSettingsLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -21,6 +21,11 @@ public class UI_World : UIWindow
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+            CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
+            // Stands in for the scene window that holds the in-scene settings.
+            SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
+            sceneSettings.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SceneSettings").onClick.AddListener(sceneSettings.ShowView);
         }
     }
 

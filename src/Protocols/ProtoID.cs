@@ -112,5 +112,9 @@ namespace Protocols
         CMD_MALL_GOODS_LIST_REQ,
         CMD_WISH_GET_WISH_LIST_REQ,
         CMD_PLAYER_ACTIVITY_GET_LIST_REQ,
+        // issue 19: game settings
+        CMD_MUSIC_GET_NEWBIE_TEACH_REQ,
+        CMD_PLAYER_OFFSET_REQ,
+        CMD_PLAYER_SETTING_NTF,
     }
 }

@@ -84,6 +84,10 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_MUSIC_GET_NEWBIE_TEACH_REQ, typeof(GetNewbieTeachReq) },
+            { ProtoID.CMD_MUSIC_GET_NEWBIE_TEACH_RSP, typeof(GetNewbieTeachRsp) },
+            { ProtoID.CMD_PLAYER_OFFSET_REQ, typeof(PlayerOffsetReq) },
+            { ProtoID.CMD_PLAYER_SETTING_NTF, typeof(PlayerSettingNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

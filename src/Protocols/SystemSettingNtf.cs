@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace Protocols
@@ -51,6 +52,9 @@ namespace Protocols
     [ProtoContract]
     public class SceneSetting
     {
+        // Whether each dance mode is open.
+        [ProtoMember(1)]
+        public Dictionary<EDanceMode, bool> danceModeMap = new Dictionary<EDanceMode, bool>();
     }
 
     [ProtoContract]

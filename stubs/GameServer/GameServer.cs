@@ -30,6 +30,11 @@ public class GameServer
 
     public int Port { get; private set; }
 
+    /// <summary>
+    /// Whether each request's log line also gives its fields (as JSON).
+    /// </summary>
+    public bool LogFields { get; set; }
+
     public GameServer(Action<string> log)
     {
         m_Log = log;
@@ -37,7 +42,7 @@ public class GameServer
 
     public static void Main(string[] args)
     {
-        GameServer server = new GameServer(Console.WriteLine);
+        GameServer server = new GameServer(Console.WriteLine) { LogFields = true };
         server.Start(int.Parse(args[0]), args[1..]);
         Console.WriteLine("GameServer listening on 127.0.0.1:" + server.Port);
         string line;
@@ -94,7 +99,8 @@ public class GameServer
             {
                 Protocol protocol = ProtoTable.ReadFrame(stream);
                 string name = protocol.GetBody() == null ? "unknown ID " + protocol.GetID() : protocol.GetBody().GetType().Name;
-                m_Log("GameServer received " + name);
+                string fields = LogFields && protocol.GetBody() != null ? " " + JsonSerializer.Serialize(protocol.GetBody(), protocol.GetBody().GetType(), s_Options) : "";
+                m_Log("GameServer received " + name + fields);
                 JsonElement replies;
                 if (m_Answers.TryGetValue(name, out replies))
                     lock (m_Clients)

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class GetNewbieTeachReq : ProtoBody
+    {
+        [ProtoMember(1)]
+        public EDanceMode mode;
+    }
+}

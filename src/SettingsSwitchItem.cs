@@ -1,0 +1,22 @@
+using Protocols;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One on/off switch of the player's settings.
+/// </summary>
+public class SettingsSwitchItem : MonoBehaviour
+{
+    public EPlayerSettingType SettingType;
+
+    [SerializeField]
+    private Toggle m_Toggle;
+
+    /// <summary>
+    /// Shows the setting's stored value.
+    /// </summary>
+    public void RefreshItem()
+    {
+        m_Toggle.isOn = PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(SettingType);
+    }
+}
