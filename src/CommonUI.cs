@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Shared UI over every window: tips boxes, net wait, loading screens, exit box, guide, record.
@@ -38,6 +39,17 @@ public class CommonUI : MonoBehaviour
     private AttachPanelControl m_OperatePanel;
     private AttachPanelControl m_PersonalBoard;
     private AttachPanelControl m_WishView;
+    private MsgBoxControl m_MsgBox;
+    private MsgBoxBtnControl m_MsgBoxBtn;
+    private BubbleTipsControl m_BubbleTips;
+    private TieshiTipsControl m_TieshiTips;
+    private VipControl m_VipControl;
+    private VipEntry m_VipEntry;
+    // Element 0 is the badge of a non-member, element n that of VIP level n.
+    [SerializeField]
+    private Sprite[] m_VipSmallSprites;
+    [SerializeField]
+    private Sprite[] m_VipBigSprites;
     private BuffTips m_BuffTips;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
@@ -54,6 +66,12 @@ public class CommonUI : MonoBehaviour
     public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
     public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
     public AttachPanelControl WishView { get { return m_WishView; } }
+    public MsgBoxControl MsgBox { get { return m_MsgBox; } }
+    public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
+    public VipControl VipControl { get { return m_VipControl; } }
+    public VipEntry VipEntry { get { return m_VipEntry; } }
     public BuffTips BuffTips { get { return m_BuffTips; } }
 
     public Sprite GetMedalDefaultSprite()
@@ -71,6 +89,21 @@ public class CommonUI : MonoBehaviour
         return go.AddComponent<T>();
     }
 
+    public Sprite GetVipSmallSprite(bool isVip, int vipLevel)
+    {
+        return m_VipSmallSprites[isVip ? vipLevel : 0];
+    }
+
+    public Sprite GetVipBigSprite(bool isVip, int vipLevel)
+    {
+        return m_VipBigSprites[isVip ? vipLevel : 0];
+    }
+
+    public GameObject SpawnVipEffect(int vipLevel)
+    {
+        return (GameObject)Instantiate(Resources.Load("Effect/VipEffect" + vipLevel));
+    }
+
     public Transform GetTransform()
     {
         return transform;
@@ -82,6 +115,7 @@ public class CommonUI : MonoBehaviour
     public void AllFree()
     {
         m_CommonGuide.Free();
+        m_MsgBoxBtn.Free();
     }
 
     /// <summary>
@@ -111,8 +145,45 @@ public class CommonUI : MonoBehaviour
         m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
         m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
         m_WishView = AddControl<AttachPanelControl>("WishView");
+        // The inbox's placeholders join its view and icon button to it; a window attaches the button.
+        m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
+        m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);
+        m_BubbleTips = AddTipsControl<BubbleTipsControl>("BubbleTips");
+        m_TieshiTips = AddTipsControl<TieshiTipsControl>("TieshiTips");
+        AddAnnounceTips();
+        m_VipControl = AddControl<VipControl>("VipControl");
+        // Left active: its Start hides it before a window shows it.
+        m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
         // The buff tip hides itself on Start.
         m_BuffTips = CreateChild<BuffTips>(transform, "BuffTips");
+    }
+
+    /// <summary>
+    /// Gives the tip prefab of a new T its Text child before T wakes and copies the prefab.
+    /// </summary>
+    private T AddTipsControl<T>(string name) where T : Component
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(transform, false);
+        go.SetActive(false);
+        T control = go.AddComponent<T>();
+        Transform preb = go.transform.Find("m_TipItemPreb");
+        CreateChild<Text>(preb, "Text");
+        preb.gameObject.SetActive(false);
+        go.SetActive(true);
+        return control;
+    }
+
+    /// <summary>
+    /// The announcement banner wakes on a Canvas; its scrolling text gets a bar of its own.
+    /// </summary>
+    private void AddAnnounceTips()
+    {
+        GameObject go = new GameObject("AnnounceTips", typeof(RectTransform), typeof(Canvas));
+        go.transform.SetParent(transform, false);
+        AnnounceTipsControl announce = go.AddComponent<AnnounceTipsControl>();
+        go.transform.Find("m_NormalText").SetParent(CreateChild<RectTransform>(go.transform, "NormalBar"), false);
+        announce.HideCurTips();
     }
 
     private T AddControl<T>(string name) where T : Component

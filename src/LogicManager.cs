@@ -32,6 +32,7 @@ public class LogicManager
         LoginLogic.loginLogic,
         BuffLogic.Instance,
         PlayerSettingsLogic.Instance,
+        VipLogic.Instance,
     };
 
     public void OnPlayerLogout()

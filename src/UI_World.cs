@@ -21,6 +21,7 @@ public class UI_World : UIWindow
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+            CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
             CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
             // Stands in for the scene window that holds the in-scene settings.
             SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
@@ -33,5 +34,7 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
+        CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
     }
 }

@@ -116,5 +116,13 @@ namespace Protocols
         CMD_MUSIC_GET_NEWBIE_TEACH_REQ,
         CMD_PLAYER_OFFSET_REQ,
         CMD_PLAYER_SETTING_NTF,
+        // issue 8: VIP
+        CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ,
+        CMD_PLAYER_CHECK_GET_REWARD_RSP,
+        CMD_PLAYER_VIP_DUE_TIME_NTF,
+        CMD_PLAYER_GET_SPECIAL_FAIRY_RSP,
+        // issue 18: month card
+        CMD_PLAYER_ACTIVITY_MonthCard_Check_Req,
+        CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf,
     }
 }
