@@ -7,6 +7,11 @@ public class CommonItemBase : MonoBehaviour
 {
     protected int m_ItemId;
 
+    public StaticData.ItemStaticData ItemStaticData
+    {
+        get { return GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(m_ItemId); }
+    }
+
     public void InitItem(int itemId, bool showTips, bool showCount = false)
     {
         m_ItemId = itemId;

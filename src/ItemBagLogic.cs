@@ -3,7 +3,8 @@ using Protocols;
 using StaticData;
 
 /// <summary>
-/// The player's bag; at login it keeps the default clothes of each sex that the server sent.
+/// The player's bag; at login it keeps the default clothes of each sex that the server sent. Item
+/// counts by item id come with ItemUpdateNtf.
 /// </summary>
 public class ItemBagLogic : LogicModule
 {
@@ -45,11 +46,29 @@ public class ItemBagLogic : LogicModule
         return itemId;
     }
 
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, OnItemUpdateNtf);
+    }
+
+    public override void ClearLogicData()
+    {
+        m_ItemCounts.Clear();
+    }
+
     public int GetItemCount(int itemId)
     {
         int count;
         m_ItemCounts.TryGetValue(itemId, out count);
         return count;
+    }
+
+    private void OnItemUpdateNtf(Protocol protocol)
+    {
+        foreach (KeyValuePair<int, int> item in ((ItemUpdateNtf)protocol.GetBody()).items)
+        {
+            m_ItemCounts[item.Key] = item.Value;
+        }
     }
 
     public int GetItemCount(EItemType type, int itemId)

@@ -33,6 +33,7 @@ public class LogicManager
         BuffLogic.Instance,
         PlayerSettingsLogic.Instance,
         VipLogic.Instance,
+        ItemBagLogic.Instance,
     };
 
     public void OnPlayerLogout()

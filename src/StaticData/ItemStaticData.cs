@@ -15,6 +15,10 @@ namespace StaticData
         public readonly string EffectInfo;
         [ProtoMember(5)]
         public readonly string Name;
+        [ProtoMember(6)]
+        public readonly string Desc;
+        [ProtoMember(7)]
+        public readonly string Tips;
         [ProtoMember(11)]
         public readonly int BuffId1;
         [ProtoMember(12)]
