@@ -50,6 +50,7 @@ public class CommonUI : MonoBehaviour
     private Sprite[] m_VipSmallSprites;
     [SerializeField]
     private Sprite[] m_VipBigSprites;
+    private BuffTips m_BuffTips;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -71,6 +72,7 @@ public class CommonUI : MonoBehaviour
     public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
     public VipControl VipControl { get { return m_VipControl; } }
     public VipEntry VipEntry { get { return m_VipEntry; } }
+    public BuffTips BuffTips { get { return m_BuffTips; } }
 
     public Sprite GetMedalDefaultSprite()
     {
@@ -153,6 +155,8 @@ public class CommonUI : MonoBehaviour
         // Left active: its Start hides it before a window shows it.
         m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
         m_LoveInviteControl = AddControl<LoveInviteControl>("LoveInvite");
+        // The buff tip hides itself on Start.
+        m_BuffTips = CreateChild<BuffTips>(transform, "BuffTips");
     }
 
     /// <summary>

@@ -25,6 +25,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_Build, typeof(BuildUIControl) },
         { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
         { EWndID.UI_CoupleDate, typeof(CoupleDateControl) },
+        { EWndID.UI_GameSetting, typeof(SetControl) },
     };
 
     private static UIManager s_UIManager = null;

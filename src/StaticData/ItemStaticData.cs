@@ -19,6 +19,16 @@ namespace StaticData
         public readonly string Desc;
         [ProtoMember(7)]
         public readonly string Tips;
+        [ProtoMember(11)]
+        public readonly int BuffId1;
+        [ProtoMember(12)]
+        public readonly int BuffId2;
+        [ProtoMember(13)]
+        public readonly int BuffId3;
+        [ProtoMember(14)]
+        public readonly int BuffId4;
+        [ProtoMember(15)]
+        public readonly int BuffId5;
 
         // A prop has no body slot.
         public bool IsProps()
