@@ -3,4 +3,7 @@
 /// </summary>
 public class CommonItemInfo
 {
+    public int ItemId;
+    public int Count;
+    public int LeftTime;
 }

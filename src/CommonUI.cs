@@ -1,3 +1,4 @@
+using Protocols;
 using UnityEngine;
 
 /// <summary>
@@ -87,5 +88,14 @@ public class CommonUI : MonoBehaviour
         T control = CreateChild<T>(transform, name);
         control.gameObject.SetActive(false);
         return control;
+    }
+
+    // By ESex value.
+    [SerializeField]
+    private Sprite[] m_SexSmallSprites;
+
+    public Sprite GetSexSmallSprite(ESex sex)
+    {
+        return m_SexSmallSprites[(int)sex];
     }
 }

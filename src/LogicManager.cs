@@ -23,6 +23,7 @@ public class LogicManager
     // Every LogicModule of the program; each one that joins the build is added here.
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
+        GuildBossLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -15,6 +15,7 @@ public class UIManager : MonoBehaviour
     {
         { EWndID.UI_SelectServer, typeof(UI_SelectServer) },
         { EWndID.UI_Login, typeof(UI_Login) },
+        { EWndID.UI_GuildBoss, typeof(GuildBossControl) },
     };
 
     private static UIManager s_UIManager = null;

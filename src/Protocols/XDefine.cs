@@ -450,6 +450,7 @@ namespace Protocols
         DanceGroupMemberContribution = 105,
         DramaCampFriendShipStart = 200,
         DramaCampFriendShipEnd = 255,
+        Invalid = -1,
     }
 
     public enum GateGroupCatagory
@@ -580,6 +581,8 @@ namespace Protocols
         Egg,
         Stage,
         All,
+        Role,
+        Mod,
     }
 
     /// <summary>

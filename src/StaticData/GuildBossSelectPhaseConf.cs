@@ -7,5 +7,9 @@ namespace StaticData
     {
         [ProtoMember(1)]
         public readonly int Id;
+        [ProtoMember(2)]
+        public readonly int SelectBossCostGuildResNum;
+        [ProtoMember(3)]
+        public readonly int SelectModCostGuildResNum;
     }
 }
