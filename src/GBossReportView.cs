@@ -71,9 +71,9 @@ public class GBossReportView : MonoBehaviour {
 	}
 
 	private void OnHandleGuildBossReportNtf(GuildBossReportNtf ntf) {
-		// Only reports for the stage currently shown are appended. This assumes an open-report
-		// response has already arrived, because m_GuildBossOpenReportUiRsp is null until then.
-		if(ntf.StageIndex == m_GuildBossOpenReportUiRsp.StageIndex && ntf.report != null) {
+		// Only reports for the stage currently shown are appended; before the first open-report
+		// response none is shown, and that response shows the cached ones.
+		if(m_GuildBossOpenReportUiRsp != null && ntf.StageIndex == m_GuildBossOpenReportUiRsp.StageIndex && ntf.report != null) {
 			CheckCreateExtraReportItem(ntf.report);
 		}
 	}

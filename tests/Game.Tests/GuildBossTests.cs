@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public class GuildBossTests : IDisposable
+{
+    readonly List<Type> m_Tables = new List<Type>();
+    readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+    readonly Stream m_Server;
+
+    static T Row<T>(int id, params object[] fields)
+    {
+        T row = Activator.CreateInstance<T>();
+        typeof(T).GetField("Id").SetValue(row, id);
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    void Table<T>(params T[] rows)
+    {
+        m_Tables.Add(typeof(T));
+        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
+    }
+
+    static void Dispatch(ProtoID id, ProtoBody body)
+    {
+        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
+    }
+
+    static Text TextOf(Component root, string path)
+    {
+        return root.transform.Find(path).GetComponent<Text>();
+    }
+
+    static void WaitFor(ushort id)
+    {
+        for (int i = 0; i < 500; i++, Thread.Sleep(10))
+        {
+            Protocol protocol = ClientNet.GetMessage();
+            if (protocol != null && protocol.GetID() == id)
+                return;
+        }
+    }
+
+    /// <summary>
+    /// The next request the client sent, as the server reads it.
+    /// </summary>
+    T Sent<T>() where T : ProtoBody
+    {
+        return (T)ProtoTable.ReadFrame(m_Server).GetBody();
+    }
+
+    public GuildBossTests()
+    {
+        m_Listener.Start();
+        ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+        m_Server = m_Listener.AcceptTcpClient().GetStream();
+        m_Server.ReadTimeout = 5000;
+        WaitFor(ProtoIDReserve.CMD_SERVER_CONNECTED);
+        GamePlayer.MainPlayer = new GameObject("Me").AddComponent<GamePlayer>();
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 7;
+        Table(Row<GuildBossBossRewardConf>(0, "Name", "Flame", "Star", 3, "Egg", 1));
+    }
+
+    public void Dispose()
+    {
+        UIManager.HideUI(EWndID.UI_GuildBoss);
+        CommonUI.Instance.TipsBox.HideAllTipsBox(true);
+        ClientNet.DisconnectServer();
+        WaitFor(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
+        m_Listener.Stop();
+        foreach (Type table in m_Tables)
+            StaticDataVisitor.Instance.SetTable(table, new object[0]);
+        GuildBossLogic.Instance.ClearLogicData();
+        LoginLogic.loginLogic.m_ErrorCodeDic.Clear();
+        UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
+        GamePlayer.MainPlayer = null;
+    }
+
+    static GuildBossControl OpenStage(GuildBossPlayerOpenBossStageUiRsp rsp)
+    {
+        Dispatch(ProtoID.CMD_GUILDBOSS_PHASE_NTF, new GuildBossPhaseNtf { Phase = GuildBossPhase.Start });
+        UIManager.ShowUISync(EWndID.UI_GuildBoss);
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_BOSS_STAGE_UI_RSP, rsp);
+        return (GuildBossControl)UIManager.uimanager.GetUIWnd(EWndID.UI_GuildBoss);
+    }
+
+    [Fact]
+    public void SelectBossReplyShowsUnselectView_SelectSendsAll_WithoutGuildOnlyTips()
+    {
+        GBossBox box = new GameObject("GBossBox").AddComponent<GBossBox>();
+        Dispatch(ProtoID.CMD_GUILDBOSS_PHASE_NTF, new GuildBossPhaseNtf { Phase = GuildBossPhase.SelectBoss });
+        Assert.IsType<GuildBossSelectBossOpenUiReq>(Sent<ProtoBody>());
+
+        Dispatch(ProtoID.CMD_GUILDBOSS_SELECT_BOSS_OPEN_UI_RSP, new GuildBossSelectBossOpenUiRsp { IsSelect = false });
+        GBossUnSelectView unselect = box.GetComponentInChildren<GBossUnSelectView>();
+        Assert.True(unselect.gameObject.activeInHierarchy);
+        unselect.OnClickSelectBtn();
+        Assert.Equal(SelectBossActor.All, Sent<GuildBossSelectBossReq>().Select);
+
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 0;
+        box.ShowView();
+        Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text").text);
+        ClientNet.SendMessage(new GuildBossPrepareOpenUiReq());
+        Assert.IsType<GuildBossPrepareOpenUiReq>(Sent<ProtoBody>());
+        box.gameObject.SetActive(false);
+        UnityEngine.Object.Destroy(box.gameObject);
+    }
+
+    [Fact]
+    public void BatchScoutShowsCostOfCount_YesSendsIt_CouponShortfallAsksAgain()
+    {
+        Table(Row<GuildBossScountPhaseConf>(1, "PayType", 2, "CostMoneyNum", 20), Row<GuildBossScountPhaseConf>(2, "PayType", 1, "CostMoneyNum", 20));
+        Table(Row<SpecialItemResStaticData>(2, "Res", "M"), Row<SpecialItemResStaticData>(3, "Res", "C"));
+        LoginLogic.loginLogic.m_ErrorCodeDic["GuildBoss_BatchScoutCost"] = "{0}";
+        BatchScoutView view = new GameObject("Scout").AddComponent<BatchScoutView>();
+        TipsBoxControl box = CommonUI.Instance.TipsBox;
+
+        view.ShowVeiw(1, 5);
+        Assert.Equal("5", TextOf(view, "m_CountText").text);
+        Assert.Equal("M*100", TextOf(view, "m_ScoutCostText").text);
+        view.OnConfirmBtnClick();
+        box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        GuildBossPlayerScountReq req = Sent<GuildBossPlayerScountReq>();
+        Assert.Equal(new[] { 1, 5 }, new[] { req.ScountType, req.times });
+
+        view.ShowVeiw(2, 120);
+        Assert.Equal("99", TextOf(view, "m_CountText").text);
+        view.OnConfirmBtnClick();
+        box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("NotEnoughCoupon", TextOf(box, "Text").text);
+        box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(99, Sent<GuildBossPlayerScountReq>().times);
+        UnityEngine.Object.Destroy(view.gameObject);
+    }
+
+    [Fact]
+    public void StageShowsBloodOfStage_FightSpendsFightsThenBubbles()
+    {
+        Table(Row<GuildBossStageConf>(2, "Blood", 5000));
+        GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 2, LeftBloodPer = 40, FeeFightTimes = 1 });
+        Assert.IsType<GuildBossPlayerOpenBossStageUiReq>(Sent<ProtoBody>());
+        GBossFightView view = wnd.GetComponentInChildren<GBossFightView>();
+        Assert.Equal(0.4f, view.transform.Find("m_BossBlood").GetComponent<Slider>().value, 3);
+        Assert.Equal("2000/5000", TextOf(view, "m_BossBloodText").text);
+        Assert.Equal("Flame", TextOf(view, "m_BossNameText").text);
+        Assert.Equal(new[] { 0, 40, 100 }, new[] { 1, 2, 3 }.Select(wnd.GetLeftBloodPerByStageId));
+
+        view.OnClickStartFightBtn();
+        Assert.Equal(2, Sent<GuildBossPlayerFightReq>().StageId);
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_FIGHT_RSP, new GuildBossPlayerFightRsp());
+        view.OnClickStartFightBtn();
+        Assert.Equal("GuildBoss_ChallengeTimesInsufficient", CommonUI.Instance.BubbleTips.m_LastTip);
+    }
+
+    [Fact]
+    public void ReportReplyShowsRateAndNoRank_ShareOncePerTenSeconds()
+    {
+        GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
+        Sent<ProtoBody>();
+        GBossReportView view = wnd.GetComponentInChildren<GBossReportView>();
+        GameMain.maingame = new GameObject("Main").AddComponent<GameMain>();
+        GuildBossReportNtf ntf = new GuildBossReportNtf { StageIndex = 1 };
+        ntf.report.Add(new BossReport { type = ReportType.KillBoss, RoleName = "Ann", StageIndex = 1 });
+        Dispatch(ProtoID.CMD_GUILDBOSS_REPORT_NTF, ntf);
+        GuildBossOpenReportUiRsp rsp = new GuildBossOpenReportUiRsp { StageIndex = 1, MyTotalDamgeValue = 80, MyTotalDamgeRate = 12.3456f, MyRank = -1 };
+        rsp.rank.Add(new Damager { DamageValue = 650, DamageRate = 87.655f });
+        Dispatch(ProtoID.CMD_GUILDBOSS_OPEN_REPORT_UI_RSP, rsp);
+        Assert.Equal("12.34%", TextOf(view, "m_DamageRateText").text);
+        Assert.Equal("All_HasNot", TextOf(view, "m_DamageRankText").text);
+        Assert.Equal("87.65%", TextOf(view.transform.Find("m_ReportRankItemContainer").GetChild(0), "m_DamageRateText").text);
+        Assert.Equal("GuildBoss_ReportKillBoss", TextOf(view.transform.Find("m_ReportItemContainer").GetChild(0), "m_ReportText").text);
+
+        Button yes = CommonUI.Instance.TipsBox.transform.Find("Yes").GetComponent<Button>();
+        view.OnClickSendReportBtn();
+        yes.onClick.Invoke();
+        Assert.Equal(EChatChannel.DanceGroup, Sent<PlayerChatReq>().Channel);
+        view.OnClickSendReportBtn();
+        yes.onClick.Invoke();
+        Assert.Equal("GuildBoss_WarReportsFrequently", CommonUI.Instance.BubbleTips.m_LastTip);
+        EngineLoop.RunFrames(301);
+        view.OnClickSendReportBtn();
+        yes.onClick.Invoke();
+        Assert.IsType<PlayerChatReq>(Sent<ProtoBody>());
+    }
+
+    [Fact]
+    public void ExchangeRecordLeavesTimes_SuccessTakesOne_ErrorShowsItsTip()
+    {
+        Table(Row<GuildBossFragmentExchangedConf>(1, "MaxExchangeTimes", 3));
+        GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
+        Sent<ProtoBody>();
+        wnd.OnClickExchangeBtn();
+        Assert.IsType<GuildBossPlayerOpenRewardUiReq>(Sent<ProtoBody>());
+        GuildBossPlayerOpenRewardUiRsp rsp = new GuildBossPlayerOpenRewardUiRsp();
+        rsp.ExchangeRewardRecord[1] = 1;
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP, rsp);
+        FragmentExchangeElem row = wnd.transform.Find("m_FragmentExchangeInfo/m_RectTransform").GetComponentInChildren<FragmentExchangeElem>();
+        Assert.EndsWith("2", TextOf(row, "m_LeftTimes").text);
+
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYE_EXCHANGE_RSP, new GuildBossPlayeExchangeRsp { ErrorCode = EGuildBossErrorCode.ERR_SUCCESS, Id = 1 });
+        Assert.EndsWith("1", TextOf(row, "m_LeftTimes").text);
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYE_EXCHANGE_RSP, new GuildBossPlayeExchangeRsp { ErrorCode = (EGuildBossErrorCode)5, Id = 1 });
+        Assert.Equal("5", TextOf(CommonUI.Instance.TipsBox, "Text").text);
+        Assert.EndsWith("1", TextOf(row, "m_LeftTimes").text);
+    }
+}
