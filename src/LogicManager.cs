@@ -24,6 +24,8 @@ public class LogicManager
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
         GuildBossLogic.Instance,
+        LoginLogic.loginLogic,
+        BuffLogic.Instance,
     };
 
     public void OnPlayerLogout()

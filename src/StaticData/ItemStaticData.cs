@@ -8,6 +8,12 @@ namespace StaticData
         [ProtoMember(1)]
         public readonly int Id;
         [ProtoMember(2)]
+        public readonly int Type;
+        [ProtoMember(3)]
+        public readonly string ModuleName;
+        [ProtoMember(4)]
+        public readonly string EffectInfo;
+        [ProtoMember(5)]
         public readonly string Name;
     }
 }
