@@ -43,4 +43,49 @@ public class ItemBagLogic : LogicModule
         GetAllDefaultClothEquips(sex).TryGetValue(type, out itemId);
         return itemId;
     }
+
+    private readonly Dictionary<int, BasicItem> m_Items = new Dictionary<int, BasicItem>();
+
+    public BasicItem GetItem(int itemId)
+    {
+        BasicItem item;
+        m_Items.TryGetValue(itemId, out item);
+        return item;
+    }
+
+    /// <summary>
+    /// The resource a pay type spends: a coupon for CouponOrCurrencyM, else the currency it names.
+    /// </summary>
+    public GameResourceTypes GetMoneyTypeByPayType(EPayType payType)
+    {
+        switch (payType)
+        {
+            case EPayType.CouponOrCurrencyM:
+                return GameResourceTypes.Coupon;
+            case EPayType.CurrencyM:
+            case EPayType.OnlyCurrencyM:
+            case EPayType.PriorBlindCurrencyM:
+                return GameResourceTypes.CurrencyM;
+            case EPayType.CurrencyG:
+                return GameResourceTypes.CurrencyG;
+            default:
+                return GameResourceTypes.Invalid;
+        }
+    }
+
+    public long GetResCount(short resType)
+    {
+        PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
+        switch ((GameResourceTypes)resType)
+        {
+            case GameResourceTypes.CurrencyG:
+                return attr.CurrencyG;
+            case GameResourceTypes.CurrencyM:
+                return attr.CurrencyM;
+            case GameResourceTypes.Coupon:
+                return attr.Coupon;
+            default:
+                return 0;
+        }
+    }
 }

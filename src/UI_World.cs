@@ -8,12 +8,17 @@ using UnityEngine.UI;
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
+    private GBossBox m_GBossBox;
 
     protected override void PrepareToShow(object uiData)
     {
         if (m_RoleInfo == null)
         {
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
+            m_GBossBox = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
+            m_GBossBox.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(m_GBossBox.ShowView);
+            CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
         }
     }
 

@@ -15,5 +15,11 @@ namespace StaticData
         public readonly string EffectInfo;
         [ProtoMember(5)]
         public readonly string Name;
+
+        // An equip is worn in a body slot.
+        public bool IsEquip()
+        {
+            return Type != (int)EItemType.None;
+        }
     }
 }

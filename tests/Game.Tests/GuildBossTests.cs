@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Protocols;
 using StaticData;
@@ -68,8 +69,7 @@ public class GuildBossTests : IDisposable
         m_Server = m_Listener.AcceptTcpClient().GetStream();
         m_Server.ReadTimeout = 5000;
         WaitFor(ProtoIDReserve.CMD_SERVER_CONNECTED);
-        GamePlayer.MainPlayer = new GameObject("Me").AddComponent<GamePlayer>();
-        GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 7;
+        GamePlayer.CreatePlayer(new PlayerAttrData(), true).PlayerAttr.AttrData.SetDanceGroupId(7);
         Table(Row<GuildBossBossRewardConf>(0, "Name", "Flame", "Star", 3, "Egg", 1));
     }
 
@@ -84,8 +84,10 @@ public class GuildBossTests : IDisposable
             StaticDataVisitor.Instance.SetTable(table, new object[0]);
         GuildBossLogic.Instance.ClearLogicData();
         LoginLogic.loginLogic.m_ErrorCodeDic.Clear();
-        UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
-        GamePlayer.MainPlayer = null;
+        GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
+        if (GameMain.maingame != null)
+            UnityEngine.Object.Destroy(GameMain.maingame.gameObject);
+        typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     static GuildBossControl OpenStage(GuildBossPlayerOpenBossStageUiRsp rsp)
@@ -109,7 +111,7 @@ public class GuildBossTests : IDisposable
         unselect.OnClickSelectBtn();
         Assert.Equal(SelectBossActor.All, Sent<GuildBossSelectBossReq>().Select);
 
-        GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 0;
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.SetDanceGroupId(0);
         box.ShowView();
         Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text").text);
         ClientNet.SendMessage(new GuildBossPrepareOpenUiReq());
@@ -170,7 +172,10 @@ public class GuildBossTests : IDisposable
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
         Sent<ProtoBody>();
         GBossReportView view = wnd.GetComponentInChildren<GBossReportView>();
-        GameMain.maingame = new GameObject("Main").AddComponent<GameMain>();
+        // The report lines lay out on the game object, as started.
+        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        main.enabled = false;
+        typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
         GuildBossReportNtf ntf = new GuildBossReportNtf { StageIndex = 1 };
         ntf.report.Add(new BossReport { type = ReportType.KillBoss, RoleName = "Ann", StageIndex = 1 });
         Dispatch(ProtoID.CMD_GUILDBOSS_REPORT_NTF, ntf);
