@@ -17,9 +17,16 @@ public class UI_World : UIWindow
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
             m_GBossBox = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
             m_GBossBox.gameObject.SetActive(false);
-            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(m_GBossBox.ShowView);
-            CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
+            AddButton("GuildBoss", m_GBossBox.ShowView);
+            AddButton("GuildBossStages", () => UIManager.ShowUISync(EWndID.UI_GuildBoss));
         }
+    }
+
+    private void AddButton(string name, UnityEngine.Events.UnityAction onClick)
+    {
+        Button btn = CommonUI.CreateChild<Button>(transform, name);
+        btn.gameObject.AddComponent<Text>().text = name;
+        btn.onClick.AddListener(onClick);
     }
 
     protected override void ReadyToShow(object uiData)
