@@ -32,6 +32,10 @@ public class CommonUI : MonoBehaviour
     private CommonRecordControl m_CommonRecord;
     private BeInvitedSceneView m_BeInvitedSceneView;
     private ExpressLoveControl m_ExpressLoveControl;
+    private AchievementTipsControl m_AchievementTips;
+    private ItemDetailView m_ItemDetailView;
+    [SerializeField]
+    private Sprite m_MedalDefaultSprite;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -42,6 +46,13 @@ public class CommonUI : MonoBehaviour
     public CommonRecordControl CommonRecord { get { return m_CommonRecord; } }
     public BeInvitedSceneView BeInvitedSceneView { get { return m_BeInvitedSceneView; } }
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
+    public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
+    public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+
+    public Sprite GetMedalDefaultSprite()
+    {
+        return m_MedalDefaultSprite;
+    }
 
     /// <summary>
     /// Makes a child object named name under parent, carrying a new T.
@@ -87,6 +98,9 @@ public class CommonUI : MonoBehaviour
         m_CommonRecord = AddControl<CommonRecordControl>("CommonRecord");
         m_BeInvitedSceneView = AddControl<BeInvitedSceneView>("BeInvitedScene");
         m_ExpressLoveControl = AddControl<ExpressLoveControl>("ExpressLove");
+        // Achievement tips wait in their own queue, so their control stays active.
+        m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
+        m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
     }
 
     private T AddControl<T>(string name) where T : Component

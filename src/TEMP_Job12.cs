@@ -1,15 +1,9 @@
-// TEMP: stands in for bubble tips (issue 11), the operate panel and system intro (issue 15) and the bag's
-// item counts (issue 20) until they land on main; delete then.
+// TEMP: stands in for the operate panel and system intro (issue 15) and the bag's item counts (issue 20)
+// until they land on main; delete then.
 using System.Collections.Generic;
 using Protocols;
 using StaticData;
 using UnityEngine;
-
-public class TEMP_BubbleTips
-{
-    public string m_LastTip;
-    public void Push(string tip, bool isForceShow = false) { m_LastTip = tip; }
-}
 
 public class TEMP_OperatePanel
 {
@@ -19,11 +13,9 @@ public class TEMP_OperatePanel
 
 public static class TEMP_CommonUIExtension
 {
-    private static readonly TEMP_BubbleTips s_BubbleTips = new TEMP_BubbleTips();
     private static readonly TEMP_OperatePanel s_OperatePanel = new TEMP_OperatePanel();
     extension(CommonUI ui)
     {
-        public TEMP_BubbleTips BubbleTips { get { return s_BubbleTips; } }
         public TEMP_OperatePanel OperatePanel { get { return s_OperatePanel; } }
     }
 

@@ -91,6 +91,11 @@ namespace Protocols
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_REQ,
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP,
         CMD_CHAT_PLAYER_CHAT_REQ,
+        // issue 21: quest guides
+        CMD_QUEST_LIST_NTF,
+        // issue 22: wait-room teams
+        CMD_DANCESCENE_TeamOperationReq,
+        CMD_DANCESCENE_WaitRoomStateNtf,
         CMD_LOGIN_CREATE_ACCOUNT_REQ,
         CMD_LOGIN_SELECT_ROLE_REQ,
         CMD_LOGIN_CREATE_ROLE_REQ,

@@ -39,6 +39,12 @@ public class GuildBossTests : IDisposable
         NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
     }
 
+    static string LastBubble()
+    {
+        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        return tips[tips.Count - 1];
+    }
+
     static Text TextOf(Component root, string path)
     {
         return root.transform.Find(path).GetComponent<Text>();
@@ -163,7 +169,7 @@ public class GuildBossTests : IDisposable
         Assert.Equal(2, Sent<GuildBossPlayerFightReq>().StageId);
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_FIGHT_RSP, new GuildBossPlayerFightRsp());
         view.OnClickStartFightBtn();
-        Assert.Equal("GuildBoss_ChallengeTimesInsufficient", CommonUI.Instance.BubbleTips.m_LastTip);
+        Assert.Equal("GuildBoss_ChallengeTimesInsufficient", LastBubble());
     }
 
     [Fact]
@@ -193,7 +199,7 @@ public class GuildBossTests : IDisposable
         Assert.Equal(EChatChannel.DanceGroup, Sent<PlayerChatReq>().Channel);
         view.OnClickSendReportBtn();
         yes.onClick.Invoke();
-        Assert.Equal("GuildBoss_WarReportsFrequently", CommonUI.Instance.BubbleTips.m_LastTip);
+        Assert.Equal("GuildBoss_WarReportsFrequently", LastBubble());
         EngineLoop.RunFrames(301);
         view.OnClickSendReportBtn();
         yes.onClick.Invoke();
