@@ -1,5 +1,6 @@
 using Protocols;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Shared UI over every window: tips boxes, net wait, loading screens, exit box, guide, record.
@@ -36,6 +37,13 @@ public class CommonUI : MonoBehaviour
     private ItemDetailView m_ItemDetailView;
     [SerializeField]
     private Sprite m_MedalDefaultSprite;
+    private AttachPanelControl m_OperatePanel;
+    private AttachPanelControl m_PersonalBoard;
+    private AttachPanelControl m_WishView;
+    private MsgBoxControl m_MsgBox;
+    private MsgBoxBtnControl m_MsgBoxBtn;
+    private BubbleTipsControl m_BubbleTips;
+    private TieshiTipsControl m_TieshiTips;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -48,6 +56,13 @@ public class CommonUI : MonoBehaviour
     public ExpressLoveControl ExpressLoveControl { get { return m_ExpressLoveControl; } }
     public AchievementTipsControl AchievementTips { get { return m_AchievementTips; } }
     public ItemDetailView ItemDetailView { get { return m_ItemDetailView; } }
+    public AttachPanelControl OperatePanel { get { return m_OperatePanel; } }
+    public AttachPanelControl PersonalBoard { get { return m_PersonalBoard; } }
+    public AttachPanelControl WishView { get { return m_WishView; } }
+    public MsgBoxControl MsgBox { get { return m_MsgBox; } }
+    public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
+    public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
+    public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
 
     public Sprite GetMedalDefaultSprite()
     {
@@ -75,6 +90,7 @@ public class CommonUI : MonoBehaviour
     public void AllFree()
     {
         m_CommonGuide.Free();
+        m_MsgBoxBtn.Free();
     }
 
     /// <summary>
@@ -101,6 +117,43 @@ public class CommonUI : MonoBehaviour
         // Achievement tips wait in their own queue, so their control stays active.
         m_AchievementTips = CreateChild<AchievementTipsControl>(transform, "AchievementTips");
         m_ItemDetailView = AddControl<ItemDetailView>("ItemDetailView");
+        m_OperatePanel = AddControl<AttachPanelControl>("OperatePanel");
+        m_PersonalBoard = AddControl<AttachPanelControl>("PersonalBoard");
+        m_WishView = AddControl<AttachPanelControl>("WishView");
+        // The inbox's placeholders join its view and icon button to it; a window attaches the button.
+        m_MsgBox = CreateChild<MsgBoxControl>(transform, "MsgBox");
+        m_MsgBoxBtn = m_MsgBox.GetComponentInChildren<MsgBoxBtnControl>(true);
+        m_BubbleTips = AddTipsControl<BubbleTipsControl>("BubbleTips");
+        m_TieshiTips = AddTipsControl<TieshiTipsControl>("TieshiTips");
+        AddAnnounceTips();
+    }
+
+    /// <summary>
+    /// Gives the tip prefab of a new T its Text child before T wakes and copies the prefab.
+    /// </summary>
+    private T AddTipsControl<T>(string name) where T : Component
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(transform, false);
+        go.SetActive(false);
+        T control = go.AddComponent<T>();
+        Transform preb = go.transform.Find("m_TipItemPreb");
+        CreateChild<Text>(preb, "Text");
+        preb.gameObject.SetActive(false);
+        go.SetActive(true);
+        return control;
+    }
+
+    /// <summary>
+    /// The announcement banner wakes on a Canvas; its scrolling text gets a bar of its own.
+    /// </summary>
+    private void AddAnnounceTips()
+    {
+        GameObject go = new GameObject("AnnounceTips", typeof(RectTransform), typeof(Canvas));
+        go.transform.SetParent(transform, false);
+        AnnounceTipsControl announce = go.AddComponent<AnnounceTipsControl>();
+        go.transform.Find("m_NormalText").SetParent(CreateChild<RectTransform>(go.transform, "NormalBar"), false);
+        announce.HideCurTips();
     }
 
     private T AddControl<T>(string name) where T : Component

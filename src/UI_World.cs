@@ -17,6 +17,11 @@ public class UI_World : UIWindow
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
             CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
             CommonUI.CreateChild<Button>(transform, "Achievement").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Achievement));
+            CommonUI.CreateChild<Button>(transform, "Drama").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Drama));
+            CommonUI.CreateChild<Button>(transform, "ActivityCenter").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ActivityCenter));
+            SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
+            secretZone.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
             m_GBossBox = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
             m_GBossBox.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(m_GBossBox.ShowView);
@@ -28,5 +33,6 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
     }
 }

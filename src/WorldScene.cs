@@ -9,4 +9,9 @@ public class WorldScene : MonoBehaviour
     public void ReFreshBuildingStaus()
     {
     }
+
+    // The scene's camera positions per window are art of the scene, which is not written.
+    public void ResetCamera(EWndID wndId, bool immediately)
+    {
+    }
 }

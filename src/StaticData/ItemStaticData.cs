@@ -16,10 +16,31 @@ namespace StaticData
         [ProtoMember(5)]
         public readonly string Name;
 
+        // A prop has no body slot.
+        public bool IsProps()
+        {
+            return Type == (int)EItemType.None;
+        }
+
+        public bool IsCloth()
+        {
+            return GlobalFunc.IsClothPart((EItemType)Type);
+        }
+
+        public bool IsAccessory()
+        {
+            return GlobalFunc.IsAccessoryPart((EItemType)Type);
+        }
+
+        public bool IsJewelry()
+        {
+            return GlobalFunc.IsJewelryPart((EItemType)Type);
+        }
+
         // An equip is worn in a body slot.
         public bool IsEquip()
         {
-            return Type != (int)EItemType.None;
+            return !IsProps();
         }
     }
 }
