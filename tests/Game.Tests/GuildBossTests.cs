@@ -19,6 +19,12 @@ public class GuildBossTests : IDisposable
     readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
     readonly Stream m_Server;
 
+    /// <summary>The main player and game object, as login and start would set them.</summary>
+    static void SetMain<T>(string field, T value)
+    {
+        typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+    }
+
     static T Row<T>(int id, params object[] fields)
     {
         T row = Activator.CreateInstance<T>();
@@ -75,7 +81,9 @@ public class GuildBossTests : IDisposable
         m_Server = m_Listener.AcceptTcpClient().GetStream();
         m_Server.ReadTimeout = 5000;
         WaitFor(ProtoIDReserve.CMD_SERVER_CONNECTED);
-        GamePlayer.CreatePlayer(new PlayerAttrData(), true).PlayerAttr.AttrData.SetDanceGroupId(7);
+        GamePlayer player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
+        player.PlayerAttr.AttrData = new PlayerAttrData { DanceGroupId = 7 };
+        SetMain("s_MainPlayer", player);
         Table(Row<GuildBossBossRewardConf>(0, "Name", "Flame", "Star", 3, "Egg", 1));
     }
 
@@ -90,10 +98,11 @@ public class GuildBossTests : IDisposable
             StaticDataVisitor.Instance.SetTable(table, new object[0]);
         GuildBossLogic.Instance.ClearLogicData();
         LoginLogic.loginLogic.m_ErrorCodeDic.Clear();
-        GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
+        UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
+        SetMain<GamePlayer>("s_MainPlayer", null);
         if (GameMain.maingame != null)
             UnityEngine.Object.Destroy(GameMain.maingame.gameObject);
-        typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        SetMain<GameMain>("s_MainGame", null);
     }
 
     static GuildBossControl OpenStage(GuildBossPlayerOpenBossStageUiRsp rsp)
@@ -117,7 +126,7 @@ public class GuildBossTests : IDisposable
         unselect.OnClickSelectBtn();
         Assert.Equal(SelectBossActor.All, Sent<GuildBossSelectBossReq>().Select);
 
-        GamePlayer.MainPlayer.PlayerAttr.AttrData.SetDanceGroupId(0);
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 0;
         box.ShowView();
         Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text").text);
         ClientNet.SendMessage(new GuildBossPrepareOpenUiReq());
@@ -181,7 +190,7 @@ public class GuildBossTests : IDisposable
         // The report lines lay out on the game object, as started.
         GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
         main.enabled = false;
-        typeof(GameMain).GetField("s_MainGame", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+        SetMain("s_MainGame", main);
         GuildBossReportNtf ntf = new GuildBossReportNtf { StageIndex = 1 };
         ntf.report.Add(new BossReport { type = ReportType.KillBoss, RoleName = "Ann", StageIndex = 1 });
         Dispatch(ProtoID.CMD_GUILDBOSS_REPORT_NTF, ntf);
