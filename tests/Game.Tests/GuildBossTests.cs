@@ -84,6 +84,7 @@ public class GuildBossTests : IDisposable
         GamePlayer player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
         player.PlayerAttr.AttrData = new PlayerAttrData { DanceGroupId = 7 };
         SetMain("s_MainPlayer", player);
+        LogicManager.logicmanager.ReAwake();
         Table(Row<GuildBossBossRewardConf>(0, "Name", "Flame", "Star", 3, "Egg", 1));
     }
 
@@ -97,7 +98,7 @@ public class GuildBossTests : IDisposable
         foreach (Type table in m_Tables)
             StaticDataVisitor.Instance.SetTable(table, new object[0]);
         GuildBossLogic.Instance.ClearLogicData();
-        LoginLogic.loginLogic.m_ErrorCodeDic.Clear();
+        LoginLogic.loginLogic.m_ErrorCodeDic.Remove("GuildBoss_BatchScoutCost");
         UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
         SetMain<GamePlayer>("s_MainPlayer", null);
         if (GameMain.maingame != null)
