@@ -44,6 +44,13 @@ public class CommonUI : MonoBehaviour
     private MsgBoxBtnControl m_MsgBoxBtn;
     private BubbleTipsControl m_BubbleTips;
     private TieshiTipsControl m_TieshiTips;
+    private VipControl m_VipControl;
+    private VipEntry m_VipEntry;
+    // Element 0 is the badge of a non-member, element n that of VIP level n.
+    [SerializeField]
+    private Sprite[] m_VipSmallSprites;
+    [SerializeField]
+    private Sprite[] m_VipBigSprites;
 
     public TipsBoxControl TipsBox { get { return m_TipsBox; } }
     public NetWaitControl NetWaitControl { get { return m_NetWaitControl; } }
@@ -63,6 +70,8 @@ public class CommonUI : MonoBehaviour
     public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
     public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
     public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
+    public VipControl VipControl { get { return m_VipControl; } }
+    public VipEntry VipEntry { get { return m_VipEntry; } }
 
     public Sprite GetMedalDefaultSprite()
     {
@@ -77,6 +86,21 @@ public class CommonUI : MonoBehaviour
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent, false);
         return go.AddComponent<T>();
+    }
+
+    public Sprite GetVipSmallSprite(bool isVip, int vipLevel)
+    {
+        return m_VipSmallSprites[isVip ? vipLevel : 0];
+    }
+
+    public Sprite GetVipBigSprite(bool isVip, int vipLevel)
+    {
+        return m_VipBigSprites[isVip ? vipLevel : 0];
+    }
+
+    public GameObject SpawnVipEffect(int vipLevel)
+    {
+        return (GameObject)Instantiate(Resources.Load("Effect/VipEffect" + vipLevel));
     }
 
     public Transform GetTransform()
@@ -126,6 +150,9 @@ public class CommonUI : MonoBehaviour
         m_BubbleTips = AddTipsControl<BubbleTipsControl>("BubbleTips");
         m_TieshiTips = AddTipsControl<TieshiTipsControl>("TieshiTips");
         AddAnnounceTips();
+        m_VipControl = AddControl<VipControl>("VipControl");
+        // Left active: its Start hides it before a window shows it.
+        m_VipEntry = CreateChild<VipEntry>(transform, "VipEntry");
     }
 
     /// <summary>

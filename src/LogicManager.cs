@@ -32,6 +32,7 @@ public class LogicManager
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        VipLogic.Instance,
     };
 
     public void OnPlayerLogout()

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
-    private GBossBox m_GBossBox;
 
     protected override void PrepareToShow(object uiData)
     {
@@ -22,9 +21,10 @@ public class UI_World : UIWindow
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
-            m_GBossBox = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
-            m_GBossBox.gameObject.SetActive(false);
-            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(m_GBossBox.ShowView);
+            CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
+            GBossBox guildBoss = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
+            guildBoss.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(guildBoss.ShowView);
             CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
         }
     }
@@ -34,5 +34,6 @@ public class UI_World : UIWindow
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
         CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
+        CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
     }
 }

@@ -131,5 +131,13 @@ namespace Protocols
         CMD_MALL_GOODS_LIST_REQ,
         CMD_WISH_GET_WISH_LIST_REQ,
         CMD_PLAYER_ACTIVITY_GET_LIST_REQ,
+        // issue 8: VIP
+        CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ,
+        CMD_PLAYER_CHECK_GET_REWARD_RSP,
+        CMD_PLAYER_VIP_DUE_TIME_NTF,
+        CMD_PLAYER_GET_SPECIAL_FAIRY_RSP,
+        // issue 18: month card
+        CMD_PLAYER_ACTIVITY_MonthCard_Check_Req,
+        CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf,
     }
 }
