@@ -23,7 +23,6 @@ public class LogicManager
     // Every LogicModule of the program; each one that joins the build is added here.
     readonly List<LogicModule> m_Modules = new List<LogicModule>
     {
-        GuildBossLogic.Instance,
         ActivityLogic.Instance,
         DramaLogic.Instance,
         DramaQuestLogic.Instance,
@@ -33,6 +32,7 @@ public class LogicManager
         LoginLogic.loginLogic,
         BuffLogic.Instance,
         VipLogic.Instance,
+        GuildBossLogic.Instance,
     };
 
     public void OnPlayerLogout()
