@@ -1,3 +1,4 @@
+using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -196,4 +197,12 @@ public class CommonUI : MonoBehaviour
 
     private LoveInviteControl m_LoveInviteControl;
     public LoveInviteControl LoveInviteControl { get { return m_LoveInviteControl; } }
+    // By ESex value.
+    [SerializeField]
+    private Sprite[] m_SexSmallSprites;
+
+    public Sprite GetSexSmallSprite(ESex sex)
+    {
+        return m_SexSmallSprites[(int)sex];
+    }
 }

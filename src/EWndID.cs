@@ -26,4 +26,5 @@ public enum EWndID
     UI_Build,
     UI_ExhibitionHall,
     UI_CoupleDate,
+    UI_GuildBoss,
 }

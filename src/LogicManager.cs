@@ -34,6 +34,7 @@ public class LogicManager
         PlayerSettingsLogic.Instance,
         VipLogic.Instance,
         ItemBagLogic.Instance,
+        GuildBossLogic.Instance,
     };
 
     public void OnPlayerLogout()

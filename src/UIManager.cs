@@ -26,6 +26,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
         { EWndID.UI_CoupleDate, typeof(CoupleDateControl) },
         { EWndID.UI_GameSetting, typeof(SetControl) },
+        { EWndID.UI_GuildBoss, typeof(GuildBossControl) },
     };
 
     private static UIManager s_UIManager = null;

@@ -30,6 +30,10 @@ public class UI_World : UIWindow
             SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
             sceneSettings.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SceneSettings").onClick.AddListener(sceneSettings.ShowView);
+            GBossBox guildBoss = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
+            guildBoss.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(guildBoss.ShowView);
+            CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
         }
     }
 
