@@ -83,4 +83,22 @@ public class ActivityData
         return activityId == TotalOnlineGiftData.ActivityId && TotalOnlineGiftData.TargetStatus != null
             && TotalOnlineGiftData.TargetStatus.Contains(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
     }
+
+    // The first activity row of the type, listed or not.
+    public ActivityStaticData GetActivityStaticDataByType(ACTIVITY_TYPE type)
+    {
+        foreach (ActivityStaticData data in StaticDataVisitor.Instance.GetDataEnumerator<ActivityStaticData>())
+        {
+            if (data.ActivityType == type)
+            {
+                return data;
+            }
+        }
+        return null;
+    }
+
+    public IndianaItemEntry GetLuckTreasureConfsById(int entryId)
+    {
+        return GlobalFunc.GetStaticDataById<IndianaItemEntry>(entryId);
+    }
 }

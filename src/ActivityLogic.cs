@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Protocols;
 
 /// <summary>
@@ -35,6 +37,10 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, OnHandleDiscountGiftPackageStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, OnHandleClaimRewardRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, OnHandleTotalOnlineGiftStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, OnHandleIndianaListNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_ITEM_UPDATE, OnHandleIndianaItemUpdate);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF, OnHandleIndianaCodeBuyNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_OPEN_REWARD_NTF, OnHandleIndianaOpenRewardNtf);
     }
 
     public bool IsActivityClose(PlayerActivityStatus status)
@@ -75,5 +81,51 @@ public class ActivityLogic : LogicModule
     {
         m_ActivityData.TotalOnlineGiftData.SetState((PlayerActivityTotalOnlineGiftStateNtf)netMsg.GetBody());
         EventManager.BroadcastL2UEvent("L2U_PlayerActivityTotalOnlineGiftStateNtf");
+    }
+
+    // The lucky draw: the last entry list (the draw window's uiData), buy notices by entry and
+    // arrival time, and prizes won that the draw window has not shown yet.
+    public PlayerIndianaListNtf m_IndianaListNtf;
+    public Dictionary<int, SortedDictionary<DateTime, IndianaCodeBuyNtf>> m_CodeBuyNtf = new Dictionary<int, SortedDictionary<DateTime, IndianaCodeBuyNtf>>();
+    public List<ItemAddInfo> m_LuckTreasureRewardList = new List<ItemAddInfo>();
+    public bool m_IndianaRewardable = false;
+
+    public IndianaItem GetIndianaItemByEntryId(int entryId)
+    {
+        IndianaItem item = null;
+        if (m_IndianaListNtf != null)
+        {
+            m_IndianaListNtf.IndianaList.TryGetValue(entryId, out item);
+        }
+        return item;
+    }
+
+    void OnHandleIndianaListNtf(Protocol netMsg)
+    {
+        m_IndianaListNtf = (PlayerIndianaListNtf)netMsg.GetBody();
+    }
+
+    void OnHandleIndianaItemUpdate(Protocol netMsg)
+    {
+        IndianaItem item = ((IndianaItemUpdate)netMsg.GetBody()).item;
+        if (m_IndianaListNtf != null)
+        {
+            m_IndianaListNtf.IndianaList[item.entryId] = item;
+        }
+    }
+
+    void OnHandleIndianaCodeBuyNtf(Protocol netMsg)
+    {
+        IndianaCodeBuyNtf ntf = (IndianaCodeBuyNtf)netMsg.GetBody();
+        if (!m_CodeBuyNtf.ContainsKey(ntf.EntryId))
+        {
+            m_CodeBuyNtf[ntf.EntryId] = new SortedDictionary<DateTime, IndianaCodeBuyNtf>();
+        }
+        m_CodeBuyNtf[ntf.EntryId][ServerTime.Instance.CurServerTime] = ntf;
+    }
+
+    void OnHandleIndianaOpenRewardNtf(Protocol netMsg)
+    {
+        m_LuckTreasureRewardList.AddRange(((IndianaOpenRewardNtf)netMsg.GetBody()).rewardList);
     }
 }

@@ -20,4 +20,12 @@ public class AttachPanelControl : MonoBehaviour
         m_AttachList.Remove(parent);
         transform.SetParent(m_AttachList.Count > 0 ? m_AttachList[m_AttachList.Count - 1] : CommonUI.Instance.GetTransform(), false);
     }
+
+    /// <summary>
+    /// Shows the operate panel for a player.
+    /// </summary>
+    public void InitView(EOperateFromType fromType, object data, ulong roleId)
+    {
+        gameObject.SetActive(true);
+    }
 }

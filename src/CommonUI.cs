@@ -1,3 +1,4 @@
+using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -160,5 +161,23 @@ public class CommonUI : MonoBehaviour
         T control = CreateChild<T>(transform, name);
         control.gameObject.SetActive(false);
         return control;
+    }
+
+    // By ESex value.
+    [SerializeField]
+    private Sprite[] m_SexSmallSprites;
+
+    public Sprite GetSexSmallSprite(ESex sex)
+    {
+        return m_SexSmallSprites[(int)sex];
+    }
+
+    // Element 0 is the badge of a non-member, element n that of VIP level n.
+    [SerializeField]
+    private Sprite[] m_VipSmallSprites;
+
+    public Sprite GetVipSmallSprite(bool isVip, int vipLevel)
+    {
+        return m_VipSmallSprites[isVip ? vipLevel : 0];
     }
 }

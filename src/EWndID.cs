@@ -23,4 +23,5 @@ public enum EWndID
     UI_StarDance,
     UI_Summarize,
     UI_WaitRoom,
+    UI_LuckTreasure,
 }

@@ -19,4 +19,13 @@ public class ItemDetailView : MonoBehaviour
         transform.SetParent(CommonUI.Instance.GetTransform(), false);
         gameObject.SetActive(false);
     }
+
+    public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
+    {
+        if (parentTran != null)
+        {
+            AttachTo(parentTran, top);
+        }
+        gameObject.SetActive(true);
+    }
 }

@@ -21,6 +21,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_Achievement, typeof(AchievementUIControl) },
         { EWndID.UI_Drama, typeof(DramaControl) },
         { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
+        { EWndID.UI_LuckTreasure, typeof(LuckTreasureControl) },
     };
 
     private static UIManager s_UIManager = null;

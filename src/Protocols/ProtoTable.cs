@@ -84,6 +84,16 @@ namespace Protocols
             { ProtoID.CMD_MALL_GOODS_LIST_REQ, typeof(MallGoodsListReq) },
             { ProtoID.CMD_WISH_GET_WISH_LIST_REQ, typeof(GetWishListReq) },
             { ProtoID.CMD_PLAYER_ACTIVITY_GET_LIST_REQ, typeof(PlayerActivityGetListReq) },
+            { ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, typeof(PlayerIndianaListNtf) },
+            { ProtoID.CMD_PLAYER_INDIANA_ITEM_UPDATE, typeof(IndianaItemUpdate) },
+            { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF, typeof(IndianaCodeBuyNtf) },
+            { ProtoID.CMD_PLAYER_INDIANA_OPEN_REWARD_NTF, typeof(IndianaOpenRewardNtf) },
+            { ProtoID.CMD_PLAYER_INDIANA_CLOSE_NTF, typeof(IndianaCloseNtf) },
+            { ProtoID.CMD_PLAYER_INDIANA_RESULT_QUERY_REQ, typeof(PlayerIndianaResultQueryReq) },
+            { ProtoID.CMD_PLAYER_INDIANA_RESULT_QUERY_RSP, typeof(PlayerIndianaResultQueryRsp) },
+            { ProtoID.CMD_PLAYER_INDIANA_RESULT_RECORD_REQ, typeof(PlayerMyIndianaRecordReq) },
+            { ProtoID.CMD_PLAYER_INDIANA_RESULT_RECORD_RSP, typeof(PlayerMyIndianaRecordRsp) },
+            { ProtoID.CMD_PLAYER_INDIANA_CLIENT_CLOSE_UI, typeof(IndianaClientCloseUI) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -16,5 +16,6 @@ namespace StaticData
         StarDance,
         DiscountGiftPackage,
         TotalOnlineGift,
+        Indiana,
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using ProtoBuf;
 
 namespace StaticData
@@ -23,5 +24,20 @@ namespace StaticData
         public readonly string EndTime;
         [ProtoMember(7)]
         public readonly string WeeklyActivity;
+
+        public DateTime GetBeginTime()
+        {
+            return DateTime.Parse(BeginTime);
+        }
+
+        public DateTime GetEndTime()
+        {
+            return DateTime.Parse(EndTime);
+        }
+
+        public bool CheckActivate(DateTime time)
+        {
+            return time >= GetBeginTime() && time < GetEndTime();
+        }
     }
 }

@@ -36,5 +36,11 @@ namespace StaticData
         {
             return GlobalFunc.IsJewelryPart((EItemType)Type);
         }
+
+        // An equip is worn in a body slot.
+        public bool IsEquip()
+        {
+            return !IsProps();
+        }
     }
 }

@@ -93,7 +93,9 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public Graphic graphic { get; set; }
+        private Graphic m_Graphic;
+        /// <summary>A placeholder toggle has the checkmark image its prefab gave it.</summary>
+        public Graphic graphic { get { return m_Graphic ?? (gameObject.m_IsPlaceholder ? m_Graphic = gameObject.GetComponent<Image>() : null); } set { m_Graphic = value; } }
         private bool m_IsOn;
         private ToggleGroup m_Group;
 

@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class IndianaCloseNtf : ProtoBody
+    {
+    }
+}

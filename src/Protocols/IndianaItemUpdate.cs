@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class IndianaItemUpdate : ProtoBody
+    {
+        [ProtoMember(1)]
+        public IndianaItem item;
+    }
+}
