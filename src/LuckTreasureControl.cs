@@ -112,9 +112,6 @@ public class LuckTreasureControl : UIWindow
         if (Time.time - m_CurTime > 1)
         {
             m_CurTime = Time.time;
-            // CountDownTime counts down against Time.time, so it must be set when the game clock
-            // is near 0. For example, a due time of 600 read at Time.time 100 shows 500 seconds
-            // left.
             if (CountDownTime != 0)
             {
                 if (m_Data.GetBeginTime() > ServerTime.Instance.CurServerTime)
@@ -200,8 +197,7 @@ public class LuckTreasureControl : UIWindow
     }
 
     /// <summary>
-    /// Seconds left, clamped to 0. The setter stores a due time in Time.time units, not a duration
-    /// measured from now.
+    /// Seconds left, clamped to 0. The setter takes a duration from now.
     /// </summary>
     public float CountDownTime
     {
@@ -213,7 +209,7 @@ public class LuckTreasureControl : UIWindow
         }
         set
         {
-            m_RewDueTime = value;
+            m_RewDueTime = Time.time + value;
             m_CurTime = 0;
         }
     }

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Protocols;
+using StaticData;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("ClientNet")]
+public sealed class LuckTreasureTests : IDisposable
+{
+    const string Wnd = "UIManager/UI_LuckTreasure/";
+    readonly GameHarness m_Game = new GameHarness();
+
+    static T Row<T>(params object[] fields) where T : new()
+    {
+        T row = new T();
+        for (int i = 0; i < fields.Length; i += 2)
+            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
+        return row;
+    }
+
+    static bool Active(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    public LuckTreasureTests()
+    {
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
+        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
+        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" } } };
+        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
+        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
+        StaticDataVisitor.Instance.SetTable(typeof(IndianaItemEntry), new[] { Row<IndianaItemEntry>("Id", 101, "Type", 1, "IsRecommend", 1, "TurnNum", 3),
+            Row<IndianaItemEntry>("Id", 102, "Type", 1, "TurnNum", 6), Row<IndianaItemEntry>("Id", 201, "Type", 2, "TurnNum", 2) });
+    }
+
+    public void Dispose()
+    {
+        UIManager.HideUI(EWndID.UI_LuckTreasure);
+        LoginLogic.loginLogic.IsLoginSuccess = false;
+        ActivityLogic.Instance.m_IndianaListNtf = null;
+        foreach (Type table in new[] { typeof(IndianaItemEntry), typeof(ActivityStaticData), typeof(ItemStaticData) })
+            StaticDataVisitor.Instance.SetTable(table, new object[0]);
+        m_Game.Dispose();
+    }
+
+    LuckTreasureControl OpenFromHub()
+    {
+        ExampleHost.Click(GameObject.Find("UIManager/UI_World/LuckTreasure"));
+        EngineLoop.RunFrames(2);
+        return (LuckTreasureControl)UIManager.uimanager.GetUIWnd(EWndID.UI_LuckTreasure);
+    }
+
+    static int[] ShownRows()
+    {
+        return GameObject.Find(Wnd + "m_ItemLayout").GetComponentsInChildren<TreasureItem>().Select(row => row.GetIndinaId()).ToArray();
+    }
+
+    [Fact]
+    public void HubShowsRecommendedAndTabRows_CountsDownToEnd()
+    {
+        DateTime now = DateTime.Now;
+        ServerTime.Instance.ResetServerTime(now);
+        StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), new[] { Row<ActivityStaticData>("Id", 1101, "ActivityType", ACTIVITY_TYPE.Indiana,
+            "BeginTime", now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), "EndTime", now.AddHours(2).ToString("yyyy-MM-dd HH:mm:ss")) });
+        PlayerIndianaListNtf list = new PlayerIndianaListNtf();
+        foreach (int[] entry in new[] { new[] { 101, 1 }, new[] { 102, 2 }, new[] { 201, 1 } })
+            list.IndianaList[entry[0]] = new IndianaItem { entryId = entry[0], turn = entry[1], state = EIndianaState.NotCompleted };
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, list);
+        // The game clock runs long before the window first opens.
+        EngineLoop.RunFrame(600f);
+
+        LuckTreasureControl wnd = OpenFromHub();
+        Assert.Equal(101, GameObject.Find(Wnd + "m_RecommendItem").GetComponent<TreasureItem>().GetIndinaId());
+        Assert.Equal(new[] { 102 }, ShownRows());
+        string prefix = SystemTips.GetTipsContent(ETipsCode.LuckTreasure_TimeToEnd);
+        string text = GameHarness.TextOf(Wnd + "m_ActivityOpenTime");
+        Assert.StartsWith(prefix, text);
+        Assert.InRange(TimeSpan.Parse(text.Substring(prefix.Length)), new TimeSpan(1, 59, 50), new TimeSpan(1, 59, 59));
+
+        Toggle ten = GameObject.Find(Wnd + "m_Toggles_1").GetComponent<Toggle>();
+        ten.isOn = true;
+        wnd.OnClickTenIndiana(ten);
+        Assert.Equal(new[] { 201 }, ShownRows());
+    }
+
+    [Fact]
+    public void QueryShowsTurnTabsAndWinnerFirst_UnreachedTurnShowsEmptyWithoutAsking()
+    {
+        const string View = Wnd + "m_InvolvedPlayerView/";
+        List<string> log = ScriptServer.Connect("lucktreasure.json");
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF);
+        LuckTreasureControl wnd = OpenFromHub();
+        GameObject.Find(Wnd + "m_ItemLayout").GetComponentInChildren<TreasureItem>().OnClickPlayers();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_RESULT_QUERY_RSP);
+
+        IndianaTurnItem[] turns = GameObject.Find(View + "m_TurnLayout").GetComponentsInChildren<IndianaTurnItem>();
+        Assert.Equal(new[] { false, true, false, false, false, false }, turns.Select(turn => turn.m_toggle.isOn));
+        Transform[] players = GameObject.Find(View + "m_RankLayout").transform.Cast<Transform>().ToArray();
+        Assert.Equal(new[] { "Bob", "Ann" }, players.Select(p => p.Find("m_NameTxt").GetComponent<Text>().text));
+        Assert.True(players[0].Find("m_SuccessObj").gameObject.activeSelf);
+        Assert.Equal("1000007", players[0].Find("m_CodeItem/m_CodeTxt").GetComponent<Text>().text);
+        Assert.Equal(new[] { true, false }, players.Select(p => p.Find("m_VipImg").gameObject.activeSelf));
+        Assert.True(Active(View + "m_GoBtn"));
+
+        turns[3].m_toggle.isOn = true;
+        turns[3].OnClickToggle(turns[3].m_toggle);
+        Assert.Equal(SystemTips.GetTipsContent(ETipsCode.LuckTreasure_TurnEmptyTxt, "4", "2"), GameHarness.TextOf(View + "m_EmptyTxt"));
+        Assert.False(Active(View + "m_MyCodeObj"));
+        wnd.OnExit();
+        ClientNet.SendMessage(new PlayerMyIndianaRecordReq());
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_RESULT_RECORD_RSP);
+        Assert.Single(log, line => line.EndsWith("PlayerIndianaResultQueryReq"));
+        Assert.Contains("GameServer received IndianaClientCloseUI", log);
+        Assert.True(Active("UIManager/UI_World"));
+        ScriptServer.Disconnect();
+    }
+
+    [Fact]
+    public void RecordRowListsWinningCodeFirst_AnnouncementShowsCountOfNonEquip()
+    {
+        StaticDataVisitor.Instance.SetTable(typeof(ItemStaticData), new[] { Row<ItemStaticData>("Id", 30001, "Name", "Star Crown") });
+        MyCodeMessage record = new GameObject("Record").AddComponent<MyCodeMessage>();
+        MyIndianaRecordItem item = new MyIndianaRecordItem { dtPhase = new DateTime(2024, 5, 1), turn = 3, item = "30001,1,0" };
+        item.records.AddRange(new[] { new KeyValuePair<string, int>("1000001", 0), new KeyValuePair<string, int>("1000002", 1) });
+        record.InitData(item);
+        Assert.Equal(SystemTips.GetTipsContent(ETipsCode.LuckTreasure_RecordMsg, "2024/05/01", "3"), record.transform.Find("m_DateTxt").GetComponent<Text>().text);
+        Assert.Equal("Star Crown", record.transform.Find("m_ItemName").GetComponent<Text>().text);
+        Assert.Equal(new[] { "1000002", "1000001" }, record.GetComponentsInChildren<CodeItem>().Select(code => code.transform.Find("m_CodeTxt").GetComponent<Text>().text));
+
+        IndianaBoardItem board = new GameObject("Board").AddComponent<IndianaBoardItem>();
+        board.InitMsg(new IndianaAnnouncementItem { entryId = 101, rewardItem = "30001,1,0", rewardRoleName = "Bob", rewardRoleId = 9002, dtPhase = new DateTime(2024, 5, 1), turn = 3 });
+        Assert.Equal("Star Crown(1" + SystemTips.GetTipsContent("All_One") + ")", board.transform.Find("m_ItemMsg").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void ClosedMenuButtonShowsSecondIconAndClosedText()
+    {
+        LuckTreasureBtn btn = new GameObject("LuckTreasureBtn").AddComponent<LuckTreasureBtn>();
+        btn.HasClosed();
+        Assert.Equal("m_IconImg_1", btn.transform.Find("m_Icon").GetComponent<Image>().sprite.name);
+        Text text = btn.transform.Find("m_ReadyToOpenText").GetComponent<Text>();
+        Assert.True(text.gameObject.activeSelf);
+        Assert.Equal(SystemTips.GetTipsContent("Activity_IndianaClosed"), text.text);
+    }
+}
