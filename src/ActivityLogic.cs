@@ -37,6 +37,10 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, OnHandleDiscountGiftPackageStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, OnHandleClaimRewardRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, OnHandleTotalOnlineGiftStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp, OnHandleMonthCardCheckRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf, OnHandleMonthCardStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, OnHandleLoverDateListRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP, OnHandleDateLoveValueExchangeRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, OnHandleIndianaListNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_ITEM_UPDATE, OnHandleIndianaItemUpdate);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF, OnHandleIndianaCodeBuyNtf);
@@ -81,6 +85,42 @@ public class ActivityLogic : LogicModule
     {
         m_ActivityData.TotalOnlineGiftData.SetState((PlayerActivityTotalOnlineGiftStateNtf)netMsg.GetBody());
         EventManager.BroadcastL2UEvent("L2U_PlayerActivityTotalOnlineGiftStateNtf");
+    }
+
+    void OnHandleMonthCardCheckRsp(Protocol netMsg)
+    {
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivityMonthCardCheckRsp");
+    }
+
+    void OnHandleMonthCardStateNtf(Protocol netMsg)
+    {
+        m_ActivityData.MonthCardData = ((PlayerActivityMonthCardStateNtf)netMsg.GetBody()).monthCard;
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivityMonthCardStateNtf");
+    }
+
+    public void SendPlayerLoverDateListReq(int page)
+    {
+        PlayerLoverDateListReq req = new PlayerLoverDateListReq();
+        req.page = page;
+        ClientNet.SendMessage(req);
+    }
+
+    public void SendPlayerDateLoveValueExchangeReq(int confId)
+    {
+        PlayerDateLoveValueExchangeReq req = new PlayerDateLoveValueExchangeReq();
+        req.confId = confId;
+        ClientNet.SendMessage(req);
+    }
+
+    void OnHandleLoverDateListRsp(Protocol netMsg)
+    {
+        EventManager.BroadcastL2UEvent("L2U_PlayerLoverDateListRsp", (PlayerLoverDateListRsp)netMsg.GetBody());
+    }
+
+    void OnHandleDateLoveValueExchangeRsp(Protocol netMsg)
+    {
+        GamePlayer.MainPlayer.PlayerAttr.AttrData.LoveValue = ((PlayerDateLoveValueExchangeRsp)netMsg.GetBody()).loveValue;
+        EventManager.BroadcastL2UEvent("L2U_RefreshOwnMoney");
     }
 
     // The lucky draw: the last entry list (the draw window's uiData), buy notices by entry and

@@ -7,6 +7,11 @@ public class CommonItemBase : MonoBehaviour
 {
     protected int m_ItemId;
 
+    public StaticData.ItemStaticData ItemStaticData
+    {
+        get { return GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(m_ItemId); }
+    }
+
     public void InitItem(int itemId, bool showTips, bool showCount = false)
     {
         m_ItemId = itemId;
@@ -20,5 +25,12 @@ public class CommonItemBase : MonoBehaviour
     // Icons are not loaded from atlases yet, so there is nothing to release.
     public void ReleaseAtlas()
     {
+    }
+
+    public void ShowDetailView()
+    {
+        ItemDetailViewModel model = new ItemDetailViewModel();
+        model.ItemId = m_ItemId;
+        CommonUI.Instance.ItemDetailView.ShowUI(null, model, true);
     }
 }

@@ -23,5 +23,8 @@ public enum EWndID
     UI_StarDance,
     UI_Summarize,
     UI_WaitRoom,
+    UI_Build,
+    UI_ExhibitionHall,
+    UI_CoupleDate,
     UI_LuckTreasure,
 }

@@ -20,12 +20,16 @@ public class ItemDetailView : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
+    private ItemDetailViewModel m_Model;
+
+    // Shows the item's details, attached to parentTran when given.
+    public void ShowUI(Transform parentTran, ItemDetailViewModel model, bool top)
     {
         if (parentTran != null)
         {
             AttachTo(parentTran, top);
         }
+        m_Model = model;
         gameObject.SetActive(true);
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// What the item detail panel shows: the item, whether it offers buying, whether it shows the model.
+/// What the item detail panel shows.
 /// </summary>
 public class ItemDetailViewModel
 {

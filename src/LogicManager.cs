@@ -31,6 +31,9 @@ public class LogicManager
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
         BuffLogic.Instance,
+        PlayerSettingsLogic.Instance,
+        VipLogic.Instance,
+        ItemBagLogic.Instance,
     };
 
     public void OnPlayerLogout()

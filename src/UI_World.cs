@@ -21,6 +21,15 @@ public class UI_World : UIWindow
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+            CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
+            CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
+            CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
+            CommonUI.CreateChild<Button>(transform, "CoupleDate").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
+            CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
+            // Stands in for the scene window that holds the in-scene settings.
+            SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
+            sceneSettings.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SceneSettings").onClick.AddListener(sceneSettings.ShowView);
             CommonUI.CreateChild<Button>(transform, "LuckTreasure").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
         }
     }
@@ -30,5 +39,6 @@ public class UI_World : UIWindow
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
         CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
+        CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
     }
 }

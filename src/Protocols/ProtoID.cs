@@ -72,6 +72,10 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
+        // issue 20
+        CMD_SYNTHRSIZE_JEWEL_REQ,
+        CMD_PRODUCE_HALOS_REQ,
+        CMD_ITEM_UPDATE_NTF,
         // issue 7: activity centre
         CMD_PLAYER_ACTIVITY_DiscountGiftPackage_OpenUI_Req,
         CMD_PLAYER_ACTIVITY_ClaimReward_Req,
@@ -116,5 +120,22 @@ namespace Protocols
         CMD_PLAYER_INDIANA_RESULT_QUERY_REQ,
         CMD_PLAYER_INDIANA_RESULT_RECORD_REQ,
         CMD_PLAYER_INDIANA_CLIENT_CLOSE_UI,
+        // issue 16: couple date
+        CMD_PLAYER_LOVER_DATE_LIST_REQ,
+        CMD_PLAYER_LOVER_DATE_LIST_RSP,
+        CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_REQ,
+        CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP,
+        // issue 19: game settings
+        CMD_MUSIC_GET_NEWBIE_TEACH_REQ,
+        CMD_PLAYER_OFFSET_REQ,
+        CMD_PLAYER_SETTING_NTF,
+        // issue 8: VIP
+        CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ,
+        CMD_PLAYER_CHECK_GET_REWARD_RSP,
+        CMD_PLAYER_VIP_DUE_TIME_NTF,
+        CMD_PLAYER_GET_SPECIAL_FAIRY_RSP,
+        // issue 18: month card
+        CMD_PLAYER_ACTIVITY_MonthCard_Check_Req,
+        CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf,
     }
 }

@@ -16,6 +16,8 @@ namespace StaticData
         StarDance,
         DiscountGiftPackage,
         TotalOnlineGift,
+        MonthCard,
+        CoupleDate,
         Indiana,
     }
 }

@@ -15,6 +15,20 @@ namespace StaticData
         public readonly string EffectInfo;
         [ProtoMember(5)]
         public readonly string Name;
+        [ProtoMember(6)]
+        public readonly string Desc;
+        [ProtoMember(7)]
+        public readonly string Tips;
+        [ProtoMember(11)]
+        public readonly int BuffId1;
+        [ProtoMember(12)]
+        public readonly int BuffId2;
+        [ProtoMember(13)]
+        public readonly int BuffId3;
+        [ProtoMember(14)]
+        public readonly int BuffId4;
+        [ProtoMember(15)]
+        public readonly int BuffId5;
 
         // A prop has no body slot.
         public bool IsProps()
@@ -37,7 +51,7 @@ namespace StaticData
             return GlobalFunc.IsJewelryPart((EItemType)Type);
         }
 
-        // An equip is worn in a body slot.
+        // Worn in a body slot.
         public bool IsEquip()
         {
             return !IsProps();
