@@ -114,8 +114,8 @@ public sealed class LuckTreasureTests : IDisposable
         wnd.OnExit();
         ClientNet.SendMessage(new PlayerMyIndianaRecordReq());
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_RESULT_RECORD_RSP);
-        Assert.Single(log, line => line.EndsWith("PlayerIndianaResultQueryReq"));
-        Assert.Contains("GameServer received IndianaClientCloseUI", log);
+        Assert.Single(log, line => line.StartsWith("GameServer received PlayerIndianaResultQueryReq"));
+        Assert.Contains(log, line => line.StartsWith("GameServer received IndianaClientCloseUI"));
         Assert.True(Active("UIManager/UI_World"));
         ScriptServer.Disconnect();
     }
