@@ -106,4 +106,22 @@ public class ActivityData
             return dic;
         }
     }
+
+    // The first activity row of the type, listed or not.
+    public ActivityStaticData GetActivityStaticDataByType(ACTIVITY_TYPE type)
+    {
+        foreach (ActivityStaticData data in StaticDataVisitor.Instance.GetDataEnumerator<ActivityStaticData>())
+        {
+            if (data.ActivityType == type)
+            {
+                return data;
+            }
+        }
+        return null;
+    }
+
+    public IndianaItemEntry GetLuckTreasureConfsById(int entryId)
+    {
+        return GlobalFunc.GetStaticDataById<IndianaItemEntry>(entryId);
+    }
 }

@@ -27,4 +27,5 @@ public enum EWndID
     UI_ExhibitionHall,
     UI_CoupleDate,
     UI_GuildBoss,
+    UI_LuckTreasure,
 }

@@ -4,4 +4,6 @@
 public class ItemDetailViewModel
 {
     public int ItemId;
+    public bool CanBuy;
+    public bool ShowModel;
 }

@@ -27,6 +27,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_CoupleDate, typeof(CoupleDateControl) },
         { EWndID.UI_GameSetting, typeof(SetControl) },
         { EWndID.UI_GuildBoss, typeof(GuildBossControl) },
+        { EWndID.UI_LuckTreasure, typeof(LuckTreasureControl) },
     };
 
     private static UIManager s_UIManager = null;

@@ -116,6 +116,10 @@ namespace Protocols
         CMD_MALL_GOODS_LIST_REQ,
         CMD_WISH_GET_WISH_LIST_REQ,
         CMD_PLAYER_ACTIVITY_GET_LIST_REQ,
+        // issue 17: lucky draw
+        CMD_PLAYER_INDIANA_RESULT_QUERY_REQ,
+        CMD_PLAYER_INDIANA_RESULT_RECORD_REQ,
+        CMD_PLAYER_INDIANA_CLIENT_CLOSE_UI,
         // issue 16: couple date
         CMD_PLAYER_LOVER_DATE_LIST_REQ,
         CMD_PLAYER_LOVER_DATE_LIST_RSP,

@@ -18,5 +18,6 @@ namespace StaticData
         TotalOnlineGift,
         MonthCard,
         CoupleDate,
+        Indiana,
     }
 }
