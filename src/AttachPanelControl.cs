@@ -22,7 +22,7 @@ public class AttachPanelControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The operate panel opens for one player.
+    /// Shows the operate panel for a player.
     /// </summary>
     public void InitView(EOperateFromType fromType, object data, ulong roleId)
     {

@@ -3,7 +3,8 @@ using Protocols;
 using StaticData;
 
 /// <summary>
-/// The player's bag; at login it keeps the default clothes of each sex that the server sent.
+/// The player's bag; at login it keeps the default clothes of each sex that the server sent. Item
+/// counts by item id come with ItemUpdateNtf.
 /// </summary>
 public class ItemBagLogic : LogicModule
 {
@@ -45,6 +46,16 @@ public class ItemBagLogic : LogicModule
         return itemId;
     }
 
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, OnItemUpdateNtf);
+    }
+
+    public override void ClearLogicData()
+    {
+        m_ItemCounts.Clear();
+    }
+
     public int GetItemCount(int itemId)
     {
         int count;
@@ -52,8 +63,61 @@ public class ItemBagLogic : LogicModule
         return count;
     }
 
+    private void OnItemUpdateNtf(Protocol protocol)
+    {
+        foreach (KeyValuePair<int, int> item in ((ItemUpdateNtf)protocol.GetBody()).items)
+        {
+            m_ItemCounts[item.Key] = item.Value;
+        }
+    }
+
     public int GetItemCount(EItemType type, int itemId)
     {
         return GetItemCount(itemId);
+    }
+
+    private readonly Dictionary<int, BasicItem> m_Items = new Dictionary<int, BasicItem>();
+
+    public BasicItem GetItem(int itemId)
+    {
+        BasicItem item;
+        m_Items.TryGetValue(itemId, out item);
+        return item;
+    }
+
+    /// <summary>
+    /// The resource a pay type spends: a coupon for CouponOrCurrencyM, else the currency it names.
+    /// </summary>
+    public GameResourceTypes GetMoneyTypeByPayType(EPayType payType)
+    {
+        switch (payType)
+        {
+            case EPayType.CouponOrCurrencyM:
+                return GameResourceTypes.Coupon;
+            case EPayType.CurrencyM:
+            case EPayType.OnlyCurrencyM:
+            case EPayType.PriorBlindCurrencyM:
+                return GameResourceTypes.CurrencyM;
+            case EPayType.CurrencyG:
+                return GameResourceTypes.CurrencyG;
+            default:
+                return GameResourceTypes.Invalid;
+        }
+    }
+
+    public long GetResCount(short resType)
+    {
+        PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
+        switch ((GameResourceTypes)resType)
+        {
+            case GameResourceTypes.CurrencyG:
+                return attr.CurrencyG;
+            case GameResourceTypes.CurrencyM:
+                return attr.CurrencyM;
+            case GameResourceTypes.Coupon:
+                return attr.Coupon;
+            default:
+                return 0;
+        }
     }
 }

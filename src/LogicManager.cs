@@ -34,6 +34,10 @@ public class LogicManager
         FriendLogic.Instance,
         WorldLogic.worldLogic,
         AuctionLogic.Instance,
+        PlayerSettingsLogic.Instance,
+        VipLogic.Instance,
+        ItemBagLogic.Instance,
+        GuildBossLogic.Instance,
     };
 
     public void OnPlayerLogout()

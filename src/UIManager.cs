@@ -21,6 +21,13 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_Achievement, typeof(AchievementUIControl) },
         { EWndID.UI_Drama, typeof(DramaControl) },
         { EWndID.UI_ActivityCenter, typeof(ActivityCenterControl) },
+        { EWndID.UI_MonthCard, typeof(MonthCardView) },
+        { EWndID.UI_Build, typeof(BuildUIControl) },
+        { EWndID.UI_ExhibitionHall, typeof(ExhibitionHallControl) },
+        { EWndID.UI_CoupleDate, typeof(CoupleDateControl) },
+        { EWndID.UI_GameSetting, typeof(SetControl) },
+        { EWndID.UI_GuildBoss, typeof(GuildBossControl) },
+        { EWndID.UI_LuckTreasure, typeof(LuckTreasureControl) },
         { EWndID.UI_Auction, typeof(AuctionControl) },
     };
 

@@ -22,6 +22,20 @@ public class UI_World : UIWindow
             SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
             secretZone.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+            CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
+            CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
+            CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
+            CommonUI.CreateChild<Button>(transform, "CoupleDate").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
+            CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
+            // Stands in for the scene window that holds the in-scene settings.
+            SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
+            sceneSettings.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SceneSettings").onClick.AddListener(sceneSettings.ShowView);
+            GBossBox guildBoss = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
+            guildBoss.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(guildBoss.ShowView);
+            CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
+            CommonUI.CreateChild<Button>(transform, "LuckTreasure").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
             m_AddFriendPanel = CommonUI.CreatePart<AddFriendPanel>(transform, "AddFriendPanel");
             // As its prefab does: each tab toggle calls OnClickTab with itself.
             foreach (Toggle toggle in m_AddFriendPanel.GetComponentsInChildren<Toggle>(true))
@@ -38,6 +52,8 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
+        CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
         CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
     }
 }

@@ -2,6 +2,7 @@ namespace Protocols
 {
     public enum EChatChannel
     {
+        DanceGroup,
         ColorfulLoudSpeaker,
     }
 }

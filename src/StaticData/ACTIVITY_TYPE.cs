@@ -16,5 +16,8 @@ namespace StaticData
         StarDance,
         DiscountGiftPackage,
         TotalOnlineGift,
+        MonthCard,
+        CoupleDate,
+        Indiana,
     }
 }
