@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Protocols;
 using StaticData;
+using UnityEngine;
 
 /// <summary>
 /// The auction window: the lots of the shown activity's auction type that the activity list holds,
@@ -8,9 +9,9 @@ using StaticData;
 /// </summary>
 public class AuctionControl : UIWindow
 {
-    [UnityEngine.SerializeField]
+    [SerializeField]
     private AuctionGoodsGroup m_GoodsGroup;
-    [UnityEngine.SerializeField]
+    [SerializeField]
     private AuctionView m_AuctionView;
 
     private AUCTION_TYPE m_AuctionType;
@@ -19,7 +20,7 @@ public class AuctionControl : UIWindow
     private void Awake()
     {
         // The lot template is a prefab: hidden, and each lot made from it links its own parts.
-        UnityEngine.GameObject goodsPreb = m_GoodsGroup.transform.Find("m_AuctionGoodsPreb").gameObject;
+        GameObject goodsPreb = m_GoodsGroup.transform.Find("m_AuctionGoodsPreb").gameObject;
         goodsPreb.SetActive(false);
         goodsPreb.AddComponent<AuctionGoodsLink>();
         m_AuctionView.GetComponentInChildren<AuctionFriendView>(true).HideView();
