@@ -23,4 +23,9 @@ public enum EWndID
     UI_StarDance,
     UI_Summarize,
     UI_WaitRoom,
+    UI_Build,
+    UI_ExhibitionHall,
+    UI_CoupleDate,
+    UI_GuildBoss,
+    UI_LuckTreasure,
 }

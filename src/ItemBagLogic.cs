@@ -3,7 +3,8 @@ using Protocols;
 using StaticData;
 
 /// <summary>
-/// The player's bag; at login it keeps the default clothes of each sex that the server sent.
+/// The player's bag; at login it keeps the default clothes of each sex that the server sent. Item
+/// counts by item id come with ItemUpdateNtf.
 /// </summary>
 public class ItemBagLogic : LogicModule
 {
@@ -22,6 +23,7 @@ public class ItemBagLogic : LogicModule
 
     private Dictionary<EItemType, int> m_MaleDefaultCloth = new Dictionary<EItemType, int>();
     private Dictionary<EItemType, int> m_FemaleDefaultCloth = new Dictionary<EItemType, int>();
+    private Dictionary<int, int> m_ItemCounts = new Dictionary<int, int>();
 
     public void InitDefaultEquip(Dictionary<EItemType, int> maleCloth, Dictionary<EItemType, int> femaleCloth)
     {
@@ -42,5 +44,80 @@ public class ItemBagLogic : LogicModule
         int itemId;
         GetAllDefaultClothEquips(sex).TryGetValue(type, out itemId);
         return itemId;
+    }
+
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, OnItemUpdateNtf);
+    }
+
+    public override void ClearLogicData()
+    {
+        m_ItemCounts.Clear();
+    }
+
+    public int GetItemCount(int itemId)
+    {
+        int count;
+        m_ItemCounts.TryGetValue(itemId, out count);
+        return count;
+    }
+
+    private void OnItemUpdateNtf(Protocol protocol)
+    {
+        foreach (KeyValuePair<int, int> item in ((ItemUpdateNtf)protocol.GetBody()).items)
+        {
+            m_ItemCounts[item.Key] = item.Value;
+        }
+    }
+
+    public int GetItemCount(EItemType type, int itemId)
+    {
+        return GetItemCount(itemId);
+    }
+
+    private readonly Dictionary<int, BasicItem> m_Items = new Dictionary<int, BasicItem>();
+
+    public BasicItem GetItem(int itemId)
+    {
+        BasicItem item;
+        m_Items.TryGetValue(itemId, out item);
+        return item;
+    }
+
+    /// <summary>
+    /// The resource a pay type spends: a coupon for CouponOrCurrencyM, else the currency it names.
+    /// </summary>
+    public GameResourceTypes GetMoneyTypeByPayType(EPayType payType)
+    {
+        switch (payType)
+        {
+            case EPayType.CouponOrCurrencyM:
+                return GameResourceTypes.Coupon;
+            case EPayType.CurrencyM:
+            case EPayType.OnlyCurrencyM:
+            case EPayType.PriorBlindCurrencyM:
+                return GameResourceTypes.CurrencyM;
+            case EPayType.CurrencyG:
+                return GameResourceTypes.CurrencyG;
+            default:
+                return GameResourceTypes.Invalid;
+        }
+    }
+
+    public long GetResCount(short resType)
+    {
+        PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
+        switch ((GameResourceTypes)resType)
+        {
+            case GameResourceTypes.CurrencyG:
+                return attr.CurrencyG;
+            case GameResourceTypes.CurrencyM:
+                return attr.CurrencyM;
+            case GameResourceTypes.Coupon:
+                return attr.Coupon;
+            default:
+                return 0;
+        }
     }
 }

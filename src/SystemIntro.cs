@@ -1,17 +1,34 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A panel with a system's rules or intro text.
+/// Panel showing a system's rules text.
 /// </summary>
 public class SystemIntro : MonoBehaviour
 {
-    [SerializeField]
-    private Text m_IntroTxt;
+    [SerializeField] private Text m_TxtContent;
 
-    public void ShowView(string text)
+    private Action m_CloseAction;
+
+    public void ShowView(string content)
     {
-        m_IntroTxt.text = text;
+        m_TxtContent.text = content;
         gameObject.SetActive(true);
+    }
+
+    public void SetCloseAction(Action closeAction)
+    {
+        m_CloseAction = closeAction;
+    }
+
+    // The panel's close button.
+    public void HideView()
+    {
+        gameObject.SetActive(false);
+        if (m_CloseAction != null)
+        {
+            m_CloseAction();
+        }
     }
 }

@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The world hub, shown after login: the main player's name and level, and a button for each
-/// window that a player opens from the world.
+/// The world hub, shown after login: the main player's name and level, the role brief panel, and a
+/// button for each window that a player opens from the world.
 /// </summary>
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
-    private GBBox m_GBBox;
+    private AddFriendPanel m_AddFriendPanel;
 
     protected override void PrepareToShow(object uiData)
     {
@@ -17,9 +17,37 @@ public class UI_World : UIWindow
             m_RoleInfo = CommonUI.CreateChild<Text>(transform, "RoleInfo");
             CommonUI.CreateChild<Button>(transform, "WaitRoom").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_WaitRoom));
             CommonUI.CreateChild<Button>(transform, "Achievement").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Achievement));
-            m_GBBox = CommonUI.CreateChild<GBBox>(transform, "GBBox");
-            m_GBBox.gameObject.SetActive(false);
-            CommonUI.CreateChild<Button>(transform, "GuildBattle").onClick.AddListener(m_GBBox.ShowView);
+            CommonUI.CreateChild<Button>(transform, "Drama").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Drama));
+            CommonUI.CreateChild<Button>(transform, "ActivityCenter").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ActivityCenter));
+            SecretZoneControl secretZone = CommonUI.CreateChild<SecretZoneControl>(transform, "SecretZonePanel");
+            secretZone.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SecretZone").onClick.AddListener(() => secretZone.gameObject.SetActive(true));
+            CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
+            CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
+            CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
+            CommonUI.CreateChild<Button>(transform, "CoupleDate").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
+            CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
+            // Stands in for the scene window that holds the in-scene settings.
+            SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
+            sceneSettings.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "SceneSettings").onClick.AddListener(sceneSettings.ShowView);
+            GBossBox guildBoss = CommonUI.CreateChild<GBossBox>(transform, "GBossBox");
+            guildBoss.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(guildBoss.ShowView);
+            CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
+            CommonUI.CreateChild<Button>(transform, "LuckTreasure").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
+            m_AddFriendPanel = CommonUI.CreatePart<AddFriendPanel>(transform, "AddFriendPanel");
+            // As its prefab does: each tab toggle calls OnClickTab with itself.
+            foreach (Toggle toggle in m_AddFriendPanel.GetComponentsInChildren<Toggle>(true))
+            {
+                Toggle t = toggle;
+                t.onValueChanged.AddListener(isOn => m_AddFriendPanel.OnClickTab(t));
+            }
+            m_AddFriendPanel.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "Friends").onClick.AddListener(() => m_AddFriendPanel.ShowVeiw(0));
+            GBBox guildBattle = CommonUI.CreateChild<GBBox>(transform, "GBBox");
+            guildBattle.gameObject.SetActive(false);
+            CommonUI.CreateChild<Button>(transform, "GuildBattle").onClick.AddListener(guildBattle.ShowView);
         }
     }
 
@@ -27,5 +55,8 @@ public class UI_World : UIWindow
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
         m_RoleInfo.text = attr.Name + " Lv." + attr.Level;
+        CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
+        CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
+        CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
     }
 }

@@ -1,0 +1,8 @@
+namespace Protocols
+{
+    public enum EChatChannel
+    {
+        DanceGroup,
+        ColorfulLoudSpeaker,
+    }
+}
