@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Protocols;
 using StaticData;
 using UnityEngine;
@@ -14,20 +13,6 @@ public sealed class AchievementTests : IDisposable
 {
     const string Wnd = "UIManager/UI_Achievement/";
     readonly GamePlayer m_Player;
-
-    /// <summary>The main player and game object, as login and start would set them.</summary>
-    static void SetMain<T>(string field, T value)
-    {
-        typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
-    }
-
-    internal static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
 
     /// <summary>The text of child `field` (or the text) of each active row under path.</summary>
     static string[] Rows(string path, string field = null)
@@ -138,7 +123,7 @@ public sealed class AchievementTests : IDisposable
         Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         UnityEngine.Object.Destroy(view.gameObject);
 
-        List<string> bubbles = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        List<string> bubbles = Bubbles();
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp());
         Assert.Equal(new[] { "Medal_SettingFail", "Medal_SettingSuccess" }, bubbles.GetRange(bubbles.Count - 2, 2));

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using Net;
 using Protocols;
 using StaticData;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [Collection("ClientNet")]
@@ -20,12 +18,7 @@ public class ActivityTests : IDisposable
     public ActivityTests()
     {
         Application.logMessageReceived += OnLog;
-        LoginLogic.loginLogic.IsLoginSuccess = false;
-        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
-        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
-        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" } } };
-        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
-        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
+        LogIn(null, "Sex", "2");
     }
 
     public void Dispose()
@@ -40,19 +33,6 @@ public class ActivityTests : IDisposable
         m_Logs.Add(condition);
     }
 
-    static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    static Text TextAt(Component root, string path)
-    {
-        return root.transform.Find(path).GetComponent<Text>();
-    }
-
     static void SetActivities(ACTIVITY_STATUS_TYPE status, params ActivityStaticData[] rows)
     {
         StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), rows);
@@ -60,13 +40,6 @@ public class ActivityTests : IDisposable
         foreach (ActivityStaticData row in rows)
             ntf.activityList.Add(new PlayerActivityStatus { activityId = row.Id, activityStatus = status });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, ntf);
-    }
-
-    // Takes the connect or disconnect result before a frame would hand it to GameMain.
-    static void TakeNetMessage()
-    {
-        while (ClientNet.GetMessage() == null)
-            System.Threading.Thread.Sleep(5);
     }
 
     static T Make<T>(int activityId = 0) where T : Component
@@ -86,12 +59,12 @@ public class ActivityTests : IDisposable
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 201 } });
         EngineLoop.RunFrame();
         UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
-        Assert.Equal("Dance with your partner", TextAt(wnd, "m_ActivityContent/m_Couple/m_ActivityDescription").text);
-        Assert.Equal("周二20:00 - 周五22:00", TextAt(wnd, "m_ActivityContent/m_Couple/m_TimeRange").text);
+        Assert.Equal("Dance with your partner", TextOf(wnd, "m_ActivityContent/m_Couple/m_ActivityDescription"));
+        Assert.Equal("周二20:00 - 周五22:00", TextOf(wnd, "m_ActivityContent/m_Couple/m_TimeRange"));
 
         ActivityCenterCouple page = Make<ActivityCenterCouple>(202);
         page.InitUI();
-        Assert.Equal("20:00 - 22:00", TextAt(page, "m_TimeRange").text);
+        Assert.Equal("20:00 - 22:00", TextOf(page, "m_TimeRange"));
     }
 
     [Fact]
@@ -105,11 +78,10 @@ public class ActivityTests : IDisposable
         SetActivities(ACTIVITY_STATUS_TYPE.UNOPENED, Row<ActivityStaticData>("Id", 301, "ActivityType", ACTIVITY_TYPE.StarDance));
         ActivityCenterStarDance page = Make<ActivityCenterStarDance>(301);
         page.InitUI();
-        Assert.Equal("1:2:5", TextAt(page, "m_CountDownTime").text);
+        Assert.Equal("1:2:5", TextOf(page, "m_CountDownTime"));
 
         page.OnClickIntoStarDance();
-        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
-        Assert.Equal("Activity_StarDanceNotOpen", tips[tips.Count - 1]);
+        Assert.Equal("Activity_StarDanceNotOpen", LastBubble());
     }
 
     [Fact]
@@ -157,11 +129,11 @@ public class ActivityTests : IDisposable
         page.InitUI();
 
         Transform rows = page.transform.Find("m_ActivityElemGroup");
-        Assert.Equal("All_HaveGet", TextAt(rows.GetChild(0), "m_CountDownTime").text);
-        Assert.Equal("50", TextAt(rows.GetChild(0), "m_CommonItem/m_Duration").text);
-        Assert.Equal("01:02:05", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+        Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_CountDownTime"));
+        Assert.Equal("50", TextOf(rows.GetChild(0), "m_CommonItem/m_Duration"));
+        Assert.Equal("01:02:05", TextOf(rows.GetChild(1), "m_CountDownTime"));
         EngineLoop.RunFrames(31);
-        Assert.Equal("01:02:04", TextAt(rows.GetChild(1), "m_CountDownTime").text);
+        Assert.Equal("01:02:04", TextOf(rows.GetChild(1), "m_CountDownTime"));
 
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, new PlayerActivityClaimRewardRsp { targetId = 2 });
         ntf.targets[1].status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
@@ -179,7 +151,7 @@ public class ActivityTests : IDisposable
         listener.Start();
         ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
         NetworkStream server = listener.AcceptTcpClient().GetStream();
-        TakeNetMessage();
+        ScriptServer.Next();
 
         ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
         target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
@@ -192,14 +164,14 @@ public class ActivityTests : IDisposable
         OnlineDayRewardElem reward = Make<OnlineDayRewardElem>();
         reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"));
         reward.RefreshUI(EOnlineRewardState.CanGetReward);
-        Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextAt(reward, "m_Time").text);
+        Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
         reward.OnClickReceiveBtn();
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
 
         ClientNet.DisconnectServer();
         listener.Stop();
-        TakeNetMessage();
+        ScriptServer.Next();
     }
 
     [Fact]
@@ -222,7 +194,7 @@ public class ActivityTests : IDisposable
 
         Transform card = ctrl.transform.Find("m_View/m_ItemList_3");
         Assert.False(card.Find("m_Back").gameObject.activeSelf);
-        Assert.Equal("2", TextAt(card, "m_CountText").text);
+        Assert.Equal("2", TextOf(card, "m_CountText"));
         Assert.True(ctrl.transform.Find("m_View/m_ItemList_4/m_Back").gameObject.activeSelf);
     }
 }

@@ -13,14 +13,14 @@ public sealed class BuffTests : IDisposable
     {
         StaticDataVisitor.Instance.SetTable(typeof(BuffStaticData), new List<BuffStaticData>
         {
-            AchievementTests.Row<BuffStaticData>("Id", 1001, "Name", "Exp x2", "Path", "buff", "Icon", "exp2", "Index", 2, "Desc", "double exp"),
-            AchievementTests.Row<BuffStaticData>("Id", 1002, "Name", "Glow", "Path", "buff", "Icon", "glow", "Index", 1,
+            Row<BuffStaticData>("Id", 1001, "Name", "Exp x2", "Path", "buff", "Icon", "exp2", "Index", 2, "Desc", "double exp"),
+            Row<BuffStaticData>("Id", 1002, "Name", "Glow", "Path", "buff", "Icon", "glow", "Index", 1,
                 "Script", "BuffScriptAddEffect", "Param1", "fx_glow"),
-            AchievementTests.Row<BuffStaticData>("Id", 1003, "Name", "Hidden", "Path", "", "Icon", ""),
+            Row<BuffStaticData>("Id", 1003, "Name", "Hidden", "Path", "", "Icon", ""),
         });
         StaticDataVisitor.Instance.SetTable(typeof(ItemStaticData), new List<ItemStaticData>
         {
-            AchievementTests.Row<ItemStaticData>("Id", 20001, "BuffId1", 1002, "BuffId2", 1001),
+            Row<ItemStaticData>("Id", 20001, "BuffId1", 1002, "BuffId2", 1001),
         });
         LogicManager.logicmanager.ReAwake();
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_BUFF_NTF, new PlayerBuffNtf { m_dictBuffs =

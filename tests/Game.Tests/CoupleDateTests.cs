@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using ClientDataModel;
 using Protocols;
 using Protocols.Error;
@@ -18,35 +16,15 @@ public class CoupleDateTests : IDisposable
     const string Wnd = "UIManager/UI_CoupleDate/";
     readonly GameHarness m_Game = new GameHarness();
 
-    static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
     static T At<T>(string path) where T : Component
     {
         return GameObject.Find(Wnd + path).GetComponent<T>();
     }
 
-    static string LastBubble()
-    {
-        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
-        return tips[tips.Count - 1];
-    }
-
     /// <summary>Logged in with 120 love points and the date event open; the hub button shows the entry screen.</summary>
     public CoupleDateTests()
     {
-        LoginLogic.loginLogic.IsLoginSuccess = false;
-        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
-        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 },
-            activitySetting = new ActivitySetting { loverDate = new LoverDateSetting { greetingTimes = 3, activityOpenLevel = 10 } } };
-        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" }, { "LoveValue", "120" } } };
-        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
-        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
+        LogIn(new ActivitySetting { loverDate = new LoverDateSetting { greetingTimes = 3, activityOpenLevel = 10 } }, "Sex", "2", "LoveValue", "120");
         StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), new[] { Row<ActivityStaticData>("Id", 1601, "ActivityType", ACTIVITY_TYPE.CoupleDate) });
         StaticDataVisitor.Instance.SetTable(typeof(LoverDateExchangeConf), new[] {
             Row<LoverDateExchangeConf>("Id", 1, "Items", "30001,1,604800", "LoveValue", 50), Row<LoverDateExchangeConf>("Id", 2, "Items", "40001,1", "LoveValue", 500) });

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Protocols;
 using StaticData;
@@ -13,33 +12,7 @@ using Xunit;
 [Collection("ClientNet")]
 public class DramaTests : IDisposable
 {
-    readonly List<Type> m_Tables = new List<Type>();
-    readonly List<string> m_ServerLog = new List<string>();
-
-    static T Row<T>(int id, params object[] fields)
-    {
-        T row = Activator.CreateInstance<T>();
-        typeof(T).GetField("Id").SetValue(row, id);
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    void Table<T>(params T[] rows)
-    {
-        m_Tables.Add(typeof(T));
-        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
-    }
-
-    static void Dispatch(ProtoID id, ProtoBody body)
-    {
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
-    }
-
-    static Text TextOf(Component root, string path)
-    {
-        return root.transform.Find(path).GetComponent<Text>();
-    }
+    readonly List<string> m_ServerLog;
 
     public DramaTests()
     {
@@ -60,30 +33,17 @@ public class DramaTests : IDisposable
             quests.quests.Add(new DramaQuestInfo { questId = i, catalog = EDramaQuestCatalog.Daily, flag = i < 2 ? EQuestFlag.Rewarded : EQuestFlag.Completed });
         Dispatch(ProtoID.CMD_DRAMA_QUEST_LIST_RSP, quests);
 
-        string script = Path.GetTempFileName();
-        File.WriteAllText(script, "{ \"answers\": { \"DramaBuyThewReq\": [ { \"message\": \"DramaBuyThewRsp\", \"fields\": { \"thewBuyTimes\": 1 } }, { \"message\": \"DramaThewNtf\", \"fields\": { \"thew\": 60 } } ] } }");
-        GameServer server = new GameServer(line => { lock (m_ServerLog) m_ServerLog.Add(line); });
-        server.Start(0, script);
-        ClientNet.ConnectServer("127.0.0.1", server.Port);
-        Assert.Equal(ProtoIDReserve.CMD_SERVER_CONNECTED, Next().GetID());
+        m_ServerLog = ScriptServer.Start(ScriptServer.Script("{ \"answers\": { \"DramaBuyThewReq\": [ { \"message\": \"DramaBuyThewRsp\", \"fields\": { \"thewBuyTimes\": 1 } }, { \"message\": \"DramaThewNtf\", \"fields\": { \"thew\": 60 } } ] } }"));
+        Assert.Equal(ProtoIDReserve.CMD_SERVER_CONNECTED, ScriptServer.Next().GetID());
     }
 
     public void Dispose()
     {
         UIManager.HideUI(EWndID.UI_Drama);
         ClientNet.DisconnectServer();
-        Next();
-        foreach (Type table in m_Tables)
-            StaticDataVisitor.Instance.SetTable(table, new object[0]);
+        ScriptServer.Next();
+        ClearTables();
         SystemOnOffData.InitDate();
-    }
-
-    static Protocol Next()
-    {
-        Protocol protocol = null;
-        for (int i = 0; i < 500 && protocol == null; i++, Thread.Sleep(10))
-            protocol = ClientNet.GetMessage();
-        return protocol;
     }
 
     string[] Received()
@@ -117,15 +77,15 @@ public class DramaTests : IDisposable
         DramaControl wnd = Open();
         EngineLoop.RunFrames(35);
 
-        Assert.Equal("40/100", TextOf(wnd, "m_TxtThewValue").text);
-        Assert.Matches("^" + SystemTips.GetTipsContent(ETipsCode.Drama_ThewTips) + @"0[45]:\d\d$", TextOf(wnd, "m_TxtTips").text);
-        Assert.Equal("(3)", TextOf(wnd, "m_QuestCountTxt").text);
+        Assert.Equal("40/100", TextOf(wnd, "m_TxtThewValue"));
+        Assert.Matches("^" + SystemTips.GetTipsContent(ETipsCode.Drama_ThewTips) + @"0[45]:\d\d$", TextOf(wnd, "m_TxtTips"));
+        Assert.Equal("(3)", TextOf(wnd, "m_QuestCountTxt"));
         CampBtnItem[] camps = wnd.GetComponentsInChildren<CampBtnItem>().Where(c => c.transform.parent.name == "m_CampBtnPTF").ToArray();
-        Assert.Equal(new[] { "North", "South" }, camps.Select(c => TextOf(c, "m_TxtName").text));
-        Assert.Equal("North", TextOf(wnd, "DMapView/m_TxtCampName").text);
+        Assert.Equal(new[] { "North", "South" }, camps.Select(c => TextOf(c, "m_TxtName")));
+        Assert.Equal("North", TextOf(wnd, "DMapView/m_TxtCampName"));
 
         camps[1].transform.Find("m_Btn").GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("South", TextOf(wnd, "DMapView/m_TxtCampName").text);
+        Assert.Equal("South", TextOf(wnd, "DMapView/m_TxtCampName"));
     }
 
     [Fact]
@@ -137,19 +97,18 @@ public class DramaTests : IDisposable
         DramaControl wnd = Open();
         wnd.OnClickAddThew();
         TipsBoxControl box = CommonUI.Instance.TipsBox;
-        Assert.Equal("Pay 20Gold? 2 left", TextOf(box, "Text").text);
+        Assert.Equal("Pay 20Gold? 2 left", TextOf(box, "Text"));
 
         box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
         Assert.Contains("GameServer received DramaBuyThewReq", Received());
-        NetMsgDispatcher.DispatchNetMsg(Next());
-        NetMsgDispatcher.DispatchNetMsg(Next());
+        NetMsgDispatcher.DispatchNetMsg(ScriptServer.Next());
+        NetMsgDispatcher.DispatchNetMsg(ScriptServer.Next());
         EngineLoop.RunFrames(35);
-        Assert.Equal("60/100", TextOf(wnd, "m_TxtThewValue").text);
+        Assert.Equal("60/100", TextOf(wnd, "m_TxtThewValue"));
 
         DramaLogic.Instance.m_ThewBuyTimes = 2;
         wnd.OnClickAddThew();
-        object tips = typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CommonUI.Instance.BubbleTips);
-        Assert.Equal("No more today", ((List<string>)tips).Last());
+        Assert.Equal("No more today", LastBubble());
         Assert.Single(Received(), "GameServer received DramaBuyThewReq");
         texts.Remove("GuildBoss_CheckBuyTimes");
         texts.Remove("DramaStage_BuyThew_Exceed_Max_Times");
@@ -172,14 +131,14 @@ public class DramaTests : IDisposable
         view.ShowView(1101, false, EDramaStageType.Dance);
         Assert.True(view.transform.Find("GOPlayerDialogure").gameObject.activeSelf);
         Assert.NotNull(view.transform.Find("m_OwnModel/Player"));
-        Assert.Equal("Me", TextOf(view, "m_TxtNamePlayer").text);
-        Assert.Equal("Ready?", TextOf(view, "m_TxtContentPlayer").text);
+        Assert.Equal("Me", TextOf(view, "m_TxtNamePlayer"));
+        Assert.Equal("Ready?", TextOf(view, "m_TxtContentPlayer"));
         Assert.True(view.transform.Find("m_BtnNextPlayer").gameObject.activeSelf);
 
         view.OnClickNext();
         Assert.False(view.transform.Find("GOPlayerDialogure").gameObject.activeSelf);
-        Assert.Equal("Rival", TextOf(view, "m_TxtNameBoss").text);
-        Assert.Equal("Show me", TextOf(view, "m_TxtContentBoss").text);
+        Assert.Equal("Rival", TextOf(view, "m_TxtNameBoss"));
+        Assert.Equal("Show me", TextOf(view, "m_TxtContentBoss"));
         Assert.True(view.transform.Find("m_BtnFightBoss").gameObject.activeSelf);
         Assert.False(view.transform.Find("m_BtnNextBoss").gameObject.activeSelf);
 

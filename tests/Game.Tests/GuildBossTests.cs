@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using Protocols;
 using StaticData;
@@ -15,46 +13,8 @@ using Xunit;
 [Collection("ClientNet")]
 public class GuildBossTests : IDisposable
 {
-    readonly List<Type> m_Tables = new List<Type>();
     readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
     readonly Stream m_Server;
-
-    /// <summary>The main player and game object, as login and start would set them.</summary>
-    static void SetMain<T>(string field, T value)
-    {
-        typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
-    }
-
-    static T Row<T>(int id, params object[] fields)
-    {
-        T row = Activator.CreateInstance<T>();
-        typeof(T).GetField("Id").SetValue(row, id);
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    void Table<T>(params T[] rows)
-    {
-        m_Tables.Add(typeof(T));
-        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
-    }
-
-    static void Dispatch(ProtoID id, ProtoBody body)
-    {
-        NetMsgDispatcher.DispatchNetMsg(new Protocol((ushort)id, body));
-    }
-
-    static string LastBubble()
-    {
-        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
-        return tips[tips.Count - 1];
-    }
-
-    static Text TextOf(Component root, string path)
-    {
-        return root.transform.Find(path).GetComponent<Text>();
-    }
 
     static void WaitFor(ushort id)
     {
@@ -95,8 +55,7 @@ public class GuildBossTests : IDisposable
         ClientNet.DisconnectServer();
         WaitFor(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
         m_Listener.Stop();
-        foreach (Type table in m_Tables)
-            StaticDataVisitor.Instance.SetTable(table, new object[0]);
+        ClearTables();
         GuildBossLogic.Instance.ClearLogicData();
         LoginLogic.loginLogic.m_ErrorCodeDic.Remove("GuildBoss_BatchScoutCost");
         UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
@@ -129,7 +88,7 @@ public class GuildBossTests : IDisposable
 
         GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 0;
         box.ShowView();
-        Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text").text);
+        Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text"));
         ClientNet.SendMessage(new GuildBossPrepareOpenUiReq());
         Assert.IsType<GuildBossPrepareOpenUiReq>(Sent<ProtoBody>());
         box.gameObject.SetActive(false);
@@ -146,18 +105,18 @@ public class GuildBossTests : IDisposable
         TipsBoxControl box = CommonUI.Instance.TipsBox;
 
         view.ShowVeiw(1, 5);
-        Assert.Equal("5", TextOf(view, "m_CountText").text);
-        Assert.Equal("M*100", TextOf(view, "m_ScoutCostText").text);
+        Assert.Equal("5", TextOf(view, "m_CountText"));
+        Assert.Equal("M*100", TextOf(view, "m_ScoutCostText"));
         view.OnConfirmBtnClick();
         box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
         GuildBossPlayerScountReq req = Sent<GuildBossPlayerScountReq>();
         Assert.Equal(new[] { 1, 5 }, new[] { req.ScountType, req.times });
 
         view.ShowVeiw(2, 120);
-        Assert.Equal("99", TextOf(view, "m_CountText").text);
+        Assert.Equal("99", TextOf(view, "m_CountText"));
         view.OnConfirmBtnClick();
         box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("NotEnoughCoupon", TextOf(box, "Text").text);
+        Assert.Equal("NotEnoughCoupon", TextOf(box, "Text"));
         box.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
         Assert.Equal(99, Sent<GuildBossPlayerScountReq>().times);
         UnityEngine.Object.Destroy(view.gameObject);
@@ -171,8 +130,8 @@ public class GuildBossTests : IDisposable
         Assert.IsType<GuildBossPlayerOpenBossStageUiReq>(Sent<ProtoBody>());
         GBossFightView view = wnd.GetComponentInChildren<GBossFightView>();
         Assert.Equal(0.4f, view.transform.Find("m_BossBlood").GetComponent<Slider>().value, 3);
-        Assert.Equal("2000/5000", TextOf(view, "m_BossBloodText").text);
-        Assert.Equal("Flame", TextOf(view, "m_BossNameText").text);
+        Assert.Equal("2000/5000", TextOf(view, "m_BossBloodText"));
+        Assert.Equal("Flame", TextOf(view, "m_BossNameText"));
         Assert.Equal(new[] { 0, 40, 100 }, new[] { 1, 2, 3 }.Select(wnd.GetLeftBloodPerByStageId));
 
         view.OnClickStartFightBtn();
@@ -198,10 +157,10 @@ public class GuildBossTests : IDisposable
         GuildBossOpenReportUiRsp rsp = new GuildBossOpenReportUiRsp { StageIndex = 1, MyTotalDamgeValue = 80, MyTotalDamgeRate = 12.3456f, MyRank = -1 };
         rsp.rank.Add(new Damager { DamageValue = 650, DamageRate = 87.655f });
         Dispatch(ProtoID.CMD_GUILDBOSS_OPEN_REPORT_UI_RSP, rsp);
-        Assert.Equal("12.34%", TextOf(view, "m_DamageRateText").text);
-        Assert.Equal("All_HasNot", TextOf(view, "m_DamageRankText").text);
-        Assert.Equal("87.65%", TextOf(view.transform.Find("m_ReportRankItemContainer").GetChild(0), "m_DamageRateText").text);
-        Assert.Equal("GuildBoss_ReportKillBoss", TextOf(view.transform.Find("m_ReportItemContainer").GetChild(0), "m_ReportText").text);
+        Assert.Equal("12.34%", TextOf(view, "m_DamageRateText"));
+        Assert.Equal("All_HasNot", TextOf(view, "m_DamageRankText"));
+        Assert.Equal("87.65%", TextOf(view.transform.Find("m_ReportRankItemContainer").GetChild(0), "m_DamageRateText"));
+        Assert.Equal("GuildBoss_ReportKillBoss", TextOf(view.transform.Find("m_ReportItemContainer").GetChild(0), "m_ReportText"));
 
         Button yes = CommonUI.Instance.TipsBox.transform.Find("Yes").GetComponent<Button>();
         view.OnClickSendReportBtn();
@@ -228,12 +187,12 @@ public class GuildBossTests : IDisposable
         rsp.ExchangeRewardRecord[1] = 1;
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP, rsp);
         FragmentExchangeElem row = wnd.transform.Find("m_FragmentExchangeInfo/m_RectTransform").GetComponentInChildren<FragmentExchangeElem>();
-        Assert.EndsWith("2", TextOf(row, "m_LeftTimes").text);
+        Assert.EndsWith("2", TextOf(row, "m_LeftTimes"));
 
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYE_EXCHANGE_RSP, new GuildBossPlayeExchangeRsp { ErrorCode = EGuildBossErrorCode.ERR_SUCCESS, Id = 1 });
-        Assert.EndsWith("1", TextOf(row, "m_LeftTimes").text);
+        Assert.EndsWith("1", TextOf(row, "m_LeftTimes"));
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYE_EXCHANGE_RSP, new GuildBossPlayeExchangeRsp { ErrorCode = (EGuildBossErrorCode)5, Id = 1 });
-        Assert.Equal("5", TextOf(CommonUI.Instance.TipsBox, "Text").text);
-        Assert.EndsWith("1", TextOf(row, "m_LeftTimes").text);
+        Assert.Equal("5", TextOf(CommonUI.Instance.TipsBox, "Text"));
+        Assert.EndsWith("1", TextOf(row, "m_LeftTimes"));
     }
 }

@@ -1,13 +1,9 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Protocols;
-using StaticData;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -19,7 +15,6 @@ public abstract class ListenedGame : IDisposable
     readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
     readonly GameHarness m_Game;
     readonly Stream m_Server;
-    readonly List<Type> m_Tables = new List<Type>();
 
     protected ListenedGame()
     {
@@ -39,8 +34,7 @@ public abstract class ListenedGame : IDisposable
         m_Game.Dispose();
         m_Listener.Stop();
         LoginLogic.loginLogic.IsLoginSuccess = false;
-        foreach (Type type in m_Tables)
-            StaticDataVisitor.Instance.SetTable(type, (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type)));
+        ClearTables();
     }
 
     /// <summary>The next request of type T that the client sent.</summary>
@@ -51,20 +45,6 @@ public abstract class ListenedGame : IDisposable
                 return body;
     }
 
-    protected void Table<T>(params T[] rows)
-    {
-        m_Tables.Add(typeof(T));
-        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
-    }
-
-    protected static T Row<T>(params object[] fields)
-    {
-        T row = Activator.CreateInstance<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
     /// <summary>Role 1 logs in with these attributes (name, value, ...) and the world shows.</summary>
     protected static void EnterWorld(PlayerBuffNtf buff, params string[] attrs)
     {
@@ -73,10 +53,5 @@ public abstract class ListenedGame : IDisposable
             ntf.attr.attrs[attrs[i]] = attrs[i + 1];
         GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
         Assert.True(EngineLoop.RunUntil(() => UIManager.uimanager.IsUIShowing(EWndID.UI_World)));
-    }
-
-    protected static string TextOf(Transform t, string path)
-    {
-        return t.Find(path).GetComponent<Text>().text;
     }
 }

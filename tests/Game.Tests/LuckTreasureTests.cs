@@ -13,27 +13,9 @@ public sealed class LuckTreasureTests : IDisposable
     const string Wnd = "UIManager/UI_LuckTreasure/";
     readonly GameHarness m_Game = new GameHarness();
 
-    static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    static bool Active(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     public LuckTreasureTests()
     {
-        LoginLogic.loginLogic.IsLoginSuccess = false;
-        RoleLoginNtf ntf = new RoleLoginNtf { roleId = 1 };
-        ntf.systemSetting = new SystemSettingNtf { miscSetting = new MiscSetting { HeartbeatTimeout = 5000 } };
-        ntf.attr = new PlayerAttrClientNtf { attrs = { { "Sex", "2" } } };
-        GameHarness.Dispatch(ProtoID.CMD_LOGIN_ROLE_LOGIN_NTF, ntf);
-        Assert.True(EngineLoop.RunUntil(() => LoginLogic.loginLogic.IsLoginSuccess));
+        LogIn(null, "Sex", "2");
         StaticDataVisitor.Instance.SetTable(typeof(IndianaItemEntry), new[] { Row<IndianaItemEntry>("Id", 101, "Type", 1, "IsRecommend", 1, "TurnNum", 3),
             Row<IndianaItemEntry>("Id", 102, "Type", 1, "TurnNum", 6), Row<IndianaItemEntry>("Id", 201, "Type", 2, "TurnNum", 2) });
     }

@@ -28,11 +28,6 @@ public class MonthCardTests : IDisposable
         m_Logs.Add(condition);
     }
 
-    static T Part<T>(Component view, string name)
-    {
-        return view.transform.Find(name).GetComponent<T>();
-    }
-
     static MonthCardView Show()
     {
         UIManager.ShowUISync(EWndID.UI_MonthCard);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using Protocols;
 using Protocols.Error;
 using UnityEngine;
@@ -10,25 +8,13 @@ using Xunit;
 [Collection("ClientNet")]
 public class NetTests
 {
-    readonly List<string> m_ServerLog = new List<string>();
+    List<string> m_ServerLog;
 
     void Connect()
     {
-        string script = Path.GetTempFileName();
-        File.WriteAllText(script, "{ \"answers\": { \"UserLoginReq\": [ { \"message\": \"UserLoginRsp\", \"fields\": { \"errorCode\": \"CoupleDateLevelNotEnough\", \"roleID\": 7 } } ] } }");
-        GameServer server = new GameServer(line => { lock (m_ServerLog) m_ServerLog.Add(line); });
-        server.Start(0, script);
-        ClientNet.ConnectServer("127.0.0.1", server.Port);
-        Protocol connected = Next();
+        m_ServerLog = ScriptServer.Start(ScriptServer.Script("{ \"answers\": { \"UserLoginReq\": [ { \"message\": \"UserLoginRsp\", \"fields\": { \"errorCode\": \"CoupleDateLevelNotEnough\", \"roleID\": 7 } } ] } }"));
+        Protocol connected = ScriptServer.Next();
         Assert.True(connected.GetID() == ProtoIDReserve.CMD_SERVER_CONNECTED && ((ServerConnected)connected.GetBody()).success);
-    }
-
-    static Protocol Next()
-    {
-        Protocol protocol = null;
-        for (int i = 0; i < 500 && protocol == null; i++, Thread.Sleep(10))
-            protocol = ClientNet.GetMessage();
-        return protocol;
     }
 
     [Fact]
@@ -42,7 +28,7 @@ public class NetTests
         NetMsgDispatcher.AttachUIMsgProcessor((ushort)ProtoID.CMD_LOGIN_USERLOGIN_RSP, handler);
         NetMsgDispatcher.OnDispatched += dispatched;
         ClientNet.SendMessage(new UserLoginReq { account = "a" });
-        NetMsgDispatcher.DispatchNetMsg(Next());
+        NetMsgDispatcher.DispatchNetMsg(ScriptServer.Next());
         NetMsgDispatcher.OnDispatched -= dispatched;
         NetMsgDispatcher.DetachUIMsgProcessor((ushort)ProtoID.CMD_LOGIN_USERLOGIN_RSP, handler);
 
@@ -52,7 +38,7 @@ public class NetTests
         Assert.Equal(new[] { "GameServer received UserLoginReq" }, m_ServerLog);
 
         ClientNet.DisconnectServer();
-        Assert.True(Next().GetID() == ProtoIDReserve.CMD_SERVER_DISCONNECTED);
+        Assert.True(ScriptServer.Next().GetID() == ProtoIDReserve.CMD_SERVER_DISCONNECTED);
     }
 
     [Fact]
@@ -69,9 +55,9 @@ public class NetTests
         }
         // The answered request marks the end of what the heart sent.
         ClientNet.SendMessage(new UserLoginReq());
-        Assert.NotNull(Next());
+        Assert.NotNull(ScriptServer.Next());
         ClientNet.DisconnectServer();
-        Next();
+        ScriptServer.Next();
 
         Assert.Equal(2, m_ServerLog.FindAll(line => line.EndsWith("GateClientHeartNtf")).Count);
     }

@@ -14,29 +14,11 @@ using Xunit;
 [Collection("ClientNet")]
 public class ProductionTests : IDisposable
 {
-    static T Row<T>(params object[] fields)
-    {
-        T row = Activator.CreateInstance<T>();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
-    }
-
-    static void Table<T>(params T[] rows)
-    {
-        StaticDataVisitor.Instance.SetTable(typeof(T), rows);
-    }
-
     static void Bag(int itemId, int count)
     {
         ItemUpdateNtf ntf = new ItemUpdateNtf();
         ntf.items[itemId] = count;
         GameHarness.Dispatch(ProtoID.CMD_ITEM_UPDATE_NTF, ntf);
-    }
-
-    static string TextOf(Component root, string path)
-    {
-        return root.transform.Find(path).GetComponent<Text>().text;
     }
 
     static string Tip()
@@ -67,6 +49,7 @@ public class ProductionTests : IDisposable
         EngineLoop.Reset();
         m_Dir.Dispose();
         ItemBagLogic.Instance.ClearLogicData();
+        ClearTables();
     }
 
     /// <summary>

@@ -11,12 +11,38 @@ public static class ScriptServer
 {
     public static List<string> Connect(params string[] scripts)
     {
+        List<string> log = Start(scripts);
+        DispatchUntil(ProtoIDReserve.CMD_SERVER_CONNECTED);
+        return log;
+    }
+
+    /// <summary>
+    /// Starts the server on these scripts (names in stubs/GameServer, or paths) and connects, dispatching nothing.
+    /// </summary>
+    public static List<string> Start(params string[] scripts)
+    {
         List<string> log = new List<string>();
         GameServer server = new GameServer(line => { lock (log) log.Add(line); });
         server.Start(0, Array.ConvertAll(scripts, s => Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GameServer", s)));
         ClientNet.ConnectServer("127.0.0.1", server.Port);
-        DispatchUntil(ProtoIDReserve.CMD_SERVER_CONNECTED);
         return log;
+    }
+
+    /// <summary>A script file holding this text.</summary>
+    public static string Script(string json)
+    {
+        string script = Path.GetTempFileName();
+        File.WriteAllText(script, json);
+        return script;
+    }
+
+    /// <summary>The next message that arrives, or null after 5 s.</summary>
+    public static Protocol Next()
+    {
+        Protocol protocol = null;
+        for (int i = 0; i < 500 && protocol == null; i++, Thread.Sleep(10))
+            protocol = ClientNet.GetMessage();
+        return protocol;
     }
 
     /// <summary>

@@ -16,11 +16,6 @@ public sealed class SettingsTests : IDisposable
         EngineLoop.RunFrame();
     }
 
-    static bool Active(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     static Toggle Tab(int i)
     {
         return GameObject.Find(Wnd + "m_Toggles_" + i).GetComponent<Toggle>();

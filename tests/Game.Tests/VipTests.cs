@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Protocols;
 using StaticData;
 using UnityEngine;
@@ -17,7 +16,7 @@ public class VipTests : IDisposable
         EngineLoop.Reset();
         GamePlayer player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
         player.PlayerAttr.AttrData = m_Attr;
-        SetMainPlayer(player);
+        SetMain("s_MainPlayer", player);
         LogicManager.logicmanager.ReAwake();
         SetVipOn(1);
         StaticDataVisitor.Instance.SetTable(typeof(VIPStaticData), new List<VIPStaticData>
@@ -36,32 +35,14 @@ public class VipTests : IDisposable
         VipLogic.Instance.ClearLogicData();
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.None;
         SetVipOn(0);
-        SetMainPlayer(null);
+        SetMain<GamePlayer>("s_MainPlayer", null);
         EngineLoop.Reset();
-    }
-
-    static void SetMainPlayer(GamePlayer player)
-    {
-        typeof(GamePlayer).GetField("s_MainPlayer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, player);
-    }
-
-    static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        return row;
     }
 
     static void SetVipOn(int onOff)
     {
         StaticDataVisitor.Instance.SetTable(typeof(SystemOnOffStaticData), new List<SystemOnOffStaticData> { Row<SystemOnOffStaticData>("Id", 25, "OnOff", onOff) });
         SystemOnOffData.InitDate();
-    }
-
-    static T Part<T>(Component view, string name)
-    {
-        return view.transform.Find(name).GetComponent<T>();
     }
 
     static VipDailyRewardInfo OpenPanel()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,7 +16,7 @@ public class WaitRoomTests : IDisposable
     {
         m_Player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
         m_Player.PlayerAttr.AttrData = new PlayerAttrData { RoleId = 1001 };
-        SetMainPlayer(m_Player);
+        SetMain("s_MainPlayer", m_Player);
         LogicManager.logicmanager.ReAwake();
     }
 
@@ -25,19 +24,14 @@ public class WaitRoomTests : IDisposable
     {
         UIManager.HideUI(EWndID.UI_WaitRoom);
         WaitRoomLogic.waitRoomlogic.ClearLogicData();
-        SetMainPlayer(null);
+        SetMain<GamePlayer>("s_MainPlayer", null);
         UnityEngine.Object.Destroy(m_Player.gameObject);
         EngineLoop.RunFrame();
     }
 
-    static void SetMainPlayer(GamePlayer player)
-    {
-        typeof(GamePlayer).GetField("s_MainPlayer", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, player);
-    }
-
     static void AssertLastTip(string key)
     {
-        List<string> tips = (List<string>)typeof(BubbleTipsControl).GetField("m_TipsStrList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CommonUI.Instance.BubbleTips);
+        List<string> tips = Bubbles();
         Assert.Equal(SystemTips.GetTipsContent(key), tips[tips.Count - 1]);
         tips.Clear();
     }
