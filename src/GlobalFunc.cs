@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
-using ProtoBuf.Meta;
 using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,23 +40,9 @@ public class GlobalFunc
         }
 
         using (FileStream stream = File.OpenRead(strPath))
-        using (BinaryReader reader = new BinaryReader(stream, GlobalDefine.DefaultEncoding))
         {
-            while (stream.Position < stream.Length)
-            {
-                string typeName = reader.ReadString();
-                reader.Read7BitEncodedInt();
-                int length = reader.Read7BitEncodedInt();
-                Type type = Array.Find(types, t => t.Name == typeName);
-                if (type == null)
-                {
-                    stream.Seek(length, SeekOrigin.Current);
-                    continue;
-                }
-                Type listType = typeof(List<>).MakeGenericType(type);
-                IList rows = (IList)RuntimeTypeModel.Default.Deserialize(listType, stream, null, null, length);
-                StaticDataVisitor.Instance.SetTable(type, rows);
-            }
+            Module.Serialize.ProtoDataLoader.ReadTables(stream, name => Array.Find(types, t => t.Name == name),
+                (name, type, rows) => StaticDataVisitor.Instance.SetTable(type, rows));
         }
     }
 

@@ -17,7 +17,24 @@ namespace Module.Serialize
         public static Dictionary<string, Dictionary<int, object>> Deserialize(byte[] data)
         {
             Dictionary<string, Dictionary<int, object>> tables = new Dictionary<string, Dictionary<int, object>>();
-            using (MemoryStream stream = new MemoryStream(data))
+            ReadTables(new MemoryStream(data), DynamicTypeMap.Instance.GetType, (typeName, type, rows) =>
+            {
+                StaticDataStorage storage = new StaticDataStorage(type);
+                Dictionary<int, object> table = new Dictionary<int, object>();
+                foreach (object row in rows)
+                {
+                    table[storage.GetId(row)] = row;
+                }
+                tables[typeName] = table;
+            });
+            return tables;
+        }
+
+        /// <summary>
+        /// Hands each table of the stream whose row type typeOf knows to onTable; others are skipped.
+        /// </summary>
+        public static void ReadTables(Stream stream, Func<string, Type> typeOf, Action<string, Type, IList> onTable)
+        {
             using (BinaryReader reader = new BinaryReader(stream, GlobalDefine.DefaultEncoding))
             {
                 while (stream.Position < stream.Length)
@@ -25,23 +42,15 @@ namespace Module.Serialize
                     string typeName = reader.ReadString();
                     reader.Read7BitEncodedInt();
                     int length = reader.Read7BitEncodedInt();
-                    Type type = DynamicTypeMap.Instance.GetType(typeName);
+                    Type type = typeOf(typeName);
                     if (type == null)
                     {
                         stream.Seek(length, SeekOrigin.Current);
                         continue;
                     }
-                    IList rows = (IList)RuntimeTypeModel.Default.Deserialize(typeof(List<>).MakeGenericType(type), stream, null, null, length);
-                    StaticDataStorage storage = new StaticDataStorage(type);
-                    Dictionary<int, object> table = new Dictionary<int, object>();
-                    foreach (object row in rows)
-                    {
-                        table[storage.GetId(row)] = row;
-                    }
-                    tables[typeName] = table;
+                    onTable(typeName, type, (IList)RuntimeTypeModel.Default.Deserialize(typeof(List<>).MakeGenericType(type), stream, null, null, length));
                 }
             }
-            return tables;
         }
     }
 }
