@@ -31,6 +31,14 @@ public class GameServer
     public int Port { get; private set; }
 
     /// <summary>
+    /// Open connections; a client's requests are all logged once its connection has ended.
+    /// </summary>
+    public int Connections
+    {
+        get { lock (m_Clients) return m_Clients.Count; }
+    }
+
+    /// <summary>
     /// Whether each request's log line also gives its fields (as JSON).
     /// </summary>
     public bool LogFields { get; set; }

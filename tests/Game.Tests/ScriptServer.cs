@@ -9,6 +9,8 @@ using Protocols;
 /// </summary>
 public static class ScriptServer
 {
+    private static GameServer s_Server;
+
     public static List<string> Connect(params string[] scripts)
     {
         List<string> log = Start(scripts);
@@ -22,7 +24,7 @@ public static class ScriptServer
     public static List<string> Start(params string[] scripts)
     {
         List<string> log = new List<string>();
-        GameServer server = new GameServer(line => { lock (log) log.Add(line); });
+        GameServer server = s_Server = new GameServer(line => { lock (log) log.Add(line); });
         server.Start(0, Array.ConvertAll(scripts, s => Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/GameServer", s)));
         ClientNet.ConnectServer("127.0.0.1", server.Port);
         return log;
@@ -62,9 +64,14 @@ public static class ScriptServer
         throw new TimeoutException("no message " + id);
     }
 
+    /// <summary>
+    /// Disconnects and waits until the server has ended the connection, so its log is complete.
+    /// </summary>
     public static void Disconnect()
     {
         ClientNet.DisconnectServer();
         DispatchUntil(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
+        for (int i = 0; i < 500 && s_Server != null && s_Server.Connections > 0; i++)
+            Thread.Sleep(10);
     }
 }
