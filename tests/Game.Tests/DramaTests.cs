@@ -53,17 +53,16 @@ public class DramaTests : IDisposable
     }
 
     /// <summary>
-    /// Shows the window; its tab toggles are named and wired as its prefab would have them.
+    /// Shows the window; its tab toggles (named in Prefabs/DramaControl.txt) are wired as its prefab would have them.
     /// </summary>
     static DramaControl Open()
     {
         UIManager.ShowUISync(EWndID.UI_Drama);
         DramaControl wnd = (DramaControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Drama);
-        string[] tabs = { "DramaMap", "DramaRank", "DramaReward" };
-        for (int i = 0; i < tabs.Length && wnd.transform.Find(tabs[i]) == null; i++)
+        foreach (string tab in new[] { "DramaMap", "DramaRank", "DramaReward" })
         {
-            Toggle toggle = wnd.transform.Find("m_TabToggleList_" + i).GetComponent<Toggle>();
-            toggle.gameObject.name = tabs[i];
+            Toggle toggle = wnd.transform.Find(tab).GetComponent<Toggle>();
+            toggle.onValueChanged.RemoveAllListeners();
             toggle.onValueChanged.AddListener(on => wnd.OnToggleSelectDramaTab(toggle));
         }
         UIManager.HideUI(EWndID.UI_Drama);
