@@ -125,6 +125,8 @@ public class CommonUI : MonoBehaviour
     {
         m_CommonGuide.Free();
         m_MsgBoxBtn.Free();
+        m_VipEntry.Free();
+        m_RoleBriefInfoUI.Free();
     }
 
     /// <summary>
