@@ -20,19 +20,6 @@ public class BuildUIControl : UIWindow
     [SerializeField]
     HalosBuildBox m_BuildBox;
 
-    void Awake()
-    {
-        // As the prefab does: each chain toggle calls ClickToggle with itself.
-        foreach (Toggle toggle in m_StoneSelectView.GetComponentsInChildren<Toggle>(true))
-        {
-            Toggle t = toggle;
-            t.onValueChanged.AddListener(isOn => m_StoneSelectView.ClickToggle(t));
-        }
-        m_StoneSelectView.gameObject.SetActive(false);
-        m_DetailView.gameObject.SetActive(false);
-        m_BuildBox.gameObject.SetActive(false);
-    }
-
     protected override void OnDoEnable()
     {
         AttachUIMsgProcessor((ushort)ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, OnSynthesizeJewelRsp);

@@ -37,12 +37,6 @@ public class UI_World : UIWindow
             CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
             CommonUI.CreateChild<Button>(transform, "LuckTreasure").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
             m_AddFriendPanel = CommonUI.CreatePart<AddFriendPanel>(transform, "AddFriendPanel");
-            // As its prefab does: each tab toggle calls OnClickTab with itself.
-            foreach (Toggle toggle in m_AddFriendPanel.GetComponentsInChildren<Toggle>(true))
-            {
-                Toggle t = toggle;
-                t.onValueChanged.AddListener(isOn => m_AddFriendPanel.OnClickTab(t));
-            }
             m_AddFriendPanel.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "Friends").onClick.AddListener(() => m_AddFriendPanel.ShowVeiw(0));
             GBBox guildBattle = CommonUI.CreateChild<GBBox>(transform, "GBBox");

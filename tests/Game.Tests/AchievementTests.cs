@@ -27,7 +27,7 @@ public sealed class AchievementTests : IDisposable
         {
             Row<AchievementEntry>("Id", 1010101, "Catalog", 1, "Name", "First Dance", "Desc", "Dance 10 songs", "RewardPoint", 10,
                 "Priority", 1, "Medal", 501, "MaleReward", "101,2,0"),
-            Row<AchievementEntry>("Id", 1010201, "Catalog", 1, "Name", "Star", "Priority", 2, "RewardPoint", 20),
+            Row<AchievementEntry>("Id", 1010201, "Catalog", 1, "Name", "Star", "Priority", 2, "RewardPoint", 20, "CountType", 2),
             Row<AchievementEntry>("Id", 1020101, "Catalog", 2, "Name", "Guild Friend"),
         });
         StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>
@@ -44,9 +44,6 @@ public sealed class AchievementTests : IDisposable
         ClientNet.SendMessage(new AchievementListReq());
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_ACHIEVEMENT_LIST_RSP);
         UIManager.ShowUISync(EWndID.UI_Achievement);
-        // The history prefab carries the dated row (a placeholder adds what it is asked for).
-        GameObject.Find(Wnd + "m_CompletedAchievementBox/m_CompletedAchievementPreb").GetComponent<AchievementCompletedItem>();
-        Window.ToggleType = AchievementCatalog.Person;
         EngineLoop.RunFrame();
     }
 

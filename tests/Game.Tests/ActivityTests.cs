@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Net;
@@ -90,8 +91,7 @@ public class ActivityTests : IDisposable
         StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
         ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
         Transform container = page.transform.Find("m_ItemContainer");
-        MallRecommendItem[] items = { new GameObject("Item0").AddComponent<MallRecommendItem>(), new GameObject("Item1").AddComponent<MallRecommendItem>() };
-        Array.ForEach(items, item => item.transform.SetParent(container));
+        MallRecommendItem[] items = container.Cast<Transform>().Select(t => t.GetComponent<MallRecommendItem>()).ToArray();
         page.InitUI();
         EngineLoop.RunFrames(5);
 

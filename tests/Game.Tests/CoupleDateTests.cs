@@ -111,11 +111,6 @@ public class CoupleDateTests : IDisposable
         // Half a second over, so the label reads whole seconds while the test runs.
         data.dtActivityEndCountdown = ServerTime.Instance.CurServerTime.AddSeconds(3661.5);
         CoupleDateMainView main = UIManager.uimanager.GetUIWnd(EWndID.UI_CoupleDate).GetComponentInChildren<CoupleDateMainView>(true);
-        for (int i = 0; i < 2; i++)
-        {
-            Toggle toggle = main.transform.Find("m_Toggles_" + i).GetComponent<Toggle>();
-            toggle.onValueChanged.AddListener(on => main.OnClickTab(toggle));
-        }
 
         At<CoupleIdentifyView>("m_IdentifyView").OnClickSingleBtn();
         EngineLoop.RunFrames(31);

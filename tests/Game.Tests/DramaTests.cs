@@ -53,21 +53,12 @@ public class DramaTests : IDisposable
     }
 
     /// <summary>
-    /// Shows the window; its tab toggles (named in Prefabs/DramaControl.txt) are wired as its prefab would have them.
+    /// Shows the window; its tab toggles are wired by Prefabs/DramaControl.txt.
     /// </summary>
     static DramaControl Open()
     {
         UIManager.ShowUISync(EWndID.UI_Drama);
-        DramaControl wnd = (DramaControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Drama);
-        foreach (string tab in new[] { "DramaMap", "DramaRank", "DramaReward" })
-        {
-            Toggle toggle = wnd.transform.Find(tab).GetComponent<Toggle>();
-            toggle.onValueChanged.RemoveAllListeners();
-            toggle.onValueChanged.AddListener(on => wnd.OnToggleSelectDramaTab(toggle));
-        }
-        UIManager.HideUI(EWndID.UI_Drama);
-        UIManager.ShowUISync(EWndID.UI_Drama);
-        return wnd;
+        return (DramaControl)UIManager.uimanager.GetUIWnd(EWndID.UI_Drama);
     }
 
     [Fact]

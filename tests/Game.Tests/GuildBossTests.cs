@@ -128,6 +128,8 @@ public class GuildBossTests : IDisposable
         Table(Row<GuildBossStageConf>(2, "Blood", 5000));
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 2, LeftBloodPer = 40, FeeFightTimes = 1 });
         Assert.IsType<GuildBossPlayerOpenBossStageUiReq>(Sent<ProtoBody>());
+        // The report tab's toggle, wired as its prefab does, asks for the stage's report.
+        Assert.Equal(2, Sent<GuildBossOpenReportUiReq>().StageIndex);
         GBossFightView view = wnd.GetComponentInChildren<GBossFightView>();
         Assert.Equal(0.4f, view.transform.Find("m_BossBlood").GetComponent<Slider>().value, 3);
         Assert.Equal("2000/5000", TextOf(view, "m_BossBloodText"));
@@ -145,6 +147,7 @@ public class GuildBossTests : IDisposable
     public void ReportReplyShowsRateAndNoRank_ShareOncePerTenSeconds()
     {
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
+        Sent<ProtoBody>();
         Sent<ProtoBody>();
         GBossReportView view = wnd.GetComponentInChildren<GBossReportView>();
         // The report lines lay out on the game object, as started.
@@ -180,6 +183,7 @@ public class GuildBossTests : IDisposable
     {
         Table(Row<GuildBossFragmentExchangedConf>(1, "MaxExchangeTimes", 3));
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
+        Sent<ProtoBody>();
         Sent<ProtoBody>();
         wnd.OnClickExchangeBtn();
         Assert.IsType<GuildBossPlayerOpenRewardUiReq>(Sent<ProtoBody>());

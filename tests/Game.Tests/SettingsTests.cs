@@ -32,19 +32,10 @@ public sealed class SettingsTests : IDisposable
         List<string> log = ScriptServer.Connect("settings.json");
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_SETTING_NTF, new PlayerSettingNtf { offsetValue = 30 });
 
-        // The tab toggles call OnClickTab as the prefab wires them; toggle 0 goes on again at show.
+        // The window opens on its first tab, each switch showing the setting of its type (Prefabs/SetControl.txt).
         UIManager.ShowUISync(EWndID.UI_GameSetting);
         SetControl wnd = (SetControl)UIManager.uimanager.GetUIWnd(EWndID.UI_GameSetting);
-        for (int i = 0; i < 3; i++)
-        {
-            Toggle toggle = Tab(i);
-            toggle.onValueChanged.AddListener(on => wnd.OnClickTab(toggle));
-        }
-        Tab(0).isOn = false;
-        UIManager.HideUI(EWndID.UI_GameSetting);
-        UIManager.ShowUISync(EWndID.UI_GameSetting);
-        SettingsSwitchItem item = wnd.GetComponentInChildren<SettingsSwitchItem>();
-        item.SettingType = EPlayerSettingType.ClothSpecialEffects;
+        SettingsSwitchItem item = wnd.GetComponentsInChildren<SettingsSwitchItem>()[6];
 
         Assert.True(Active(Wnd + "m_Setting") && !Active(Wnd + "m_MatchTeach") && Active(Wnd + "m_GameBbsBtn"));
         Assert.False(Tab(0).interactable);

@@ -39,6 +39,26 @@ public class StartTests
     }
 
     [Fact]
+    public void PlatformLoginTokenCarriesTheGamesAppIdAndSecret()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        System.Environment.SetEnvironmentVariable(PlatformSDK.AccountVariable, "{\"userid\":\"u7\",\"vtoken\":\"t7\"}");
+        using (new GameHarness(((IPEndPoint)listener.LocalEndpoint).Port, "TW"))
+        {
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer)));
+            ExampleHost.Click(GameObject.Find("UIManager/UI_SelectServer/ServerList/Local"));
+            Stream server = listener.AcceptTcpClient().GetStream();
+            server.ReadTimeout = 5000;
+            Assert.True(GameHarness.WaitFor(() => server is NetworkStream s && s.DataAvailable));
+            Protocols.UserLoginReq req = (Protocols.UserLoginReq)Protocols.ProtoTable.ReadFrame(server).GetBody();
+            Assert.StartsWith("YOUR_APP_ID,YOUR_APP_SECRET,t7,u7,", req.token);
+        }
+        System.Environment.SetEnvironmentVariable(PlatformSDK.AccountVariable, null);
+        listener.Stop();
+    }
+
+    [Fact]
     public void RefusedConnectShowsDisconnectedTipsBox()
     {
         TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
