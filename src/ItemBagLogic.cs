@@ -4,7 +4,7 @@ using StaticData;
 
 /// <summary>
 /// The player's bag; at login it keeps the default clothes of each sex that the server sent. Item
-/// counts by item id come with ItemUpdateNtf.
+/// counts by item id, and the items held with their time left, come with ItemUpdateNtf.
 /// </summary>
 public class ItemBagLogic : LogicModule
 {
@@ -54,6 +54,7 @@ public class ItemBagLogic : LogicModule
     public override void ClearLogicData()
     {
         m_ItemCounts.Clear();
+        m_Items.Clear();
     }
 
     public int GetItemCount(int itemId)
@@ -65,9 +66,21 @@ public class ItemBagLogic : LogicModule
 
     private void OnItemUpdateNtf(Protocol protocol)
     {
-        foreach (KeyValuePair<int, int> item in ((ItemUpdateNtf)protocol.GetBody()).items)
+        ItemUpdateNtf ntf = (ItemUpdateNtf)protocol.GetBody();
+        foreach (KeyValuePair<int, int> item in ntf.items)
         {
             m_ItemCounts[item.Key] = item.Value;
+            // A count of 0 means the bag no longer holds the item.
+            if (item.Value > 0)
+            {
+                int leftTime;
+                ntf.leftTimes.TryGetValue(item.Key, out leftTime);
+                m_Items[item.Key] = new BasicItem { m_nLeftLiveTime = leftTime, ItemInfo = GlobalFunc.GetStaticDataById<ItemStaticData>(item.Key) };
+            }
+            else
+            {
+                m_Items.Remove(item.Key);
+            }
         }
     }
 

@@ -29,6 +29,7 @@ public class UIManager : MonoBehaviour
         { EWndID.UI_GuildBoss, typeof(GuildBossControl) },
         { EWndID.UI_LuckTreasure, typeof(LuckTreasureControl) },
         { EWndID.UI_Auction, typeof(AuctionControl) },
+        { EWndID.UI_GuildBattle, typeof(UI_GuildBattle) },
     };
 
     private static UIManager s_UIManager = null;
@@ -59,15 +60,21 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the others and shows id in their place.
+    /// Hides the others and shows id in their place; an id with no window leaves the others shown.
     /// </summary>
     public static void ShowUISync(EWndID id, object uiData = null, params EWndID[] others)
     {
         UIManager mgr = uimanager;
+        if (mgr.GetUIWnd(id) == null && !s_WndTypes.ContainsKey(id))
+        {
+            GlobalFunc.LogError("UIManager: no window class for " + id);
+            return;
+        }
         foreach (EWndID other in others)
             mgr.HideWnd(other);
 
-        if (mgr.ShowWnd(id, uiData) && others.Length > 0)
+        mgr.ShowWnd(id, uiData);
+        if (others.Length > 0)
             mgr.m_UIRelation[id] = others;
     }
 

@@ -57,6 +57,7 @@ public class GuildBossTests : IDisposable
         m_Listener.Stop();
         ClearTables();
         GuildBossLogic.Instance.ClearLogicData();
+        ItemBagLogic.Instance.ClearLogicData();
         LoginLogic.loginLogic.m_ErrorCodeDic.Remove("GuildBoss_BatchScoutCost");
         UnityEngine.Object.Destroy(GamePlayer.MainPlayer.gameObject);
         SetMain<GamePlayer>("s_MainPlayer", null);
@@ -74,7 +75,7 @@ public class GuildBossTests : IDisposable
     }
 
     [Fact]
-    public void SelectBossReplyShowsUnselectView_SelectSendsAll_WithoutGuildOnlyTips()
+    public void SelectBossReplyShowsUnselectView_ScoutReplyRefreshesPrepare_WithoutGuildTipsAndStaysOnWorld()
     {
         GBossBox box = new GameObject("GBossBox").AddComponent<GBossBox>();
         Dispatch(ProtoID.CMD_GUILDBOSS_PHASE_NTF, new GuildBossPhaseNtf { Phase = GuildBossPhase.SelectBoss });
@@ -86,9 +87,21 @@ public class GuildBossTests : IDisposable
         unselect.OnClickSelectBtn();
         Assert.Equal(SelectBossActor.All, Sent<GuildBossSelectBossReq>().Select);
 
+        Dispatch(ProtoID.CMD_GUILDBOSS_PHASE_NTF, new GuildBossPhaseNtf { Phase = GuildBossPhase.Scount });
+        Assert.IsType<GuildBossPrepareOpenUiReq>(Sent<ProtoBody>());
+        Dispatch(ProtoID.CMD_GUILDBOSS_PREPARE_OPEN_UI_RSP, new GuildBossPrepareOpenUiRsp { IsBet = true, Scout = new ScoutInfo { ScoutCount = 2 } });
+        GBossPrepareView prepare = box.GetComponentInChildren<GBossPrepareView>();
+        Assert.Equal("2", TextOf(prepare, "m_ScoutCountText"));
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_SCOUNT_RSP, new GuildBossPlayerScountRsp { Info = new ScoutInfo { ScoutCount = 5, EndTime = ServerTime.Instance.CurServerTime.AddSeconds(3725.5) } });
+        Assert.Equal(("5", "01:02:05"), (TextOf(prepare, "m_ScoutCountText"), TextOf(prepare, "m_CountDownText")));
+
+        UIManager.ShowUISync(EWndID.UI_World);
         GamePlayer.MainPlayer.PlayerAttr.AttrData.DanceGroupId = 0;
         box.ShowView();
         Assert.Equal("GuildBattle_NoGuildTip", TextOf(CommonUI.Instance.TipsBox, "Text"));
+        CommonUI.Instance.TipsBox.transform.Find("OK").GetComponent<Button>().onClick.Invoke();
+        Assert.True(UIManager.uimanager.IsUIShowing(EWndID.UI_World));
+        UIManager.HideUI(EWndID.UI_World);
         ClientNet.SendMessage(new GuildBossPrepareOpenUiReq());
         Assert.IsType<GuildBossPrepareOpenUiReq>(Sent<ProtoBody>());
         box.gameObject.SetActive(false);
@@ -176,9 +189,10 @@ public class GuildBossTests : IDisposable
     }
 
     [Fact]
-    public void ExchangeRecordLeavesTimes_SuccessTakesOne_ErrorShowsItsTip()
+    public void ExchangeRecordLeavesTimes_SuccessTakesOne_ErrorShowsItsTip_ForeverEquipHeldIsRefused()
     {
-        Table(Row<GuildBossFragmentExchangedConf>(1, "MaxExchangeTimes", 3));
+        Table(Row<GuildBossFragmentExchangedConf>(1, "MaxExchangeTimes", 3, "MaleReward", "900,1,0"));
+        Table(Row<ItemStaticData>(900, "Type", 1));
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
         Sent<ProtoBody>();
         wnd.OnClickExchangeBtn();
@@ -194,5 +208,12 @@ public class GuildBossTests : IDisposable
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYE_EXCHANGE_RSP, new GuildBossPlayeExchangeRsp { ErrorCode = (EGuildBossErrorCode)5, Id = 1 });
         Assert.Equal("5", TextOf(CommonUI.Instance.TipsBox, "Text"));
         Assert.EndsWith("1", TextOf(row, "m_LeftTimes"));
+
+        ItemUpdateNtf bag = new ItemUpdateNtf();
+        bag.items[900] = 1;
+        bag.leftTimes[900] = -1;
+        Dispatch(ProtoID.CMD_ITEM_UPDATE_NTF, bag);
+        row.OnClickExchangeButton();
+        Assert.Equal("GuildBoss_AlreadyHasForeverEquip", TextOf(CommonUI.Instance.TipsBox, "Text"));
     }
 }
