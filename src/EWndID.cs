@@ -28,4 +28,5 @@ public enum EWndID
     UI_CoupleDate,
     UI_GuildBoss,
     UI_LuckTreasure,
+    UI_GuildBattle,
 }

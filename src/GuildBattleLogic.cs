@@ -1,8 +1,9 @@
 using Protocols;
 
 /// <summary>
-/// 军团战: the war phase and whether the player's guild enrolled, from the phase notice; the war's
-/// replies are passed on to the UI as events.
+/// 军团战: the war phase and whether the player's guild enrolled, from the phase notice; the main
+/// view (the player's challenges left and total among it); the war's replies are passed on to the UI
+/// as events.
 /// </summary>
 public class GuildBattleLogic : LogicModule
 {
@@ -17,12 +18,14 @@ public class GuildBattleLogic : LogicModule
 
     public DanceGroupWarPhase State { get; private set; }
     public bool IsEnroll { get; private set; }
-    public int LeftChallengeTimes { get; set; }
-    public int TotalChallengeTimes { get; set; }
+    public int LeftChallengeTimes { get; private set; }
+    public int TotalChallengeTimes { get; private set; }
+    public DanceGroupWarOpenMainUIRsp MainUI { get; private set; } = new DanceGroupWarOpenMainUIRsp();
 
     public override void RegistLogicMsg()
     {
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_DANCEGROUP_WarPhaseNtf, OnWarPhaseNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, OnWarOpenMainUIRsp);
         PassOn<DanceGroupWarOpenEnrollUIRsp>(ProtoID.CMD_DANCEGROUP_WarOpenEnrollUIRsp, "L2U_GuildBattle_WarOpenEnrollUIRsp");
         PassOn<DanceGroupWarPrepareUIStateNtf>(ProtoID.CMD_DANCEGROUP_WarPrepareUIStateNtf, "L2U_GuildBattle_WarPrepareUIStateNtf");
         PassOn<DanceGroupWarParticipateMemberListStateNtf>(ProtoID.CMD_DANCEGROUP_WarParticipateMemberListStateNtf, "L2U_GuildBattle_WarParticipateMemberListStateNtf");
@@ -35,14 +38,16 @@ public class GuildBattleLogic : LogicModule
         State = DanceGroupWarPhase.Enroll;
         IsEnroll = false;
         LeftChallengeTimes = TotalChallengeTimes = 0;
+        MainUI = new DanceGroupWarOpenMainUIRsp();
     }
 
     /// <summary>
-    /// The battle scene's UI is not written; entering sets the player's location.
+    /// Entering sets the player's location and opens the battle view.
     /// </summary>
     public void EnterGBScene(object param)
     {
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.GBSCENE;
+        UIManager.ShowUISync(EWndID.UI_GuildBattle);
     }
 
     private void OnWarPhaseNtf(Protocol protocol)
@@ -51,6 +56,14 @@ public class GuildBattleLogic : LogicModule
         State = ntf.phase;
         IsEnroll = ntf.isEnroll;
         EventManager.BroadcastL2UEvent("L2U_GuildBattle_WarPhaseNtf");
+    }
+
+    private void OnWarOpenMainUIRsp(Protocol protocol)
+    {
+        MainUI = (DanceGroupWarOpenMainUIRsp)protocol.GetBody();
+        TotalChallengeTimes = MainUI.totalChallengeTimes;
+        LeftChallengeTimes = MainUI.totalChallengeTimes - MainUI.usedChallengeTimes;
+        EventManager.BroadcastL2UEvent("L2U_GuildBattle_WarOpenMainUIRsp");
     }
 
     private void PassOn<T>(ProtoID id, string eventName) where T : ProtoBody

@@ -185,5 +185,8 @@ namespace Protocols
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_REQ,
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP,
         CMD_CHAT_PLAYER_CHAT_REQ,
+        // issue 38: guild battle main view
+        CMD_DANCEGROUP_WarOpenMainUIReq,
+        CMD_DANCEGROUP_WarOpenMainUIRsp,
     }
 }

@@ -178,6 +178,8 @@ namespace Protocols
             { ProtoID.CMD_GUILDBOSS_PREPARE_OPEN_UI_RSP, typeof(GuildBossPrepareOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_OPEN_UI_RSP, typeof(GuildBossSelectBossOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_RSP, typeof(GuildBossSelectBossRsp) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenMainUIReq, typeof(DanceGroupWarOpenMainUIReq) },
+            { ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, typeof(DanceGroupWarOpenMainUIRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -97,12 +97,6 @@ public sealed class GuildBattleTests : IDisposable
             box.ShowView();
             Assert.Equal(1, ((DanceGroupWarOpenEnrollUIReq)read()).opCode);
         });
-
-        Phase(DanceGroupWarPhase.Start, true);
-        GlobalDefine.s_CurPlayerLocation = EPlayerLocation.WORLD;
-        box.ShowView();
-        Assert.Equal(EPlayerLocation.GBSCENE, GlobalDefine.s_CurPlayerLocation);
-        Assert.False(box.gameObject.activeSelf);
         UnityEngine.Object.Destroy(box.gameObject);
     }
 
@@ -128,21 +122,36 @@ public sealed class GuildBattleTests : IDisposable
     }
 
     [Fact]
-    public void ChallengeConfirm_ShowsThePlayerAndTimes_ConfirmChallengesTheStageShown()
+    public void BattlePhase_OpensTheBattleView_ItsStageConfirmShowsTheFightsLeftAndChallenges()
     {
-        GuildBattleLogic.Instance.LeftChallengeTimes = 2;
-        GuildBattleLogic.Instance.TotalChallengeTimes = 3;
-        GBChallengeConfirmView view = new GameObject("Confirm").AddComponent<GBChallengeConfirmView>();
-        view.ShowView(4);
-        Assert.Equal("Ann", TextOf(view, "m_PlayerNameTxt"));
-        Assert.Equal(SystemTips.GetTipsContent("GuildBattle_ChallengeTimes", "2", "3"), TextOf(view, "m_TimesTxt"));
+        GBBox box = new GameObject("GBBox").AddComponent<GBBox>();
         WithPeer(read =>
         {
+            Phase(DanceGroupWarPhase.Start, true);
+            GlobalDefine.s_CurPlayerLocation = EPlayerLocation.WORLD;
+            box.ShowView();
+            Assert.Equal(EPlayerLocation.GBSCENE, GlobalDefine.s_CurPlayerLocation);
+            Assert.False(box.gameObject.activeSelf);
+            Assert.IsType<DanceGroupWarOpenMainUIReq>(read());
+            DanceGroupWarOpenMainUIRsp rsp = new DanceGroupWarOpenMainUIRsp { usedChallengeTimes = 1, totalChallengeTimes = 3,
+                myGroup = new WarMainUIDGBaseInfo { groupId = 7, groupName = "Red", badge = 1, score = 40, totalChallengeTimes = 6, curChallengeTimes = 2 } };
+            rsp.records.Add(new ChallengeRecord { attacker = new ChallengeAttacker { playerInfo = new WarPlayerInfo { name = "Bo" }, mark = 700 } });
+            rsp.records.Add(new ChallengeRecord { attacker = new ChallengeAttacker { playerInfo = new WarPlayerInfo { name = "Cy" }, mark = 900 } });
+            GameHarness.Dispatch(ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, rsp);
+            UI_GuildBattle wnd = (UI_GuildBattle)UIManager.uimanager.GetUIWnd(EWndID.UI_GuildBattle);
+            GBChallengeInfo info = wnd.GetComponentInChildren<GBChallengeInfo>();
+            Assert.Equal(("Red", "40", "4/6"), (TextOf(info, "m_GuildName"), TextOf(info, "m_StarQuantity"), TextOf(info, "m_ChallengeTimes")));
+            Assert.Equal(new[] { "Cy", "900" }, wnd.GetComponentsInChildren<GBBattleRecordItem>().Skip(1).SelectMany(r => new[] { TextOf(r, "m_PlayerNameTxt"), TextOf(r, "m_ScoreTxt") }));
+
+            wnd.OnClickChallengeBtn(4);
+            GBChallengeConfirmView view = wnd.GetComponentInChildren<GBChallengeConfirmView>();
+            Assert.Equal(("Ann", SystemTips.GetTipsContent("GuildBattle_ChallengeTimes", "2", "3")), (TextOf(view, "m_PlayerNameTxt"), TextOf(view, "m_TimesTxt")));
             view.OnConfirmBtnClick();
             DanceGroupWarStartChallengeReq req = (DanceGroupWarStartChallengeReq)read();
             Assert.Equal((1001ul, 4), (req.roleId, req.StageId));
         });
-        UnityEngine.Object.Destroy(view.gameObject);
+        UIManager.HideUI(EWndID.UI_GuildBattle);
+        UnityEngine.Object.Destroy(box.gameObject);
     }
 
     [Fact]
