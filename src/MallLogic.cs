@@ -15,8 +15,20 @@ public class MallLogic : LogicModule
         }
     }
 
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_MALL_GOODS_LIST_RSP, OnMallGoodsListRsp);
+    }
+
     public void LoadMallData()
     {
         ClientNet.SendMessage(new MallGoodsListReq());
+    }
+
+    // The reply's goods replace those of an earlier login.
+    void OnMallGoodsListRsp(Protocol netMsg)
+    {
+        MomoMallData.Instance.MomoGoodsList.Clear();
+        MomoMallData.Instance.MomoGoodsList.AddRange(((MallGoodsListRsp)netMsg.GetBody()).goods);
     }
 }

@@ -25,6 +25,8 @@ public class ActivityTests : IDisposable
     {
         Application.logMessageReceived -= OnLog;
         LoginLogic.loginLogic.IsLoginSuccess = false;
+        MomoMallData.Instance.MomoGoodsList.Clear();
+        ClearTables();
         m_Game.Dispose();
     }
 
@@ -175,11 +177,11 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void SecretZoneRefusesWrongCardCount_OneCardReplyRefreshesThatCard()
+    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard()
     {
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
         SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
-        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf();
+        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf { SecretZoneItemId = 30001 };
         for (int i = 0; i < 9; i++)
             ntf.cards.Add(new SecretZoneCard());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
@@ -187,6 +189,12 @@ public class ActivityTests : IDisposable
 
         ntf.cards.Add(new SecretZoneCard());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        Table(Row<ItemStaticData>("Id", 30001, "Name", "Key"));
+        MallGoodsListRsp list = new MallGoodsListRsp();
+        list.goods.Add(new MomoGoods { Id = 71, itemId = 30001, listTimerOrCountData = { new MomoGoodsPrice { price = 20 } } });
+        GameHarness.Dispatch(ProtoID.CMD_MALL_GOODS_LIST_RSP, list);
+        ctrl.transform.Find("m_View/m_ItemList_2").GetComponent<SecretZoneCardItem>().OnClick();
+        Assert.Equal(SystemTips.GetTipsContent(ETipsCode.SecretZone_NeedBuyItem, "Key", "1", "20"), TextOf(CommonUI.Instance.TipsBox, "Text"));
         PlayerActivitySecretZoneDrawRsp rsp = new PlayerActivitySecretZoneDrawRsp { drawType = 1 };
         rsp.cardList.Add(3);
         rsp.cards.Add(new SecretZoneCard { isOpen = true, itemId = 5, itemCount = 2 });
