@@ -60,12 +60,17 @@ public class BuildUIControl : UIWindow
         m_DetailView.ShowView(itemId);
     }
 
-    // Only an item that a mall good sells can be bought.
+    // Only an item that a mall good sells can be bought: the box names it and the good's first
+    // price, and Yes buys one.
     public void ShowQuickBuyView(int itemId)
     {
-        if (MomoMallData.Instance.GetMomoGoodByItemId(itemId) != null)
+        MomoGoods good = MomoMallData.Instance.GetMomoGoodByItemId(itemId);
+        if (good != null)
         {
-            ShoppingCartLogic.Instance.OnQuickBuyItem(itemId);
+            string name = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(itemId).Name;
+            CommonUI.Instance.TipsBox.ShowYesNoTipsBox(
+                new TipsBoxContent(SystemTips.GetTipsContent("Build_QuickBuyTip", name, good.listTimerOrCountData[0].price.ToString()), string.Empty),
+                () => ShoppingCartLogic.Instance.OnQuickBuyItem(itemId));
         }
     }
 

@@ -49,6 +49,7 @@ public class ProductionTests : IDisposable
         EngineLoop.Reset();
         m_Dir.Dispose();
         ItemBagLogic.Instance.ClearLogicData();
+        MomoMallData.Instance.MomoGoodsList.Clear();
         ClearTables();
     }
 
@@ -95,7 +96,7 @@ public class ProductionTests : IDisposable
     }
 
     [Fact]
-    public void GemChainShowsSynthesisWithVipCost_SendsAndRefreshesOnReply_LevelZeroOpensDetail()
+    public void GemChainShowsSynthesisWithVipCost_SendsAndRefreshesOnReply_LevelZeroOpensDetail_QuickBuyAsksFirst()
     {
         Table(Row<ItemStaticData>("Id", 5000, "Name", "Dust", "Desc", "d", "Tips", "t"), Row<ItemStaticData>("Id", 5001), Row<ItemStaticData>("Id", 5002));
         Table(Row<JewelConf>("Id", 10, "ItemId", 5000), Row<JewelConf>("Id", 11, "ItemId", 5002, "JewelLevel", 1, "NeedItem", "5001,10", "CostdMoneyType", 1, "CostdMoneyNum", 250));
@@ -140,6 +141,20 @@ public class ProductionTests : IDisposable
             Assert.Equal(("Dust", "d", "t"), (TextOf(detail, "m_ProduceItemName"), TextOf(detail, "m_Describe"), TextOf(detail, "m_Source")));
             Assert.Equal(Color.yellow, detail.transform.Find("m_ProduceItemName").GetComponent<Text>().color);
             Assert.Equal((true, false), (detail.transform.Find("m_SynBtn").gameObject.activeSelf, detail.transform.Find("m_BuyBtn").gameObject.activeSelf));
+
+            File.WriteAllText(m_Dir.PathOf("systemtip.txt"), "Build_QuickBuyTip={0} for {1}?\n");
+            SystemTipsMgr.LoadSysTip();
+            Table(Row<JewelDropConf>("Id", 2, "ItemId", 5000, "Type", 2));
+            MallGoodsListRsp list = new MallGoodsListRsp();
+            list.goods.Add(new MomoGoods { Id = 61, itemId = 5000, listTimerOrCountData = { new MomoGoodsPrice { price = 30 } } });
+            Dispatch(ProtoID.CMD_MALL_GOODS_LIST_RSP, list);
+            wnd.ShowSynView(5000);
+            Assert.True(detail.transform.Find("m_BuyBtn").gameObject.activeSelf);
+            detail.OnClickButBtn();
+            Assert.Equal(SystemTips.GetTipsContent("Build_QuickBuyTip", "Dust", "30"), Tip());
+            Assert.True(server.Idle());
+            CommonUI.Instance.TipsBox.transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(61, ((PlayerBuyMerchandiseReq)server.Next()).items.Single().id);
         }
     }
 
