@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The production window: the halo list, the gem chain with its synthesis, the item detail and the
-/// halo build box. Synthesis replies and bag updates go on to the views.
+/// halo build box. Synthesis and halo build replies and bag updates go on to the views.
 /// </summary>
 public class BuildUIControl : UIWindow
 {
@@ -37,12 +37,14 @@ public class BuildUIControl : UIWindow
     {
         AttachUIMsgProcessor((ushort)ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, OnSynthesizeJewelRsp);
         AttachUIMsgProcessor((ushort)ProtoID.CMD_ITEM_UPDATE_NTF, OnItemUpdateNtf);
+        AttachUIMsgProcessor((ushort)ProtoID.CMD_PRODUCE_HALOS_RSP, OnProduceHalosRsp);
     }
 
     protected override void OnDoDisable()
     {
         DetachUIMsgProcessor((ushort)ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP);
         DetachUIMsgProcessor((ushort)ProtoID.CMD_ITEM_UPDATE_NTF);
+        DetachUIMsgProcessor((ushort)ProtoID.CMD_PRODUCE_HALOS_RSP);
     }
 
     protected override void ReadyToShow(object uiData)
@@ -88,5 +90,12 @@ public class BuildUIControl : UIWindow
     {
         m_StoneSelectView.OnUpdateItemNtf();
         m_BuildBox.OnUpdateItemNtf();
+    }
+
+    // The made halo came with the bag update before this reply.
+    void OnProduceHalosRsp(Protocol protocol)
+    {
+        m_TryOnHaloView.RefreshMaxTags();
+        CommonUI.Instance.TipsBox.ShowOKTipsBox(new TipsBoxContent(SystemTips.GetTipsContent("Build_ProduceHalosSuccess"), string.Empty));
     }
 }

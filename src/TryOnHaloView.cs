@@ -57,6 +57,15 @@ public class TryOnHaloView : MonoBehaviour
         m_BuildBox.ShowView(conf);
     }
 
+    // As Init sets it: a halo of level 3 or higher that the bag holds is at its max level.
+    public void RefreshMaxTags()
+    {
+        for (int i = 0; i < m_Items.Count; i++)
+        {
+            m_Items[i].SetMaxTag(m_Items[i].Conf.GoodsLevel >= 3 && ItemBagLogic.Instance.GetItemCount(m_Items[i].Conf.ItemId) > 0);
+        }
+    }
+
     void ChangeHightLight(int itemId)
     {
         for (int i = 0; i < m_Items.Count; i++)

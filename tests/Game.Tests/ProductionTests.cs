@@ -159,11 +159,11 @@ public class ProductionTests : IDisposable
     }
 
     [Fact]
-    public void HaloBuildBoxChecksStonesBeforeSending()
+    public void HaloBuildBoxChecksStonesBeforeSending_ReplyTagsTheMadeHaloMax()
     {
         Player();
         Table(Row<ItemStaticData>("Id", 5002), Row<ItemStaticData>("Id", 9001, "Name", "Halo", "Type", (int)EItemType.Suit_Halos, "ModuleName", "halo"));
-        Table(Row<ProduceItemConf>("Id", 7, "ItemId", 9001, "GoodsLevel", 1, "NeedPreGoodsId", 9000, "NeedJewelList", "1,5002,2"));
+        Table(Row<ProduceItemConf>("Id", 7, "ItemId", 9001, "GoodsLevel", 3, "NeedPreGoodsId", 9000, "NeedJewelList", "1,5002,2"));
         Table(Row<HalosGorgeousConf>("Id", 9001, "Gorgeous", 120));
         using (Server server = new Server())
         {
@@ -184,6 +184,12 @@ public class ProductionTests : IDisposable
             Assert.Equal("3/2", TextOf(box, "m_Stones_0/m_Quantity"));
             box.OnClickBuildBtn();
             Assert.Equal(7, ((ProduceHalosReq)server.Next()).id);
+
+            Assert.True(item.transform.Find("m_BuildBtn").gameObject.activeSelf);
+            Bag(9001, 1);
+            Dispatch(ProtoID.CMD_PRODUCE_HALOS_RSP, new ProduceHalosRsp());
+            Assert.Equal((true, false), (item.transform.Find("m_MaxLevelTag").gameObject.activeSelf, item.transform.Find("m_BuildBtn").gameObject.activeSelf));
+            Assert.Equal(SystemTips.GetTipsContent("Build_ProduceHalosSuccess"), Tip());
         }
     }
 
