@@ -1,17 +1,25 @@
 // Stands in for the game server: listens on 127.0.0.1, logs each request by class name and
 // answers from a JSON script; it computes nothing.
 // Script: { "push": [replies sent on connect], "answers": { "RequestClass": [replies] } },
-// a reply being { "message": "BodyClass", "fields": { field: value, ... } } (enums by name).
+// a reply being { "message": "BodyClass", "fields": { field: value, ... } } (enums by name). An element of a
+// list of a protobuf-net base type names its subtype first: { "$type": "GameNormalItem", ... }. A string
+// "$req.field" in an answer stands for that field of the request answered, as text (an enum by its number).
+// A reply whose class is unknown or whose fields cannot be read is logged and skipped.
 // Several scripts may be given: their pushes add up, and a later script's answers to a request replace
 // an earlier one's. A reply typed on the server's standard input is pushed to every client.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+using System.Text.RegularExpressions;
 using System.Threading;
+using ProtoBuf;
 using Protocols;
 
 public class GameServer
@@ -20,7 +28,17 @@ public class GameServer
     {
         IncludeFields = true,
         Converters = { new JsonStringEnumConverter() },
+        TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { NameSubtypes } },
     };
+
+    static void NameSubtypes(JsonTypeInfo info)
+    {
+        foreach (ProtoIncludeAttribute include in info.Type.GetCustomAttributes<ProtoIncludeAttribute>(false))
+        {
+            info.PolymorphismOptions = info.PolymorphismOptions ?? new JsonPolymorphismOptions();
+            info.PolymorphismOptions.DerivedTypes.Add(new JsonDerivedType(include.KnownType, include.KnownType.Name));
+        }
+    }
 
     readonly Action<string> m_Log;
     TcpListener m_Listener;
@@ -113,7 +131,7 @@ public class GameServer
                 if (m_Answers.TryGetValue(name, out replies))
                     lock (m_Clients)
                         foreach (JsonElement reply in replies.EnumerateArray())
-                            Send(stream, reply);
+                            Send(stream, reply, protocol.GetBody());
             }
         }
         catch (IOException)
@@ -135,13 +153,27 @@ public class GameServer
                 Send(stream, reply);
     }
 
-    void Send(Stream stream, JsonElement reply)
+    void Send(Stream stream, JsonElement reply, ProtoBody request = null)
     {
-        Type type = typeof(ProtoBody).Assembly.GetType("Protocols." + reply.GetProperty("message").GetString());
+        string name = reply.GetProperty("message").GetString();
+        Type type = typeof(ProtoBody).Assembly.GetType("Protocols." + name);
         JsonElement fields;
-        ProtoBody body = reply.TryGetProperty("fields", out fields)
-            ? (ProtoBody)fields.Deserialize(type, s_Options)
-            : (ProtoBody)Activator.CreateInstance(type);
-        ProtoTable.WriteFrame(stream, body);
+        try
+        {
+            ProtoBody body = reply.TryGetProperty("fields", out fields)
+                ? (ProtoBody)JsonSerializer.Deserialize(Regex.Replace(fields.GetRawText(), "\"\\$req\\.(\\w+)\"", m => JsonSerializer.Serialize(Field(request, m.Groups[1].Value))), type, s_Options)
+                : (ProtoBody)Activator.CreateInstance(type);
+            ProtoTable.WriteFrame(stream, body);
+        }
+        catch (Exception e) when (!(e is IOException))
+        {
+            m_Log("GameServer skipped reply " + name + ": " + (type == null ? "no such message" : e.Message));
+        }
+    }
+
+    static string Field(ProtoBody request, string name)
+    {
+        object value = request.GetType().GetField(name).GetValue(request);
+        return Convert.ToString(value is Enum ? Convert.ToInt32(value) : value, CultureInfo.InvariantCulture);
     }
 }

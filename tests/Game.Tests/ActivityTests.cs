@@ -25,6 +25,7 @@ public class ActivityTests : IDisposable
     {
         Application.logMessageReceived -= OnLog;
         LoginLogic.loginLogic.IsLoginSuccess = false;
+        ClearTables();
         m_Game.Dispose();
     }
 
@@ -113,6 +114,25 @@ public class ActivityTests : IDisposable
 
         Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ScriptedDisplayPrizesNameTheirSubtype_AnUnknownReplyIsSkipped()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        Table(Row<ItemStaticData>(40001));
+        List<string> log = ScriptServer.Connect(ScriptServer.Script("{ \"push\": [ { \"message\": \"NoSuchNtf\" }, { \"message\": \"PlayerActivityTotalOnlineGiftStateNtf\", \"fields\": { " +
+            "\"vipItems\": [ { \"$type\": \"GameNormalItem\", \"catalog\": \"Equip\", \"itemId\": 40001, \"quantity\": 3 } ], " +
+            "\"commonItems\": [ { \"$type\": \"GameResourceItem\", \"type\": \"CurrencyG\", \"amount\": 1234 } ] } } ] }"));
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF);
+        ScriptServer.Disconnect();
+        ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
+        page.InitUI();
+
+        Transform prizes = page.transform.Find("m_DisplayItemGroup");
+        Assert.Equal("3" + SystemTips.GetTipsContent("All_One"), TextOf(prizes.GetChild(0), "m_Duration"));
+        Assert.Equal("1234", TextOf(prizes.GetChild(1), "m_Duration"));
+        Assert.Contains("GameServer skipped reply NoSuchNtf: no such message", log);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Protocols;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ public class StartTests
     }
 
     [Fact]
-    public void StartShowsServerListWhoseButtonConnectsLoadsDataAndShowsLogin_DisconnectGoesBack()
+    public void StartShowsServerListWhoseButtonConnectsLoadsDataAndShowsLogin_TheSampleRoleIsTheTypedOne_DisconnectGoesBack()
     {
         using (new GameHarness(StartServer()))
         {
@@ -29,6 +30,17 @@ public class StartTests
             Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_Login)));
             Assert.True(LoginLogic.loginLogic.InitMainGame);
             Assert.False(UIManager.uimanager.IsUIShowing(EWndID.UI_SelectServer));
+
+            ExampleHost.Run("type UIManager/UI_Login/Account bea");
+            ExampleHost.Run("click UIManager/UI_Login/Login");
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_CreateRole)));
+            ExampleHost.Run("type UIManager/UI_CreateRole/Name Bea");
+            ExampleHost.Run("click UIManager/UI_CreateRole/Create");
+            Assert.True(GameHarness.WaitFor(() => UIManager.uimanager.IsUIShowing(EWndID.UI_World)));
+            Assert.Equal("Bea Lv.1", GameHarness.TextOf("UIManager/UI_World/RoleInfo"));
+            Assert.Equal(ESex.Male, GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+            ExampleHost.Run("click UIManager/UI_World/GameSetting");
+            Assert.True(UIManager.uimanager.IsUIShowing(EWndID.UI_GameSetting));
 
             ClientNet.DisconnectServer();
             Assert.True(GameHarness.WaitFor(() => GameObject.Find("CommonUI/GameExit") != null));
