@@ -32,9 +32,15 @@ public class PCommonLogic
         get { return SystemInfo.operatingSystem; }
     }
 
+    /// <summary>
+    /// The SDK answers GameMain; the bridge's PCommonReceiver there takes the answers GameMain does not.
+    /// </summary>
     public static void InitMessageCallBack()
     {
         PlatformSDK.SetReceiver("GameMain");
+        GameObject receiver = GameObject.Find("GameMain");
+        if (receiver.GetComponent<PCommonReceiver>() == null)
+            receiver.AddComponent<PCommonReceiver>();
     }
 
     public static void RemoveAllMessageCallback()

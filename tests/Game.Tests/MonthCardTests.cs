@@ -90,6 +90,19 @@ public class MonthCardTests : IDisposable
     }
 
     [Fact]
+    public void OnAPlatformTheCheckedPurchaseIsPaidThere_TheUnpaidAnswerFreesTheButton()
+    {
+        PCommonLogic.StrPlatform = "TW";
+        SetState(0, ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED, 0);
+        MonthCardView view = Show();
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp, new PlayerActivityMonthCardCheckRsp());
+
+        Assert.Contains(m_Logs, line => line.StartsWith("PlatformSDK: monthPay {") && line.Contains("\"productId\":\"card_month\""));
+        Assert.True(Part<Button>(view, "m_OperateBtn").interactable);
+        Assert.True(view.transform.Find("m_PriceObj").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ASeasonCardCounts90Days_AnUnlistedKind365()
     {
         SetState(1, ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED, 0);

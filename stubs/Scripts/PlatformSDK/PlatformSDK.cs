@@ -1,7 +1,8 @@
 // Stands in for the platform sign-in SDK (a sign-in service these machines lack). A plain stand-in:
 // it answers a login request by calling the receiver's OnThirdLogin with the account fields in the
 // environment variable GAME_PLATFORM_ACCOUNT (a JSON object, e.g. {"userid":"u1","vtoken":"t"}),
-// as the native SDK calls back a named GameObject. Every other call is only logged. It takes no payment.
+// as the native SDK calls back a named GameObject. It takes no payment: a pay call (monthPay, beginpay) is
+// answered unpaid, the receiver's OnPayResult getting "-1" (a failed result). Every other call is only logged.
 using UnityEngine;
 
 public static class PlatformSDK
@@ -24,6 +25,12 @@ public static class PlatformSDK
             GameObject receiver = GameObject.Find(s_Receiver);
             if (receiver != null)
                 receiver.SendMessage("OnThirdLogin", string.IsNullOrEmpty(account) ? "{}" : account);
+        }
+        if ((method == "monthPay" || method == "beginpay") && s_Receiver != null)
+        {
+            GameObject receiver = GameObject.Find(s_Receiver);
+            if (receiver != null)
+                receiver.SendMessage("OnPayResult", "-1");
         }
     }
 }
