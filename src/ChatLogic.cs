@@ -1,7 +1,7 @@
 using Protocols;
 
 /// <summary>
-/// Chat requests.
+/// Chat requests, and the server's announcements for the banner.
 /// </summary>
 public class ChatLogic : LogicModule
 {
@@ -16,6 +16,18 @@ public class ChatLogic : LogicModule
             }
             return s_Instance;
         }
+    }
+
+    public override void RegistLogicMsg()
+    {
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_CHAT_ANNOUNCE_NTF, OnHandleAnnounceNtf);
+    }
+
+    // An announcement joins the banner's queue of its kind.
+    void OnHandleAnnounceNtf(Protocol protocol)
+    {
+        AnnounceNtf ntf = (AnnounceNtf)protocol.GetBody();
+        CommonUI.Instance.AnnounceTips.Push(ntf.type, ntf.text);
     }
 
     public void SendPlayerChatReq(EChatChannel channel, bool isVoice, ulong receiverId, string text, string receiverName, int colorIndex)

@@ -44,6 +44,7 @@ public class CommonUI : MonoBehaviour
     private MsgBoxBtnControl m_MsgBoxBtn;
     private BubbleTipsControl m_BubbleTips;
     private TieshiTipsControl m_TieshiTips;
+    private AnnounceTipsControl m_AnnounceTips;
     private VipControl m_VipControl;
     private VipEntry m_VipEntry;
     // Element 0 is the badge of a non-member, element n that of VIP level n.
@@ -71,6 +72,7 @@ public class CommonUI : MonoBehaviour
     public MsgBoxBtnControl MsgBoxBtn { get { return m_MsgBoxBtn; } }
     public BubbleTipsControl BubbleTips { get { return m_BubbleTips; } }
     public TieshiTipsControl TieshiTips { get { return m_TieshiTips; } }
+    public AnnounceTipsControl AnnounceTips { get { return m_AnnounceTips; } }
     public VipControl VipControl { get { return m_VipControl; } }
     public VipEntry VipEntry { get { return m_VipEntry; } }
     public BuffTips BuffTips { get { return m_BuffTips; } }
@@ -198,9 +200,9 @@ public class CommonUI : MonoBehaviour
     {
         GameObject go = new GameObject("AnnounceTips", typeof(RectTransform), typeof(Canvas));
         go.transform.SetParent(transform, false);
-        AnnounceTipsControl announce = go.AddComponent<AnnounceTipsControl>();
+        m_AnnounceTips = go.AddComponent<AnnounceTipsControl>();
         go.transform.Find("m_NormalText").SetParent(CreateChild<RectTransform>(go.transform, "NormalBar"), false);
-        announce.HideCurTips();
+        m_AnnounceTips.HideCurTips();
     }
 
     private T AddControl<T>(string name) where T : Component

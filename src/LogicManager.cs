@@ -39,6 +39,7 @@ public class LogicManager
         VipLogic.Instance,
         ItemBagLogic.Instance,
         GuildBossLogic.Instance,
+        ChatLogic.Instance,
     };
 
     public void OnPlayerLogout()

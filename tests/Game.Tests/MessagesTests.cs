@@ -134,12 +134,12 @@ public class MessagesTests
     }
 
     [Fact]
-    public void AnnounceScrollsNormalShowsEmergencyForItsTime_TapDimsForFourSeconds()
+    public void ServerAnnouncementsScrollNormalShowEmergencyForItsTime_TapDimsForFourSeconds()
     {
-        AnnounceTipsControl banner = CommonUI.Instance.GetComponentInChildren<AnnounceTipsControl>();
+        AnnounceTipsControl banner = CommonUI.Instance.AnnounceTips;
         Transform t = banner.transform;
-        banner.Push(EAnnounceType.Normal, "news");
-        banner.Push(EAnnounceType.Emergency, "now");
+        Dispatch(ProtoID.CMD_CHAT_ANNOUNCE_NTF, new AnnounceNtf { type = EAnnounceType.Normal, text = "news" });
+        Dispatch(ProtoID.CMD_CHAT_ANNOUNCE_NTF, new AnnounceNtf { type = EAnnounceType.Emergency, text = "now" });
         EngineLoop.RunFrame();
         Text normal = t.Find("NormalBar/m_NormalText").GetComponent<Text>();
         Assert.Equal("news", normal.text);
