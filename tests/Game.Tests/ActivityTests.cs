@@ -88,6 +88,8 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OutfitPageKeepsWellFormedItemsOnly()
     {
+        // No default cloths (an earlier test's login left its own, whose item rows are gone).
+        ItemBagLogic.Instance.InitDefaultEquip(new Dictionary<EItemType, int>(), new Dictionary<EItemType, int>());
         StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
         ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
         Transform container = page.transform.Find("m_ItemContainer");
