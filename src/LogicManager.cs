@@ -40,6 +40,7 @@ public class LogicManager
         ItemBagLogic.Instance,
         GuildBossLogic.Instance,
         MallLogic.Instance,
+        ChatLogic.Instance,
     };
 
     public void OnPlayerLogout()

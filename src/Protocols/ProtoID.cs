@@ -188,5 +188,6 @@ namespace Protocols
         CMD_DANCEGROUP_WarOpenMainUIReq,
         CMD_DANCEGROUP_WarOpenMainUIRsp,
         CMD_MALL_GOODS_LIST_RSP,
+        CMD_CHAT_ANNOUNCE_NTF,
     }
 }

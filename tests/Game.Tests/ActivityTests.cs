@@ -90,6 +90,8 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OutfitPageKeepsWellFormedItemsOnly()
     {
+        // No default cloths (an earlier test's login left its own, whose item rows are gone).
+        ItemBagLogic.Instance.InitDefaultEquip(new Dictionary<EItemType, int>(), new Dictionary<EItemType, int>());
         StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
         ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
         Transform container = page.transform.Find("m_ItemContainer");
@@ -115,6 +117,25 @@ public class ActivityTests : IDisposable
 
         Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ScriptedDisplayPrizesNameTheirSubtype_AnUnknownReplyIsSkipped()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        Table(Row<ItemStaticData>(40001));
+        List<string> log = ScriptServer.Connect(ScriptServer.Script("{ \"push\": [ { \"message\": \"NoSuchNtf\" }, { \"message\": \"PlayerActivityTotalOnlineGiftStateNtf\", \"fields\": { " +
+            "\"vipItems\": [ { \"$type\": \"GameNormalItem\", \"catalog\": \"Equip\", \"itemId\": 40001, \"quantity\": 3 } ], " +
+            "\"commonItems\": [ { \"$type\": \"GameResourceItem\", \"type\": \"CurrencyG\", \"amount\": 1234 } ] } } ] }"));
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF);
+        ScriptServer.Disconnect();
+        ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
+        page.InitUI();
+
+        Transform prizes = page.transform.Find("m_DisplayItemGroup");
+        Assert.Equal("3" + SystemTips.GetTipsContent("All_One"), TextOf(prizes.GetChild(0), "m_Duration"));
+        Assert.Equal("1234", TextOf(prizes.GetChild(1), "m_Duration"));
+        Assert.Contains("GameServer skipped reply NoSuchNtf: no such message", log);
     }
 
     [Fact]
