@@ -33,6 +33,12 @@ public class PlayerSettingsLogic : LogicModule
     public override void RegistLogicMsg()
     {
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_SETTING_NTF, HandlePlayerSettingNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_SETTING_RSP, HandlePlayerSettingRsp);
+    }
+
+    public void SendPlayerSettingReq(EPlayerSettingType settingType, bool isOn)
+    {
+        ClientNet.SendMessage(new PlayerSettingReq { settingType = settingType, value = (byte)(isOn ? 1 : 0) });
     }
 
     public override void ClearLogicData()
@@ -47,5 +53,12 @@ public class PlayerSettingsLogic : LogicModule
         m_PlayerSettingsData.UpdatePlayerSettings(body.settings);
         IntonationOffset = body.offsetValue;
         EventManager.BroadcastL2UEvent("L2U_PlayerSettings_PlayerSettingNtf");
+    }
+
+    private void HandlePlayerSettingRsp(Protocol protocol)
+    {
+        PlayerSettingRsp body = (PlayerSettingRsp)protocol.GetBody();
+        m_PlayerSettingsData.UpdatePlayerSettingsByType(body.settingType, body.value != 0);
+        EventManager.BroadcastL2UEvent("L2U_PlayerSettings_PlayerSettingRsp", body.settingType);
     }
 }

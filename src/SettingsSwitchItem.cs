@@ -19,4 +19,13 @@ public class SettingsSwitchItem : MonoBehaviour
     {
         m_Toggle.isOn = PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(SettingType);
     }
+
+    /// <summary>
+    /// The toggle's change: a value other than the stored one asks the server for it; the reply refreshes the item.
+    /// </summary>
+    public void OnSwitch(bool isOn)
+    {
+        if (isOn != PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(SettingType))
+            PlayerSettingsLogic.Instance.SendPlayerSettingReq(SettingType, isOn);
+    }
 }

@@ -27,6 +27,7 @@ public class GameServer
     static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions
     {
         IncludeFields = true,
+        NumberHandling = JsonNumberHandling.AllowReadingFromString,
         Converters = { new JsonStringEnumConverter() },
         TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { NameSubtypes } },
     };

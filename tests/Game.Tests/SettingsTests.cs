@@ -41,11 +41,15 @@ public sealed class SettingsTests : IDisposable
         Assert.False(Tab(0).interactable);
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_SETTING_NTF, new PlayerSettingNtf { settings = { { (byte)EPlayerSettingType.ClothSpecialEffects, 1 } }, offsetValue = 30 });
         Assert.True(item.GetComponentInChildren<Toggle>().isOn);
+        // A click on a switch asks for the other value; the reply stores it.
+        wnd.GetComponentsInChildren<SettingsSwitchItem>()[1].GetComponentInChildren<Toggle>().isOn = true;
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_SETTING_RSP);
+        Assert.True(PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(EPlayerSettingType.GameSound));
 
         Tab(1).isOn = true;
         Assert.True(Active(Wnd + "m_MatchTeach") && !Active(Wnd + "m_Setting"));
         Assert.True(Tab(0).interactable && !Tab(0).isOn && !Tab(1).interactable);
-        Assert.True(Active(Wnd + "m_TeachModeObjects_0") && !Active(Wnd + "m_TeachModeObjects_1"));
+        Assert.True(Active(Wnd + "m_MatchTeach/m_TeachModeObjects_0") && !Active(Wnd + "m_MatchTeach/m_TeachModeObjects_1"));
         wnd.OnClickMatchTeach(1);
         Assert.True(Active("CommonUI/NetWait"));
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_MUSIC_GET_NEWBIE_TEACH_RSP);
@@ -60,7 +64,7 @@ public sealed class SettingsTests : IDisposable
         wnd.OnClickClose();
         Assert.False(UIManager.uimanager.IsUIShowing(EWndID.UI_GameSetting));
         ScriptServer.Disconnect();
-        Assert.Equal(new[] { "GameServer received GetNewbieTeachReq", "GameServer received PlayerOffsetReq" }, log);
+        Assert.Equal(new[] { "GameServer received PlayerSettingReq", "GameServer received GetNewbieTeachReq", "GameServer received PlayerOffsetReq" }, log);
 
         PCommonLogic.StrPlatform = platform;
         ServerSetting.SwitchSetting = null;
