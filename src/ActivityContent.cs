@@ -23,18 +23,24 @@ public class ActivityContent : MonoBehaviour
     private ActivityChest m_Chest;
     [SerializeField]
     private ActivityOnlinePackage m_OnlinePackage;
+    [SerializeField]
+    private ActivitySevenDayTarget m_SevenDayTarget;
+    [SerializeField]
+    private ActivityOnlineReward m_OnlineReward;
     // One tab per ActivityGroupType, in its order.
     [SerializeField]
     private Button[] m_GroupTabs;
     [SerializeField]
     private RectTransform m_ActivityList;
+    [SerializeField]
+    private Button m_CloseBtn;
 
     private ActivityDetailBase[] m_Pages;
     private ActivityDetailBase m_CurPage;
 
     void Awake()
     {
-        m_Pages = new ActivityDetailBase[] { m_Couple, m_ShoppingStreet, m_StarDance, m_MallRecommend, m_Chest, m_OnlinePackage };
+        m_Pages = new ActivityDetailBase[] { m_Couple, m_ShoppingStreet, m_StarDance, m_MallRecommend, m_Chest, m_OnlinePackage, m_SevenDayTarget, m_OnlineReward };
         foreach (ActivityDetailBase page in m_Pages)
         {
             page.SetViewVisible(false);
@@ -59,6 +65,14 @@ public class ActivityContent : MonoBehaviour
     /// </summary>
     public IEnumerator SelectGroupType(ActivityGroupType group)
     {
+        int firstId = ListGroup(group);
+        SetViewVisible(true);
+        yield return ShowView(firstId);
+    }
+
+    // Lists the group's activities, a button each; gives the first of them (0 if none).
+    private int ListGroup(ActivityGroupType group)
+    {
         foreach (Transform child in m_ActivityList)
         {
             Destroy(child.gameObject);
@@ -75,8 +89,7 @@ public class ActivityContent : MonoBehaviour
                 firstId = firstId == 0 ? activityId : firstId;
             }
         }
-        SetViewVisible(true);
-        yield return ShowView(firstId);
+        return firstId;
     }
 
     public void ShowNewMessageView(ActivityGroupType group)
@@ -90,11 +103,17 @@ public class ActivityContent : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the page of the activity's kind, if there is one, in place of the page shown.
+    /// Shows the page of the activity's kind, if there is one, in place of the page shown; lists
+    /// the activity's group first if the list lacks the activity (opened directly).
     /// </summary>
     public IEnumerator ShowView(int activityId)
     {
         ACTIVITY_TYPE type = ActivityLogic.Instance.GetActivityData().GetActivityTypeById(activityId);
+        ActivityStaticData data = ActivityLogic.Instance.GetActivityData().GetActivityStaticDataById(activityId);
+        if (data != null && m_ActivityList.Find("Activity" + activityId) == null)
+        {
+            ListGroup(data.Group);
+        }
         if (m_CurPage != null)
         {
             m_CurPage.ClearCache();
@@ -118,6 +137,12 @@ public class ActivityContent : MonoBehaviour
     public void SetViewVisible(bool flag)
     {
         gameObject.SetActive(flag);
+    }
+
+    // The close button's: back to the world.
+    public void OnCloseBtnClick()
+    {
+        UIManager.HideUI(EWndID.UI_ActivityCenter);
     }
 
     private bool HasActivityOfGroup(ActivityGroupType group)

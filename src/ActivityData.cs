@@ -15,6 +15,10 @@ public class ActivityData
     public MallRecommendCache MallRecommendCache;
     public readonly StarDanceData StarDanceData = new StarDanceData();
     public readonly TotalOnlineGiftData TotalOnlineGiftData = new TotalOnlineGiftData();
+    // Goal states of the seven-day target and row states of the daily online reward, by id, as
+    // their last state notices gave them.
+    public Dictionary<int, ACTIVITY_TARGET_STATUS_TYPE> SevenDayTargetStates = new Dictionary<int, ACTIVITY_TARGET_STATUS_TYPE>();
+    public Dictionary<int, EOnlineRewardState> OnlineRewardStates = new Dictionary<int, EOnlineRewardState>();
 
     public Dictionary<int, MallRecommendConf> MallRecommendConfs
     {

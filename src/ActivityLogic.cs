@@ -37,6 +37,8 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, OnHandleDiscountGiftPackageStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_ClaimReward_Rsp, OnHandleClaimRewardRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, OnHandleTotalOnlineGiftStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, OnHandleSevenDayTargetStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, OnHandleOnlineRewardStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp, OnHandleMonthCardCheckRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf, OnHandleMonthCardStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, OnHandleLoverDateListRsp);
@@ -85,6 +87,18 @@ public class ActivityLogic : LogicModule
     {
         m_ActivityData.TotalOnlineGiftData.SetState((PlayerActivityTotalOnlineGiftStateNtf)netMsg.GetBody());
         EventManager.BroadcastL2UEvent("L2U_PlayerActivityTotalOnlineGiftStateNtf");
+    }
+
+    void OnHandleSevenDayTargetStateNtf(Protocol netMsg)
+    {
+        m_ActivityData.SevenDayTargetStates = ((PlayerActivitySevenDayTargetStateNtf)netMsg.GetBody()).targets;
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivitySevenDayTargetStateNtf");
+    }
+
+    void OnHandleOnlineRewardStateNtf(Protocol netMsg)
+    {
+        m_ActivityData.OnlineRewardStates = ((PlayerActivityOnlineRewardStateNtf)netMsg.GetBody()).targets;
+        EventManager.BroadcastL2UEvent("L2U_PlayerActivityOnlineRewardStateNtf");
     }
 
     void OnHandleMonthCardCheckRsp(Protocol netMsg)

@@ -1,6 +1,7 @@
 using Protocols;
 using StaticData;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The secret zone panel: asks for the zone's state when shown, and hands the state and the draw
@@ -10,6 +11,8 @@ public class SecretZoneControl : MonoBehaviour
 {
     [SerializeField]
     private SecretZoneView m_View;
+    [SerializeField]
+    private Button m_CloseBtn;
 
     void OnEnable()
     {
@@ -24,6 +27,12 @@ public class SecretZoneControl : MonoBehaviour
     {
         NetMsgDispatcher.DetachUIMsgProcessor((ushort)ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, OnHandleStateNtf);
         NetMsgDispatcher.DetachUIMsgProcessor((ushort)ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, OnHandleDrawRsp);
+    }
+
+    // The close button's.
+    public void OnCloseBtnClick()
+    {
+        gameObject.SetActive(false);
     }
 
     // Called once the cards have stopped drawing: the draw item's count has changed.

@@ -185,5 +185,6 @@ namespace Protocols
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_REQ,
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP,
         CMD_CHAT_PLAYER_CHAT_REQ,
+        CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf,
     }
 }

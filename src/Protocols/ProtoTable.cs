@@ -178,6 +178,7 @@ namespace Protocols
             { ProtoID.CMD_GUILDBOSS_PREPARE_OPEN_UI_RSP, typeof(GuildBossPrepareOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_OPEN_UI_RSP, typeof(GuildBossSelectBossOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_RSP, typeof(GuildBossSelectBossRsp) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, typeof(PlayerActivityOnlineRewardStateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -19,5 +19,6 @@ namespace StaticData
         MonthCard,
         CoupleDate,
         Indiana,
+        OnlineReward,
     }
 }

@@ -7,6 +7,7 @@ using Net;
 using Protocols;
 using StaticData;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [Collection("ClientNet")]
@@ -68,6 +69,34 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void Quest148OpensTheSevenDayPageAndItsListEntry_StateNoticeMarksClaimed_CloseHides()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 701, "ActivityType", ACTIVITY_TYPE.SevenDayTarget, "Group", ActivityGroupType.Limit));
+        Table(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701), Row<SevenDayTargetConf>("Id", 8, "ActivityId", 702));
+        QuestListNtf quests = new QuestListNtf();
+        quests.quests.Add(new QuestInfoBody { TemplateId = 148 });
+        GameHarness.Dispatch(ProtoID.CMD_QUEST_LIST_NTF, quests);
+        PlayerActivitySevenDayTargetStateNtf ntf = new PlayerActivitySevenDayTargetStateNtf();
+        ntf.targets[7] = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, ntf);
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter);
+        EngineLoop.RunFrame();
+
+        UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
+        Transform rows = wnd.transform.Find("m_ActivityContent/m_SevenDayTarget/m_ElemGroup");
+        Assert.Equal(1, rows.childCount);
+        Assert.Equal("All_Complete", TextOf(rows.GetChild(0), "m_Status"));
+        Assert.NotNull(wnd.transform.Find("m_ActivityContent/m_ActivityList/Activity701"));
+        ntf.targets[7] = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, ntf);
+        Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_Status"));
+
+        wnd.GetComponentInChildren<ActivityContent>().OnCloseBtnClick();
+        Assert.False(wnd.gameObject.activeSelf);
+        GameHarness.Dispatch(ProtoID.CMD_QUEST_LIST_NTF, new QuestListNtf());
+    }
+
+    [Fact]
     public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen()
     {
         using (TempAppDir dir = new TempAppDir())
@@ -108,10 +137,15 @@ public class ActivityTests : IDisposable
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 501 } });
         ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
         PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
-        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget { status = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED }, new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        ntf.targets[0].items.Add(new ActivityClaimedItem { itemId = 3, itemCount = 40 });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
 
-        Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
+        Transform rows = page.transform.Find("m_LayOutGroup");
+        Assert.Equal(3, rows.childCount);
+        Assert.Equal("40", TextOf(rows.GetChild(0).Find("m_ItemContainer").GetChild(0), "m_CountText"));
+        Assert.True(Part<Button>(rows.GetChild(0), "m_ReceiveBtn").interactable);
+        Assert.False(Part<Button>(rows.GetChild(1), "m_ReceiveBtn").interactable);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
     }
 
@@ -161,13 +195,25 @@ public class ActivityTests : IDisposable
         PlayerActivityClaimRewardReq req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((701, 7), (req.activityId, req.targetId));
 
-        OnlineDayRewardElem reward = Make<OnlineDayRewardElem>();
-        reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"));
-        reward.RefreshUI(EOnlineRewardState.CanGetReward);
+        Table(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"), Row<OnlineRewardStaticData>("Id", 9, "ActivityId", 802));
+        PlayerActivityOnlineRewardStateNtf state = new PlayerActivityOnlineRewardStateNtf();
+        state.targets[8] = EOnlineRewardState.CanGetReward;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, state);
+        ActivityOnlineReward page = Make<ActivityOnlineReward>(801);
+        page.InitUI();
+        Assert.Equal(1, page.transform.Find("m_ElemGroup").childCount);
+        OnlineDayRewardElem reward = page.GetComponentInChildren<OnlineDayRewardElem>();
         Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
         reward.OnClickReceiveBtn();
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
+
+        ActivityChestElem chest = Make<ActivityChestElem>();
+        chest.SetNeedFactor(null, 501);
+        chest.Refresh(new DiscountGiftPackageTarget { targetId = 11 });
+        chest.OnClickReceiveBtn();
+        req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((501, 11), (req.activityId, req.targetId));
 
         ClientNet.DisconnectServer();
         listener.Stop();
