@@ -1,7 +1,6 @@
 using Protocols;
 using StaticData;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The secret zone panel: asks for the zone's state when shown, and hands the state and the draw
@@ -11,8 +10,6 @@ public class SecretZoneControl : MonoBehaviour
 {
     [SerializeField]
     private SecretZoneView m_View;
-    [SerializeField]
-    private Button m_CloseBtn;
 
     void OnEnable()
     {
@@ -29,7 +26,7 @@ public class SecretZoneControl : MonoBehaviour
         NetMsgDispatcher.DetachUIMsgProcessor((ushort)ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, OnHandleDrawRsp);
     }
 
-    // The close button's.
+    // The close button's (the view's).
     public void OnCloseBtnClick()
     {
         gameObject.SetActive(false);

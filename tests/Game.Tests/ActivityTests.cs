@@ -92,7 +92,7 @@ public class ActivityTests : IDisposable
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, ntf);
         Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_Status"));
 
-        wnd.GetComponentInChildren<ActivityContent>().OnCloseBtnClick();
+        ExampleHost.Click(wnd.transform.Find("m_ActivityContent/m_CloseBtn").gameObject);
         Assert.False(wnd.gameObject.activeSelf);
         GameHarness.Dispatch(ProtoID.CMD_QUEST_LIST_NTF, new QuestListNtf());
     }
@@ -191,7 +191,7 @@ public class ActivityTests : IDisposable
         target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
         target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
         Assert.True(target.GetReceiveBtn().interactable);
-        target.OnClickReceiveBtn();
+        ExampleHost.Click(target.GetReceiveBtn().gameObject);
         PlayerActivityClaimRewardReq req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((701, 7), (req.activityId, req.targetId));
 
@@ -204,14 +204,14 @@ public class ActivityTests : IDisposable
         Assert.Equal(1, page.transform.Find("m_ElemGroup").childCount);
         OnlineDayRewardElem reward = page.GetComponentInChildren<OnlineDayRewardElem>();
         Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
-        reward.OnClickReceiveBtn();
+        ExampleHost.Click(reward.transform.Find("m_ReceiveBtn").gameObject);
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
 
         ActivityChestElem chest = Make<ActivityChestElem>();
         chest.SetNeedFactor(null, 501);
-        chest.Refresh(new DiscountGiftPackageTarget { targetId = 11 });
-        chest.OnClickReceiveBtn();
+        chest.Refresh(new DiscountGiftPackageTarget { targetId = 11, status = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED });
+        ExampleHost.Click(chest.transform.Find("m_ReceiveBtn").gameObject);
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((501, 11), (req.activityId, req.targetId));
 
@@ -242,5 +242,9 @@ public class ActivityTests : IDisposable
         Assert.False(card.Find("m_Back").gameObject.activeSelf);
         Assert.Equal("2", TextOf(card, "m_CountText"));
         Assert.True(ctrl.transform.Find("m_View/m_ItemList_4/m_Back").gameObject.activeSelf);
+        Button close = Part<Button>(ctrl, "m_View/m_CloseBtn");
+        Assert.True(EngineLoop.RunUntil(() => close.interactable));
+        ExampleHost.Click(close.gameObject);
+        Assert.False(ctrl.gameObject.activeSelf);
     }
 }
