@@ -185,10 +185,10 @@ namespace Protocols
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_REQ,
         CMD_GUILDBOSS_PLAYER_OPEN_REWARD_UI_RSP,
         CMD_CHAT_PLAYER_CHAT_REQ,
-        // issue 38: guild battle main view
         CMD_DANCEGROUP_WarOpenMainUIReq,
         CMD_DANCEGROUP_WarOpenMainUIRsp,
-        // issue 31: activity centre
+        CMD_MALL_GOODS_LIST_RSP,
+        CMD_CHAT_ANNOUNCE_NTF,
         CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf,
     }
 }

@@ -180,6 +180,8 @@ namespace Protocols
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_RSP, typeof(GuildBossSelectBossRsp) },
             { ProtoID.CMD_DANCEGROUP_WarOpenMainUIReq, typeof(DanceGroupWarOpenMainUIReq) },
             { ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, typeof(DanceGroupWarOpenMainUIRsp) },
+            { ProtoID.CMD_MALL_GOODS_LIST_RSP, typeof(MallGoodsListRsp) },
+            { ProtoID.CMD_CHAT_ANNOUNCE_NTF, typeof(AnnounceNtf) },
             { ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, typeof(PlayerActivityOnlineRewardStateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
