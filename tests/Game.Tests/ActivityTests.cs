@@ -244,7 +244,7 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard()
+    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard_CloseHides()
     {
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
         SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
