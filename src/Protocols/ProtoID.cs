@@ -191,5 +191,6 @@ namespace Protocols
         CMD_CHAT_ANNOUNCE_NTF,
         CMD_PLAYER_SETTING_REQ,
         CMD_PLAYER_SETTING_RSP,
+        CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf,
     }
 }

@@ -184,6 +184,7 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_SETTING_REQ, typeof(PlayerSettingReq) },
             { ProtoID.CMD_PLAYER_SETTING_RSP, typeof(PlayerSettingRsp) },
             { ProtoID.CMD_CHAT_ANNOUNCE_NTF, typeof(AnnounceNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, typeof(PlayerActivityOnlineRewardStateNtf) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 
