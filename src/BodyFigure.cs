@@ -66,7 +66,13 @@ public class BodyFigure
             Object.Destroy(m_BodyNodes[i]);
         }
         m_BodyNodes.Clear();
-        m_BodyLoader.ReleaseAccessory();
+        // A released figure holds no resource: the next collection loads the part anew, and a
+        // second release (the part is then uninstalled) gives nothing back twice.
+        if (m_strBodyRes != null)
+        {
+            m_BodyLoader.ReleaseAccessory();
+            m_strBodyRes = null;
+        }
     }
 
     public void ChangeLayer(EGameLayer eBodyLayer)

@@ -60,6 +60,7 @@ public class PlayerTests
         {
             Item(220027, EItemType.Cloth_Coat, "coat_g", "fx_a;fx_b"),
             Item(220028, EItemType.Cloth_Coat, "coat_lost", ""),
+            Item(230011, EItemType.Cloth_Pant, "pant_lost", ""),
         });
         return dir;
     }
@@ -100,12 +101,14 @@ public class PlayerTests
     [Fact]
     public void ItemWithoutArtIsTakenOff()
     {
-        using (World())
+        using (World("/Dress/coat_g.drs"))
         {
-            GamePlayer player = Girl();
+            GamePlayer player = Girl("Cloth_Coat", 220027, "Cloth_Pant", 230011);
             Run(player.CreateBody(EGameLayer.Player_UIBody));
-            Run(player.RoleFitting.TryOnCloth(GlobalFunc.GetStaticDataById<ItemStaticData>(220028)));
+            Assert.Null(player.RoleFitting.GetCloth(EItemType.Cloth_Pant));
+            Assert.NotNull(player.RoleBody.BodyNode.Find("coat_g"));
 
+            Run(player.RoleFitting.TryOnCloth(GlobalFunc.GetStaticDataById<ItemStaticData>(220028)));
             Assert.Null(player.RoleFitting.GetCloth(EItemType.Cloth_Coat));
             Assert.Null(player.RoleBody.BodyNode.Find("coat_lost"));
         }
