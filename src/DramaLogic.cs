@@ -107,6 +107,19 @@ public class DramaLogic : LogicModule
         return campList;
     }
 
+    public List<DramaStageEntry> GetStageListByCampId(int campId)
+    {
+        List<DramaStageEntry> stageList = new List<DramaStageEntry>();
+        foreach (DramaStageEntry entry in StaticDataVisitor.Instance.GetDataEnumerator<DramaStageEntry>())
+        {
+            if (entry.CampId == campId)
+            {
+                stageList.Add(entry);
+            }
+        }
+        return stageList;
+    }
+
     public CampData GetCampStatusByCampId(int campId)
     {
         CampData campData;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,10 +11,33 @@ public class DramaMapView : MonoBehaviour
 {
     [SerializeField] private Text m_TxtCampName;
     [SerializeField] private DramaDialogureView m_DialogureView;
+    [SerializeField] private DramaStageItem m_PreStageItem;
+    [SerializeField] private Transform m_StageItemPTF;
 
+    private readonly List<DramaStageItem> m_StageItems = new List<DramaStageItem>();
+
+    /// <summary>
+    /// One item per stage of the camp; items are kept for the next camp, and those it does not
+    /// need are hidden.
+    /// </summary>
     public void ShowMapView(int dramaId, int campId)
     {
         m_TxtCampName.text = DramaLogic.Instance.GetDramaCampEntryByCampId(campId).Name;
+        List<DramaStageEntry> stageList = DramaLogic.Instance.GetStageListByCampId(campId);
+        for (int i = 0; i < stageList.Count; i++)
+        {
+            if (i == m_StageItems.Count)
+            {
+                var tempGo = (GameObject)Instantiate(m_PreStageItem.gameObject);
+                tempGo.transform.SetParent(m_StageItemPTF, false);
+                m_StageItems.Add(tempGo.GetComponent<DramaStageItem>());
+            }
+            m_StageItems[i].RefreshStage(stageList[i]);
+        }
+        for (int i = stageList.Count; i < m_StageItems.Count; i++)
+        {
+            m_StageItems[i].gameObject.SetActive(false);
+        }
         gameObject.SetActive(true);
     }
 

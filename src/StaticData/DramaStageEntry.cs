@@ -11,5 +11,7 @@ namespace StaticData
         public readonly int CampId;
         [ProtoMember(3)]
         public readonly int StageType;
+        [ProtoMember(4)]
+        public readonly string Name;
     }
 }

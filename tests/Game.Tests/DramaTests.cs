@@ -18,11 +18,13 @@ public class DramaTests : IDisposable
     {
         Table(Row<DramaEntry>(1));
         Table(Row<DramaCampEntry>(11, "DramaId", 1, "Name", "North"), Row<DramaCampEntry>(12, "DramaId", 1, "Name", "South"));
-        Table(Row<DramaStageEntry>(1101, "CampId", 11));
+        Table(Row<DramaStageEntry>(1101, "CampId", 11, "Name", "Harbour"), Row<DramaStageEntry>(1201, "CampId", 12, "Name", "Canyon"),
+            Row<DramaStageEntry>(1202, "CampId", 12, "Name", "Summit"));
         Table(Row<DramaBuyThewTimesEntry>(1, "CostMoneyType", 2, "CostMoneyNum", 20));
         Table(Row<SpecialItemResStaticData>(2, "Res", "Gold"));
         Table(Row<DramaDialoguesConf>(1, "StageId", 1101, "NPCID", 0, "NpcDialogue", "Ready?"),
-            Row<DramaDialoguesConf>(2, "StageId", 1101, "NPCID", 501, "NpcDialogue", "Show me"));
+            Row<DramaDialoguesConf>(2, "StageId", 1101, "NPCID", 501, "NpcDialogue", "Show me"),
+            Row<DramaDialoguesConf>(3, "StageId", 1202, "NPCID", 501, "NpcDialogue", "Up here?"));
         Table(Row<DramaBossConf>(501, "BossName", "Rival", "Sex", 2));
         Table(Row<SystemOnOffStaticData>((int)SystemOnOffType.DramaStrength, "OnOff", 1));
         SystemOnOffData.InitDate();
@@ -74,8 +76,14 @@ public class DramaTests : IDisposable
         Assert.Equal(new[] { "North", "South" }, camps.Select(c => TextOf(c, "m_TxtName")));
         Assert.Equal("North", TextOf(wnd, "DMapView/m_TxtCampName"));
 
+        Assert.Equal(new[] { "Harbour" }, wnd.transform.Find("DMapView/m_StageItemPTF").GetComponentsInChildren<DramaStageItem>().Select(c => TextOf(c, "m_TxtName")));
+
         camps[1].transform.Find("m_Btn").GetComponent<Button>().onClick.Invoke();
         Assert.Equal("South", TextOf(wnd, "DMapView/m_TxtCampName"));
+        DramaStageItem[] stages = wnd.transform.Find("DMapView/m_StageItemPTF").GetComponentsInChildren<DramaStageItem>();
+        Assert.Equal(new[] { "Canyon", "Summit" }, stages.Select(c => TextOf(c, "m_TxtName")));
+        stages[1].transform.Find("m_Btn").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("Up here?", TextOf(wnd, "DMapView/m_DialogureView/m_TxtContentBoss"));
     }
 
     [Fact]
