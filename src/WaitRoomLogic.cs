@@ -3,7 +3,8 @@ using Protocols;
 using Protocols.Error;
 
 /// <summary>
-/// The state of the dance wait room: its players and, from their teams, the members of each team.
+/// The state of the dance wait room: its players and, from their teams, the members of each team;
+/// its team type and team colours.
 /// </summary>
 public class WaitRoomLogic : LogicModule
 {
@@ -19,6 +20,11 @@ public class WaitRoomLogic : LogicModule
     };
 
     public int DancerMaxCount { get; private set; }
+
+    public int TeamType { get; private set; }
+
+    // Each team's colour as the room state gives it (0xRRGGBBAA, Team1 first).
+    public List<uint> TeamColors { get; private set; } = new List<uint>();
 
     public WaitRoomPlayer GetPlayerById(ulong roleId)
     {
@@ -52,6 +58,8 @@ public class WaitRoomLogic : LogicModule
     private void SetState(WaitRoomStateNtf ntf)
     {
         DancerMaxCount = ntf.dancerMaxCount;
+        TeamType = ntf.teamType;
+        TeamColors = ntf.teamColors;
         m_Players.Clear();
         TeamDic[TeamId.Team1].Clear();
         TeamDic[TeamId.Team2].Clear();

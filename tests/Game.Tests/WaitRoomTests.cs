@@ -45,6 +45,11 @@ public class WaitRoomTests : IDisposable
         UI_WaitRoom room = (UI_WaitRoom)UIManager.uimanager.GetUIWnd(EWndID.UI_WaitRoom);
         TeamBtnsView panel = room.GetComponentInChildren<TeamBtnsView>(true);
         Assert.False(panel.gameObject.activeSelf);
+        TeamTypeGroup types = room.GetComponentInChildren<TeamTypeGroup>();
+        Toggle[] toggles = types.GetComponentsInChildren<Toggle>();
+        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(toggles, t => t.isOn));
+        toggles[2].isOn = true;
+        Assert.Equal(2, types.CurType);
         room.OnClickTeamBtn();
 
         panel.OnTeamBtnClick(1);
@@ -57,6 +62,10 @@ public class WaitRoomTests : IDisposable
         Assert.True(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_DANCESCENE_WaitRoomStateNtf);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+        Assert.Equal(1, types.CurType);
+        TeamParticle[] particles = room.GetComponentsInChildren<TeamParticle>();
+        Assert.Equal(new Color32(0xE0, 0x40, 0x6A, 0xFF), (Color32)particles[0].GetComponentInChildren<ParticleSystem>().startColor);
+        Assert.Equal(new Color32(0x40, 0xA0, 0xE0, 0xFF), (Color32)particles[1].GetComponentInChildren<ParticleSystem>().startColor);
         room.OnClickTeamBtn();
         panel.OnTeamBtnClick(2);
         AssertLastTip("WaitRoom_HasBeenInTeam");
@@ -93,18 +102,11 @@ public class WaitRoomTests : IDisposable
     }
 
     [Fact]
-    public void TeamTypeTogglesShowTheTypeAndAClickChangesIt()
+    public void TeamTypeOutsideTheTogglesLeavesThemOff()
     {
         TeamTypeGroup group = new GameObject("TeamType").AddComponent<TeamTypeGroup>();
         Toggle[] toggles = group.GetComponentsInChildren<Toggle>(true);
         group.InitToggles(1);
-        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(toggles, t => t.isOn));
-        Assert.Equal(1, group.CurType);
-
-        toggles[0].isOn = true;
-        group.OnClickToggle(toggles[0]);
-        Assert.Equal(0, group.CurType);
-
         group.InitToggles(5);
         Assert.DoesNotContain(toggles, t => t.isOn);
         Assert.Equal(5, group.CurType);
