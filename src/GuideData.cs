@@ -34,6 +34,9 @@ public class GuideData
 
     public EGuideStep CurrentStep { get; private set; }
 
+    // The process whose step responded last; a window's response shows its TaskDesc.
+    public GuideProcBase CurrentProc { get; private set; }
+
     /// <summary>
     /// Makes the processes afresh from the quests that QuestLogic holds.
     /// </summary>
@@ -69,9 +72,10 @@ public class GuideData
         }
     }
 
-    public void DoResponse(EGuideStep step)
+    public void DoResponse(EGuideStep step, GuideProcBase proc)
     {
         CurrentStep = step;
+        CurrentProc = proc;
         Action response;
         if (m_Responses.TryGetValue(step, out response))
         {
@@ -84,5 +88,6 @@ public class GuideData
         m_Procs.Clear();
         m_Responses.Clear();
         CurrentStep = EGuideStep.None;
+        CurrentProc = null;
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The world hub, shown after login: the main player's name and level, the role brief panel, and a
-/// button for each window that a player opens from the world.
+/// The world hub, shown after login: the main player's name and level, the role brief panel, a
+/// button for each window that a player opens from the world, and the task menu's guide steps.
 /// </summary>
 public class UI_World : UIWindow
 {
@@ -45,6 +45,14 @@ public class UI_World : UIWindow
         }
     }
 
+    protected override void OnDoEnable()
+    {
+        for (EGuideStep step = EGuideStep.Quest_TaskTitle; step <= EGuideStep.Quest_CompleteTask; step++)
+        {
+            GuideData.Instance.RegisterResponse(step, ShowGuide);
+        }
+    }
+
     protected override void ReadyToShow(object uiData)
     {
         PlayerAttrData attr = GamePlayer.MainPlayer.PlayerAttr.AttrData;
@@ -52,5 +60,19 @@ public class UI_World : UIWindow
         CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
         CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
         CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
+        for (EGuideStep step = EGuideStep.Quest_TaskTitle; step <= EGuideStep.Quest_CompleteTask; step++)
+        {
+            GuideData.Instance.Trigger(step);
+        }
+    }
+
+    /// <summary>
+    /// The world stands in for the task menu: a quest's step points the guide at it, with the
+    /// quest's text.
+    /// </summary>
+    private void ShowGuide()
+    {
+        RectTransform menu = (RectTransform)transform;
+        CommonUI.Instance.CommonGuide.ShowUI(UICanvas.transform, new GuidePosData[] { new GuidePosData(menu.position, menu.rect) }, GuideData.Instance.CurrentProc.TaskDesc);
     }
 }

@@ -18,33 +18,35 @@ public class GuideTests
     }
 
     [Fact]
-    public void LoginScriptSignInQuestGetsItsGuideAndBubble()
+    public void LoginScriptQuestsGuideTheTaskMenuThenTheWaitRoomStepByStep()
     {
-        using (TempAppDir dir = new TempAppDir())
+        using (new GameHarness())
         {
-            File.WriteAllText(dir.PathOf("systemtip.txt"), "Guide_ToSignIt=Sign in today\n");
-            SystemTipsMgr.LoadSysTip();
             ScriptServer.Connect("guide.json");
             ScriptServer.DispatchUntil((ushort)ProtoID.CMD_QUEST_LIST_NTF);
-            ScriptServer.Disconnect();
-        }
-        int runs = 0;
-        GuideData.Instance.RegisterResponse(EGuideStep.Quest_ClickTaskMenu, () => runs++);
-        GuideData.Instance.RegisterResponse(EGuideStep.SignIn_EncourageTip, () => runs += 10);
-        GuideData.Instance.Trigger(EGuideStep.Quest_TaskTitle);
-        GuideData.Instance.Trigger(EGuideStep.Quest_ClickTaskMenu);
-        GuideData.Instance.Trigger(EGuideStep.SignIn_EncourageTip);
-        string desc = new GuideProc_SignIn(QuestLogic.Instance.GetQuestInfoBodyByTemplateId(203)).TaskDesc;
-        GuideData.Instance.ClearData();
-        LogicManager.logicmanager.OnPlayerLogout();
+            LogIn(null, "Sex", "2");
+            Assert.True(EngineLoop.RunUntil(() => UIManager.uimanager.IsUIShowing(EWndID.UI_World)));
+            CommonGuideControl guide = CommonUI.Instance.CommonGuide;
+            Assert.Equal(UIManager.uimanager.GetUIWnd(EWndID.UI_World).transform, guide.transform.parent);
+            Assert.Equal("Sign in today", TextOf(guide, "m_GuideText/m_Text"));
+            Assert.Equal(200, guide.GetComponentInChildren<GuideText>().Size.x);
+            Assert.Equal(EGuideStep.SignIn_ClickSignInIcon, GuideData.Instance.CurrentProc.NextStep);
 
-        Assert.Equal(11, runs);
-        Assert.Equal("Sign in today", desc);
-        GuideText guide = NewGuideText(25);
-        guide.SetText(desc);
-        Assert.Equal(new Vector2(200, 70), guide.Size);
-        Assert.Equal(guide.Size, guide.GetComponent<RectTransform>().sizeDelta);
-        UnityEngine.Object.Destroy(guide.gameObject);
+            UIManager.ShowUISync(EWndID.UI_WaitRoom);
+            UI_WaitRoom room = (UI_WaitRoom)UIManager.uimanager.GetUIWnd(EWndID.UI_WaitRoom);
+            Assert.Equal(room.transform, guide.transform.parent);
+            Assert.Equal("Try setting up a room yourself", TextOf(guide, "m_GuideText/m_Text"));
+            Button start = Part<Button>(room, "m_StartBtn");
+            start.transform.position = new Vector3(40, 30, 0);
+            Part<Button>(room, "m_SelectBtn").onClick.Invoke();
+            Assert.Equal(start.transform.position, guide.transform.position);
+            start.onClick.Invoke();
+            Assert.False(guide.gameObject.activeSelf);
+            Assert.Equal(EGuideStep.Quest_CompleteTaskMenu, GuideData.Instance.CurrentProc.NextStep);
+            ScriptServer.Disconnect();
+            GuideData.Instance.ClearData();
+            LogicManager.logicmanager.OnPlayerLogout();
+        }
     }
 
     [Theory]
