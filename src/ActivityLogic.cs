@@ -41,6 +41,9 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf, OnHandleMonthCardStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, OnHandleLoverDateListRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP, OnHandleDateLoveValueExchangeRsp);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF, OnHandleLoverDateStateNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_NTF, OnHandleLoverDateInviteNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, OnHandleLoveGreetingRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, OnHandleIndianaListNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_ITEM_UPDATE, OnHandleIndianaItemUpdate);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF, OnHandleIndianaCodeBuyNtf);
@@ -112,6 +115,21 @@ public class ActivityLogic : LogicModule
         ClientNet.SendMessage(req);
     }
 
+    public void SendPlayerLoverDateInviteReq(ulong roleId)
+    {
+        PlayerLoverDateInviteReq req = new PlayerLoverDateInviteReq();
+        req.roleId = roleId;
+        ClientNet.SendMessage(req);
+    }
+
+    public void SendPlayerLoverDateInviteAnswerReq(ulong roleId, bool accept)
+    {
+        PlayerLoverDateInviteAnswerReq req = new PlayerLoverDateInviteAnswerReq();
+        req.roleId = roleId;
+        req.accept = accept;
+        ClientNet.SendMessage(req);
+    }
+
     void OnHandleLoverDateListRsp(Protocol netMsg)
     {
         EventManager.BroadcastL2UEvent("L2U_PlayerLoverDateListRsp", (PlayerLoverDateListRsp)netMsg.GetBody());
@@ -121,6 +139,30 @@ public class ActivityLogic : LogicModule
     {
         GamePlayer.MainPlayer.PlayerAttr.AttrData.LoveValue = ((PlayerDateLoveValueExchangeRsp)netMsg.GetBody()).loveValue;
         EventManager.BroadcastL2UEvent("L2U_RefreshOwnMoney");
+    }
+
+    void OnHandleLoverDateStateNtf(Protocol netMsg)
+    {
+        m_ActivityData.LoveDateData.SetState((PlayerLoverDateStateNtf)netMsg.GetBody());
+        EventManager.BroadcastL2UEvent("L2U_PlayerLoverDateStateNtf");
+    }
+
+    // The invitation pops up unless the entry screen's toggle turned invitations off.
+    void OnHandleLoverDateInviteNtf(Protocol netMsg)
+    {
+        LoverInfo lover = ((PlayerLoverDateInviteNtf)netMsg.GetBody()).lover;
+        m_ActivityData.CoupleDateData.Status = EDateStatus.DateStatusBeInvited;
+        m_ActivityData.CoupleDateData.Inviter = lover;
+        if (m_ActivityData.ShowLoverDateInviteBox)
+        {
+            CommonUI.Instance.LoveInviteControl.ShowInvitedView(lover.roleId);
+        }
+    }
+
+    void OnHandleLoveGreetingRsp(Protocol netMsg)
+    {
+        m_ActivityData.LoveDateData.nLeftGreetingTimes = ((PlayerLoveGreetingRsp)netMsg.GetBody()).leftGreetingTimes;
+        EventManager.BroadcastL2UEvent("L2U_PlayerLoveGreetingRsp");
     }
 
     // The lucky draw: the last entry list (the draw window's uiData), buy notices by entry and

@@ -1,8 +1,10 @@
+using ClientDataModel;
 using UnityEngine;
 
 /// <summary>
 /// The date event's window: the entry screen, the love-point shop and the main screen side by
-/// side; it opens on the entry screen. Instance is the shown window, else null.
+/// side; it opens on the entry screen, and on the entry screen a date that starts opens the main
+/// screen. Instance is the shown window, else null.
 /// </summary>
 public class CoupleDateControl : UIWindow
 {
@@ -33,6 +35,27 @@ public class CoupleDateControl : UIWindow
     protected override void AlreadyHide()
     {
         Instance = null;
+    }
+
+    protected override void OnDoEnable()
+    {
+        EventManager.AddL2UEventListener("L2U_PlayerLoverDateStateNtf", HandleLoverDateStateNtf);
+    }
+
+    protected override void OnDoDisable()
+    {
+        EventManager.RemoveL2UEventListener("L2U_PlayerLoverDateStateNtf", HandleLoverDateStateNtf);
+    }
+
+    private void HandleLoverDateStateNtf()
+    {
+        if (ActivityLogic.Instance.GetActivityData().LoveDateData.status == ELoveDateStatus.Dating && m_IdentifyView.gameObject.activeSelf)
+        {
+            m_SelectCoupleView.gameObject.SetActive(false);
+            m_IdentifyView.gameObject.SetActive(false);
+            m_MainView.gameObject.SetActive(true);
+            m_MainView.RefreshView();
+        }
     }
 
     public void Quit()

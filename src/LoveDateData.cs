@@ -15,5 +15,15 @@ namespace ClientDataModel
         public int nLeftGreetingTimes;
         public DateTime dtActivityEndCountdown;
         public DateTime dtActivityUIEndCountldown;
+
+        public void SetState(PlayerLoverDateStateNtf ntf)
+        {
+            status = ntf.status;
+            lover = ntf.lover;
+            selfSuitId = ntf.selfSuitId;
+            nLeftGreetingTimes = ntf.leftGreetingTimes;
+            dtActivityEndCountdown = ntf.activityEndTime;
+            dtActivityUIEndCountldown = ntf.exchangeEndTime;
+        }
     }
 }

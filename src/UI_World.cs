@@ -1,14 +1,20 @@
+using System;
+using Protocols;
+using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// The world hub, shown after login: the main player's name and level, the role brief panel, and a
-/// button for each window that a player opens from the world.
+/// button for each window that a player opens from the world; the couple-date entry follows its
+/// activity, checked once a second.
 /// </summary>
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
     private AddFriendPanel m_AddFriendPanel;
+    private CoupleDateMenuBtn m_CoupleDateBtn;
+    private float m_CurTime;
 
     protected override void PrepareToShow(object uiData)
     {
@@ -25,7 +31,10 @@ public class UI_World : UIWindow
             CommonUI.CreateChild<Button>(transform, "MonthCard").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_MonthCard));
             CommonUI.CreateChild<Button>(transform, "Build").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_Build));
             CommonUI.CreateChild<Button>(transform, "ExhibitionHall").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_ExhibitionHall));
-            CommonUI.CreateChild<Button>(transform, "CoupleDate").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
+            m_CoupleDateBtn = CommonUI.CreateChild<CoupleDateMenuBtn>(transform, "CoupleDate");
+            m_CoupleDateBtn.gameObject.AddComponent<Button>().onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_CoupleDate));
+            // Hidden until the activity is listed.
+            m_CoupleDateBtn.State = ECoupleDateMenuBtnState.None;
             CommonUI.CreateChild<Button>(transform, "GameSetting").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GameSetting));
             // Stands in for the scene window that holds the in-scene settings.
             SceneSettingsView sceneSettings = CommonUI.CreateChild<SceneSettingsView>(transform, "SceneSettingsView");
@@ -58,5 +67,38 @@ public class UI_World : UIWindow
         CommonUI.Instance.MsgBoxBtn.ShowUI(UICanvas.transform);
         CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
         CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
+        RefreshActivityEntries();
+    }
+
+    private void Update()
+    {
+        if (Time.time - m_CurTime > 1)
+        {
+            m_CurTime = Time.time;
+            RefreshActivityEntries();
+        }
+    }
+
+    /// <summary>
+    /// The couple-date entry: opening soon, open with the time left of the date event, hidden when
+    /// closed or not listed; Opening is set again each time, so its pulse follows the invitation.
+    /// </summary>
+    private void RefreshActivityEntries()
+    {
+        ActivityData data = ActivityLogic.Instance.GetActivityData();
+        PlayerActivityStatus couple = data.GetActivityStatusByType(ACTIVITY_TYPE.CoupleDate);
+        ECoupleDateMenuBtnState state = couple == null ? ECoupleDateMenuBtnState.None
+            : couple.activityStatus == ACTIVITY_STATUS_TYPE.UNOPENED ? ECoupleDateMenuBtnState.OpenSoon
+            : couple.activityStatus == ACTIVITY_STATUS_TYPE.OPENING ? ECoupleDateMenuBtnState.Opening
+            : ECoupleDateMenuBtnState.Closed;
+        if (state != m_CoupleDateBtn.State || state == ECoupleDateMenuBtnState.Opening)
+        {
+            m_CoupleDateBtn.State = state;
+        }
+        if (state == ECoupleDateMenuBtnState.Opening)
+        {
+            TimeSpan timeLeft = data.LoveDateData.dtActivityEndCountdown - ServerTime.Instance.CurServerTime;
+            m_CoupleDateBtn.SetTimeText(Math.Max(0, (int)timeLeft.TotalSeconds));
+        }
     }
 }

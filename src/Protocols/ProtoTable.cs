@@ -178,6 +178,11 @@ namespace Protocols
             { ProtoID.CMD_GUILDBOSS_PREPARE_OPEN_UI_RSP, typeof(GuildBossPrepareOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_OPEN_UI_RSP, typeof(GuildBossSelectBossOpenUiRsp) },
             { ProtoID.CMD_GUILDBOSS_SELECT_BOSS_RSP, typeof(GuildBossSelectBossRsp) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF, typeof(PlayerLoverDateStateNtf) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_REQ, typeof(PlayerLoverDateInviteReq) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_NTF, typeof(PlayerLoverDateInviteNtf) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_ANSWER_REQ, typeof(PlayerLoverDateInviteAnswerReq) },
+            { ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, typeof(PlayerLoveGreetingRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -33,6 +33,8 @@ public class CoupleDateTests : IDisposable
         PlayerActivityListStateNtf list = new PlayerActivityListStateNtf();
         list.activityList.Add(new PlayerActivityStatus { activityId = 1601, activityStatus = ACTIVITY_STATUS_TYPE.OPENING });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        // The world's entry shows at its next check, a second on.
+        EngineLoop.RunFrame(1.1f);
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/CoupleDate"));
     }
 
