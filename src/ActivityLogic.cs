@@ -47,6 +47,7 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, OnHandleIndianaListNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_ITEM_UPDATE, OnHandleIndianaItemUpdate);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF, OnHandleIndianaCodeBuyNtf);
+        AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, OnHandleIndianaCodeBuyRsp);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_INDIANA_OPEN_REWARD_NTF, OnHandleIndianaOpenRewardNtf);
     }
 
@@ -204,6 +205,11 @@ public class ActivityLogic : LogicModule
             m_CodeBuyNtf[ntf.EntryId] = new SortedDictionary<DateTime, IndianaCodeBuyNtf>();
         }
         m_CodeBuyNtf[ntf.EntryId][ServerTime.Instance.CurServerTime] = ntf;
+    }
+
+    void OnHandleIndianaCodeBuyRsp(Protocol netMsg)
+    {
+        EventManager.BroadcastL2UEvent("L2U_PlayerIndianaCodeBuyRsp", (PlayerIndianaCodeBuyRsp)netMsg.GetBody());
     }
 
     void OnHandleIndianaOpenRewardNtf(Protocol netMsg)

@@ -6,14 +6,15 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The world hub, shown after login: the main player's name and level, the role brief panel, and a
-/// button for each window that a player opens from the world; the couple-date entry follows its
-/// activity, checked once a second.
+/// button for each window that a player opens from the world; the couple-date and lucky-draw
+/// entries follow their activities, checked once a second.
 /// </summary>
 public class UI_World : UIWindow
 {
     private Text m_RoleInfo;
     private AddFriendPanel m_AddFriendPanel;
     private CoupleDateMenuBtn m_CoupleDateBtn;
+    private LuckTreasureBtn m_LuckTreasureBtn;
     private float m_CurTime;
 
     protected override void PrepareToShow(object uiData)
@@ -44,7 +45,8 @@ public class UI_World : UIWindow
             guildBoss.gameObject.SetActive(false);
             CommonUI.CreateChild<Button>(transform, "GuildBoss").onClick.AddListener(guildBoss.ShowView);
             CommonUI.CreateChild<Button>(transform, "GuildBossStages").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_GuildBoss));
-            CommonUI.CreateChild<Button>(transform, "LuckTreasure").onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
+            m_LuckTreasureBtn = CommonUI.CreateChild<LuckTreasureBtn>(transform, "LuckTreasure");
+            m_LuckTreasureBtn.gameObject.AddComponent<Button>().onClick.AddListener(() => UIManager.ShowUISync(EWndID.UI_LuckTreasure, ActivityLogic.Instance.m_IndianaListNtf, EWndID.UI_World));
             m_AddFriendPanel = CommonUI.CreatePart<AddFriendPanel>(transform, "AddFriendPanel");
             // As its prefab does: each tab toggle calls OnClickTab with itself.
             foreach (Toggle toggle in m_AddFriendPanel.GetComponentsInChildren<Toggle>(true))
@@ -82,6 +84,8 @@ public class UI_World : UIWindow
     /// <summary>
     /// The couple-date entry: opening soon, open with the time left of the date event, hidden when
     /// closed or not listed; Opening is set again each time, so its pulse follows the invitation.
+    /// The lucky-draw entry: the reward mark while prizes wait to be shown, and opening soon, open or
+    /// closed (also when not listed).
     /// </summary>
     private void RefreshActivityEntries()
     {
@@ -99,6 +103,17 @@ public class UI_World : UIWindow
         {
             TimeSpan timeLeft = data.LoveDateData.dtActivityEndCountdown - ServerTime.Instance.CurServerTime;
             m_CoupleDateBtn.SetTimeText(Math.Max(0, (int)timeLeft.TotalSeconds));
+        }
+
+        PlayerActivityStatus indiana = data.GetActivityStatusByType(ACTIVITY_TYPE.Indiana);
+        m_LuckTreasureBtn.HasRewardToGet(ActivityLogic.Instance.m_LuckTreasureRewardList.Count > 0);
+        if (ActivityLogic.Instance.IsActivityClose(indiana))
+        {
+            m_LuckTreasureBtn.HasClosed();
+        }
+        else
+        {
+            m_LuckTreasureBtn.ReadyToStart(indiana.activityStatus == ACTIVITY_STATUS_TYPE.UNOPENED);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Protocols
 {
     /// <summary>
     /// A draw entry: Type 1 single, 2 ten (EIndianaType); IsRecommend 1 for the featured one;
-    /// TurnNum turns.
+    /// TurnNum turns; Item the prize ("itemId,count,duration"), Price what one code costs.
     /// </summary>
     [ProtoContract]
     public class IndianaItemEntry
@@ -17,5 +17,9 @@ namespace Protocols
         public readonly int IsRecommend;
         [ProtoMember(4)]
         public readonly int TurnNum;
+        [ProtoMember(5)]
+        public readonly string Item;
+        [ProtoMember(6)]
+        public readonly int Price;
     }
 }

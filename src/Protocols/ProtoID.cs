@@ -191,5 +191,8 @@ namespace Protocols
         CMD_PLAYER_LOVER_DATE_INVITE_NTF,
         CMD_PLAYER_LOVER_DATE_INVITE_ANSWER_REQ,
         CMD_PLAYER_LOVE_GREETING_RSP,
+        // issue 36: lucky draw
+        CMD_PLAYER_INDIANA_CODE_BUY_REQ,
+        CMD_PLAYER_INDIANA_CODE_BUY_RSP,
     }
 }

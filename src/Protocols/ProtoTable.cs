@@ -183,6 +183,8 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_NTF, typeof(PlayerLoverDateInviteNtf) },
             { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_ANSWER_REQ, typeof(PlayerLoverDateInviteAnswerReq) },
             { ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, typeof(PlayerLoveGreetingRsp) },
+            { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_REQ, typeof(PlayerIndianaCodeBuyReq) },
+            { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, typeof(PlayerIndianaCodeBuyRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -10,5 +10,6 @@ namespace Protocols.Error
         CoupleDateLevelNotEnough,
         Login_PasswordWrong,
         Login_RoleNameUsed,
+        LuckTreasure_CodeNotEnough,
     }
 }
