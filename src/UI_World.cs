@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The world hub, shown after login: the main player's name and level, the role brief panel, and a
 /// button for each window that a player opens from the world; the couple-date and lucky-draw
-/// entries follow their activities, checked once a second.
+/// entries follow their activities, checked on each activity list and once a second.
 /// </summary>
 public class UI_World : UIWindow
 {
@@ -70,6 +70,16 @@ public class UI_World : UIWindow
         CommonUI.Instance.VipEntry.ShowUI(UICanvas.transform);
         CommonUI.Instance.RoleBriefInfoUI.ShowUI(transform, null, false);
         RefreshActivityEntries();
+    }
+
+    protected override void OnDoEnable()
+    {
+        EventManager.AddL2UEventListener("L2U_Activity_PlayerActivityListStateNtf", RefreshActivityEntries);
+    }
+
+    protected override void OnDoDisable()
+    {
+        EventManager.RemoveL2UEventListener("L2U_Activity_PlayerActivityListStateNtf", RefreshActivityEntries);
     }
 
     private void Update()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -33,16 +34,12 @@ public class CoupleDateTests : IDisposable
         PlayerActivityListStateNtf list = new PlayerActivityListStateNtf();
         list.activityList.Add(new PlayerActivityStatus { activityId = 1601, activityStatus = ACTIVITY_STATUS_TYPE.OPENING });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
-        // The world's entry shows at its next check, a second on.
-        EngineLoop.RunFrame(1.1f);
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/CoupleDate"));
     }
 
     public void Dispose()
     {
-        LoveDateData data = ActivityLogic.Instance.GetActivityData().LoveDateData;
-        data.status = ELoveDateStatus.Init;
-        data.dtActivityEndCountdown = default(DateTime);
+        ActivityLogic.Instance.GetActivityData().LoveDateData.SetState(new PlayerLoverDateStateNtf());
         ActivityLogic.Instance.GetActivityData().CoupleDateData.Status = EDateStatus.DateStatusNone;
         foreach (Type table in new[] { typeof(ActivityStaticData), typeof(LoverDateExchangeConf), typeof(ItemStaticData) })
             StaticDataVisitor.Instance.SetTable(table, new object[0]);
@@ -51,7 +48,7 @@ public class CoupleDateTests : IDisposable
     }
 
     [Fact]
-    public void EntryScreenAsksForCandidates_NoPlayersBox_LevelBubble()
+    public void NoPlayersBox_LevelBubble_AloneListsCandidatesByName_ChoosingOneInvites_DateStateOpensMain()
     {
         Assert.True(At<Button>("m_IdentifyView/m_SingleBtn").interactable);
         Assert.True(At<Toggle>("m_IdentifyView/m_Toggle").interactable);
@@ -59,16 +56,22 @@ public class CoupleDateTests : IDisposable
         Assert.False(At<Button>("m_IdentifyView/m_CoupleBtn").interactable);
         Assert.Equal(SystemTips.GetIntroContent("Couple_LoveDateRule"), At<Text>("m_IdentifyView/m_DetailText").text);
 
-        ScriptServer.Connect("couple.json");
-        At<CoupleIdentifyView>("m_IdentifyView").OnClickSingleBtn();
-        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP);
-        ScriptServer.Disconnect();
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, new PlayerLoverDateListRsp());
         Assert.Equal("暂时没有可以约会的玩家", GameHarness.TextOf("CommonUI/TipsBox/Text"));
-
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, new PlayerLoverDateListRsp { code = ErrorID.CoupleDateLevelNotEnough });
         Assert.Equal("10级才能参加约会", LastBubble());
-        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP, new PlayerLoverDateListRsp { total = 1, lovers = { new LoverInfo() } });
-        Assert.True(At<SelectCoupleView>("m_IdentifyView/m_SelectCoupleView").gameObject.activeSelf);
+
+        List<string> log = ScriptServer.Connect("couple.json");
+        At<CoupleIdentifyView>("m_IdentifyView").OnClickSingleBtn();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP);
+        Transform rows = GameObject.Find(Wnd + "m_IdentifyView/m_SelectCoupleView/m_ItemRoot").transform;
+        Assert.Equal(new[] { "Ann", "Bob" }, rows.Cast<Transform>().Select(row => TextOf(row, "m_NameText")));
+        rows.GetChild(1).GetComponent<SelectCoupleItem>().OnClickInvite();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF);
+        ScriptServer.Disconnect();
+        Assert.Contains("GameServer received PlayerLoverDateInviteReq", log);
+        Assert.True(Active(Wnd + "m_MainView"));
+        Assert.False(Active(Wnd + "m_IdentifyView"));
     }
 
     [Fact]
@@ -101,51 +104,72 @@ public class CoupleDateTests : IDisposable
         Assert.Equal("爱心值不足", LastBubble());
         System.Threading.Thread.Sleep(50);
         Assert.False(server.DataAvailable);
+        ClientNet.DisconnectServer();
+        ScriptServer.DispatchUntil(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
         listener.Stop();
     }
 
     [Fact]
-    public void WhileDatingAloneOpensMainView_OutfitTab_CountdownToEventEnd()
+    public void DateStateWithSuitOpensTaskTab_CountdownToEventEnd_FirstGreetingBackToOutfitTab_ShopTimeLeft()
     {
-        LoveDateData data = ActivityLogic.Instance.GetActivityData().LoveDateData;
-        data.status = ELoveDateStatus.Dating;
-        data.selfSuitId = 0;
-        // Half a second over, so the label reads whole seconds while the test runs.
-        data.dtActivityEndCountdown = ServerTime.Instance.CurServerTime.AddSeconds(3661.5);
-        CoupleDateMainView main = UIManager.uimanager.GetUIWnd(EWndID.UI_CoupleDate).GetComponentInChildren<CoupleDateMainView>(true);
-        for (int i = 0; i < 2; i++)
-        {
-            Toggle toggle = main.transform.Find("m_Toggles_" + i).GetComponent<Toggle>();
-            toggle.onValueChanged.AddListener(on => main.OnClickTab(toggle));
-        }
-
-        At<CoupleIdentifyView>("m_IdentifyView").OnClickSingleBtn();
-        EngineLoop.RunFrames(31);
-        Assert.True(main.gameObject.activeSelf);
-        Assert.False(main.transform.parent.Find("m_IdentifyView").gameObject.activeSelf);
-        Assert.True(main.transform.Find("m_SelectClothView").gameObject.activeSelf);
-        Assert.False(main.transform.Find("m_CoupleTaskView").gameObject.activeSelf);
+        // Half a second over, so the labels read whole seconds while the test runs.
+        DateTime now = ServerTime.Instance.CurServerTime;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF, new PlayerLoverDateStateNtf { status = ELoveDateStatus.Dating,
+            lover = new LoverInfo { roleId = 9005, name = "Eve" }, selfSuitId = 7, leftGreetingTimes = 3,
+            activityEndTime = now.AddSeconds(3661.5), exchangeEndTime = now.AddSeconds(7322.5) });
+        EngineLoop.RunFrame(1.1f);
+        CoupleDateMainView main = At<CoupleDateMainView>("m_MainView");
+        Assert.False(Active(Wnd + "m_IdentifyView"));
+        Assert.True(Part<Toggle>(main, "m_Toggles_1").isOn);
         Assert.Equal(Enumerable.Repeat("01:01:01", 10), main.GetComponentsInChildren<Text>().Select(text => text.text));
+
+        Part<Toggle>(main, "m_Toggles_0").isOn = false;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, new PlayerLoveGreetingRsp { leftGreetingTimes = 2 });
+        Assert.True(Part<Toggle>(main, "m_Toggles_0").isOn);
+
+        main.transform.parent.GetComponentInChildren<CoupleIdentifyView>(true).OnClickExchangeBtn();
+        EngineLoop.RunFrame(1.1f);
+        Assert.Equal("兑换剩余时间 : 02:02:02", TextOf(Wnd + "m_CoupleExchangeView/m_TimeText"));
     }
 
     [Fact]
-    public void MenuButtonPulsesBeforeOpening_CountsDown_PulsesBackgroundWhenInvited_HidesWhenClosed()
+    public void WorldEntryFollowsActivity_InvitationShowsInPanelAndIsAnswered_PulsesWhileInvited()
     {
-        CoupleDateMenuBtn btn = new GameObject("MenuBtn").AddComponent<CoupleDateMenuBtn>();
-        Transform bg = btn.transform.Find("m_Bg");
-        btn.State = ECoupleDateMenuBtnState.OpenSoon;
-        Assert.True(btn.gameObject.activeSelf);
-        Assert.Equal("即将开启", btn.transform.Find("m_Text").GetComponent<Text>().text);
-        btn.SetTimeText(3725);
-        Assert.Equal("01:02:05", btn.transform.Find("m_Text").GetComponent<Text>().text);
+        const string Entry = "UIManager/UI_World/CoupleDate";
+        Transform bg = GameObject.Find(Entry + "/m_Bg").transform;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ClientNet.ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        NetworkStream server = listener.AcceptTcpClient().GetStream();
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF, new PlayerLoverDateStateNtf { activityEndTime = ServerTime.Instance.CurServerTime.AddSeconds(3725.5) });
+        EngineLoop.RunFrame(1.1f);
+        Assert.Equal("01:02:05", TextOf(Entry + "/m_Text"));
 
-        ActivityLogic.Instance.GetActivityData().CoupleDateData.Status = EDateStatus.DateStatusBeInvited;
-        btn.State = ECoupleDateMenuBtnState.Opening;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_NTF, new PlayerLoverDateInviteNtf { lover = new LoverInfo { roleId = 9003, name = "Cid" } });
+        Assert.Equal("Cid", TextOf("CommonUI/LoveInvite/m_NameText"));
+        EngineLoop.RunFrame(1.1f);
         EngineLoop.RunFrames(3);
         Assert.NotEqual(Vector3.one, bg.localScale);
-
-        btn.State = ECoupleDateMenuBtnState.Closed;
-        Assert.False(btn.gameObject.activeSelf);
+        CommonUI.Instance.LoveInviteControl.OnClickAccept();
+        Assert.False(Active("CommonUI/LoveInvite"));
+        ProtoBody answer;
+        do answer = ProtoTable.ReadFrame(server).GetBody(); while (!(answer is PlayerLoverDateInviteAnswerReq));
+        Assert.Equal(9003UL, ((PlayerLoverDateInviteAnswerReq)answer).roleId);
+        Assert.True(((PlayerLoverDateInviteAnswerReq)answer).accept);
+        EngineLoop.RunFrame(1.1f);
         Assert.Equal(Vector3.one, bg.localScale);
+
+        PlayerActivityListStateNtf list = new PlayerActivityListStateNtf();
+        list.activityList.Add(new PlayerActivityStatus { activityId = 1601, activityStatus = ACTIVITY_STATUS_TYPE.UNOPENED });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        EngineLoop.RunFrame(1.1f);
+        Assert.Equal("即将开启", TextOf(Entry + "/m_Text"));
+        list.activityList[0].activityStatus = ACTIVITY_STATUS_TYPE.CLOSED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        EngineLoop.RunFrame(1.1f);
+        Assert.False(Active(Entry));
+        ClientNet.DisconnectServer();
+        ScriptServer.DispatchUntil(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
+        listener.Stop();
     }
 }

@@ -25,6 +25,7 @@ public sealed class LuckTreasureTests : IDisposable
         UIManager.HideUI(EWndID.UI_LuckTreasure);
         LoginLogic.loginLogic.IsLoginSuccess = false;
         ActivityLogic.Instance.m_IndianaListNtf = null;
+        ActivityLogic.Instance.m_LuckTreasureRewardList.Clear();
         foreach (Type table in new[] { typeof(IndianaItemEntry), typeof(ActivityStaticData), typeof(ItemStaticData) })
             StaticDataVisitor.Instance.SetTable(table, new object[0]);
         m_Game.Dispose();
@@ -120,13 +121,52 @@ public sealed class LuckTreasureTests : IDisposable
     }
 
     [Fact]
-    public void ClosedMenuButtonShowsSecondIconAndClosedText()
+    public void RowBuyShowsPrizeAndPrice_CountOfThreeSent_RefusedBuyShowsTip()
     {
-        LuckTreasureBtn btn = new GameObject("LuckTreasureBtn").AddComponent<LuckTreasureBtn>();
-        btn.HasClosed();
-        Assert.Equal("m_IconImg_1", btn.transform.Find("m_Icon").GetComponent<Image>().sprite.name);
-        Text text = btn.transform.Find("m_ReadyToOpenText").GetComponent<Text>();
-        Assert.True(text.gameObject.activeSelf);
-        Assert.Equal(SystemTips.GetTipsContent("Activity_IndianaClosed"), text.text);
+        const string Panel = Wnd + "m_BuyViewView";
+        List<string> log = ScriptServer.Connect("lucktreasure.json");
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF);
+        OpenFromHub();
+        TreasureItem row = GameObject.Find(Wnd + "m_ItemLayout").GetComponentInChildren<TreasureItem>();
+        row.OnClickBuy();
+        Assert.Equal(new[] { "Moon Ring", "5", "1" }, new[] { "m_ItemName", "m_PriceText", "m_Regulator/m_QuantityText" }.Select(text => GameHarness.TextOf(Panel + "/" + text)));
+        FigureRegulator count = GameObject.Find(Panel + "/m_Regulator").GetComponent<FigureRegulator>();
+        count.OnClickAdd();
+        count.OnClickAdd();
+        GameObject.Find(Panel).GetComponent<BuyCodeView>().OnClickBuy();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF);
+        Assert.False(Active(Panel));
+        Assert.Equal("Dancer购买了3个夺宝码", GameHarness.TextOf(row, "m_MsgTxt"));
+
+        row.OnClickBuy();
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, new PlayerIndianaCodeBuyRsp { code = Protocols.Error.ErrorID.LuckTreasure_CodeNotEnough });
+        Assert.Equal("本期剩余的夺宝码不足", LastBubble());
+        Assert.True(Active(Panel));
+        ScriptServer.Disconnect();
+        Assert.Contains("GameServer received PlayerIndianaCodeBuyReq", log);
+    }
+
+    [Fact]
+    public void WorldEntry_OpeningSoon_Open_RewardMark_Closed()
+    {
+        const string Entry = "UIManager/UI_World/LuckTreasure/";
+        StaticDataVisitor.Instance.SetTable(typeof(ActivityStaticData), new[] { Row<ActivityStaticData>("Id", 1101, "ActivityType", ACTIVITY_TYPE.Indiana) });
+        PlayerActivityListStateNtf list = new PlayerActivityListStateNtf();
+        list.activityList.Add(new PlayerActivityStatus { activityId = 1101, activityStatus = ACTIVITY_STATUS_TYPE.UNOPENED });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        Assert.Equal(SystemTips.GetTipsContent("Activity_OpeningSoon"), GameHarness.TextOf(Entry + "m_ReadyToOpenText"));
+        Assert.False(Active(Entry + "m_Tilak"));
+
+        list.activityList[0].activityStatus = ACTIVITY_STATUS_TYPE.OPENING;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        Assert.False(Active(Entry + "m_ReadyToOpenText"));
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_OPEN_REWARD_NTF, new IndianaOpenRewardNtf { rewardList = { new ItemAddInfo { itemId = 30001, count = 1 } } });
+        EngineLoop.RunFrame(1.1f);
+        Assert.True(Active(Entry + "m_Tilak"));
+
+        list.activityList[0].activityStatus = ACTIVITY_STATUS_TYPE.CLOSED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_LIST_STATE_NTF, list);
+        Assert.Equal("m_IconImg_1", GameObject.Find(Entry + "m_Icon").GetComponent<Image>().sprite.name);
+        Assert.Equal(SystemTips.GetTipsContent("Activity_IndianaClosed"), GameHarness.TextOf(Entry + "m_ReadyToOpenText"));
     }
 }
