@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Net;
@@ -25,6 +26,8 @@ public class ActivityTests : IDisposable
     {
         Application.logMessageReceived -= OnLog;
         LoginLogic.loginLogic.IsLoginSuccess = false;
+        MomoMallData.Instance.MomoGoodsList.Clear();
+        ClearTables();
         m_Game.Dispose();
     }
 
@@ -87,11 +90,12 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OutfitPageKeepsWellFormedItemsOnly()
     {
+        // No default cloths (an earlier test's login left its own, whose item rows are gone).
+        ItemBagLogic.Instance.InitDefaultEquip(new Dictionary<EItemType, int>(), new Dictionary<EItemType, int>());
         StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 1, "FemaleItemList", "1001,1,0|x,1,0", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
         ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
         Transform container = page.transform.Find("m_ItemContainer");
-        MallRecommendItem[] items = { new GameObject("Item0").AddComponent<MallRecommendItem>(), new GameObject("Item1").AddComponent<MallRecommendItem>() };
-        Array.ForEach(items, item => item.transform.SetParent(container));
+        MallRecommendItem[] items = container.Cast<Transform>().Select(t => t.GetComponent<MallRecommendItem>()).ToArray();
         page.InitUI();
         EngineLoop.RunFrames(5);
 
@@ -113,6 +117,25 @@ public class ActivityTests : IDisposable
 
         Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ScriptedDisplayPrizesNameTheirSubtype_AnUnknownReplyIsSkipped()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
+        Table(Row<ItemStaticData>(40001));
+        List<string> log = ScriptServer.Connect(ScriptServer.Script("{ \"push\": [ { \"message\": \"NoSuchNtf\" }, { \"message\": \"PlayerActivityTotalOnlineGiftStateNtf\", \"fields\": { " +
+            "\"vipItems\": [ { \"$type\": \"GameNormalItem\", \"catalog\": \"Equip\", \"itemId\": 40001, \"quantity\": 3 } ], " +
+            "\"commonItems\": [ { \"$type\": \"GameResourceItem\", \"type\": \"CurrencyG\", \"amount\": 1234 } ] } } ] }"));
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF);
+        ScriptServer.Disconnect();
+        ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
+        page.InitUI();
+
+        Transform prizes = page.transform.Find("m_DisplayItemGroup");
+        Assert.Equal("3" + SystemTips.GetTipsContent("All_One"), TextOf(prizes.GetChild(0), "m_Duration"));
+        Assert.Equal("1234", TextOf(prizes.GetChild(1), "m_Duration"));
+        Assert.Contains("GameServer skipped reply NoSuchNtf: no such message", log);
     }
 
     [Fact]
@@ -175,11 +198,11 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void SecretZoneRefusesWrongCardCount_OneCardReplyRefreshesThatCard()
+    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard()
     {
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
         SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
-        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf();
+        PlayerActivitySecretZoneStateNtf ntf = new PlayerActivitySecretZoneStateNtf { SecretZoneItemId = 30001 };
         for (int i = 0; i < 9; i++)
             ntf.cards.Add(new SecretZoneCard());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
@@ -187,6 +210,12 @@ public class ActivityTests : IDisposable
 
         ntf.cards.Add(new SecretZoneCard());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_State_Ntf, ntf);
+        Table(Row<ItemStaticData>("Id", 30001, "Name", "Key"));
+        MallGoodsListRsp list = new MallGoodsListRsp();
+        list.goods.Add(new MomoGoods { Id = 71, itemId = 30001, listTimerOrCountData = { new MomoGoodsPrice { price = 20 } } });
+        GameHarness.Dispatch(ProtoID.CMD_MALL_GOODS_LIST_RSP, list);
+        ctrl.transform.Find("m_View/m_ItemList_2").GetComponent<SecretZoneCardItem>().OnClick();
+        Assert.Equal(SystemTips.GetTipsContent(ETipsCode.SecretZone_NeedBuyItem, "Key", "1", "20"), TextOf(CommonUI.Instance.TipsBox, "Text"));
         PlayerActivitySecretZoneDrawRsp rsp = new PlayerActivitySecretZoneDrawRsp { drawType = 1 };
         rsp.cardList.Add(3);
         rsp.cards.Add(new SecretZoneCard { isOpen = true, itemId = 5, itemCount = 2 });
