@@ -13,6 +13,8 @@ public class BuyCodeView : MonoBehaviour
     [SerializeField] private Text m_ItemName;
     [SerializeField] private Text m_PriceText;
     [SerializeField] private FigureRegulator m_Regulator;
+    [SerializeField] private Button m_BuyBtn;
+    [SerializeField] private Button m_CloseBtn;
 
     private int m_EntryId;
 

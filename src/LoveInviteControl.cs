@@ -9,6 +9,8 @@ using UnityEngine.UI;
 public class LoveInviteControl : MonoBehaviour
 {
     [SerializeField] private Text m_NameText;
+    [SerializeField] private Button m_AcceptBtn;
+    [SerializeField] private Button m_RefuseBtn;
 
     private ulong m_LoverId;
 

@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class SelectCoupleItem : MonoBehaviour
 {
     [SerializeField] private Text m_NameText;
+    [SerializeField] private Button m_InviteBtn;
 
     private LoverInfo m_Lover;
 

@@ -66,7 +66,7 @@ public class CoupleDateTests : IDisposable
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_LIST_RSP);
         Transform rows = GameObject.Find(Wnd + "m_IdentifyView/m_SelectCoupleView/m_ItemRoot").transform;
         Assert.Equal(new[] { "Ann", "Bob" }, rows.Cast<Transform>().Select(row => TextOf(row, "m_NameText")));
-        rows.GetChild(1).GetComponent<SelectCoupleItem>().OnClickInvite();
+        ExampleHost.Click(rows.GetChild(1).Find("m_InviteBtn").gameObject);
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF);
         ScriptServer.Disconnect();
         Assert.Contains("GameServer received PlayerLoverDateInviteReq", log);
@@ -120,12 +120,12 @@ public class CoupleDateTests : IDisposable
         EngineLoop.RunFrame(1.1f);
         CoupleDateMainView main = At<CoupleDateMainView>("m_MainView");
         Assert.False(Active(Wnd + "m_IdentifyView"));
-        Assert.True(Part<Toggle>(main, "m_Toggles_1").isOn);
+        Assert.True(Active(Wnd + "m_MainView/m_CoupleTaskView"));
         Assert.Equal(Enumerable.Repeat("01:01:01", 10), main.GetComponentsInChildren<Text>().Select(text => text.text));
 
-        Part<Toggle>(main, "m_Toggles_0").isOn = false;
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, new PlayerLoveGreetingRsp { leftGreetingTimes = 2 });
-        Assert.True(Part<Toggle>(main, "m_Toggles_0").isOn);
+        Assert.True(Active(Wnd + "m_MainView/m_SelectClothView"));
+        Assert.False(Active(Wnd + "m_MainView/m_CoupleTaskView"));
 
         main.transform.parent.GetComponentInChildren<CoupleIdentifyView>(true).OnClickExchangeBtn();
         EngineLoop.RunFrame(1.1f);
@@ -150,7 +150,7 @@ public class CoupleDateTests : IDisposable
         EngineLoop.RunFrame(1.1f);
         EngineLoop.RunFrames(3);
         Assert.NotEqual(Vector3.one, bg.localScale);
-        CommonUI.Instance.LoveInviteControl.OnClickAccept();
+        ExampleHost.Click(GameObject.Find("CommonUI/LoveInvite/m_AcceptBtn"));
         Assert.False(Active("CommonUI/LoveInvite"));
         ProtoBody answer;
         do answer = ProtoTable.ReadFrame(server).GetBody(); while (!(answer is PlayerLoverDateInviteAnswerReq));

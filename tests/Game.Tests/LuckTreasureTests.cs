@@ -128,17 +128,17 @@ public sealed class LuckTreasureTests : IDisposable
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF);
         OpenFromHub();
         TreasureItem row = GameObject.Find(Wnd + "m_ItemLayout").GetComponentInChildren<TreasureItem>();
-        row.OnClickBuy();
+        ExampleHost.Click(row.transform.Find("m_BuyBtn").gameObject);
         Assert.Equal(new[] { "Moon Ring", "5", "1" }, new[] { "m_ItemName", "m_PriceText", "m_Regulator/m_QuantityText" }.Select(text => GameHarness.TextOf(Panel + "/" + text)));
         FigureRegulator count = GameObject.Find(Panel + "/m_Regulator").GetComponent<FigureRegulator>();
         count.OnClickAdd();
         count.OnClickAdd();
-        GameObject.Find(Panel).GetComponent<BuyCodeView>().OnClickBuy();
+        ExampleHost.Click(GameObject.Find(Panel + "/m_BuyBtn"));
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_NTF);
         Assert.False(Active(Panel));
         Assert.Equal("Dancer购买了3个夺宝码", GameHarness.TextOf(row, "m_MsgTxt"));
 
-        row.OnClickBuy();
+        ExampleHost.Click(row.transform.Find("m_BuyBtn").gameObject);
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, new PlayerIndianaCodeBuyRsp { code = Protocols.Error.ErrorID.LuckTreasure_CodeNotEnough });
         Assert.Equal("本期剩余的夺宝码不足", LastBubble());
         Assert.True(Active(Panel));
