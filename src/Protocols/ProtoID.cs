@@ -192,5 +192,14 @@ namespace Protocols
         CMD_PLAYER_SETTING_REQ,
         CMD_PLAYER_SETTING_RSP,
         CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf,
+        // issue 35: couple date
+        CMD_PLAYER_LOVER_DATE_STATE_NTF,
+        CMD_PLAYER_LOVER_DATE_INVITE_REQ,
+        CMD_PLAYER_LOVER_DATE_INVITE_NTF,
+        CMD_PLAYER_LOVER_DATE_INVITE_ANSWER_REQ,
+        CMD_PLAYER_LOVE_GREETING_RSP,
+        // issue 36: lucky draw
+        CMD_PLAYER_INDIANA_CODE_BUY_REQ,
+        CMD_PLAYER_INDIANA_CODE_BUY_RSP,
     }
 }

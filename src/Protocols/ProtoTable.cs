@@ -185,6 +185,13 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_SETTING_RSP, typeof(PlayerSettingRsp) },
             { ProtoID.CMD_CHAT_ANNOUNCE_NTF, typeof(AnnounceNtf) },
             { ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, typeof(PlayerActivityOnlineRewardStateNtf) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_STATE_NTF, typeof(PlayerLoverDateStateNtf) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_REQ, typeof(PlayerLoverDateInviteReq) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_NTF, typeof(PlayerLoverDateInviteNtf) },
+            { ProtoID.CMD_PLAYER_LOVER_DATE_INVITE_ANSWER_REQ, typeof(PlayerLoverDateInviteAnswerReq) },
+            { ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, typeof(PlayerLoveGreetingRsp) },
+            { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_REQ, typeof(PlayerIndianaCodeBuyReq) },
+            { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, typeof(PlayerIndianaCodeBuyRsp) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 
