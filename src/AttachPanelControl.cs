@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// A common panel (operate panel, personal board, wish view) that shows over the window last
@@ -21,11 +22,47 @@ public class AttachPanelControl : MonoBehaviour
         transform.SetParent(m_AttachList.Count > 0 ? m_AttachList[m_AttachList.Count - 1] : CommonUI.Instance.GetTransform(), false);
     }
 
+    private Button m_AddFriendBtn;
+    private Button m_ChangeRemarkBtn;
+    private Protocols.FriendInfo m_FriendInfo;
+
     /// <summary>
-    /// Shows the operate panel for a player.
+    /// Shows the operate panel for a player of FriendLogic's lists: its buttons open the friend
+    /// request box and the remark name dialog for him.
     /// </summary>
     public void InitView(EOperateFromType fromType, object data, ulong roleId)
     {
+        if (m_AddFriendBtn == null)
+        {
+            m_AddFriendBtn = CommonUI.CreateChild<Button>(transform, "AddFriend");
+            m_AddFriendBtn.onClick.AddListener(OnClickAddFriend);
+            m_ChangeRemarkBtn = CommonUI.CreateChild<Button>(transform, "ChangeRemark");
+            m_ChangeRemarkBtn.onClick.AddListener(OnClickChangeRemark);
+        }
+        m_FriendInfo = FindFriendInfo(roleId);
         gameObject.SetActive(true);
+    }
+
+    private static Protocols.FriendInfo FindFriendInfo(ulong roleId)
+    {
+        WrapFriendInfo wrap;
+        if (FriendLogic.Instance.WrapFriends.TryGetValue(roleId, out wrap))
+            return wrap.friendInfo;
+        return FriendLogic.Instance.RecommendFriends.Find(info => info.id == roleId)
+            ?? FriendLogic.Instance.SearchFriends.Find(info => info.id == roleId);
+    }
+
+    private void OnClickAddFriend()
+    {
+        gameObject.SetActive(false);
+        CommonUI.Instance.ApplyFriendTipsBox.RefreshUI(m_FriendInfo);
+        CommonUI.Instance.ApplyFriendTipsBox.gameObject.SetActive(true);
+    }
+
+    private void OnClickChangeRemark()
+    {
+        gameObject.SetActive(false);
+        CommonUI.Instance.ChangeRemarkName.RefreshUI(m_FriendInfo);
+        CommonUI.Instance.ChangeRemarkName.ShowUI(null, null, true);
     }
 }

@@ -12,7 +12,7 @@ public class FriendTests : ListenedGame
     static readonly FriendInfo Tom = new FriendInfo { id = 1002, name = "Tom", sex = ESex.Male, level = 8 };
 
     [Fact]
-    public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing()
+    public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing_RowOpensApplyBoxAndRemarkDialog()
     {
         EnterWorld(new PlayerBuffNtf());
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/Friends"));
@@ -25,6 +25,11 @@ public class FriendTests : ListenedGame
             new[] { TextOf(lily, "m_RemarksName"), TextOf(lily, "m_Level"), TextOf(tom, "m_RemarksName"), TextOf(tom, "m_Level") });
         Assert.Equal(new[] { true, true, false, false, false, true },
             new[] { lily, tom }.SelectMany(r => new[] { "m_VIP", "m_Woman", "m_Man" }.Select(n => r.Find(n).gameObject.activeSelf)).ToArray());
+        Table(new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }.Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToArray());
+        tom.GetComponent<AddFriendItem>().OnClickExpend();
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/AddFriend"));
+        Assert.Equal("Tom", CommonUI.Instance.ApplyFriendTipsBox.FriendInfo.name);
+        Assert.Equal("Tom", TextOf("CommonUI/ApplyFriendTips/m_Item/m_RemarksName"));
 
         AddFriendPanel panel = rows.GetComponentInParent<AddFriendPanel>();
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/AddFriendPanel/m_Toggles_1"));
@@ -41,6 +46,10 @@ public class FriendTests : ListenedGame
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_SEARCH_FRIEND_RSP, rsp);
         Assert.Equal(6, rows.childCount);
         Assert.Equal("Li5", TextOf(rows.GetChild(5), "m_RemarksName"));
+        rows.GetChild(5).GetComponent<AddFriendItem>().OnClickExpend();
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/ChangeRemark"));
+        Assert.Equal("Li5", CommonUI.Instance.ChangeRemarkName.FriendInfo.name);
+        Assert.True(Active("CommonUI/ChangeRemarkName"));
     }
 
     [Fact]
