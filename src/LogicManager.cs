@@ -30,6 +30,7 @@ public class LogicManager
         QuestLogic.Instance,
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
+        PlayerAttrLogic.Instance,
         BuffLogic.Instance,
         GuildBattleLogic.Instance,
         FriendLogic.Instance,

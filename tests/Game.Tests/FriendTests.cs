@@ -111,7 +111,7 @@ public class FriendTests : ListenedGame
     }
 
     [Fact]
-    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FewerBuffsReshowItems_DestroyedPanelStopsListening()
+    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_FewerBuffsReshowItems_DestroyedPanelStopsListening()
     {
         Table(Enumerable.Range(1, 5).Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToArray());
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, new PlayerGetLineListRsp { lines = { new GameLineInfo { Id = 1, Name = "Line 1" } } });
@@ -122,6 +122,8 @@ public class FriendTests : ListenedGame
 
         Transform brief = GameObject.Find("UIManager/UI_World/RoleBriefInfo").transform;
         Assert.Equal(new[] { "Amy", "20", "Line 1" }, new[] { TextOf(brief, "m_RoleNameTxt"), TextOf(brief, "m_TxtLevel"), TextOf(brief, "m_TxtLineName") });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_CHANGE_ATTR_RSP, new PlayerChangeAttrRsp { req = new PlayerChangeAttrReq { dictAttrs = { { "Level", "21" } } } });
+        Assert.Equal("21", TextOf(brief, "m_TxtLevel"));
         Transform items = brief.Find("m_BuffContainer");
         System.Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
         Assert.Equal(3, shown());
