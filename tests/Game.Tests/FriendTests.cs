@@ -111,9 +111,10 @@ public class FriendTests : ListenedGame
     }
 
     [Fact]
-    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_FewerBuffsReshowItems_DestroyedPanelStopsListening()
+    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_BuffItemOpensTip_FewerBuffsReshowItems_DestroyedPanelStopsListening()
     {
         Table(Enumerable.Range(1, 5).Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToArray());
+        System.IO.File.WriteAllBytes(GlobalDefine.BakDir + "/Atlas/buff.atl", new byte[0]);
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, new PlayerGetLineListRsp { lines = { new GameLineInfo { Id = 1, Name = "Line 1" } } });
         PlayerBuffNtf buffs = new PlayerBuffNtf();
         for (int id = 1; id <= 5; id++)
@@ -127,6 +128,13 @@ public class FriendTests : ListenedGame
         Transform items = brief.Find("m_BuffContainer");
         System.Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
         Assert.Equal(3, shown());
+        BuffItem first = items.GetComponentInChildren<BuffItem>();
+        Image icon = first.transform.Find("m_Icon").GetComponent<Image>();
+        Assert.True(EngineLoop.RunUntil(() => icon.sprite != null, 3));
+        Assert.Equal("b1", icon.sprite.name);
+        ExampleHost.Click(first.transform.Find("m_Button").gameObject);
+        Assert.Equal(1, CommonUI.Instance.BuffTips.BuffData.Id);
+        Assert.True(Active("CommonUI/BuffTips"));
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_REMOVE_BUFF_NTF, new PlayerRemoveBuffNtf { m_listBuffIds = { 2, 3, 4, 5 } });
         Assert.Equal(1, shown());
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_ADD_BUFF_NTF, new PlayerAddBuffNtf { m_listBuffs = { new BuffData { Id = 2 } } });
