@@ -12,7 +12,7 @@ public class FriendTests : ListenedGame
     static readonly FriendInfo Tom = new FriendInfo { id = 1002, name = "Tom", sex = ESex.Male, level = 8 };
 
     [Fact]
-    public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing()
+    public void HubFriendsListsRecommendedPlayers_SearchShowsFirstPage_EmptySearchSendsNothing_RowOpensApplyBoxAndRemarkDialog()
     {
         EnterWorld(new PlayerBuffNtf());
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/Friends"));
@@ -25,6 +25,11 @@ public class FriendTests : ListenedGame
             new[] { TextOf(lily, "m_RemarksName"), TextOf(lily, "m_Level"), TextOf(tom, "m_RemarksName"), TextOf(tom, "m_Level") });
         Assert.Equal(new[] { true, true, false, false, false, true },
             new[] { lily, tom }.SelectMany(r => new[] { "m_VIP", "m_Woman", "m_Man" }.Select(n => r.Find(n).gameObject.activeSelf)).ToArray());
+        Table(new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }.Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToArray());
+        tom.GetComponent<AddFriendItem>().OnClickExpend();
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/AddFriend"));
+        Assert.Equal("Tom", CommonUI.Instance.ApplyFriendTipsBox.FriendInfo.name);
+        Assert.Equal("Tom", TextOf("CommonUI/ApplyFriendTips/m_Item/m_RemarksName"));
 
         AddFriendPanel panel = rows.GetComponentInParent<AddFriendPanel>();
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/AddFriendPanel/m_Toggles_1"));
@@ -41,6 +46,10 @@ public class FriendTests : ListenedGame
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_SEARCH_FRIEND_RSP, rsp);
         Assert.Equal(6, rows.childCount);
         Assert.Equal("Li5", TextOf(rows.GetChild(5), "m_RemarksName"));
+        rows.GetChild(5).GetComponent<AddFriendItem>().OnClickExpend();
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/ChangeRemark"));
+        Assert.Equal("Li5", CommonUI.Instance.ChangeRemarkName.FriendInfo.name);
+        Assert.True(Active("CommonUI/ChangeRemarkName"));
     }
 
     [Fact]
@@ -102,9 +111,10 @@ public class FriendTests : ListenedGame
     }
 
     [Fact]
-    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FewerBuffsReshowItems_DestroyedPanelStopsListening()
+    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_BuffItemOpensTip_FewerBuffsReshowItems_DestroyedPanelStopsListening()
     {
         Table(Enumerable.Range(1, 5).Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToArray());
+        System.IO.File.WriteAllBytes(GlobalDefine.BakDir + "/Atlas/buff.atl", new byte[0]);
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_LINE_LIST_RSP, new PlayerGetLineListRsp { lines = { new GameLineInfo { Id = 1, Name = "Line 1" } } });
         PlayerBuffNtf buffs = new PlayerBuffNtf();
         for (int id = 1; id <= 5; id++)
@@ -113,9 +123,18 @@ public class FriendTests : ListenedGame
 
         Transform brief = GameObject.Find("UIManager/UI_World/RoleBriefInfo").transform;
         Assert.Equal(new[] { "Amy", "20", "Line 1" }, new[] { TextOf(brief, "m_RoleNameTxt"), TextOf(brief, "m_TxtLevel"), TextOf(brief, "m_TxtLineName") });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_CHANGE_ATTR_RSP, new PlayerChangeAttrRsp { req = new PlayerChangeAttrReq { dictAttrs = { { "Level", "21" } } } });
+        Assert.Equal("21", TextOf(brief, "m_TxtLevel"));
         Transform items = brief.Find("m_BuffContainer");
         System.Func<int> shown = () => items.GetComponentsInChildren<BuffItem>().Length;
         Assert.Equal(3, shown());
+        BuffItem first = items.GetComponentInChildren<BuffItem>();
+        Image icon = first.transform.Find("m_Icon").GetComponent<Image>();
+        Assert.True(EngineLoop.RunUntil(() => icon.sprite != null, 3));
+        Assert.Equal("b1", icon.sprite.name);
+        ExampleHost.Click(first.transform.Find("m_Button").gameObject);
+        Assert.Equal(1, CommonUI.Instance.BuffTips.BuffData.Id);
+        Assert.True(Active("CommonUI/BuffTips"));
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_REMOVE_BUFF_NTF, new PlayerRemoveBuffNtf { m_listBuffIds = { 2, 3, 4, 5 } });
         Assert.Equal(1, shown());
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_ADD_BUFF_NTF, new PlayerAddBuffNtf { m_listBuffs = { new BuffData { Id = 2 } } });
