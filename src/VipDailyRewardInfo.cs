@@ -69,7 +69,7 @@ public class VipDailyRewardInfo : MonoBehaviour
 
     public void OnCloseView()
     {
-        gameObject.SetActive(false);
+        CommonUI.Instance.VipControl.HideUI();
     }
 
     public void OnClickVipDailyRewardBtn()

@@ -45,6 +45,7 @@ public class VipLogic : LogicModule
         VipDueTimeState = EVipDueTimeState.None;
         left_chest_crit_times = 0;
         m_left_add_discount_times = 0;
+        VipFairyDic = null;
     }
 
     void OnGetVipEveryDayRewardRsp(Protocol netMsg)
@@ -73,6 +74,7 @@ public class VipLogic : LogicModule
         PlayerGetSpecialFairyRsp rsp = (PlayerGetSpecialFairyRsp)netMsg.GetBody();
         left_chest_crit_times = rsp.left_chest_crit_times;
         m_left_add_discount_times = rsp.left_add_discount_times;
+        VipFairyDic = rsp.fairies;
     }
 
     public List<JewelDropConf> GetJewelDropConfByItemId(int itemId)

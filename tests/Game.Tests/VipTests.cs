@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Protocols;
 using StaticData;
 using UnityEngine;
@@ -33,6 +34,7 @@ public class VipTests : IDisposable
     public void Dispose()
     {
         VipLogic.Instance.ClearLogicData();
+        StaticDataVisitor.Instance.SetTable(typeof(SpecialFairy), new List<SpecialFairy>());
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.None;
         SetVipOn(0);
         SetMain<GamePlayer>("s_MainPlayer", null);
@@ -126,24 +128,38 @@ public class VipTests : IDisposable
     }
 
     [Fact]
-    public void FairyTileShowsWeeklyUsesLeftAndPassesItsDescription_ATypePastTheSpritesLogs()
+    public void FairyActionOpensATilePerRowWithUsesLeft_ActiveFairiesKept_ClosingThePageClosesThePanel()
     {
-        GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, new PlayerGetSpecialFairyRsp { left_chest_crit_times = 3 });
-        VipFairyAdBaseElem tile = new GameObject("Tile").AddComponent<VipFairyAdBaseElem>();
+        StaticDataVisitor.Instance.SetTable(typeof(SpecialFairy), new List<SpecialFairy>
+        {
+            Row<SpecialFairy>("Id", 1, "SpecialFairyAD", "VipGodBless,2", "Desc", "d"),
+            Row<SpecialFairy>("Id", 2, "SpecialFairyAD", "VipFashionCollectBtn", "Desc", "e"),
+        });
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_GET_SPECIAL_FAIRY_RSP, new PlayerGetSpecialFairyRsp { left_chest_crit_times = 3, fairies = { { EVipSpecialFairy.FuluStar, 1 } } });
+        Assert.True(VipLogic.Instance.VipFairyDic.ContainsKey(EVipSpecialFairy.FuluStar));
+        VipLogic.Instance.ShowAction = EVipUIActionType.VipFairy;
+        VipControl panel = CommonUI.Instance.VipControl;
+        panel.ShowUI();
+        VipFairyAdBaseElem[] tiles = panel.transform.Find("m_FairyPage").GetComponentsInChildren<VipFairyAdBaseElem>();
+        Assert.Equal(new[] { "本周剩余<color=yellow>3</color>次", "" }, tiles.Select(t => Part<Text>(t, "m_LeftTimeText").text));
+        Assert.Equal("m_MainSprites_3", Part<Image>(tiles[0], "m_MainImg").sprite.name);
         string clicked = null;
-        tile.OnClickAction = desc => clicked = desc;
-        tile.RefreshUI("VipGodBless,2", "d");
-        Assert.Equal("本周剩余<color=yellow>3</color>次", Part<Text>(tile, "m_LeftTimeText").text);
-        Assert.Equal("m_MainSprites_3", Part<Image>(tile, "m_MainImg").sprite.name);
-        tile.OnClick();
+        tiles[0].OnClickAction = desc => clicked = desc;
+        tiles[0].OnClick();
         Assert.Equal("d", clicked);
+        Assert.False(panel.GetComponentInChildren<VipDailyRewardInfo>(true).gameObject.activeSelf);
+
+        VipDailyRewardInfo info = OpenPanel();
+        Assert.False(panel.transform.Find("m_FairyPage").gameObject.activeSelf);
+        info.OnCloseView();
+        Assert.False(panel.gameObject.activeSelf);
 
         List<string> errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => errors.Add(text);
         Application.logMessageReceived += log;
-        tile.RefreshUI("12", "e");
+        tiles[0].RefreshUI("12", "e");
         Application.logMessageReceived -= log;
         Assert.Contains("EVipFairyAdType.index is out of range.", errors);
-        Assert.Equal("m_MainSprites_9", Part<Image>(tile, "m_MainImg").sprite.name);
+        Assert.Equal("m_MainSprites_9", Part<Image>(tiles[0], "m_MainImg").sprite.name);
     }
 }
