@@ -39,6 +39,8 @@ public class LogicManager
         VipLogic.Instance,
         ItemBagLogic.Instance,
         GuildBossLogic.Instance,
+        MallLogic.Instance,
+        ChatLogic.Instance,
     };
 
     public void OnPlayerLogout()
