@@ -189,5 +189,6 @@ namespace Protocols
         CMD_DANCEGROUP_WarOpenMainUIRsp,
         CMD_MALL_GOODS_LIST_RSP,
         CMD_CHAT_ANNOUNCE_NTF,
+        CMD_PLAYER_UPDATE_MEDAL_REQ,
     }
 }

@@ -182,6 +182,7 @@ namespace Protocols
             { ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, typeof(DanceGroupWarOpenMainUIRsp) },
             { ProtoID.CMD_MALL_GOODS_LIST_RSP, typeof(MallGoodsListRsp) },
             { ProtoID.CMD_CHAT_ANNOUNCE_NTF, typeof(AnnounceNtf) },
+            { ProtoID.CMD_PLAYER_UPDATE_MEDAL_REQ, typeof(PlayerUpdateMedalReq) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 

@@ -32,8 +32,8 @@ public sealed class AchievementTests : IDisposable
         });
         StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>
         {
-            Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal"),
-            Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3"),
+            Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal", "Desc", "Gold"),
+            Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3", "Desc", "Bronze"),
         });
         m_Player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
         m_Player.PlayerAttr.AttrData = new PlayerAttrData { Sex = ESex.Male };
@@ -108,23 +108,8 @@ public sealed class AchievementTests : IDisposable
     }
 
     [Fact]
-    public void Medals_Owned_Worn_InfoLastLine_SettingBubble_DefaultAndAtlasIcon()
+    public void MedalIcons_PanelListsOwnedMedals_ClickWears_ReplyBubbleAndWornRowFollow()
     {
-        GameHarness.Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 } } });
-        Assert.Equal("m501", AchievementLogic.Instance.allMedals.Single(m => m.Key == 501).Value.Icon);
-        Assert.Equal(new List<int> { 501, 7 }, AchievementLogic.Instance.GetHeadMedalIDs("501|0|x|7"));
-
-        MedalInfoView view = new GameObject("MedalInfo").AddComponent<MedalInfoView>();
-        view.ShowItems(new[] { AchievementLogic.Instance.GetMedalConfById(501), Row<MedalConf>("Id", 502) });
-        Transform items = view.transform.Find("m_ItemParent");
-        Assert.Equal(new[] { true, false }, items.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
-        UnityEngine.Object.Destroy(view.gameObject);
-
-        List<string> bubbles = Bubbles();
-        GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
-        GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp());
-        Assert.Equal(new[] { "Medal_SettingFail", "Medal_SettingSuccess" }, bubbles.GetRange(bubbles.Count - 2, 2));
-
         using (new TempAppDir())
         {
             Directory.CreateDirectory(GlobalDefine.AppDir + "/Atlas");
@@ -141,5 +126,26 @@ public sealed class AchievementTests : IDisposable
             Assert.Equal("m503", icon.sprite.name);
             UnityEngine.Object.Destroy(medal.gameObject);
         }
+
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 }, { 2, 503 } } });
+        Assert.Equal(new List<int> { 501, 7 }, AchievementLogic.Instance.GetHeadMedalIDs("501|0|x|7"));
+        m_Player.PlayerAttr.AttrData = LoginLogic.loginLogic.m_MainPlayerAttr;
+        m_Player.PlayerAttr.AttrData.Medal = "503";
+        Toggle medalToggle = GameObject.Find(Wnd + "m_PanelToggles_0").GetComponent<Toggle>();
+        GameObject.Find(Wnd + "m_PanelToggles_1").GetComponent<Toggle>().isOn = true;
+        medalToggle.isOn = false;
+        medalToggle.isOn = true;
+        const string Items = Wnd + "m_MedalPanel/m_InfoView/m_ItemParent";
+        Assert.Equal(new[] { "Gold", "Bronze" }, Rows(Items, "m_TextDesc"));
+        Assert.Equal(new[] { true, false }, GameObject.Find(Items).transform.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
+        Button[] rows = GameObject.Find(Items).GetComponentsInChildren<Button>();
+        Assert.Equal(new[] { true, false }, rows.Select(b => b.interactable));
+
+        rows[0].onClick.Invoke();
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP);
+        Assert.Equal("Medal_SettingSuccess", LastBubble());
+        Assert.Equal(new[] { false, true }, rows.Select(b => b.interactable));
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
+        Assert.Equal("Medal_SettingFail", LastBubble());
     }
 }
