@@ -59,6 +59,9 @@ namespace UnityEngine
         private object m_Waiting;
         private float m_WaitUntil;
         internal bool m_Done;
+        // The frame of the last yield: a routine resumes in a later frame, as in Unity, even when it
+        // was started during this frame's updates.
+        private int m_YieldFrame = -1;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -88,7 +91,7 @@ namespace UnityEngine
         /// <summary>Resumes the routine once, unless what it waits for is not ready.</summary>
         internal void Step()
         {
-            if (m_Done || StillWaiting()) return;
+            if (m_Done || m_YieldFrame == Time.frameCount || StillWaiting()) return;
             m_Waiting = null;
             while (m_Stack.Count > 0 && !m_Done)
             {
@@ -118,6 +121,7 @@ namespace UnityEngine
                 }
                 if (y is WaitForSeconds w) m_WaitUntil = Time.time + w.m_Seconds;
                 m_Waiting = y;
+                m_YieldFrame = Time.frameCount;
                 return;
             }
             if (m_Stack.Count == 0) Stop();
