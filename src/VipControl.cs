@@ -1,5 +1,6 @@
 using StaticData;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The VIP panel, a CommonUI part; it opens on its daily reward page, or on its fairy page (a tile
@@ -13,6 +14,8 @@ public class VipControl : MonoBehaviour
     private GameObject m_FairyPage;
     [SerializeField]
     private VipFairyAdBaseElem m_FairyTilePrefab;
+    [SerializeField]
+    private Button m_CloseBtn;
 
     public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
     {
@@ -54,9 +57,7 @@ public class VipControl : MonoBehaviour
             {
                 Instantiate(m_FairyTilePrefab.gameObject).transform.SetParent(page, false);
             }
-            VipFairyAdBaseElem tile = page.GetChild(i++).GetComponent<VipFairyAdBaseElem>();
-            tile.gameObject.SetActive(true);
-            tile.RefreshUI(row.SpecialFairyAD, row.Desc);
+            page.GetChild(i++).GetComponent<VipFairyAdBaseElem>().RefreshUI(row.SpecialFairyAD, row.Desc);
         }
     }
 }

@@ -112,19 +112,19 @@ public class VipTests : IDisposable
     }
 
     [Fact]
-    public void GlowSpawnsOnlyOverLevel17To20Badges()
+    public void PanelBadgeGlowsOnlyAtLevel17To20()
     {
-        Image badge = new GameObject("Badge", typeof(RectTransform)).AddComponent<Image>();
-        badge.sprite = CommonUI.Instance.GetVipSmallSprite(true, 18);
-        badge.gameObject.AddComponent<VipEffectItem>();
+        m_Attr.VipLevel = 20;
+        Transform badge = OpenPanel().transform.Find("m_VipImg");
         EngineLoop.RunFrame();
         EngineLoop.RunFrame();
-        Assert.NotNull(badge.transform.Find("VipEffect18(Clone)"));
+        Assert.NotNull(badge.Find("VipEffect20(Clone)"));
 
-        badge.sprite = CommonUI.Instance.GetVipSmallSprite(true, 5);
+        m_Attr.VipLevel = 5;
+        OpenPanel();
         EngineLoop.RunFrame();
         EngineLoop.RunFrame();
-        Assert.Equal(1, badge.transform.childCount);
+        Assert.Equal(1, badge.childCount);
     }
 
     [Fact]
