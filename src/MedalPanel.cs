@@ -47,6 +47,8 @@ public class MedalPanel : MonoBehaviour
     private void Refresh()
     {
         m_Medals = AchievementLogic.Instance.GetMedalsByType(m_Type);
+        // An owned medal that has no MedalConf row is kept as null and not listed.
+        m_Medals.RemoveAll(conf => conf == null);
         // ShowItems needs a medal to show.
         if (m_Medals.Count == 0)
         {
