@@ -26,6 +26,12 @@ public class SecretZoneControl : MonoBehaviour
         NetMsgDispatcher.DetachUIMsgProcessor((ushort)ProtoID.CMD_PLAYER_ACTIVITY_SecretZone_Draw_Rsp, OnHandleDrawRsp);
     }
 
+    // The close button's (the view's).
+    public void OnCloseBtnClick()
+    {
+        gameObject.SetActive(false);
+    }
+
     // Called once the cards have stopped drawing: the draw item's count has changed.
     public void RefreshView()
     {

@@ -189,6 +189,9 @@ namespace Protocols
         CMD_DANCEGROUP_WarOpenMainUIRsp,
         CMD_MALL_GOODS_LIST_RSP,
         CMD_CHAT_ANNOUNCE_NTF,
+        CMD_PLAYER_SETTING_REQ,
+        CMD_PLAYER_SETTING_RSP,
+        CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf,
         CMD_PLAYER_UPDATE_MEDAL_REQ,
     }
 }

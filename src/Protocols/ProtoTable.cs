@@ -181,7 +181,10 @@ namespace Protocols
             { ProtoID.CMD_DANCEGROUP_WarOpenMainUIReq, typeof(DanceGroupWarOpenMainUIReq) },
             { ProtoID.CMD_DANCEGROUP_WarOpenMainUIRsp, typeof(DanceGroupWarOpenMainUIRsp) },
             { ProtoID.CMD_MALL_GOODS_LIST_RSP, typeof(MallGoodsListRsp) },
+            { ProtoID.CMD_PLAYER_SETTING_REQ, typeof(PlayerSettingReq) },
+            { ProtoID.CMD_PLAYER_SETTING_RSP, typeof(PlayerSettingRsp) },
             { ProtoID.CMD_CHAT_ANNOUNCE_NTF, typeof(AnnounceNtf) },
+            { ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, typeof(PlayerActivityOnlineRewardStateNtf) },
             { ProtoID.CMD_PLAYER_UPDATE_MEDAL_REQ, typeof(PlayerUpdateMedalReq) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();

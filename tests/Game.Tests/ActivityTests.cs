@@ -8,6 +8,7 @@ using Net;
 using Protocols;
 using StaticData;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [Collection("ClientNet")]
@@ -71,6 +72,34 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void Quest148OpensTheSevenDayPageAndItsListEntry_StateNoticeMarksClaimed_CloseHides()
+    {
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 701, "ActivityType", ACTIVITY_TYPE.SevenDayTarget, "Group", ActivityGroupType.Limit));
+        Table(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701), Row<SevenDayTargetConf>("Id", 8, "ActivityId", 702));
+        QuestListNtf quests = new QuestListNtf();
+        quests.quests.Add(new QuestInfoBody { TemplateId = 148 });
+        GameHarness.Dispatch(ProtoID.CMD_QUEST_LIST_NTF, quests);
+        PlayerActivitySevenDayTargetStateNtf ntf = new PlayerActivitySevenDayTargetStateNtf();
+        ntf.targets[7] = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, ntf);
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter);
+        EngineLoop.RunFrame();
+
+        UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
+        Transform rows = wnd.transform.Find("m_ActivityContent/m_SevenDayTarget/m_ElemGroup");
+        Assert.Equal(1, rows.childCount);
+        Assert.Equal("All_Complete", TextOf(rows.GetChild(0), "m_Status"));
+        Assert.NotNull(wnd.transform.Find("m_ActivityContent/m_ActivityList/Activity701"));
+        ntf.targets[7] = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_SevenDayTarget_STATE_NTF, ntf);
+        Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_Status"));
+
+        ExampleHost.Click(wnd.transform.Find("m_ActivityContent/m_CloseBtn").gameObject);
+        Assert.False(wnd.gameObject.activeSelf);
+        GameHarness.Dispatch(ProtoID.CMD_QUEST_LIST_NTF, new QuestListNtf());
+    }
+
+    [Fact]
     public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen()
     {
         using (TempAppDir dir = new TempAppDir())
@@ -112,10 +141,15 @@ public class ActivityTests : IDisposable
         UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 501 } });
         ActivityChest page = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter).GetComponentInChildren<ActivityChest>();
         PlayerActivityDiscountGiftPackageStateNtf ntf = new PlayerActivityDiscountGiftPackageStateNtf();
-        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        ntf.targets.AddRange(new[] { new DiscountGiftPackageTarget { status = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED }, new DiscountGiftPackageTarget(), new DiscountGiftPackageTarget() });
+        ntf.targets[0].items.Add(new ActivityClaimedItem { itemId = 3, itemCount = 40 });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_DiscountGiftPackage_State_Ntf, ntf);
 
-        Assert.Equal(3, page.transform.Find("m_LayOutGroup").childCount);
+        Transform rows = page.transform.Find("m_LayOutGroup");
+        Assert.Equal(3, rows.childCount);
+        Assert.Equal("40", TextOf(rows.GetChild(0).Find("m_ItemContainer").GetChild(0), "m_CountText"));
+        Assert.True(Part<Button>(rows.GetChild(0), "m_ReceiveBtn").interactable);
+        Assert.False(Part<Button>(rows.GetChild(1), "m_ReceiveBtn").interactable);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
     }
 
@@ -180,17 +214,29 @@ public class ActivityTests : IDisposable
         target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
         target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
         Assert.True(target.GetReceiveBtn().interactable);
-        target.OnClickReceiveBtn();
+        ExampleHost.Click(target.GetReceiveBtn().gameObject);
         PlayerActivityClaimRewardReq req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((701, 7), (req.activityId, req.targetId));
 
-        OnlineDayRewardElem reward = Make<OnlineDayRewardElem>();
-        reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"));
-        reward.RefreshUI(EOnlineRewardState.CanGetReward);
+        Table(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "BeginTime", "2024-05-01 09:30", "EndTime", "11:00"), Row<OnlineRewardStaticData>("Id", 9, "ActivityId", 802));
+        PlayerActivityOnlineRewardStateNtf state = new PlayerActivityOnlineRewardStateNtf();
+        state.targets[8] = EOnlineRewardState.CanGetReward;
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_OnlineReward_State_Ntf, state);
+        ActivityOnlineReward page = Make<ActivityOnlineReward>(801);
+        page.InitUI();
+        Assert.Equal(1, page.transform.Find("m_ElemGroup").childCount);
+        OnlineDayRewardElem reward = page.GetComponentInChildren<OnlineDayRewardElem>();
         Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
-        reward.OnClickReceiveBtn();
+        ExampleHost.Click(reward.transform.Find("m_ReceiveBtn").gameObject);
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
+
+        ActivityChestElem chest = Make<ActivityChestElem>();
+        chest.SetNeedFactor(null, 501);
+        chest.Refresh(new DiscountGiftPackageTarget { targetId = 11, status = ACTIVITY_TARGET_STATUS_TYPE.COMPLETED });
+        ExampleHost.Click(chest.transform.Find("m_ReceiveBtn").gameObject);
+        req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
+        Assert.Equal((501, 11), (req.activityId, req.targetId));
 
         ClientNet.DisconnectServer();
         listener.Stop();
@@ -198,7 +244,7 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard()
+    public void SecretZoneRefusesWrongCardCount_NoKeyOffersItsGood_OneCardReplyRefreshesThatCard_CloseHides()
     {
         ExampleHost.Click(GameObject.Find("UIManager/UI_World/SecretZone"));
         SecretZoneControl ctrl = GameObject.Find("UIManager/UI_World/SecretZonePanel").GetComponent<SecretZoneControl>();
@@ -225,5 +271,9 @@ public class ActivityTests : IDisposable
         Assert.False(card.Find("m_Back").gameObject.activeSelf);
         Assert.Equal("2", TextOf(card, "m_CountText"));
         Assert.True(ctrl.transform.Find("m_View/m_ItemList_4/m_Back").gameObject.activeSelf);
+        Button close = Part<Button>(ctrl, "m_View/m_CloseBtn");
+        Assert.True(EngineLoop.RunUntil(() => close.interactable));
+        ExampleHost.Click(close.gameObject);
+        Assert.False(ctrl.gameObject.activeSelf);
     }
 }
