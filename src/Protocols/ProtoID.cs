@@ -201,5 +201,6 @@ namespace Protocols
         // issue 36: lucky draw
         CMD_PLAYER_INDIANA_CODE_BUY_REQ,
         CMD_PLAYER_INDIANA_CODE_BUY_RSP,
+        CMD_PLAYER_UPDATE_MEDAL_REQ,
     }
 }

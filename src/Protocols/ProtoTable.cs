@@ -192,6 +192,7 @@ namespace Protocols
             { ProtoID.CMD_PLAYER_LOVE_GREETING_RSP, typeof(PlayerLoveGreetingRsp) },
             { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_REQ, typeof(PlayerIndianaCodeBuyReq) },
             { ProtoID.CMD_PLAYER_INDIANA_CODE_BUY_RSP, typeof(PlayerIndianaCodeBuyRsp) },
+            { ProtoID.CMD_PLAYER_UPDATE_MEDAL_REQ, typeof(PlayerUpdateMedalReq) },
         };
         static readonly Dictionary<Type, ProtoID> s_IDs = new Dictionary<Type, ProtoID>();
 
