@@ -30,7 +30,6 @@ public class LogicManager
         QuestLogic.Instance,
         WaitRoomLogic.waitRoomlogic,
         LoginLogic.loginLogic,
-        PlayerAttrLogic.Instance,
         BuffLogic.Instance,
         GuildBattleLogic.Instance,
         FriendLogic.Instance,

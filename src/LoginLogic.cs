@@ -127,6 +127,7 @@ public class LoginLogic : LogicModule
             }
         }
         m_MainPlayerAttr.Merge(dict);
+        EventManager.BroadcastL2UEvent("L2U_PlayerAttr_ChangeAttrRsp");
 
         if (rsp.dictErrors.Count > 0 && rsp.dictErrors.ContainsKey(m_key))
         {
