@@ -41,10 +41,13 @@ public sealed class SettingsTests : IDisposable
         Assert.False(Tab(0).interactable);
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_SETTING_NTF, new PlayerSettingNtf { settings = { { (byte)EPlayerSettingType.ClothSpecialEffects, 1 } }, offsetValue = 30 });
         Assert.True(item.GetComponentInChildren<Toggle>().isOn);
-        // A click on a switch asks for the other value; the reply stores it.
-        wnd.GetComponentsInChildren<SettingsSwitchItem>()[1].GetComponentInChildren<Toggle>().isOn = true;
+        // A click on a switch asks for the other value; the reply stores it, and a reply shows on its switch.
+        Toggle sound = wnd.GetComponentsInChildren<SettingsSwitchItem>()[1].GetComponentInChildren<Toggle>();
+        sound.isOn = true;
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_SETTING_RSP);
         Assert.True(PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(EPlayerSettingType.GameSound));
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_SETTING_RSP, new PlayerSettingRsp { settingType = EPlayerSettingType.GameSound });
+        Assert.False(sound.isOn);
 
         Tab(1).isOn = true;
         Assert.True(Active(Wnd + "m_MatchTeach") && !Active(Wnd + "m_Setting"));
