@@ -67,7 +67,7 @@ public class MonthCardTests : IDisposable
         Assert.Equal("m_ButtonSprites_0", Part<Image>(view, "m_ButtonImg").sprite.name);
         Assert.True(button.interactable);
 
-        view.OnClickOperateBtn();
+        ExampleHost.Click(button.gameObject);
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_ACTIVITY_MonthCard_Check_Rsp);
         Assert.False(button.interactable);
         Assert.Contains("Internal cannot pay", m_Logs);
