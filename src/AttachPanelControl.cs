@@ -22,7 +22,9 @@ public class AttachPanelControl : MonoBehaviour
         transform.SetParent(m_AttachList.Count > 0 ? m_AttachList[m_AttachList.Count - 1] : CommonUI.Instance.GetTransform(), false);
     }
 
+    [SerializeField]
     private Button m_AddFriendBtn;
+    [SerializeField]
     private Button m_ChangeRemarkBtn;
     private Protocols.FriendInfo m_FriendInfo;
 
@@ -32,13 +34,6 @@ public class AttachPanelControl : MonoBehaviour
     /// </summary>
     public void InitView(EOperateFromType fromType, object data, ulong roleId)
     {
-        if (m_AddFriendBtn == null)
-        {
-            m_AddFriendBtn = CommonUI.CreateChild<Button>(transform, "AddFriend");
-            m_AddFriendBtn.onClick.AddListener(OnClickAddFriend);
-            m_ChangeRemarkBtn = CommonUI.CreateChild<Button>(transform, "ChangeRemark");
-            m_ChangeRemarkBtn.onClick.AddListener(OnClickChangeRemark);
-        }
         m_FriendInfo = FindFriendInfo(roleId);
         gameObject.SetActive(true);
     }

@@ -27,7 +27,7 @@ public class FriendTests : ListenedGame
             new[] { lily, tom }.SelectMany(r => new[] { "m_VIP", "m_Woman", "m_Man" }.Select(n => r.Find(n).gameObject.activeSelf)).ToArray());
         Table(new[] { "Friend", "Bro", "Sis", "Miss", "Sir" }.Select((name, i) => Row<SocialCallStaticData>("Id", i + 1, "Name", name)).ToArray());
         tom.GetComponent<AddFriendItem>().OnClickExpend();
-        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/AddFriend"));
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/m_AddFriendBtn"));
         Assert.Equal("Tom", CommonUI.Instance.ApplyFriendTipsBox.FriendInfo.name);
         Assert.Equal("Tom", TextOf("CommonUI/ApplyFriendTips/m_Item/m_RemarksName"));
 
@@ -47,7 +47,7 @@ public class FriendTests : ListenedGame
         Assert.Equal(6, rows.childCount);
         Assert.Equal("Li5", TextOf(rows.GetChild(5), "m_RemarksName"));
         rows.GetChild(5).GetComponent<AddFriendItem>().OnClickExpend();
-        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/ChangeRemark"));
+        ExampleHost.Click(GameObject.Find("CommonUI/OperatePanel/m_ChangeRemarkBtn"));
         Assert.Equal("Li5", CommonUI.Instance.ChangeRemarkName.FriendInfo.name);
         Assert.True(Active("CommonUI/ChangeRemarkName"));
     }
