@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A camp button of the chosen story, coloured by the camp's place; a click selects the camp.
+/// A camp button (Camp<id>) of the chosen story, coloured by the camp's place; a click selects the camp.
 /// </summary>
 public class CampBtnItem : MonoBehaviour
 {
@@ -23,6 +23,7 @@ public class CampBtnItem : MonoBehaviour
     public void RefreshBtn(ECampColor color, int campId, string name)
     {
         m_CampId = campId;
+        gameObject.name = "Camp" + campId;
         m_BtnImg.sprite = m_ColorSprites[(int)color];
         m_TxtName.text = name;
         gameObject.SetActive(true);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A stage on the story map, shown by its name; a click picks the stage (U2U_Drama_ClickStage).
+/// A stage on the story map (Stage<id>), shown by its name; a click picks the stage (U2U_Drama_ClickStage).
 /// </summary>
 public class DramaStageItem : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class DramaStageItem : MonoBehaviour
     public void RefreshStage(DramaStageEntry entry)
     {
         m_StageId = entry.Id;
+        gameObject.name = "Stage" + entry.Id;
         m_TxtName.text = entry.Name;
         gameObject.SetActive(true);
     }
