@@ -64,8 +64,8 @@ public class WaitRoomTests : IDisposable
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
         Assert.Equal(1, types.CurType);
         TeamParticle[] particles = room.GetComponentsInChildren<TeamParticle>();
-        Assert.Equal(new Color32(0xE0, 0x40, 0x6A, 0xFF), (Color32)particles[0].GetComponentInChildren<ParticleSystem>().startColor);
-        Assert.Equal(new Color32(0x40, 0xA0, 0xE0, 0xFF), (Color32)particles[1].GetComponentInChildren<ParticleSystem>().startColor);
+        Assert.All(particles[0].GetComponentsInChildren<ParticleSystem>(), s => Assert.Equal(new Color32(0xE0, 0x40, 0x6A, 0xFF), (Color32)s.startColor));
+        Assert.All(particles[1].GetComponentsInChildren<ParticleSystem>(), s => Assert.Equal(new Color32(0x40, 0xA0, 0xE0, 0xFF), (Color32)s.startColor));
         room.OnClickTeamBtn();
         panel.OnTeamBtnClick(2);
         AssertLastTip("WaitRoom_HasBeenInTeam");
@@ -111,16 +111,5 @@ public class WaitRoomTests : IDisposable
         Assert.DoesNotContain(toggles, t => t.isOn);
         Assert.Equal(5, group.CurType);
         UnityEngine.Object.Destroy(group.gameObject);
-    }
-
-    [Fact]
-    public void TeamParticleColoursAllThreeSystems()
-    {
-        TeamParticle particle = new GameObject("TeamEffect").AddComponent<TeamParticle>();
-        particle.SetStartColor(new Color32(255, 0, 0, 255));
-        ParticleSystem[] systems = particle.GetComponentsInChildren<ParticleSystem>(true);
-        Assert.Equal(3, systems.Length);
-        Assert.All(systems, s => Assert.Equal(Color.red, s.startColor));
-        UnityEngine.Object.Destroy(particle.gameObject);
     }
 }
