@@ -19,10 +19,8 @@ public class VipControl : MonoBehaviour
 
     public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
     {
-        if (parentTran != null)
-        {
-            transform.SetParent(parentTran, false);
-        }
+        // Without a window the panel goes back under CommonUI, out of a window that had it before.
+        transform.SetParent(parentTran != null ? parentTran : CommonUI.Instance.GetTransform(), false);
         if (top)
         {
             transform.SetAsLastSibling();

@@ -139,7 +139,7 @@ public class VipTests : IDisposable
         Assert.True(VipLogic.Instance.VipFairyDic.ContainsKey(EVipSpecialFairy.FuluStar));
         VipLogic.Instance.ShowAction = EVipUIActionType.VipFairy;
         VipControl panel = CommonUI.Instance.VipControl;
-        panel.ShowUI();
+        panel.ShowUI(new GameObject("Wnd").transform, null, true);
         VipFairyAdBaseElem[] tiles = panel.transform.Find("m_FairyPage").GetComponentsInChildren<VipFairyAdBaseElem>();
         Assert.Equal(new[] { "本周剩余<color=yellow>3</color>次", "" }, tiles.Select(t => Part<Text>(t, "m_LeftTimeText").text));
         Assert.Equal("m_MainSprites_3", Part<Image>(tiles[0], "m_MainImg").sprite.name);
@@ -150,6 +150,7 @@ public class VipTests : IDisposable
         Assert.False(panel.GetComponentInChildren<VipDailyRewardInfo>(true).gameObject.activeSelf);
 
         VipDailyRewardInfo info = OpenPanel();
+        Assert.Same(CommonUI.Instance.transform, panel.transform.parent);
         Assert.False(panel.transform.Find("m_FairyPage").gameObject.activeSelf);
         info.OnCloseView();
         Assert.False(panel.gameObject.activeSelf);
