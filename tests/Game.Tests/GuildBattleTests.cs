@@ -25,6 +25,7 @@ public sealed class GuildBattleTests : IDisposable
     public void Dispose()
     {
         GuildBattleLogic.Instance.ClearLogicData();
+        LoginLogic.loginLogic.m_ErrorCodeDic.Remove("GuildBattle_ChallengeTimes");
         GlobalDefine.s_CurPlayerLocation = m_Location;
         CommonUI.Instance.NetWaitControl.StopWaiting();
         SetMainPlayer(null);
@@ -143,9 +144,10 @@ public sealed class GuildBattleTests : IDisposable
             Assert.Equal(("Red", "40", "4/6"), (TextOf(info, "m_GuildName"), TextOf(info, "m_StarQuantity"), TextOf(info, "m_ChallengeTimes")));
             Assert.Equal(new[] { "Cy", "900" }, wnd.GetComponentsInChildren<GBBattleRecordItem>().Skip(1).SelectMany(r => new[] { TextOf(r, "m_PlayerNameTxt"), TextOf(r, "m_ScoreTxt") }));
 
+            LoginLogic.loginLogic.m_ErrorCodeDic["GuildBattle_ChallengeTimes"] = "{0}/{1}";
             wnd.OnClickChallengeBtn(4);
             GBChallengeConfirmView view = wnd.GetComponentInChildren<GBChallengeConfirmView>();
-            Assert.Equal(("Ann", SystemTips.GetTipsContent("GuildBattle_ChallengeTimes", "2", "3")), (TextOf(view, "m_PlayerNameTxt"), TextOf(view, "m_TimesTxt")));
+            Assert.Equal(("Ann", "2/3"), (TextOf(view, "m_PlayerNameTxt"), TextOf(view, "m_TimesTxt")));
             view.OnConfirmBtnClick();
             DanceGroupWarStartChallengeReq req = (DanceGroupWarStartChallengeReq)read();
             Assert.Equal((1001ul, 4), (req.roleId, req.StageId));
