@@ -73,8 +73,7 @@ public class UIManager : MonoBehaviour
         foreach (EWndID other in others)
             mgr.HideWnd(other);
 
-        mgr.ShowWnd(id, uiData);
-        if (others.Length > 0)
+        if (mgr.ShowWnd(id, uiData) && others.Length > 0)
             mgr.m_UIRelation[id] = others;
     }
 
