@@ -30,6 +30,7 @@ public class ActivityChestElem : MonoBehaviour
     public void Refresh(DiscountGiftPackageTarget target)
     {
         m_Target = target;
+        name = "Chest" + target.targetId;
         foreach (Transform child in m_ItemContainer)
         {
             Destroy(child.gameObject);

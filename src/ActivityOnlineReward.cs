@@ -26,6 +26,7 @@ public class ActivityOnlineReward : ActivityDetailBase
                 if (data.ActivityId == m_ActivityId)
                 {
                     GameObject row = Instantiate(m_ElemPre);
+                    row.name = "Reward" + data.Id;
                     row.transform.SetParent(m_ElemGroup);
                     OnlineDayRewardElem elem = row.GetComponent<OnlineDayRewardElem>();
                     elem.InitUI(data);

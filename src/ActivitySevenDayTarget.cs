@@ -27,6 +27,7 @@ public class ActivitySevenDayTarget : ActivityDetailBase
                 if (conf.ActivityId == m_ActivityId)
                 {
                     GameObject row = Instantiate(m_ElemPre);
+                    row.name = "Goal" + conf.Id;
                     row.transform.SetParent(m_ElemGroup);
                     ActivityElem7DaysTarget elem = row.GetComponent<ActivityElem7DaysTarget>();
                     elem.RefreshUI(conf);
