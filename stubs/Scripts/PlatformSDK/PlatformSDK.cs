@@ -19,18 +19,17 @@ public static class PlatformSDK
     public static void Call(string method, string[] args)
     {
         Debug.Log("PlatformSDK: " + method + (args == null ? "" : " " + string.Join(" ", args)));
-        if (method == "login" && s_Receiver != null)
+        GameObject receiver = s_Receiver == null ? null : GameObject.Find(s_Receiver);
+        if (receiver == null)
+            return;
+        if (method == "login")
         {
             string account = System.Environment.GetEnvironmentVariable(AccountVariable);
-            GameObject receiver = GameObject.Find(s_Receiver);
-            if (receiver != null)
-                receiver.SendMessage("OnThirdLogin", string.IsNullOrEmpty(account) ? "{}" : account);
+            receiver.SendMessage("OnThirdLogin", string.IsNullOrEmpty(account) ? "{}" : account);
         }
-        if ((method == "monthPay" || method == "beginpay") && s_Receiver != null)
+        else if (method == "monthPay" || method == "beginpay")
         {
-            GameObject receiver = GameObject.Find(s_Receiver);
-            if (receiver != null)
-                receiver.SendMessage("OnPayResult", "-1");
+            receiver.SendMessage("OnPayResult", "-1");
         }
     }
 }
