@@ -2,9 +2,9 @@ public enum EPlayerLocation
 {
     None,
     WORLD,
-    // The world is the lobby: VipEntry opens the VIP panel there.
+    // The world is the lobby and the scene: VipEntry opens the VIP panel there, and the star dance is entered from it.
     Lobby = WORLD,
-    Scene,
+    Scene = WORLD,
     GBSCENE,
     DANCEWAITROOM,
     DANCESCENE,

@@ -100,7 +100,7 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen()
+    public void StarDanceCountsDownWhileUnopened_TapTellsNotOpen_OpenTapLeavesForTheWorld()
     {
         using (TempAppDir dir = new TempAppDir())
         {
@@ -114,6 +114,14 @@ public class ActivityTests : IDisposable
 
         page.OnClickIntoStarDance();
         Assert.Equal("Activity_StarDanceNotOpen", LastBubble());
+
+        SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 301, "ActivityType", ACTIVITY_TYPE.StarDance));
+        UIManager.ShowUISync(EWndID.UI_ActivityCenter, new Dictionary<string, int> { { "SelectedActivity", 301 } });
+        EngineLoop.RunFrame();
+        UIWindow wnd = UIManager.uimanager.GetUIWnd(EWndID.UI_ActivityCenter);
+        ExampleHost.Call(wnd.transform.Find("m_ActivityContent/m_StarDance").gameObject, "OnClickIntoStarDance", null);
+        Assert.False(wnd.gameObject.activeSelf);
+        Assert.True(Active("UIManager/UI_World"));
     }
 
     [Fact]
