@@ -79,7 +79,7 @@ public sealed class AchievementTests : IDisposable
         AchievementRewardItem reward = GameObject.Find(Wnd + "m_RewardBox/m_Layout").GetComponentInChildren<AchievementRewardItem>();
         Assert.True(reward.transform.Find("m_GoButton").GetComponent<Button>().interactable);
         Assert.Equal(new[] { "101 x2" }, Rows(Wnd + "m_RewardBox/m_Layout/" + reward.name + "/m_RewardGroup"));
-        reward.OnClickGo();
+        ExampleHost.Click(reward.transform.Find("m_GoButton").gameObject);
         Assert.Null(GameObject.Find(Wnd + "m_RewardBox"));
     }
 

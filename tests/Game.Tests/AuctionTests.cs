@@ -83,7 +83,7 @@ public class AuctionTests : ListenedGame
         Assert.True(view.Find("m_BiddingBtn").GetComponent<Button>().interactable && view.Find("m_OnePriceBtn").GetComponent<Button>().interactable);
 
         AuctionView auction = view.GetComponent<AuctionView>();
-        auction.OnClickBiddingBtn();
+        ExampleHost.Click(view.Find("m_BiddingBtn").gameObject);
         Confirm("Auction_WhetherBidding");
         ActivityAuctionBiddingReq bid = Sent<ActivityAuctionBiddingReq>();
         Assert.Equal((301, false, 100, 1ul), (bid.activityId, bid.IsMaxPrice, bid.price, bid.TargetRoleId));
@@ -112,7 +112,7 @@ public class AuctionTests : ListenedGame
         friends.friends.Add(new FriendInfo { id = 2001, name = "Ann", sex = ESex.Female });
         friends.friends.Add(new FriendInfo { id = 2002, name = "Tom", sex = ESex.Male });
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_GET_FRIEND_LIST_RSP, friends);
-        view.GetComponent<AuctionView>().OnClickHelpBtn();
+        ExampleHost.Click(view.Find("m_HelpBtn").gameObject);
         return view.Find("m_FriendView/m_Layout").GetComponentsInChildren<AuctionFriendItem>();
     }
 
@@ -141,7 +141,7 @@ public class AuctionTests : ListenedGame
         AuctionView auction = view.GetComponent<AuctionView>();
         HelpRows(view)[0].OnClick();
         Confirm("Auction_WhetherConfirmToHelp");
-        auction.OnClickCancelBtn();
+        ExampleHost.Click(view.Find("m_CancelHelpBtn").gameObject);
         Confirm("Auction_WhetherCancelToHelp");
         Assert.True(view.Find("m_HelpBtn").gameObject.activeSelf);
 

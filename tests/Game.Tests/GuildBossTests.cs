@@ -149,10 +149,10 @@ public class GuildBossTests : IDisposable
         Assert.Equal("Flame", TextOf(view, "m_BossNameText"));
         Assert.Equal(new[] { 0, 40, 100 }, new[] { 1, 2, 3 }.Select(wnd.GetLeftBloodPerByStageId));
 
-        view.OnClickStartFightBtn();
+        ExampleHost.Click(view.transform.Find("m_StartFightBtn").gameObject);
         Assert.Equal(2, Sent<GuildBossPlayerFightReq>().StageId);
         Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_FIGHT_RSP, new GuildBossPlayerFightRsp());
-        view.OnClickStartFightBtn();
+        ExampleHost.Click(view.transform.Find("m_StartFightBtn").gameObject);
         Assert.Equal("GuildBoss_ChallengeTimesInsufficient", LastBubble());
     }
 
@@ -179,14 +179,14 @@ public class GuildBossTests : IDisposable
         Assert.Equal("GuildBoss_ReportKillBoss", TextOf(view.transform.Find("m_ReportItemContainer").GetChild(0), "m_ReportText"));
 
         Button yes = CommonUI.Instance.TipsBox.transform.Find("Yes").GetComponent<Button>();
-        view.OnClickSendReportBtn();
+        ExampleHost.Click(view.transform.Find("m_SendReportBtn").gameObject);
         yes.onClick.Invoke();
         Assert.Equal(EChatChannel.DanceGroup, Sent<PlayerChatReq>().Channel);
-        view.OnClickSendReportBtn();
+        ExampleHost.Click(view.transform.Find("m_SendReportBtn").gameObject);
         yes.onClick.Invoke();
         Assert.Equal("GuildBoss_WarReportsFrequently", LastBubble());
         EngineLoop.RunFrames(301);
-        view.OnClickSendReportBtn();
+        ExampleHost.Click(view.transform.Find("m_SendReportBtn").gameObject);
         yes.onClick.Invoke();
         Assert.IsType<PlayerChatReq>(Sent<ProtoBody>());
     }
@@ -217,7 +217,7 @@ public class GuildBossTests : IDisposable
         bag.items[900] = 1;
         bag.leftTimes[900] = -1;
         Dispatch(ProtoID.CMD_ITEM_UPDATE_NTF, bag);
-        row.OnClickExchangeButton();
+        ExampleHost.Click(row.transform.Find("m_ExchangeButton").gameObject);
         Assert.Equal("GuildBoss_AlreadyHasForeverEquip", TextOf(CommonUI.Instance.TipsBox, "Text"));
     }
 }

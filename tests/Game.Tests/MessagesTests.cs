@@ -57,7 +57,7 @@ public class MessagesTests
         Transform row0 = grid.Find("MsgBoxViewItem0");
         Assert.Equal("ad", row0.Find("m_MsgText").GetComponent<Text>().text);
         Assert.Equal(SystemTips.GetTipsContent("Message_DeleteMessage"), row0.Find("m_BtnText").GetComponent<Text>().text);
-        row0.GetComponent<MsgBoxViewItem>().OnActionBtnClick();
+        ExampleHost.Click(row0.Find("m_ActionButton").gameObject);
         Assert.True(looked);
         Assert.False(box.transform.Find("m_MsgBoxView").gameObject.activeSelf);
         Assert.Equal(7, box.GetMsgList().Count);

@@ -124,7 +124,7 @@ public class ProductionTests : IDisposable
             wnd.ShowSynView(5002);
             Assert.Equal("212", TextOf(syn, "m_AfterReduceMoneyQuantity"));
 
-            syn.OnClickSynthetizeBtn();
+            ExampleHost.Click(syn.transform.Find("m_SynthetizeBtn").gameObject);
             Assert.Equal(new[] { (11, 1) }, ((SynthesizeJewelReq)server.Next()).id_dict.Select(p => (p.Key, p.Value)));
             Bag(5001, 5);
             GameHarness.Dispatch(ProtoID.CMD_SYNTHRSIZE_JEWEL_RSP, new SynthesizeJewelRsp());
@@ -204,7 +204,7 @@ public class ProductionTests : IDisposable
         Assert.Equal("1/3", TextOf(view, "m_PageText"));
         Assert.False(view.transform.Find("m_PrePageButton").GetComponent<Button>().interactable);
 
-        view.OnClickNextPageBtn();
+        ExampleHost.Click(view.transform.Find("m_NextPageButton").gameObject);
         view.GetComponent<PageScrollRect>().OnEndDrag(new PointerEventData(null) { pressPosition = new Vector2(100, 0) });
         Assert.Equal("3/3", TextOf(view, "m_PageText"));
         Assert.Equal(2, view.transform.Find("m_ItemParent").GetComponentsInChildren<ExhibitionItem>().Length);

@@ -66,7 +66,7 @@ public class VipTests : IDisposable
         Assert.True(button.interactable);
         Assert.Equal(SystemTips.GetTipsContent("Vip_GetDailyRewardText"), Part<Text>(info, "m_VipDailyRewardBtnText").text);
 
-        info.OnClickVipDailyRewardBtn();
+        ExampleHost.Click(button.gameObject);
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_RSP);
         Assert.False(button.interactable);
         Assert.Equal(SystemTips.GetTipsContent("All_HaveGet"), Part<Text>(info, "m_VipDailyRewardBtnText").text);
