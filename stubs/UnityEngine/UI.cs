@@ -111,7 +111,11 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>Each change fires onValueChanged, even under an inactive parent, as in Unity.</summary>
+        /// <summary>
+        /// Each change fires onValueChanged, even under an inactive parent, as in Unity. While the toggle and
+        /// its group are active, the group keeps one toggle on: turning one on turns the others off, and the
+        /// last one stays on when it is turned off (its onValueChanged fires with true).
+        /// </summary>
         public bool isOn
         {
             get { return m_IsOn; }
@@ -123,9 +127,10 @@ namespace UnityEngine.UI
         private void Set(bool value, bool notify)
         {
             if (m_IsOn == value) return;
-            if (!value && m_Group != null && !m_Group.allowSwitchOff && !m_Group.m_Switching && m_Group.ActiveToggles().Count() <= 1) return;
-            m_IsOn = value;
-            if (value && m_Group != null) m_Group.NotifyToggleOn(this);
+            bool held = m_Group != null && m_Group.isActiveAndEnabled && isActiveAndEnabled;
+            if (!value && held && !m_Group.allowSwitchOff && !m_Group.m_Switching && m_Group.ActiveToggles().Count() <= 1) value = true;
+            else m_IsOn = value;
+            if (value && held) m_Group.NotifyToggleOn(this);
             if (notify) onValueChanged.Invoke(value);
         }
 
@@ -134,7 +139,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        private readonly List<Toggle> m_Toggles = new List<Toggle>();
+        private List<Toggle> m_Toggles = new List<Toggle>();
         internal bool m_Switching;
         public bool allowSwitchOff { get; set; }
 

@@ -50,7 +50,7 @@ public class GuildBossTests : IDisposable
 
     public void Dispose()
     {
-        UIManager.HideUI(EWndID.UI_GuildBoss);
+        UIManager.DestroyAllUI();
         CommonUI.Instance.TipsBox.HideAllTipsBox(true);
         ClientNet.DisconnectServer();
         WaitFor(ProtoIDReserve.CMD_SERVER_DISCONNECTED);
