@@ -4,11 +4,13 @@
 //                           a component argument is named by its object's PATH; null passes null)
 //   type PATH TEXT          an InputField's text
 //   add PATH TYPE           adds a component, as a scene that is not written would have it
-//   dump [PATH]             the active hierarchy with each Text's text
+//   dump [PATH]             the active hierarchy with each Text's text and whether each Toggle is on
 //   frames N                runs N frames, 30 a second
 //   quit
-// PATH is the GameObject path from a root, as GameObject.Find takes it.
+// PATH is the GameObject path from a root, as GameObject.Find takes it; a step NAME#N is the Nth (from 1) active
+// object of that name among its siblings, as the same-named rows of a list.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -53,9 +55,25 @@ public static class ExampleHost
 
     private static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = path.Contains('#') ? FindNth(path) : GameObject.Find(path);
         if (go == null) throw new ArgumentException("no active object " + path);
         return go;
+    }
+
+    private static GameObject FindNth(string path)
+    {
+        IEnumerable<Transform> siblings = EngineLoop.RootObjects.Select(r => r.transform);
+        Transform found = null;
+        foreach (string step in path.Trim('/').Split('/'))
+        {
+            int hash = step.LastIndexOf('#');
+            string name = hash < 0 ? step : step.Substring(0, hash);
+            int n = hash < 0 ? 1 : int.Parse(step.Substring(hash + 1));
+            found = siblings.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+            if (found == null) return null;
+            siblings = found.Cast<Transform>();
+        }
+        return found.gameObject;
     }
 
     private static Type FindType(string name)
@@ -108,6 +126,8 @@ public static class ExampleHost
         sb.Append(' ', depth * 2).Append(t.name);
         Text text = t.GetComponents<Text>().FirstOrDefault();
         if (text != null && text.text.Length > 0) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+        Toggle toggle = t.GetComponents<Toggle>().FirstOrDefault();
+        if (toggle != null) sb.Append(toggle.isOn ? " [on]" : " [off]");
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Dump(t.GetChild(i), depth + 1, sb);

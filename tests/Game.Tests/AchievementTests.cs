@@ -130,21 +130,20 @@ public sealed class AchievementTests : IDisposable
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 501 }, { 2, 503 } } });
         Assert.Equal(new List<int> { 501, 7 }, AchievementLogic.Instance.GetHeadMedalIDs("501|0|x|7"));
         m_Player.PlayerAttr.AttrData = LoginLogic.loginLogic.m_MainPlayerAttr;
-        m_Player.PlayerAttr.AttrData.Medal = "503";
-        Toggle medalToggle = GameObject.Find(Wnd + "m_PanelToggles_0").GetComponent<Toggle>();
-        GameObject.Find(Wnd + "m_PanelToggles_1").GetComponent<Toggle>().isOn = true;
-        medalToggle.isOn = false;
-        medalToggle.isOn = true;
+        m_Player.PlayerAttr.AttrData.Medal = "501";
+        ExampleHost.Run("click " + Wnd + "m_PanelToggles_1");
+        ExampleHost.Run("click " + Wnd + "m_PanelToggles_0");
+        Assert.Contains("m_PanelToggles_0 [on]\n  m_PanelToggles_1 [off]", ExampleHost.Dump(Wnd.TrimEnd('/')));
         const string Items = Wnd + "m_MedalPanel/m_InfoView/m_ItemParent";
         Assert.Equal(new[] { "Gold", "Bronze" }, Rows(Items, "m_TextDesc"));
         Assert.Equal(new[] { true, false }, GameObject.Find(Items).transform.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         Button[] rows = GameObject.Find(Items).GetComponentsInChildren<Button>();
-        Assert.Equal(new[] { true, false }, rows.Select(b => b.interactable));
+        Assert.Equal(new[] { false, true }, rows.Select(b => b.interactable));
 
-        rows[0].onClick.Invoke();
+        ExampleHost.Run("click " + Items + "/" + rows[1].name + "#2");
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP);
         Assert.Equal("Medal_SettingSuccess", LastBubble());
-        Assert.Equal(new[] { false, true }, rows.Select(b => b.interactable));
+        Assert.Equal(new[] { true, false }, rows.Select(b => b.interactable));
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
         Assert.Equal("Medal_SettingFail", LastBubble());
     }
