@@ -48,7 +48,8 @@ public class WaitRoomTests : IDisposable
         TeamTypeGroup types = room.GetComponentInChildren<TeamTypeGroup>();
         Toggle[] toggles = types.GetComponentsInChildren<Toggle>();
         Assert.Equal(new[] { false, true, false }, Array.ConvertAll(toggles, t => t.isOn));
-        toggles[2].isOn = true;
+        ExampleHost.Click(toggles[2].gameObject);
+        Assert.Equal(new[] { false, false, true }, Array.ConvertAll(toggles, t => t.isOn));
         Assert.Equal(2, types.CurType);
         room.OnClickTeamBtn();
 
@@ -63,6 +64,7 @@ public class WaitRoomTests : IDisposable
         ScriptServer.DispatchUntil((ushort)ProtoID.CMD_DANCESCENE_WaitRoomStateNtf);
         Assert.False(CommonUI.Instance.NetWaitControl.gameObject.activeSelf);
         Assert.Equal(1, types.CurType);
+        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(toggles, t => t.isOn));
         TeamParticle[] particles = room.GetComponentsInChildren<TeamParticle>();
         Assert.All(particles[0].GetComponentsInChildren<ParticleSystem>(), s => Assert.Equal(new Color32(0xE0, 0x40, 0x6A, 0xFF), (Color32)s.startColor));
         Assert.All(particles[1].GetComponentsInChildren<ParticleSystem>(), s => Assert.Equal(new Color32(0x40, 0xA0, 0xE0, 0xFF), (Color32)s.startColor));
