@@ -80,13 +80,12 @@ public class BuffLogic : LogicModule {
 
     /// <summary>
     /// Full snapshot: replaces the whole dictionary rather than merging, so buffs absent from the
-    /// notice disappear. The field is assigned directly, bypassing the null-to-empty rule of the
-    /// DictBuffs setter.
+    /// notice disappear. It is assigned through the DictBuffs setter, so a null one becomes empty.
     /// </summary>
     private void HandleBuffNtf(Protocol protocol) {
         PlayerBuffNtf body = protocol.GetBody() as PlayerBuffNtf;
         if (body != null) {
-            m_DictBuffs = body.m_dictBuffs;
+            DictBuffs = body.m_dictBuffs;
 
             EventManager.BroadcastL2UEvent("L2U_PlayerBuffNtf", MessengerMode.DONT_REQUIRE_LISTENER);
         }
@@ -94,7 +93,7 @@ public class BuffLogic : LogicModule {
 
     /// <summary>
     /// Adds or overwrites by Id, so a duplicate Id in the list keeps the last entry. The dictionary
-    /// is created lazily here because a snapshot may have left it null.
+    /// is created here should it be null.
     /// </summary>
     private void HandleAddBuffNtf(Protocol protocol) {
         PlayerAddBuffNtf body = protocol.GetBody() as PlayerAddBuffNtf;

@@ -473,7 +473,7 @@ public class LoginLogic : LogicModule
             if (StrAccount.Length > 0 && StrPwd.Length > 0)
             {
                 PlayerSetting.Account = strAccount;
-                PlayerSetting.AccountPwd = StrPwd;
+                PlayerSetting.AccountPwd = PlayerSetting.RemeberPwd ? StrPwd : string.Empty;
             }
         }
         else

@@ -168,8 +168,7 @@ public class SystemTipsMgr
     }
 
     /// <summary>
-    /// With an empty list the error is logged, then Range(0,0) returns 0 and indexing the empty
-    /// list throws.
+    /// With an empty list the error is logged and the tip is empty.
     /// </summary>
     public static string GetLoadingTip()
     {
@@ -177,6 +176,7 @@ public class SystemTipsMgr
         if (totalCount <= 0)
         {
             GlobalFunc.LogError("Loading.txt is null");
+            return string.Empty;
         }
 
         // The integer Range excludes the maximum, so index is always below totalCount when the

@@ -54,7 +54,7 @@ public sealed class BuffTests : IDisposable
     }
 
     [Fact]
-    public void Notices_KeepBuffs_ShownSortedByIndex_EachChangeRaisesEvent_UnknownUpdateIgnored()
+    public void Notices_KeepBuffs_ShownSortedByIndex_EachChangeRaisesEvent_UnknownUpdateIgnored_NullSnapshotEmpties()
     {
         Assert.Equal(new[] { 1001 }, Sorted());
         int events = 0;
@@ -76,6 +76,8 @@ public sealed class BuffTests : IDisposable
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_BUFF_NTF, new PlayerBuffNtf());
         Assert.Empty(Sorted());
         Assert.Equal(4, events);
+        GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_BUFF_NTF, new PlayerBuffNtf { m_dictBuffs = null });
+        Assert.Empty(Sorted());
         EventManager.RemoveL2UEventListener("L2U_PlayerBuffNtf", count);
     }
 

@@ -47,6 +47,26 @@ public class LoginTests
     }
 
     [Fact]
+    public void LoginRememberingTheAccountOnlyKeepsNoPassword()
+    {
+        using (new GameHarness())
+        {
+            PlayerSetting.RemeberAccount = true;
+            try
+            {
+                LoginLogic.loginLogic.RemeberTempAcc("ann", "secret");
+                GameHarness.Dispatch(ProtoID.CMD_LOGIN_USERLOGIN_RSP, new UserLoginRsp());
+                Assert.Equal(("ann", ""), (PlayerSetting.Account, PlayerSetting.AccountPwd));
+            }
+            finally
+            {
+                PlayerSetting.RemeberAccount = false;
+                PlayerSetting.Account = PlayerSetting.AccountPwd = string.Empty;
+            }
+        }
+    }
+
+    [Fact]
     public void FailedLoginShowsTheErrorTipAndStaysOnLogin()
     {
         using (new GameHarness())
