@@ -67,6 +67,7 @@ public class AnnounceTipsControl : MonoBehaviour
     public void HideCurTips()
     {
         HideNormal();
+        CancelInvoke("HideEmergencyTip");
         HideEmergencyTip();
     }
 
@@ -244,14 +245,17 @@ public class AnnounceTipsControl : MonoBehaviour
             }
         }
 
-        // Whenever a wait-room key exists, the banner is re-evaluated every frame. Outside the
-        // wait room the shared text and background are hidden even if a normal message is
-        // scrolling.
+        // Whenever a wait-room key exists, the banner is re-evaluated every frame: in the wait room
+        // the next message starts once the last one is done. Outside the wait room the shared text
+        // and background are hidden even if a normal message is scrolling.
         if (m_TipsDic.ContainsKey(EAnnounceType.WaitRoomHasten))
         {
             if (UIManager.uimanager.IsUIShowing(EWndID.UI_WaitRoom) && GlobalDefine.s_CurPlayerLocation == EPlayerLocation.DANCEWAITROOM)
             {
-                ShowWaitRoomHastenTip();
+                if (m_ReadyToShowWaitRoomHasten)
+                {
+                    ShowWaitRoomHastenTip();
+                }
             }
             else
             {

@@ -68,9 +68,9 @@ public class TieshiTipItem : MonoBehaviour
         if(m_ItemState == ETieshiTipItemState.Normal || m_ItemState == ETieshiTipItemState.MovingUp)
         {
             // Lifetime counts while the tip is idle or rising but not while it leaves, so
-            // restacking does not extend its life.
+            // restacking does not extend its life; a rise under way is finished first.
             m_LifeTimeCounter += Time.deltaTime;
-            if(m_LifeTimeCounter >= m_LifeTime)
+            if(m_LifeTimeCounter >= m_LifeTime && m_ItemState == ETieshiTipItemState.Normal)
             {
                 // State is reset to Normal before the callback, so the owner's StartMoveLeft does
                 // not log an overlap.

@@ -102,13 +102,14 @@ public class TipItem : MonoBehaviour
             m_Percent = 1.0f;
         }
         ApplyUpdate();
-        // Reset runs before the callback so that the callback can start a new move without it
-        // being wiped.
+        // Reset runs and the callback is cleared before it is called, so that the callback can
+        // start a new move without it being wiped.
         Reset();
         if(m_MoveCompletedAction != null)
         {
-            m_MoveCompletedAction();
+            System.Action moveCompleted = m_MoveCompletedAction;
             m_MoveCompletedAction = null;
+            moveCompleted();
         }
     }
 }
@@ -267,6 +268,7 @@ public class TieshiTipsControl : MonoBehaviour
             tip.text = string.Empty;
             tipObj.SetActive(false);
             tipObj.transform.localPosition = m_Bottom.localPosition;
+            tipObj.GetComponent<RectTransform>().sizeDelta = m_TipItemPreb.GetComponent<RectTransform>().sizeDelta;
             m_FreeTipObjList.Add(index);
             m_UsedTipObjList.Remove(index);
         }

@@ -100,6 +100,19 @@ public class MessagesTests
     }
 
     [Fact]
+    public void TieshiTipStillShowsWhenTheOldestExpiresWhileMovingUpForIt()
+    {
+        TieshiTipsControl tips = CommonUI.Instance.TieshiTips;
+        tips.Push("first");
+        Assert.True(RunRealUntil(() => Stack(tips) == "first 0", 2f));
+        EngineLoop.RunFrames(8 * 30 - 5);
+        Thread.Sleep(1100);
+        tips.Push("second");
+        EngineLoop.RunFrames(30);
+        Assert.Equal("second 0", Stack(tips));
+    }
+
+    [Fact]
     public void BubbleFloatsFadingAndIsFreedAfterTwoSeconds_DanceSceneDropsUnlessForced()
     {
         BubbleTipsControl bubbles = CommonUI.Instance.BubbleTips;
@@ -158,5 +171,29 @@ public class MessagesTests
         Assert.True(normal.gameObject.activeInHierarchy);
         EngineLoop.RunFrames(10);
         Assert.False(normal.gameObject.activeInHierarchy || t.Find("m_Background").gameObject.activeSelf || t.Find("m_Button").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void WaitRoomMessagesInTheWaitRoomScrollOneAfterAnother()
+    {
+        Text normal = CommonUI.Instance.AnnounceTips.transform.Find("NormalBar/m_NormalText").GetComponent<Text>();
+        UIManager.ShowUISync(EWndID.UI_WaitRoom);
+        GlobalDefine.s_CurPlayerLocation = EPlayerLocation.DANCEWAITROOM;
+        try
+        {
+            Dispatch(ProtoID.CMD_CHAT_ANNOUNCE_NTF, new AnnounceNtf { type = EAnnounceType.WaitRoomHasten, text = "ready?" });
+            Dispatch(ProtoID.CMD_CHAT_ANNOUNCE_NTF, new AnnounceNtf { type = EAnnounceType.WaitRoomHasten, text = "go" });
+            EngineLoop.RunFrames(2);
+            Assert.Equal("ready?", normal.text);
+            EngineLoop.RunFrames(10 * 30);
+            Assert.Equal("go", normal.text);
+        }
+        finally
+        {
+            GlobalDefine.s_CurPlayerLocation = EPlayerLocation.None;
+            UIManager.HideUI(EWndID.UI_WaitRoom);
+            CommonUI.Instance.AnnounceTips.ClearAllTips();
+            EngineLoop.RunFrames(10 * 30);
+        }
     }
 }
