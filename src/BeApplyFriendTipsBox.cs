@@ -54,6 +54,7 @@ public class BeApplyFriendTipsBox : MonoBehaviour
             m_List.RemoveAt(0);
         }
 
+        m_Showing = false;
         this.SetViewVisible(false);
     }
 
@@ -93,7 +94,7 @@ public class BeApplyFriendTipsBox : MonoBehaviour
             SendAnswerApplyFriendReq(false, m_List[i].FriendInfo.id);
         }
 
-        if (m_Showing)
+        if (m_Showing && !m_List.Contains(m_CurrentModel))
         {
             SendAnswerApplyFriendReq(false, m_CurrentModel.FriendInfo.id);
         }

@@ -123,8 +123,8 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
 
         RefreshData();
         RefreshBuff();
-        // The face loads once per Show/Free cycle because Free clears the flag. HideUI releases
-        // the image without clearing the flag, so a later ShowUI does not reload the face.
+        // The face loads once per Show/Free or Show/Hide cycle because Free and HideUI, which
+        // release the image, clear the flag.
         if (!m_HasLoadedFace)
         {
             m_HasLoadedFace = true;
@@ -149,6 +149,7 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
     public void HideUI()
     {
         SetViewVisible(false);
+        m_HasLoadedFace = false;
         m_FaceItem.RelaseImage();
 
     }

@@ -70,7 +70,7 @@ public class FriendTests : ListenedGame
     }
 
     [Fact]
-    public void IncomingRequestsQueueOncePerSenderAndAreAnsweredInTurn()
+    public void IncomingRequestsQueueOncePerSenderAndAreAnsweredInTurn_AClosedOneLetsTheNextShow()
     {
         Table(Row<SocialCallStaticData>("Id", 5, "Name", "Sir"));
         GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
@@ -89,6 +89,12 @@ public class FriendTests : ListenedGame
         answer = Sent<AnswerApplyFriendReq>();
         Assert.Equal((1001ul, false), (answer.applyPlayerId, answer.agree));
         Assert.False(box.gameObject.activeSelf);
+
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Tom, call = 5 });
+        box.OnClickClose();
+        GameHarness.Dispatch(ProtoID.CMD_FRIEND_APPLY_ADD_FRIEND_NTF, new ApplyAddFriendNtf { friendInfo = Lily, call = 5 });
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal("Lily", GameHarness.TextOf("CommonUI/BeApplyFriendTips/m_Item/m_RemarksName"));
     }
 
     [Fact]
@@ -111,7 +117,7 @@ public class FriendTests : ListenedGame
     }
 
     [Fact]
-    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_BuffItemOpensTip_FewerBuffsReshowItems_DestroyedPanelStopsListening()
+    public void BriefPanelShowsOwnRoleLineAndUpToThreeBuffs_FollowsAttrChange_BuffItemOpensTip_FewerBuffsReshowItems_ShownAgainAfterHideShowsTheFace_DestroyedPanelStopsListening()
     {
         Table(Enumerable.Range(1, 5).Select(id => Row<BuffStaticData>("Id", id, "Index", id, "Path", "buff", "Icon", "b" + id)).ToArray());
         System.IO.File.WriteAllBytes(GlobalDefine.BakDir + "/Atlas/buff.atl", new byte[0]);
@@ -139,6 +145,10 @@ public class FriendTests : ListenedGame
         Assert.Equal(1, shown());
         GameHarness.Dispatch(ProtoID.CMD_BUFF_PLAYER_ADD_BUFF_NTF, new PlayerAddBuffNtf { m_listBuffs = { new BuffData { Id = 2 } } });
         Assert.Equal(2, shown());
+        RoleBriefInfoUI panel = brief.GetComponent<RoleBriefInfoUI>();
+        panel.HideUI();
+        panel.ShowUI();
+        Assert.NotNull(brief.Find("m_FaceItem/m_HeadImg").GetComponent<Image>().sprite);
 
         EventManager.BroadcastU2UEvent("U2U_Role_BriefInfoUI", false);
         Assert.False(brief.gameObject.activeSelf);
