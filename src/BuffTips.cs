@@ -101,9 +101,9 @@ public class BuffTips : MonoBehaviour,
                 m_DictTime2Desc.Add(1, SystemTips.GetTipsContent("All_Second"));
             }
 
-            // Truncating drops the fraction, e.g. 90061.7 s becomes 90061 s; the Ticks > 0 check
-            // above keeps spans under one second in this branch.
-            int totalSeconds = (int) span.TotalSeconds;
+            // Truncating drops the fraction, e.g. 90061.7 s becomes 90061 s; a span under one
+            // second, which the Ticks > 0 check above keeps in this branch, shows as one second.
+            int totalSeconds = Math.Max((int) span.TotalSeconds, 1);
             int oldTotalSeconds = totalSeconds;
             string rslt = string.Empty;
             foreach (var info in m_DictTime2Desc) {

@@ -96,9 +96,8 @@ public class GameMain : MonoBehaviour
 
         if (PCommonLogic.PlatformID == EPID.Y2)
         {
-            // GetKey is true on every frame the key is held, so logout may be called several times
-            // during one press.
-            if (Input.GetKey(KeyCode.Escape))
+            // GetKeyDown is true only on the frame the key goes down, so one press logs out once.
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 PCommonLogic.CallPlatformMethod("logout");
             }

@@ -655,7 +655,7 @@ public class LoginLogic : LogicModule
                 uploadloader.RelaseLoader();
 
                 string filePath = fileDirPath + @"/" + m_HeadPicName + "_" + EPhotoSize.Big + GlobalDefine.PHOTO_EXTENSION;
-                if (System.IO.File.Exists(filePath))
+                if (uploadloader.m_Sucessed && System.IO.File.Exists(filePath))
                 {
                     System.IO.File.Delete(filePath);
                 }

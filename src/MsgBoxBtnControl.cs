@@ -78,6 +78,7 @@ public class MsgBoxBtnControl : MonoBehaviour, IStaticAttachedCommonUI
         {
             if (m_MsgBoxBtnTween != null)
                 m_MsgBoxBtnTween.enabled = false;
+            m_Image.gameObject.transform.localScale = Vector3.one;
 
             m_Image.sprite = m_MsgBoxView.GetIconByType(EMsgBoxItemIconType.Default);
             m_Image.SetNativeSize();

@@ -93,11 +93,17 @@ public class PlayerSettingsData
                 break;
             case EPlayerSettingType.StrangerInvite:
                 //若设置为不允许陌生人邀请, 则隐藏当前被邀请窗口
-                CommonUI.Instance.BeInvitedSceneView.HideAll();
+                if (!isOn)
+                {
+                    CommonUI.Instance.BeInvitedSceneView.HideAll();
+                }
                 break;
             case EPlayerSettingType.ApplyForCouple:
                 //若设置为不允许收到情侣请求, 则隐藏当前为被请求表情窗口。也隐藏请求表情窗口，避免出现当前是“收到请求窗口”或者“发请求的window”
-                CommonUI.Instance.ExpressLoveControl.HideAll();
+                if (!isOn)
+                {
+                    CommonUI.Instance.ExpressLoveControl.HideAll();
+                }
                 break;
             // These types are only stored here; no immediate action is taken for them.
             case EPlayerSettingType.GameSound:
