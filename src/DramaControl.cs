@@ -663,9 +663,8 @@ public class DramaControl : UIWindow
             mDramaDialogueAniList.Add(AnimationLoader.LoadAnimation(aniList[i] + "_girl"));
         }
 
-        bool bEnd = false;
-        // Polled once per frame; null loaders count as ready, and an empty list ends after the
-        // first frame.
+        bool bEnd = mDramaDialogueAniList.Count == 0;
+        // Polled once per frame; null loaders count as ready, and an empty list ends at once.
         while (!bEnd)
         {
             yield return null;

@@ -37,12 +37,13 @@ public class DramaDialogureView : MonoBehaviour
 
     public void ShowView(int stageId, bool hasTrigger, EDramaStageType stageType)
     {
-        mDialogueList = DramaLogic.Instance.GetDialogueByStageId(stageId);
+        var dialogueList = DramaLogic.Instance.GetDialogueByStageId(stageId);
         // A stage with no dialogue lines leaves the view hidden and its previous state unchanged.
-        if (mDialogueList.Count <= 0)
+        if (dialogueList.Count <= 0)
         {
             return;
         }
+        mDialogueList = dialogueList;
         mStageId = stageId;
         mHasTriggered = hasTrigger;
         mStageType = stageType;
@@ -109,8 +110,8 @@ public class DramaDialogureView : MonoBehaviour
             m_BtnQuestBoss.SetActive(isLast && (mStageType == EDramaStageType.Quest));
             m_BtnFightBoss.SetActive(isLast && (mStageType == EDramaStageType.Dance));
 
-            // This cast reads bossConf even when it was null above.
-            m_BossModel.ShowModels(entry.NPCID, entry.AnimationName, (Protocols.ESex)bossConf.Sex, bossAttrData);
+            // Without a boss entry the model takes the default attributes' sex.
+            m_BossModel.ShowModels(entry.NPCID, entry.AnimationName, bossConf != null ? (Protocols.ESex)bossConf.Sex : bossAttrData.Sex, bossAttrData);
         }
     }
 

@@ -24,7 +24,8 @@ public class DramaTests : IDisposable
         Table(Row<SpecialItemResStaticData>(2, "Res", "Gold"));
         Table(Row<DramaDialoguesConf>(1, "StageId", 1101, "NPCID", 0, "NpcDialogue", "Ready?"),
             Row<DramaDialoguesConf>(2, "StageId", 1101, "NPCID", 501, "NpcDialogue", "Show me"),
-            Row<DramaDialoguesConf>(3, "StageId", 1202, "NPCID", 501, "NpcDialogue", "Up here?"));
+            Row<DramaDialoguesConf>(3, "StageId", 1202, "NPCID", 501, "NpcDialogue", "Up here?"),
+            Row<DramaDialoguesConf>(4, "StageId", 1201, "NPCID", 502, "NpcDialogue", "Who goes?"));
         Table(Row<DramaBossConf>(501, "BossName", "Rival", "Sex", 2));
         Table(Row<SystemOnOffStaticData>((int)SystemOnOffType.DramaStrength, "OnOff", 1));
         SystemOnOffData.InitDate();
@@ -87,6 +88,14 @@ public class DramaTests : IDisposable
     }
 
     [Fact]
+    public void WindowWithoutDialogueAnimations_MarksModelsLoaded()
+    {
+        DramaControl wnd = Open();
+        EngineLoop.RunFrames(2);
+        Assert.True(Part<DramaModelView>(wnd, "DMapView/m_DialogureView/m_OwnModel").mAniLoaded);
+    }
+
+    [Fact]
     public void AddStaminaConfirmsPriceAndBuys_AtMaxPurchasesOnlyTips()
     {
         Dictionary<string, string> texts = LoginLogic.loginLogic.m_ErrorCodeDic;
@@ -146,6 +155,10 @@ public class DramaTests : IDisposable
 
         view.ShowView(1102, false, EDramaStageType.Dance);
         Assert.False(view.gameObject.activeSelf);
+
+        view.ShowView(1201, false, EDramaStageType.Dance);
+        Assert.Equal(("", "Who goes?"), (TextOf(view, "m_TxtNameBoss"), TextOf(view, "m_TxtContentBoss")));
+        Assert.NotNull(view.transform.Find("m_BossModel/Player"));
         GamePlayer.DestoryPlayer(GamePlayer.MainPlayer);
         UnityEngine.Object.Destroy(view.gameObject);
     }
