@@ -433,7 +433,7 @@ public class AchievementLogic : LogicModule
         var allkeys = new List<int>(allMedals.Keys);
         for (int i = 0; i < allkeys.Count; i++)
         {
-            if (allMedals[allkeys[i]].Type == type)
+            if (allMedals[allkeys[i]] != null && allMedals[allkeys[i]].Type == type)
             {
                 tmpList.Add(allMedals[allkeys[i]]);
             }

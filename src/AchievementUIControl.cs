@@ -231,9 +231,8 @@ public class AchievementUIControl : UIWindow
             AchievementUnit unit = new AchievementUnit(itemList[i]);
             unitList.Add(unit);
         }
-        // Ascending priority; the comparer never returns 0, so equal priorities have no fixed
-        // order.
-        unitList.Sort((AchievementUnit a1, AchievementUnit a2) => a1.priority > a2.priority ? 1 : -1);
+        // Ascending priority; the sort is not stable, so equal priorities have no fixed order.
+        unitList.Sort((AchievementUnit a1, AchievementUnit a2) => a1.priority.CompareTo(a2.priority));
         return unitList;
     }
 
@@ -264,6 +263,7 @@ public class AchievementUIControl : UIWindow
                 moveDistence = Mathf.Max(0, curPosition_y);
                 Vector2 rootSize = m_RootNode.GetComponent<RectTransform>().sizeDelta;
                 rootSize.y = Mathf.Max(scrollRectHeight + moveDistence, rootSize.y);
+                m_RootNode.GetComponent<RectTransform>().sizeDelta = rootSize;
             }
         }
 

@@ -28,15 +28,21 @@ public class MedalInfoItem : MonoBehaviour
             return;
         }
 
+        m_TextName.text = conf.Name;
         m_TextDesc.text = conf.Desc;
         string iconPath = string.Empty;
         m_IconName = conf.Icon;
         iconPath = conf.IconPath;
-        // Without a path and icon name no atlas is loaded, and any earlier loader and icon stay.
+        // Without a path and icon name no atlas is loaded, and an earlier medal's icon is hidden.
         if (!string.IsNullOrEmpty(iconPath) && !string.IsNullOrEmpty(m_IconName))
         {
             m_AtlasLoader = AtlasLoader.LoadAtlas(iconPath);
             IconSet = false;
+        }
+        else
+        {
+            m_AtlasLoader = null;
+            m_Icon.gameObject.SetActive(false);
         }
         
         // The divider line is hidden only under the last row.

@@ -15,5 +15,7 @@ namespace StaticData
         public readonly string IconPath;
         [ProtoMember(5)]
         public readonly string Desc;
+        [ProtoMember(6)]
+        public readonly string Name;
     }
 }

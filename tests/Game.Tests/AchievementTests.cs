@@ -32,8 +32,8 @@ public sealed class AchievementTests : IDisposable
         });
         StaticDataVisitor.Instance.SetTable(typeof(MedalConf), new List<MedalConf>
         {
-            Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal", "Desc", "Gold"),
-            Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3", "Desc", "Bronze"),
+            Row<MedalConf>("Id", 501, "Icon", "m501", "IconPath", "medal", "Desc", "Gold", "Name", "Sun"),
+            Row<MedalConf>("Id", 503, "Icon", "M503", "IconPath", "medal3", "Desc", "Bronze", "Name", "Moon"),
         });
         m_Player = new GameObject("MainPlayer").AddComponent<GamePlayer>();
         m_Player.PlayerAttr.AttrData = new PlayerAttrData { Sex = ESex.Male };
@@ -136,6 +136,7 @@ public sealed class AchievementTests : IDisposable
         Assert.Contains("m_PanelToggles_0 [on]\n  m_PanelToggles_1 [off]", ExampleHost.Dump(Wnd.TrimEnd('/')));
         const string Items = Wnd + "m_MedalPanel/m_InfoView/m_ItemParent";
         Assert.Equal(new[] { "Gold", "Bronze" }, Rows(Items, "m_TextDesc"));
+        Assert.Equal(new[] { "Sun", "Moon" }, Rows(Items, "m_TextName"));
         Assert.Equal(new[] { true, false }, GameObject.Find(Items).transform.Cast<Transform>().Select(t => t.Find("m_Line").gameObject.activeSelf));
         Button[] rows = GameObject.Find(Items).GetComponentsInChildren<Button>();
         Assert.Equal(new[] { false, true }, rows.Select(b => b.interactable));
@@ -146,5 +147,12 @@ public sealed class AchievementTests : IDisposable
         Assert.Equal(new[] { true, false }, rows.Select(b => b.interactable));
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_UPDATE_MEDAL_RSP, new PlayerUpdateMedalRsp { error_code = 1 });
         Assert.Equal("Medal_SettingFail", LastBubble());
+    }
+
+    [Fact]
+    public void MedalsOfOneType_LeaveOutOwnedMedalWithoutRow()
+    {
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_MEDAL_NTF, new PlayerMedalNtf { _medal_dict = { { 1, 999 }, { 2, 503 } } });
+        Assert.Equal(new[] { 503 }, AchievementLogic.Instance.GetMedalsByType(0).Select(conf => conf.Id));
     }
 }
