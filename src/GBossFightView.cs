@@ -335,8 +335,8 @@ public class GBossFightView : MonoBehaviour {
     /// </summary>
     private void CheckCreateRankItem(List<Damager> rankInfos, RectTransform elemsParent) {
         if (m_RankItems.Count > rankInfos.Count) {
-            for (int i = rankInfos.Count; i < m_RankItems.Count; i++) {
-                m_RankItems[i].SetActive(false);
+            for (int i = 0; i < m_RankItems.Count; i++) {
+                m_RankItems[i].SetActive(i < rankInfos.Count);
             }
         } else {
             int rankItemcount = m_RankItems.Count;

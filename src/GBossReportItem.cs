@@ -40,6 +40,13 @@ public class GBossReportItem : MonoBehaviour {
 		this.gameObject.SetActive(false);
 	}
 
+	// The pending layout pass runs on GameMain.maingame, so it is stopped when this item goes.
+	private void OnDestroy() {
+		if(m_Coroutine != null && GameMain.maingame != null) {
+			GameMain.maingame.StopCoroutine(m_Coroutine);
+		}
+	}
+
 	/// <summary>
 	/// Waits one frame so the Text has rebuilt with the new string and width before preferredHeight
 	/// is read for the layout element.

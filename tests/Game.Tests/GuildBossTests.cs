@@ -157,6 +157,22 @@ public class GuildBossTests : IDisposable
     }
 
     [Fact]
+    public void StageReopenedWithLongerRankShowsEveryRankRow()
+    {
+        Func<int[], GuildBossPlayerOpenBossStageUiRsp> stage = damages =>
+        {
+            GuildBossPlayerOpenBossStageUiRsp rsp = new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 };
+            rsp.DamageRank.AddRange(damages.Select(damage => new Damager { DamageValue = damage }));
+            return rsp;
+        };
+        GuildBossControl wnd = OpenStage(stage(new[] { 900, 500, 100 }));
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_BOSS_STAGE_UI_RSP, stage(new[] { 950 }));
+        Dispatch(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_BOSS_STAGE_UI_RSP, stage(new[] { 990, 440 }));
+        Transform rows = wnd.GetComponentInChildren<GBossFightView>().transform.Find("m_RankContainer");
+        Assert.Equal(new[] { "990", "440" }, rows.Cast<Transform>().Where(row => row.gameObject.activeSelf).Select(row => TextOf(row, "m_DamageText")));
+    }
+
+    [Fact]
     public void ReportReplyShowsRateAndNoRank_ShareOncePerTenSeconds()
     {
         GuildBossControl wnd = OpenStage(new GuildBossPlayerOpenBossStageUiRsp { StageId = 1 });
