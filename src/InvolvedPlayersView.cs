@@ -125,9 +125,9 @@ public class InvolvedPlayersView : MonoBehaviour
         // shrinks in memory.
         if (playerList.Count > dic.Count)
         {
-            for (int i = dic.Count; i < playerList.Count; i++)
+            for (int i = 0; i < playerList.Count; i++)
             {
-                playerList[i].gameObject.SetActive(false);
+                playerList[i].gameObject.SetActive(i < dic.Count);
             }
         }
         else
@@ -207,9 +207,10 @@ public class InvolvedPlayersView : MonoBehaviour
     public void OnScrollContentValueChanged(Vector2 vec)
     {
         // With five or fewer tabs everything fits and the arrow is never toggled here.
-        if(turnList.Count > 5)
+        int lastShown = turnList.FindLastIndex(turnItem => turnItem.gameObject.activeSelf);
+        if(lastShown >= 5)
         {
-            if (turnList[turnList.Count - 1].IsShow)
+            if (turnList[lastShown].IsShow)
             {
                 m_NextImg.SetActive(false);
             }

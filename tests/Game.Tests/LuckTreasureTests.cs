@@ -104,6 +104,24 @@ public sealed class LuckTreasureTests : IDisposable
     }
 
     [Fact]
+    public void PlayersOfAShorterThenALongerQueryAreAllShown()
+    {
+        ScriptServer.Connect("lucktreasure.json");
+        ScriptServer.DispatchUntil((ushort)ProtoID.CMD_PLAYER_INDIANA_LIST_NTF);
+        OpenFromHub();
+        foreach (string[] names in new[] { new[] { "Cid", "Dee", "Eve" }, new[] { "Cid" }, new[] { "Dee", "Eve" } })
+        {
+            PlayerIndianaResultQueryRsp rsp = new PlayerIndianaResultQueryRsp { entryId = 102, Turn = 1 };
+            for (int i = 0; i < names.Length; i++)
+                rsp.playerList[(ulong)(9100 + i)] = new IndianaPlayer { roleId = (ulong)(9100 + i), name = names[i] };
+            GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_RESULT_QUERY_RSP, rsp);
+        }
+        Transform rows = GameObject.Find(Wnd + "m_InvolvedPlayerView/m_RankLayout").transform;
+        Assert.Equal(new[] { "Dee", "Eve" }, rows.Cast<Transform>().Where(row => row.gameObject.activeSelf).Select(row => GameHarness.TextOf(row, "m_NameTxt")));
+        ScriptServer.Disconnect();
+    }
+
+    [Fact]
     public void RecordRowListsWinningCodeFirst_AnnouncementShowsCountOfNonEquip()
     {
         StaticDataVisitor.Instance.SetTable(typeof(ItemStaticData), new[] { Row<ItemStaticData>("Id", 30001, "Name", "Star Crown") });
