@@ -121,7 +121,7 @@ public class HaloUIItem : CommonItemBase
         {
             m_Gorgeous.text = gorgeousConf.Gorgeous.ToString();
         }
-        else
+        else if (m_Gorgeous != null)
         {
             m_Gorgeous.text = "0";
         }

@@ -74,7 +74,7 @@ public class HalosBuildBox : MonoBehaviour
         {
             m_Gorgeous.text = gorgeousConf.Gorgeous.ToString();
         }
-        else
+        else if (m_Gorgeous != null)
         {
             m_Gorgeous.text = "0";
         }
