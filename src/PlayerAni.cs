@@ -889,7 +889,7 @@ public class PlayerAni : MonoBehaviour
     /// <summary>
     /// Starts showtime by fading layers 0 and 1 out and layer 2 in, then polls for the end. The
     /// love variant sets the pair parameters. The solo variant is skipped entirely while the player
-    /// is missing, and m_InShowTime stays true in that case.
+    /// is missing, and the player keeps following hits and misses.
     /// </summary>
     public void PlayShowTimeAni(bool isLoveShowTime, bool isSuccess = false, int index = 1, bool isBoy = false)
     {
@@ -908,6 +908,7 @@ public class PlayerAni : MonoBehaviour
         {
             if (m_isMissing)
             {
+                m_InShowTime = false;
                 return;
             }
             else
@@ -947,6 +948,7 @@ public class PlayerAni : MonoBehaviour
     public void StopShowTimeAni()
     {
         CancelInvoke("UpdateCheckEnd");
+        m_InShowTime = false;
         float dance = OwnerAnimator.GetLayerWeight(0);
         float miss = OwnerAnimator.GetLayerWeight(1);
         float showTime = OwnerAnimator.GetLayerWeight(2);

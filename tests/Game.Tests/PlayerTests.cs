@@ -146,6 +146,33 @@ public class PlayerTests
     }
 
     [Fact]
+    public void DanceLayersFollowMissesAfterShowTimeEndsOrIsSkipped()
+    {
+        using (World("/Animation/song_h.ctl"))
+        {
+            GamePlayer player = Girl();
+            Animator animator = player.RoleBody.BodyNode.GetComponent<Animator>();
+            Run(PlayerAni.PrepareDanceRoomAni("song_h", 96));
+            PlayerAni.ParseDanceRoomAniData(player);
+            player.RoleAni.PlayDanceAni(true, false);
+            player.RoleAni.PlayShowTimeAni(false);
+            EngineLoop.RunFrames(12);
+            player.RoleAni.StopShowTimeAni();
+            EngineLoop.RunFrames(12);
+            Assert.Equal(1f, animator.GetLayerWeight(0));
+
+            player.RoleAni.UpdateDanceAni(true);
+            EngineLoop.RunFrames(12);
+            Assert.Equal(0f, animator.GetLayerWeight(0));
+            player.RoleAni.PlayShowTimeAni(false);
+            player.RoleAni.UpdateDanceAni(false);
+            EngineLoop.RunFrames(12);
+            Assert.Equal(1f, animator.GetLayerWeight(0));
+            PlayerAni.ReleaseDanceRoomAni();
+        }
+    }
+
+    [Fact]
     public void AnimationLoadersAreSharedByPathUntilLastRelease()
     {
         using (World())
