@@ -536,7 +536,7 @@ public class PlayerAni : MonoBehaviour
     }
 
     /// <summary>
-    /// Each clip is checked by its path but added under the fixed state name.
+    /// Each clip is added once, under its fixed state name.
     /// </summary>
     public void PrepareWaitRoomAni()
     {
@@ -544,7 +544,7 @@ public class PlayerAni : MonoBehaviour
         string sitDownAniName = AnimationLoader.GetSitDownAni(isMan);
         string sitWaitAniName = AnimationLoader.GetSitWaitAni(isMan);
         string standUpAniName = AnimationLoader.GetStandUpAni(isMan);
-        if (OwnerAni.GetClip(sitDownAniName) == null)
+        if (OwnerAni.GetClip(SitDown) == null)
         {
             AnimationClip sitDownClip = AnimationLoader.GetAnimation(sitDownAniName);
             OwnerAni.AddClip(sitDownClip, SitDown);
@@ -553,7 +553,7 @@ public class PlayerAni : MonoBehaviour
             OwnerAni[SitDown].weight = 1;
             m_AllAni.Add(SitDown);
         }
-        if (OwnerAni.GetClip(sitWaitAniName) == null)
+        if (OwnerAni.GetClip(SitWait) == null)
         {
             AnimationClip sitWaitClip = AnimationLoader.GetAnimation(sitWaitAniName);
             OwnerAni.AddClip(sitWaitClip, SitWait);
@@ -562,7 +562,7 @@ public class PlayerAni : MonoBehaviour
             OwnerAni[SitWait].weight = 1;
             m_AllAni.Add(SitWait);
         }
-        if (OwnerAni.GetClip(standUpAniName) == null)
+        if (OwnerAni.GetClip(StandUp) == null)
         {
             AnimationClip stakdUpClip = AnimationLoader.GetAnimation(standUpAniName);
             OwnerAni.AddClip(stakdUpClip, StandUp);
