@@ -138,12 +138,14 @@ public class TextDependencySearch : MonoBehaviour {
                 }
                 else
                 {
-                    // Every GameObject in the scene is reparented here, except the lockObjs. This
-                    // lets GetComponentsInChildren in StartSearchText reach them.
+                    // Every GameObject in the scene but the lockObjs comes here, each with its own
+                    // children: one whose parent stays (none, a lockObj, or a parent of this search
+                    // parent) is moved. This lets StartSearchText and StarSearchImage reach them.
                     GameObject[] gos = (GameObject[])FindObjectsOfType(typeof(GameObject));
                     foreach(GameObject obj in gos)
                     {
-                        if(lockObjs.IndexOf(obj) < 0)
+                        Transform parent = obj.transform.parent;
+                        if(lockObjs.IndexOf(obj) < 0 && (parent == null || lockObjs.IndexOf(parent.gameObject) >= 0 || searchParentObj.IsChildOf(parent)))
                         {
                             obj.gameObject.transform.SetParent(searchParentObj);
                         }
@@ -153,6 +155,7 @@ public class TextDependencySearch : MonoBehaviour {
                     // Waits 3 seconds before scanning, giving the UI time to settle.
                     yield return new WaitForSeconds(3f);
                     StartSearchText();
+                    StarSearchImage();
 
                         GlobalFunc.LogError(string.Format("查找{0}结束", fileName));
                     // The moved objects are destroyed after each scan, so the next window is

@@ -47,4 +47,25 @@ public class TextDependencySearchTests
         }
         Application.logMessageReceived -= onLog;
     }
+
+    [Fact]
+    public void SceneSearchMovesEachWindowWholeAndLogsItsTextsAndSprites()
+    {
+        using (TempAppDir dir = new TempAppDir())
+        {
+            Directory.CreateDirectory(GlobalDefine.s_LogDir);
+            Directory.CreateDirectory(GlobalDefine.AppDir + "/Assets/Scenes");
+            File.WriteAllText(GlobalDefine.AppDir + "/Assets/Scenes/UI_Login.unity", "");
+            UIManager.ShowUISync(EWndID.UI_Login);
+            Transform login = UIManager.uimanager.GetUIWnd(EWndID.UI_Login).transform;
+            login.Find("Register").GetComponent<Text>().text = "Win a prize";
+            Child<Image>(login.Find("Register").gameObject, "Badge").sprite = new Sprite { name = "icon_hot_2" };
+            TextDependencySearch search = new GameObject("Tool").AddComponent<TextDependencySearch>();
+
+            search.OnClickSearchScene();
+            EngineLoop.RunFrames(100);
+            Assert.Equal(new[] { "Tool/searchParentObj/UIManager/UI_Login/Register: has\"win\"" }, File.ReadAllLines(GlobalDefine.s_LogDir + "/stringSearchLog.txt"));
+            Assert.Equal(new[] { "Tool/searchParentObj/UIManager/UI_Login/Register/Badge: has\"icon_hot\"" }, File.ReadAllLines(GlobalDefine.s_LogDir + "/imageSearchLog.txt"));
+        }
+    }
 }
