@@ -75,12 +75,17 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     }
 
     /// <summary>
-    /// Releases item views and destroys both preview players, and clears m_HasInitUI so the next
-    /// InitUI rebuilds the models and reapplies any cached section.
+    /// Releases item views and destroys both preview players, takes down the loading indicator of a
+    /// body still building, and clears m_HasInitUI so the next InitUI rebuilds the models and
+    /// reapplies any cached section.
     /// </summary>
     void OnDisable()
     {
         HideModel();
+        if (CurPlayer != null && CurPlayer.BodyReady == false)
+        {
+            CommonUI.Instance.LoadingControl.ShowLoading(false);
+        }
         for (int i = 0; i < m_Items.Count; i++)
         {
             m_Items[i].Release();
@@ -515,7 +520,7 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     /// <summary>
     /// Moves the shown model to the UI layer and gives it the render camera. The hidden model loses
     /// its camera and goes to the scene layer. The loading indicator stays up until BuildPlayer
-    /// finishes building the body.
+    /// finishes building the body, or the page is left.
     /// </summary>
     public void OnClickGirlButton()
     {

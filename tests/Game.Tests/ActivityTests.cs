@@ -143,6 +143,24 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void OutfitPageLeftWhileTheOtherModelBuildsTakesDownTheLoading()
+    {
+        // The male model wears a default coat, whose load takes a frame.
+        Table(Row<ItemStaticData>(10102, "Type", (int)EItemType.Cloth_Coat, "ModuleName", "coat_b"));
+        ItemBagLogic.Instance.InitDefaultEquip(new Dictionary<EItemType, int> { { EItemType.Cloth_Coat, 10102 } }, new Dictionary<EItemType, int>());
+        StaticDataVisitor.Instance.SetTable(typeof(MallRecommendConf), new[] { Row<MallRecommendConf>("Id", 2, "FemaleItemList", "", "MaleItemList", "", "BackgroundName", "", "BackgroundPath", "bg") });
+        ActivityCenterMallRecommend page = Make<ActivityCenterMallRecommend>();
+        page.InitUI();
+        EngineLoop.RunFrames(5);
+        GameObject loading = CommonUI.Instance.LoadingControl.gameObject;
+
+        page.OnClickBoyButton();
+        Assert.True(loading.activeSelf);
+        page.gameObject.SetActive(false);
+        Assert.False(loading.activeSelf);
+    }
+
+    [Fact]
     public void ChestRowPerTargetOfTheStateNotice()
     {
         SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 501, "ActivityType", ACTIVITY_TYPE.DiscountGiftPackage));
