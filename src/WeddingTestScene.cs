@@ -135,7 +135,7 @@ public class AniEventDispatcher : MonoBehaviour
         // Fixed local offset for the groom's anchor before the body is parented under it.
         m_Groom.transform.localPosition = new Vector3(0.0f, 0.175f, 0.081f);
         GamePlayer groom = GamePlayer.CreatePlayer(new PlayerAttrData(), false);
-        itor = InitDefaultCloth(ESex.Female, groom,false);
+        itor = InitDefaultCloth(ESex.Male, groom,false);
         while (itor.MoveNext())
         {
             yield return null;
