@@ -710,7 +710,7 @@ public class PlayerBody : MonoBehaviour
             // bound to do the actual placing.
             bodyNode.transform.SetParent(m_BodyNode);
             bodyNode.transform.localPosition = Vector3.zero;
-            bodyNode.transform.rotation = Quaternion.Euler(Vector3.zero);
+            bodyNode.transform.localRotation = Quaternion.Euler(Vector3.zero);
             bodyNode.transform.localScale = Vector3.one;
             if (null != szBoneNames)
             {
