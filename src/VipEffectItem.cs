@@ -193,7 +193,7 @@ public class VipEffectItem : MonoBehaviour
             Spawn();
         }
 
-        if (!isClothEffectOn && m_Effect != null)
+        if (!isClothEffectOn && m_Effect != null && gameObject.layer == LayerMask.NameToLayer("Player_Title"))
         {
             Despawn();
         }
