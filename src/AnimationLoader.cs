@@ -520,11 +520,9 @@ public class AnimationLoader : AssetLoader
     {
         AnimationLoader loader = LoadAnimation(GetExhibitionAnimation(aniId, isBoy));
 
-        // A repeat request still goes through LoadAnimation, which counts another use on the
-        // cached loader, but it adds no second entry. ReleaseExhibitionAni then calls
-        // ReleaseAnimation for that loader only once. A repeat request also returns at once
-        // without waiting for the clip.
-        if (!s_ExhibitionAnilist.Contains(loader))
+        // Each request counts a use in LoadAnimation and adds its own entry, so
+        // ReleaseExhibitionAni gives back every use; each one waits for the clip.
+        if (loader != null)
         {
             s_ExhibitionAnilist.Add(loader);
 
@@ -539,9 +537,8 @@ public class AnimationLoader : AssetLoader
     {
         AnimationLoader loader = LoadAnimation(GetStandActionAni(isBoy));
 
-        // As with the exhibition list, a repeat request counts a use in LoadAnimation but adds no
-        // entry, and it returns without waiting.
-        if (!s_StandActionAniList.Contains(loader))
+        // As with the exhibition list, each request adds its own entry and waits for the clip.
+        if (loader != null)
         {
             s_StandActionAniList.Add(loader);
             while (loader != null && loader.AssetReady == false)
@@ -555,9 +552,8 @@ public class AnimationLoader : AssetLoader
     {
         AnimationLoader loader = LoadAnimation(GetTryOnAnimation(animationId, isBoy));
 
-        // As with the exhibition list, a repeat request counts a use in LoadAnimation but adds no
-        // entry, and it returns without waiting.
-        if (!s_MoMoMallAnilist.Contains(loader))
+        // As with the exhibition list, each request adds its own entry and waits for the clip.
+        if (loader != null)
         {
             s_MoMoMallAnilist.Add(loader);
 
