@@ -536,7 +536,7 @@ public class PlayerAni : MonoBehaviour
     }
 
     /// <summary>
-    /// Each clip is checked by its path but added under the fixed state name.
+    /// Each clip is added once, under its fixed state name.
     /// </summary>
     public void PrepareWaitRoomAni()
     {
@@ -544,7 +544,7 @@ public class PlayerAni : MonoBehaviour
         string sitDownAniName = AnimationLoader.GetSitDownAni(isMan);
         string sitWaitAniName = AnimationLoader.GetSitWaitAni(isMan);
         string standUpAniName = AnimationLoader.GetStandUpAni(isMan);
-        if (OwnerAni.GetClip(sitDownAniName) == null)
+        if (OwnerAni.GetClip(SitDown) == null)
         {
             AnimationClip sitDownClip = AnimationLoader.GetAnimation(sitDownAniName);
             OwnerAni.AddClip(sitDownClip, SitDown);
@@ -553,7 +553,7 @@ public class PlayerAni : MonoBehaviour
             OwnerAni[SitDown].weight = 1;
             m_AllAni.Add(SitDown);
         }
-        if (OwnerAni.GetClip(sitWaitAniName) == null)
+        if (OwnerAni.GetClip(SitWait) == null)
         {
             AnimationClip sitWaitClip = AnimationLoader.GetAnimation(sitWaitAniName);
             OwnerAni.AddClip(sitWaitClip, SitWait);
@@ -562,7 +562,7 @@ public class PlayerAni : MonoBehaviour
             OwnerAni[SitWait].weight = 1;
             m_AllAni.Add(SitWait);
         }
-        if (OwnerAni.GetClip(standUpAniName) == null)
+        if (OwnerAni.GetClip(StandUp) == null)
         {
             AnimationClip stakdUpClip = AnimationLoader.GetAnimation(standUpAniName);
             OwnerAni.AddClip(stakdUpClip, StandUp);
@@ -889,7 +889,7 @@ public class PlayerAni : MonoBehaviour
     /// <summary>
     /// Starts showtime by fading layers 0 and 1 out and layer 2 in, then polls for the end. The
     /// love variant sets the pair parameters. The solo variant is skipped entirely while the player
-    /// is missing, and m_InShowTime stays true in that case.
+    /// is missing, and the player keeps following hits and misses.
     /// </summary>
     public void PlayShowTimeAni(bool isLoveShowTime, bool isSuccess = false, int index = 1, bool isBoy = false)
     {
@@ -908,6 +908,7 @@ public class PlayerAni : MonoBehaviour
         {
             if (m_isMissing)
             {
+                m_InShowTime = false;
                 return;
             }
             else
@@ -947,6 +948,7 @@ public class PlayerAni : MonoBehaviour
     public void StopShowTimeAni()
     {
         CancelInvoke("UpdateCheckEnd");
+        m_InShowTime = false;
         float dance = OwnerAnimator.GetLayerWeight(0);
         float miss = OwnerAnimator.GetLayerWeight(1);
         float showTime = OwnerAnimator.GetLayerWeight(2);
