@@ -140,9 +140,8 @@ public class OnlinePackageElem: MonoBehaviour
             }
 
             Protocols.GameItemBase vipItem = null;
-            // A list with a single entry will throw here, because the code reads list[1] whenever
-            // the list is not empty.
-            if (list[1] != null && list[1].itemId > 0)
+            // The VIP prize is the second entry; a list holding the common prize alone has none.
+            if (list.Count > 1 && list[1] != null && list[1].itemId > 0)
             {
                 Protocols.ActivityClaimedItem item = list[1];
                 if (item.itemId > 1000)

@@ -184,11 +184,13 @@ public class ActivityTests : IDisposable
     public void OnlineGiftRowsShowClaimedPrizeAndCountDown()
     {
         SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
-        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60) });
+        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60), Row<TotalOnlineGiftConf>("Id", 3, "TotalOnlineTime", 90) });
         PlayerActivityTotalOnlineGiftStateNtf ntf = new PlayerActivityTotalOnlineGiftStateNtf { activityId = 601, countdownTargetId = 2, curOnlineSeconds = 3725 };
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });
         ntf.targets[0].items.AddRange(new[] { new ActivityClaimedItem { itemId = 3, itemCount = 50 }, new ActivityClaimedItem() });
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 2, status = ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED });
+        // A claimed target may list its common prize alone.
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 3, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED, items = { new ActivityClaimedItem { itemId = 3, itemCount = 20 } } });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
         ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
         page.InitUI();
@@ -197,6 +199,7 @@ public class ActivityTests : IDisposable
         Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_CountDownTime"));
         Assert.Equal("50", TextOf(rows.GetChild(0), "m_CommonItem/m_Duration"));
         Assert.Equal("01:02:05", TextOf(rows.GetChild(1), "m_CountDownTime"));
+        Assert.Equal("20", TextOf(rows.GetChild(2), "m_CommonItem/m_Duration"));
         EngineLoop.RunFrames(31);
         Assert.Equal("01:02:04", TextOf(rows.GetChild(1), "m_CountDownTime"));
 
