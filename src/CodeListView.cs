@@ -110,14 +110,14 @@ public class CodeListView : MonoBehaviour
         CodeItem _go = null;
         for (int i = 0; i < 3; i++)
         {
-            // Past the end of the list the last moved item is hidden instead, so an incomplete
-            // final row leaves blank cells.
-            if (m_InfoList.Count - 1 >= m_BottomIndex)
+            // A moved item shows the code after the bottom one; past the end of the list it is
+            // moved hidden instead, so an incomplete final row leaves blank cells.
+            if (m_InfoList.Count - 1 > m_BottomIndex)
             {
                 _go = m_ItemList[0];
                 m_ItemList.RemoveAt(0);
                 _go.transform.SetAsLastSibling();
-                _go.InitItem(m_InfoList[m_BottomIndex].Key, m_InfoList[m_BottomIndex].Value == 1);
+                _go.InitItem(m_InfoList[m_BottomIndex + 1].Key, m_InfoList[m_BottomIndex + 1].Value == 1);
                 _go.gameObject.SetActive(true);
                 m_ItemList.Add(_go);
                 m_TopIndex++;
@@ -125,7 +125,13 @@ public class CodeListView : MonoBehaviour
             }
             else
             {
+                _go = m_ItemList[0];
+                m_ItemList.RemoveAt(0);
+                _go.transform.SetAsLastSibling();
                 _go.gameObject.SetActive(false);
+                m_ItemList.Add(_go);
+                m_TopIndex++;
+                m_BottomIndex++;
             }
         }
     }

@@ -110,6 +110,7 @@ public class MyCodeMessage : MonoBehaviour
         {
             codeItem = m_ItemsPool[0];
             m_ItemsPool.RemoveAt(0);
+            codeItem.gameObject.SetActive(true);
         }
         else
         {
@@ -191,8 +192,8 @@ public class MyCodeMessage : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns every active view to the pool and empties m_CodeElems. Destroyed entries, which
-    /// compare equal to null in Unity, are dropped.
+    /// Hides every active view, returns it to the pool and empties m_CodeElems. Destroyed entries,
+    /// which compare equal to null in Unity, are dropped.
     /// </summary>
     private void HideRankItems()
     {
@@ -202,6 +203,7 @@ public class MyCodeMessage : MonoBehaviour
             m_CodeElems.RemoveAt(0);
             if (rankItem != null)
             {
+                rankItem.gameObject.SetActive(false);
                 m_ItemsPool.Add(rankItem);
             }
         }

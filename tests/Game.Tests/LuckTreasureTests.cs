@@ -113,7 +113,19 @@ public sealed class LuckTreasureTests : IDisposable
         record.InitData(item);
         Assert.Equal(SystemTips.GetTipsContent(ETipsCode.LuckTreasure_RecordMsg, "2024/05/01", "3"), record.transform.Find("m_DateTxt").GetComponent<Text>().text);
         Assert.Equal("Star Crown", record.transform.Find("m_ItemName").GetComponent<Text>().text);
-        Assert.Equal(new[] { "1000002", "1000001" }, record.GetComponentsInChildren<CodeItem>().Select(code => code.transform.Find("m_CodeTxt").GetComponent<Text>().text));
+        Func<string[]> codes = () => record.GetComponentsInChildren<CodeItem>().Select(code => code.transform.Find("m_CodeTxt").GetComponent<Text>().text).ToArray();
+        Assert.Equal(new[] { "1000002", "1000001" }, codes());
+        item.records.RemoveAt(0);
+        record.InitData(item);
+        Assert.Equal(new[] { "1000002" }, codes());
+
+        // 52 codes fill the 50 rows; scrolling one row (three codes) past the top shows codes 4 to 52.
+        item.records.Clear();
+        item.records.AddRange(Enumerable.Range(1, 52).Select(i => new KeyValuePair<string, int>(i.ToString(), 0)));
+        record.InitData(item);
+        record.transform.Find("m_CodeListView/m_VLGTrans").GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 50);
+        record.GetComponentInChildren<CodeListView>().OnScrollContentValueChanged(Vector2.zero);
+        Assert.Equal(Enumerable.Range(4, 49).Select(i => i.ToString()), codes());
 
         IndianaBoardItem board = new GameObject("Board").AddComponent<IndianaBoardItem>();
         board.InitMsg(new IndianaAnnouncementItem { entryId = 101, rewardItem = "30001,1,0", rewardRoleName = "Bob", rewardRoleId = 9002, dtPhase = new DateTime(2024, 5, 1), turn = 3 });
