@@ -49,6 +49,8 @@ public class LuckTreasureControl : UIWindow
     private SystemIntro m_SystemDescriptionPre;
 
     private List<TreasureItem> m_Elems = new List<TreasureItem>();
+    // How many slots of m_Elems the last CheckCreateRewardItems bound; the rest hold no entry.
+    private int m_BoundCount = 0;
 
     private Dictionary<int, IndianaItem> m_ItemDic = new Dictionary<int, IndianaItem>();
 
@@ -424,7 +426,7 @@ public class LuckTreasureControl : UIWindow
         CheckCreateRewardItems(m_ItemDic);
         for (int i = 0; i < m_Elems.Count; i++)
         {
-            m_Elems[i].gameObject.SetActive(m_Elems[i].GetIndianaType() == type);
+            m_Elems[i].gameObject.SetActive(i < m_BoundCount && m_Elems[i].GetIndianaType() == type);
         }
     }
 
@@ -472,8 +474,7 @@ public class LuckTreasureControl : UIWindow
 
     /// <summary>
     /// Grows the pool to the full entry count, including recommended ones. Only non-recommended
-    /// entries are bound, in dictionary order, so pool slots past the bound ones may stay visible
-    /// until RefreshUI filters them by type.
+    /// entries are bound, in dictionary order; RefreshUI shows only bound slots, filtered by type.
     /// </summary>
     private void CheckCreateRewardItems(Dictionary<int, IndianaItem> dic)
     {
@@ -516,6 +517,7 @@ public class LuckTreasureControl : UIWindow
                 codeItem.Init(item.Value, this);
             }
         }
+        m_BoundCount = j;
     }
 
     public void OnScrollContentValueChanged(Vector2 vec)

@@ -69,6 +69,11 @@ public sealed class LuckTreasureTests : IDisposable
         ten.isOn = true;
         wnd.OnClickTenIndiana(ten);
         Assert.Equal(new[] { 201 }, ShownRows());
+        // Without 102 one slot is bound; the stale slots left over stay hidden.
+        list.IndianaList.Remove(102);
+        GameHarness.Dispatch(ProtoID.CMD_PLAYER_INDIANA_LIST_NTF, list);
+        wnd.OnClickTenIndiana(ten);
+        Assert.Equal(new[] { 201 }, ShownRows());
     }
 
     [Fact]
