@@ -173,9 +173,8 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                         itemInfo.Count = (m_UpgradeRewards[i] as GameResourceItem).amount;
                     }
 
-                // Only VItem and Resource rewards are passed to the view; a reward of any other
-                // catalog leaves its view active but not re-initialised.
-                if (m_UpgradeRewards[i].catalog == EItemCatalogues.VItem)
+                // Item rewards of every catalog and Resource rewards are passed to the view.
+                if (m_UpgradeRewards[i] is GameNormalItem)
                 {
                     var vip = (GameNormalItem)m_UpgradeRewards[i];
                     item.InitItem(new CommonItemInfo

@@ -107,12 +107,12 @@ public class OnlineDayRewardElem : MonoBehaviour
     /// </summary>
     private void CheckCreateUpgradeRewardItem()
     {
-        // Item views are pooled. Extra views are hidden, missing ones are created, and views are
-        // never destroyed.
+        // Item views are pooled. Views for the rewards are shown, extra views are hidden, missing
+        // ones are created, and views are never destroyed.
         if (m_RewardItems.Count > m_UpgradeRewards.Count)//如果之前创建的剩余 就隐藏
         {
-            for (int i = m_UpgradeRewards.Count; i < m_RewardItems.Count; i++)
-                m_RewardItems[i].gameObject.SetActive(false);
+            for (int i = 0; i < m_RewardItems.Count; i++)
+                m_RewardItems[i].gameObject.SetActive(i < m_UpgradeRewards.Count);
         }
         else//如果创建的不够 就创建
         {
@@ -147,7 +147,7 @@ public class OnlineDayRewardElem : MonoBehaviour
                 temptran.localScale = Vector3.one;
                 temptran.localPosition = Vector3.zero;
                 // itemInfo is filled here but never passed on. The InitItem calls below build
-                // their own info from catalog.
+                // their own info from the reward's type.
                 CommonItemInfo itemInfo = new CommonItemInfo();
                 #region 数据兼容
                 if (m_UpgradeRewards[i].GetType() == typeof(Protocols.GameNormalItem))
@@ -162,7 +162,7 @@ public class OnlineDayRewardElem : MonoBehaviour
                     itemInfo.Count = ((Protocols.GameResourceItem)m_UpgradeRewards[i]).amount;
                 }
                 #endregion
-                if (m_UpgradeRewards[i].catalog == Protocols.EItemCatalogues.Equip)
+                if (m_UpgradeRewards[i] is Protocols.GameNormalItem)
                 {
                     Protocols.GameNormalItem normalItem = (Protocols.GameNormalItem)m_UpgradeRewards[i];
                     rewardItem.InitItem(new CommonItemInfo()

@@ -222,7 +222,8 @@ public class ActivityTests : IDisposable
         ScriptServer.Next();
 
         ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
-        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
+        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701, "FemaleRewardItem", "30001,2,0"));
+        Assert.Equal("2", TextOf(target, "m_ItemContainer/m_RewardItemPrefab(Clone)/m_CountText"));
         target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
         Assert.True(target.GetReceiveBtn().interactable);
         ExampleHost.Click(target.GetReceiveBtn().gameObject);
@@ -238,6 +239,9 @@ public class ActivityTests : IDisposable
         Assert.Equal(1, page.transform.Find("m_ElemGroup").childCount);
         OnlineDayRewardElem reward = page.GetComponentInChildren<OnlineDayRewardElem>();
         Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
+        foreach (string prizes in new[] { "1,10|2,20|3,30", "1,10", "1,10|2,20" })
+            reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "RewardResource", prizes));
+        Assert.Equal(new[] { "10", "20" }, reward.GetComponentsInChildren<ActivityRewardItem>().Select(prize => TextOf(prize, "m_CountText")));
         ExampleHost.Click(reward.transform.Find("m_ReceiveBtn").gameObject);
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
