@@ -167,9 +167,9 @@ public class SynthetizeGemstoneElem : MonoBehaviour
             return a1 - a2;
         });
 
-        // The quantity already selected is added back, so raising the max never drops below the
-        // current choice; for example 2 more plus 3 selected gives 5, then capped at 99.
-        return Math.Min(counts[0] + m_Regulator.Quantity, m_SynthetizeLimit);
+        // Owned materials are not reserved by a selection, so the max is what the full stock
+        // allows, capped at 99.
+        return Math.Min(counts[0], m_SynthetizeLimit);
 
     }
 

@@ -159,6 +159,20 @@ public class ProductionTests : IDisposable
     }
 
     [Fact]
+    public void BatchRowMaxStaysWhatTheMaterialsAllowAfterASelection()
+    {
+        Table(Row<ItemStaticData>("Id", 5002));
+        Bag(5001, 10);
+        SynthetizeGemstoneElem row = new GameObject("Row").AddComponent<SynthetizeGemstoneElem>();
+        row.Init(Row<JewelConf>("Id", 11, "ItemId", 5002, "NeedItem", "5001,3"));
+        FigureRegulator count = row.GetComponentInChildren<FigureRegulator>();
+        count.OnClickAdd();
+        count.OnClickAdd();
+        row.SetMaxNum();
+        Assert.Equal((2, 3), (count.Quantity, count.MaxNum));
+    }
+
+    [Fact]
     public void HaloBuildBoxChecksStonesBeforeSending_ReplyTagsTheMadeHaloMax()
     {
         Player();
