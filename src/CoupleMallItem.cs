@@ -44,14 +44,14 @@ public class CoupleMallItem : CommonItemBase
         string[] items = Conf.Items.Split(',');
         if (items.Length > 0)
         {
-            // Throws on a non-numeric first entry; a null static data lookup makes the IsEquip
-            // call below throw.
+            // Throws on a non-numeric first entry; an item with no static data gets no take-off
+            // button and no name.
             m_ItemId = int.Parse(items[0]);
 
             m_ItemStaticData = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(m_ItemId);
 
             // Only equippable items get a take-off button.
-            if (!m_ItemStaticData.IsEquip())
+            if (m_ItemStaticData == null || !m_ItemStaticData.IsEquip())
             {
                 m_TryOffButton.gameObject.SetActive(false);
             }
@@ -60,7 +60,7 @@ public class CoupleMallItem : CommonItemBase
                 m_TryOffButton.gameObject.SetActive(true);
             }
             base.InitItem(m_ItemId, false, false);
-            m_TxtName.text = m_ItemStaticData.Name;
+            m_TxtName.text = m_ItemStaticData == null ? string.Empty : m_ItemStaticData.Name;
             m_TxtPrice.text = Conf.LoveValue.ToString();
 
             if (items.Length == 3)

@@ -121,7 +121,7 @@ public class CustomComboBox : MonoBehaviour
             OnClickChannelAction(idx);
         m_CurIdx = idx;
 
-        for (int i = 0; i < Data.Count; i++)
+        for (int i = 0; i < Data.Count && i < m_SelectBtns.Count; i++)
         {
             m_SelectBtns[i].gameObject.SetActive(i != idx);
         }

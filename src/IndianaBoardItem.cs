@@ -74,7 +74,7 @@ public class IndianaBoardItem : MonoBehaviour
             int hour = time / 60;
             if (hour == 0)
             {
-                return minute + SystemTips.GetTipsContent("All_Forever");
+                return minute + SystemTips.GetTipsContent("All_Second");
             }
             else
             {

@@ -534,7 +534,7 @@ public class SecretZoneView : MonoBehaviour
             {
                 if (!m_ItemList[cardList[i]].IsOpen && drawType > 0)
                 {
-                    m_ItemList[i].WaitForRsp = false;
+                    m_ItemList[cardList[i]].WaitForRsp = false;
                     m_ItemList[cardList[i]].RefreshItem(cards[i]);
                     // Reveals are staggered by 0.08 s per position in the reply, e.g. the fourth
                     // card starts at 0.24 s.

@@ -69,6 +69,7 @@ public class VipDailyRewardInfo : MonoBehaviour
 
     public void OnCloseView()
     {
+        SetVisible(false);
         CommonUI.Instance.VipControl.HideUI();
     }
 

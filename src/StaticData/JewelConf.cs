@@ -31,7 +31,7 @@ namespace StaticData
         {
             if (null == cost_item_dict)
             {
-                cost_item_dict = new Dictionary<int, int>();
+                Dictionary<int, int> parsed = new Dictionary<int, int>();
                 // When NeedItem is null or empty the cache stays empty, and an empty result is
                 // cached too.
                 if (!string.IsNullOrEmpty(NeedItem))
@@ -39,18 +39,19 @@ namespace StaticData
                     string[] itemList = NeedItem.Split('|').ToArray();
                     foreach (string cost in itemList)
                     {
-                        // int.Parse throws on malformed tokens, which aborts the parse before the
-                        // cache is completed.
+                        // int.Parse throws on malformed tokens, which aborts the parse; the cache is
+                        // set only once the parse completes.
                         int[] curArray = cost.Split(',').Select(token => int.Parse(token)).ToArray();
                         // Only pairs of item id and count are kept. For example, "1001,3|1002,5"
                         // gives {1001:3, 1002:5}. A repeated item id keeps the last count.
                         if (2 == curArray.Length)
                         {
                             int itemId = curArray[0];
-                            cost_item_dict[itemId] = curArray[1];
+                            parsed[itemId] = curArray[1];
                         }
                     }
                 }
+                cost_item_dict = parsed;
             }
             // A copy is returned so callers cannot change the cached dictionary.
             return new Dictionary<int, int>(cost_item_dict);

@@ -45,14 +45,14 @@ namespace StaticData
             // different result.
             if (null == cost_list)
             {
-                cost_list = new Dictionary<int, CostItem>();
+                Dictionary<int, CostItem> parsed = new Dictionary<int, CostItem>();
                 if (!string.IsNullOrEmpty(NeedJewelList))
                 {
                     string[] itemList = NeedJewelList.Split('|').ToArray();
                     foreach (string costDesc in itemList)
                     {
                         // int.Parse throws on any non-numeric or empty token, for example from a
-                        // trailing '|'.
+                        // trailing '|'; the cache is set only once the parse completes.
                         int[] curArray = costDesc.Split(',').Select(token => int.Parse(token)).ToArray();
                         // Only triples of tag type, item id and count are kept; other lengths are
                         // skipped silently. For example, "1,500,2|2,600,1" gives {1:(500,2),
@@ -65,10 +65,11 @@ namespace StaticData
                             curCostItem.item_num = curArray[2];
                             // A repeated tag type overwrites the earlier entry, so the last one in
                             // the string wins.
-                            cost_list[jewelTagType] = curCostItem;
+                            parsed[jewelTagType] = curCostItem;
                         }
                     }
                 }
+                cost_list = parsed;
             }
             // A new dictionary is returned so callers cannot change the cache. The CostItem
             // objects themselves are still shared.
