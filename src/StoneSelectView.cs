@@ -70,11 +70,12 @@ public class StoneSelectView : MonoBehaviour
         }
 
         // Each lookup moves one step through the chain: ParentId goes up one level and needId goes
-        // down one level, filling m_ItemIds on both sides of the starting item.
+        // down one level, filling m_ItemIds on both sides of the starting item; slots no lookup
+        // reaches stay empty (0).
         if (index == -1)
         {
             //如果这个宝石其实是合成的，则向发展链上一次添加
-            m_ItemIds[0] = itemId;
+            m_ItemIds = new int[] { itemId, 0, 0, 0 };
             StoneNode tempNode = BuildData.Instance.GetNodeByItemId(itemId);
             if (tempNode != null)
             {
@@ -94,7 +95,7 @@ public class StoneSelectView : MonoBehaviour
         else if (index == 1)
         {
             //如果这个宝石是碎片
-            m_ItemIds[1] = conf.ItemId;
+            m_ItemIds = new int[] { 0, conf.ItemId, 0, 0 };
             StoneNode tempNode = BuildData.Instance.GetNodeByItemId(m_ItemIds[1]);
             if (tempNode != null)
             {
@@ -112,7 +113,7 @@ public class StoneSelectView : MonoBehaviour
         }
         else if (index == 2)
         {
-            m_ItemIds[2] = conf.ItemId;
+            m_ItemIds = new int[] { 0, 0, conf.ItemId, 0 };
             StoneNode tempNode = BuildData.Instance.GetNodeByItemId(m_ItemIds[2]);
             if (tempNode != null)
             {
@@ -127,7 +128,7 @@ public class StoneSelectView : MonoBehaviour
         }
         else if (index == 3)
         {
-            m_ItemIds[3] = conf.ItemId;
+            m_ItemIds = new int[] { 0, 0, 0, conf.ItemId };
             StoneNode tempNode = BuildData.Instance.GetNodeByItemId(m_ItemIds[3]);
             if (tempNode != null)
             {
