@@ -202,11 +202,13 @@ public class ActivityTests : IDisposable
     public void OnlineGiftRowsShowClaimedPrizeAndCountDown()
     {
         SetActivities(ACTIVITY_STATUS_TYPE.OPENING, Row<ActivityStaticData>("Id", 601, "ActivityType", ACTIVITY_TYPE.TotalOnlineGift));
-        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60) });
+        StaticDataVisitor.Instance.SetTable(typeof(TotalOnlineGiftConf), new[] { Row<TotalOnlineGiftConf>("Id", 1, "TotalOnlineTime", 30), Row<TotalOnlineGiftConf>("Id", 2, "TotalOnlineTime", 60), Row<TotalOnlineGiftConf>("Id", 3, "TotalOnlineTime", 90) });
         PlayerActivityTotalOnlineGiftStateNtf ntf = new PlayerActivityTotalOnlineGiftStateNtf { activityId = 601, countdownTargetId = 2, curOnlineSeconds = 3725 };
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 1, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED });
         ntf.targets[0].items.AddRange(new[] { new ActivityClaimedItem { itemId = 3, itemCount = 50 }, new ActivityClaimedItem() });
         ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 2, status = ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED });
+        // A claimed target may list its common prize alone.
+        ntf.targets.Add(new TotalOnlineGiftTarget { targetId = 3, status = ACTIVITY_TARGET_STATUS_TYPE.CLAIMED, items = { new ActivityClaimedItem { itemId = 3, itemCount = 20 } } });
         GameHarness.Dispatch(ProtoID.CMD_PLAYER_ACTIVITY_TotalOnlineGift_STATE_NTF, ntf);
         ActivityOnlinePackage page = Make<ActivityOnlinePackage>(601);
         page.InitUI();
@@ -215,6 +217,7 @@ public class ActivityTests : IDisposable
         Assert.Equal("All_HaveGet", TextOf(rows.GetChild(0), "m_CountDownTime"));
         Assert.Equal("50", TextOf(rows.GetChild(0), "m_CommonItem/m_Duration"));
         Assert.Equal("01:02:05", TextOf(rows.GetChild(1), "m_CountDownTime"));
+        Assert.Equal("20", TextOf(rows.GetChild(2), "m_CommonItem/m_Duration"));
         EngineLoop.RunFrames(31);
         Assert.Equal("01:02:04", TextOf(rows.GetChild(1), "m_CountDownTime"));
 
@@ -237,7 +240,8 @@ public class ActivityTests : IDisposable
         ScriptServer.Next();
 
         ActivityElem7DaysTarget target = Make<ActivityElem7DaysTarget>();
-        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701));
+        target.RefreshUI(Row<SevenDayTargetConf>("Id", 7, "ActivityId", 701, "FemaleRewardItem", "30001,2,0"));
+        Assert.Equal("2", TextOf(target, "m_ItemContainer/m_RewardItemPrefab(Clone)/m_CountText"));
         target.RefreshUI(ACTIVITY_TARGET_STATUS_TYPE.COMPLETED);
         Assert.True(target.GetReceiveBtn().interactable);
         ExampleHost.Click(target.GetReceiveBtn().gameObject);
@@ -253,6 +257,9 @@ public class ActivityTests : IDisposable
         Assert.Equal(1, page.transform.Find("m_ElemGroup").childCount);
         OnlineDayRewardElem reward = page.GetComponentInChildren<OnlineDayRewardElem>();
         Assert.Equal("<color=#00FF00FF>9:00:00 - 11:00:00</color>", TextOf(reward, "m_Time"));
+        foreach (string prizes in new[] { "1,10|2,20|3,30", "1,10", "1,10|2,20" })
+            reward.InitUI(Row<OnlineRewardStaticData>("Id", 8, "ActivityId", 801, "RewardResource", prizes));
+        Assert.Equal(new[] { "10", "20" }, reward.GetComponentsInChildren<ActivityRewardItem>().Select(prize => TextOf(prize, "m_CountText")));
         ExampleHost.Click(reward.transform.Find("m_ReceiveBtn").gameObject);
         req = (PlayerActivityClaimRewardReq)ProtoTable.ReadFrame(server).GetBody();
         Assert.Equal((801, 8), (req.activityId, req.targetId));
