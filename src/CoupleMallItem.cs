@@ -137,7 +137,7 @@ public class CoupleMallItem : CommonItemBase
         // itself is a server request.
         if (GamePlayer.MainPlayer.PlayerAttr.AttrData.LoveValue >= Conf.LoveValue)
         {
-            string content = SystemTips.GetTipsContent("Couple_EnsureExchange", new string[] { m_ItemStaticData.Name });
+            string content = SystemTips.GetTipsContent("Couple_EnsureExchange", new string[] { m_ItemStaticData == null ? string.Empty : m_ItemStaticData.Name });
             CommonUI.Instance.TipsBox.ShowYesNoTipsBox(new TipsBoxContent(content, string.Empty, null), "确定", OnExchange, "取消", null, false);
         }
         else
