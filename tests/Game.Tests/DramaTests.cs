@@ -16,6 +16,14 @@ public class DramaTests : IDisposable
 
     public DramaTests()
     {
+        // The skeleton that login loads, which the window's models are made on.
+        using (TempAppDir dir = new TempAppDir())
+        {
+            Directory.CreateDirectory(GlobalDefine.AppDir + "/Dress");
+            File.WriteAllBytes(GlobalDefine.AppDir + "/Dress/bone.drs", new byte[0]);
+            BoneLoader bone = BoneLoader.LoadBone();
+            Assert.True(EngineLoop.RunUntil(() => bone.AssetReady));
+        }
         Table(Row<DramaEntry>(1));
         Table(Row<DramaCampEntry>(11, "DramaId", 1, "Name", "North"), Row<DramaCampEntry>(12, "DramaId", 1, "Name", "South"));
         Table(Row<DramaStageEntry>(1101, "CampId", 11, "Name", "Harbour"), Row<DramaStageEntry>(1201, "CampId", 12, "Name", "Canyon"),
@@ -124,13 +132,6 @@ public class DramaTests : IDisposable
     [Fact]
     public void DialoguePlaysLinesThenFights_StageWithoutLinesStaysHidden()
     {
-        using (TempAppDir dir = new TempAppDir())
-        {
-            Directory.CreateDirectory(GlobalDefine.AppDir + "/Dress");
-            File.WriteAllBytes(GlobalDefine.AppDir + "/Dress/bone.drs", new byte[0]);
-            BoneLoader bone = BoneLoader.LoadBone();
-            Assert.True(EngineLoop.RunUntil(() => bone.AssetReady));
-        }
         GamePlayer.CreatePlayer(new PlayerAttrData { Name = "Me" }, true);
         DramaDialogureView view = new GameObject("Dialogue").AddComponent<DramaDialogureView>();
         view.gameObject.SetActive(false);
