@@ -51,6 +51,7 @@ public class TextDependencySearchTests
     [Fact]
     public void SceneSearchMovesEachWindowWholeAndLogsItsTextsAndSprites()
     {
+        EngineLoop.Reset();
         using (TempAppDir dir = new TempAppDir())
         {
             Directory.CreateDirectory(GlobalDefine.s_LogDir);
