@@ -16,7 +16,7 @@ public class PlayerAni : MonoBehaviour
     private Animator m_OwnerAnimator = null;
     private bool m_isMissing = false;
     private static float s_CurAniBpm;
-    private static RuntimeAnimatorController m_AnmiatorController = null;
+    private static RuntimeAnimatorController m_AnimatorController = null;
     public static float s_StandActionPeriod = 30f;
     private static float s_AniBpm = 120f;
     private Coroutine m_Layer0Cor = null;
@@ -241,12 +241,12 @@ public class PlayerAni : MonoBehaviour
             return;
         }
         AnimationClip clip;
-        string mannerAni = string.Empty;
+        string exhibitionAni = string.Empty;
         // Only ids 1 to 4 have exhibition clips.
         if (id <= 4 && id >= 1)
         {
             clip = AnimationLoader.GetAnimation(AnimationLoader.GetExhibitionAnimation(id, isMan));
-            mannerAni = AnimationLoader.GetExhibitionAnimation(id, isMan);
+            exhibitionAni = AnimationLoader.GetExhibitionAnimation(id, isMan);
         }
         else
         {
@@ -261,7 +261,7 @@ public class PlayerAni : MonoBehaviour
         }
         else
         {
-            GlobalFunc.LogError("没有加载到这个资源：" + mannerAni);
+            GlobalFunc.LogError("没有加载到这个资源：" + exhibitionAni);
         }
     }
 
@@ -564,8 +564,8 @@ public class PlayerAni : MonoBehaviour
         }
         if (OwnerAni.GetClip(StandUp) == null)
         {
-            AnimationClip stakdUpClip = AnimationLoader.GetAnimation(standUpAniName);
-            OwnerAni.AddClip(stakdUpClip, StandUp);
+            AnimationClip standUpClip = AnimationLoader.GetAnimation(standUpAniName);
+            OwnerAni.AddClip(standUpClip, StandUp);
             OwnerAni[StandUp].wrapMode = WrapMode.Once;
             OwnerAni[StandUp].layer = 1;
             OwnerAni[StandUp].weight = 1;
@@ -814,7 +814,7 @@ public class PlayerAni : MonoBehaviour
     {
         player.RoleAni.OwnerAnimator.speed = 1.0f;
         player.RoleAni.OwnerAnimator.runtimeAnimatorController = null;//设置到null之后马上设置为controller才会执行Controller中的动作
-        player.RoleAni.OwnerAnimator.runtimeAnimatorController = m_AnmiatorController;//发现必须每次显示舞蹈重置该状态，否则同一个舞蹈后面的人播放不出来
+        player.RoleAni.OwnerAnimator.runtimeAnimatorController = m_AnimatorController;//发现必须每次显示舞蹈重置该状态，否则同一个舞蹈后面的人播放不出来
     }
 
     static private ControllerLoader m_ControllerLoader = null;
@@ -835,7 +835,7 @@ public class PlayerAni : MonoBehaviour
         {
             yield return null;
         }
-        m_AnmiatorController = m_ControllerLoader.GetController();
+        m_AnimatorController = m_ControllerLoader.GetController();
     }
 
     static private Queue<AnimationLoader> s_DanceAniLoader = new Queue<AnimationLoader>();
