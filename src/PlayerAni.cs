@@ -1051,11 +1051,11 @@ public class PlayerAni : MonoBehaviour
             float fValue = 0.0f;
             if (from > to)
             {
-                fValue = System.Convert.ToSingle(from * (1.0f - fRate));
+                fValue = from * (1.0f - fRate);
             }
             else
             {
-                fValue = System.Convert.ToSingle(to * fRate);
+                fValue = to * fRate;
             }
             // A controller without this layer index only logs the error, so callers may ask for
             // layers 0 to 2 on any controller.
