@@ -120,15 +120,15 @@ public class VipEffectItem : MonoBehaviour
         Canvas canvas = GetParentCanvas();
         if (canvas != null)
         {
-            EffectDepth m_EffectDepth = m_Effect.GetComponent<EffectDepth>();
-            if (m_EffectDepth == null)
+            EffectDepth effectDepth = m_Effect.GetComponent<EffectDepth>();
+            if (effectDepth == null)
             {
-                m_EffectDepth = m_Effect.AddComponent<EffectDepth>();
+                effectDepth = m_Effect.AddComponent<EffectDepth>();
             }
             // Copying the canvas sorting layer and order makes the effect draw at the badge's
             // depth.
-            m_EffectDepth.SortingLayerName = canvas.sortingLayerName;
-            m_EffectDepth.SortingOrder = canvas.sortingOrder;
+            effectDepth.SortingLayerName = canvas.sortingLayerName;
+            effectDepth.SortingOrder = canvas.sortingOrder;
         }
         // The effect's whole hierarchy takes the badge's layer so it renders with the same camera.
         ChangeLayer(m_Effect.transform, gameObject.layer);
@@ -222,20 +222,20 @@ public class VipEffectItem : MonoBehaviour
         {
             if (m_Effect.gameObject.activeInHierarchy)
             {
-                bool ImageisActiveAndEnabled = true;
+                bool isCovered = true;
                 if(results[0].gameObject.name == "NetWait")
                 {
-                    ImageisActiveAndEnabled = false;
+                    isCovered = false;
                 }
                 Image image = results[0].gameObject.GetComponent<Image>();
                 if (image != null)
                 {
                     if (image.color.a < 0.039f)
                     {
-                        ImageisActiveAndEnabled = false;
+                        isCovered = false;
                     }
                 }
-                if (ImageisActiveAndEnabled)
+                if (isCovered)
                 {
                     m_Effect.gameObject.SetActive(false);
                 }
