@@ -102,28 +102,28 @@ public class ExhibitionView : MonoBehaviour
         int startIndex = (m_CurPage - 1) * ItemCountPerPage;
         for (int i = startIndex; i < startIndex + count; i++)
         {
-            ExhibitionItem mustItem;
+            ExhibitionItem item;
 
             // Reuses the pooled item for this slot. A new one is instantiated only when this page
             // needs more slots than were ever created.
             if (i - startIndex < m_ItemList.Count)
             {
-                mustItem = m_ItemList[i - startIndex];
+                item = m_ItemList[i - startIndex];
             }
             else
             {
-                GameObject itemgo = (GameObject)GameObject.Instantiate(m_ItemPreb);
+                GameObject itemgo = GameObject.Instantiate(m_ItemPreb);
                 itemgo.name = "Item" + i;
                 itemgo.transform.SetParent(m_ItemParent);
                 itemgo.transform.localScale = Vector3.one;
                 itemgo.transform.localPosition = Vector3.zero;
 
-                mustItem = itemgo.GetComponent<ExhibitionItem>();
-                mustItem.SetParentAndControl(m_Control, this);
-                m_ItemList.Add(mustItem);
+                item = itemgo.GetComponent<ExhibitionItem>();
+                item.SetParentAndControl(m_Control, this);
+                m_ItemList.Add(item);
             }
-            mustItem.Init(m_CtmOrmList[i], i - startIndex, m_EExhibitionLevel);
-            mustItem.SetViewVisible(true);
+            item.Init(m_CtmOrmList[i], i - startIndex, m_EExhibitionLevel);
+            item.SetViewVisible(true);
         }
     }
 
