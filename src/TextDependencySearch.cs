@@ -70,17 +70,17 @@ public class TextDependencySearch : MonoBehaviour {
 
 
     public void OnClickSearchScene() {
-        List<string> m_SceneList = new List<string>();
+        List<string> sceneList = new List<string>();
 
         FileSystemInfo info = new DirectoryInfo(scenePath);
         // Only file names are collected, without directories. Each name must equal an EWndID
         // member once the extension is removed.
-        GetFiles(info, m_SceneList, ".unity");
-        if (m_SceneList.Count <= 0) {
+        GetFiles(info, sceneList, ".unity");
+        if (sceneList.Count <= 0) {
             GlobalFunc.LogError("scenePath is error");
             return;
         }
-        StartCoroutine(LoadScene(m_SceneList));
+        StartCoroutine(LoadScene(sceneList));
     }
 
 
@@ -140,7 +140,7 @@ public class TextDependencySearch : MonoBehaviour {
                 {
                     // Every GameObject in the scene but the lockObjs comes here, each with its own
                     // children: one whose parent stays (none, a lockObj, or a parent of this search
-                    // parent) is moved. This lets StartSearchText and StarSearchImage reach them.
+                    // parent) is moved. This lets StartSearchText and StartSearchImage reach them.
                     GameObject[] gos = (GameObject[])FindObjectsOfType(typeof(GameObject));
                     foreach(GameObject obj in gos)
                     {
@@ -155,7 +155,7 @@ public class TextDependencySearch : MonoBehaviour {
                     // Waits 3 seconds before scanning, giving the UI time to settle.
                     yield return new WaitForSeconds(3f);
                     StartSearchText();
-                    StarSearchImage();
+                    StartSearchImage();
 
                         GlobalFunc.LogError(string.Format("查找{0}结束", fileName));
                     // The moved objects are destroyed after each scan, so the next window is
@@ -184,7 +184,7 @@ public class TextDependencySearch : MonoBehaviour {
     private void Awake()
     {
         StartSearchText();
-        StarSearchImage();
+        StartSearchImage();
     }
 
     //查找单个的所有UI上的文字
@@ -207,7 +207,7 @@ public class TextDependencySearch : MonoBehaviour {
 
 
     //查找所有UI上的图片
-    void StarSearchImage() {
+    void StartSearchImage() {
         Image[] images = GetComponentsInChildren<Image>(true);
 
         for (int i = 0; i < images.Length; i++) {
