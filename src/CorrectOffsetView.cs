@@ -28,7 +28,7 @@ public class CorrectOffsetView : MonoBehaviour
     private bool        m_IsReduceBtnDown = false;      // 减按钮是否按下
     private bool        m_IsAddBtnDown = false;         // 加按钮是否按下
 
-    private Coroutine   m_MyCoroutine;                  // 协程
+    private Coroutine   m_ChangeOffsetCoroutine;        // 协程
 
     /// <summary>
     /// 显示界面
@@ -57,12 +57,12 @@ public class CorrectOffsetView : MonoBehaviour
         m_IsReduceBtnDown = true;
         m_IsAddBtnDown = false;
 
-        if (m_MyCoroutine != null)
+        if (m_ChangeOffsetCoroutine != null)
         {
-            StopCoroutine(m_MyCoroutine);
+            StopCoroutine(m_ChangeOffsetCoroutine);
         }
 
-        m_MyCoroutine = StartCoroutine(ChangeOffset(false));
+        m_ChangeOffsetCoroutine = StartCoroutine(ChangeOffset(false));
     }
 
     /// <summary>
@@ -73,12 +73,12 @@ public class CorrectOffsetView : MonoBehaviour
         m_IsAddBtnDown = true;
         m_IsReduceBtnDown = false;
 
-        if (m_MyCoroutine != null)
+        if (m_ChangeOffsetCoroutine != null)
         {
-            StopCoroutine(m_MyCoroutine);
+            StopCoroutine(m_ChangeOffsetCoroutine);
         }
         
-        m_MyCoroutine = StartCoroutine(ChangeOffset(true));
+        m_ChangeOffsetCoroutine = StartCoroutine(ChangeOffset(true));
     }
 
     /// <summary>
@@ -161,14 +161,14 @@ public class CorrectOffsetView : MonoBehaviour
         float startInterval = 0.5f;     // 开始的时间
         float minInterval = 0.1f;       // 最小时间
         float time = 0;
-        float totleTime = 0;
+        float totalTime = 0;
 
         // The loop ends when the button-up handler clears its flag.
         while ((isAdd && m_IsAddBtnDown) || (!isAdd && m_IsReduceBtnDown))
         {
             time += Time.deltaTime;
-            totleTime += Time.deltaTime;
-            if (totleTime > 2 && startInterval > minInterval)
+            totalTime += Time.deltaTime;
+            if (totalTime > 2 && startInterval > minInterval)
             {
                 startInterval -= 0.1f;
                 startInterval = Mathf.Min(minInterval, startInterval);
