@@ -918,25 +918,25 @@ public class AnimationLoader : AssetLoader
     /// <summary>
     /// Valid ids are 1 to 4. Any other id is logged and gives null.
     /// </summary>
-    static public string GetExhibitionAnimation(int animtionId, bool isMan)
+    static public string GetExhibitionAnimation(int animationId, bool isMan)
     {
-        if (animtionId == 1)
+        if (animationId == 1)
         {
             return isMan == true ? "P_Pose01_boy" : "P_Pose01_girl";
         }
-        else if (animtionId == 2)
+        else if (animationId == 2)
         {
             return isMan == true ? "P_Pose02_boy" : "P_Pose02_girl";
         }
-        else if (animtionId == 3)
+        else if (animationId == 3)
         {
             return isMan == true ? "P_Pose03_boy" : "P_Pose03_girl";
         }
-        else if (animtionId == 4)
+        else if (animationId == 4)
         {
             return isMan == true ? "P_Pose04_boy" : "P_Pose04_girl";
         }
-        GlobalFunc.LogError("exhibition animationId is not exist: " + animtionId);
+        GlobalFunc.LogError("exhibition animationId is not exist: " + animationId);
         return null;
     }
 
