@@ -290,7 +290,7 @@ public class AniEventDispatcher : MonoBehaviour
 
         // The scale is set once the body has been rebuilt. Example: bigger gives 1.086 on every
         // axis.
-        player.RoleBody.BodyNode.transform.localScale = bigger ? 1.086f * Vector3.one : Vector3.one;
+        player.RoleBody.BodyNode.transform.localScale = bigger ? PlayerBody.s_BoyScale * Vector3.one : Vector3.one;
     }
 }
 
