@@ -50,8 +50,7 @@ public class AccessoryLoader : AttachLoader
 
     public List<GameObject> CloneAccessory()
     {
-        List<GameObject> goList = CloneAttach();
-        return goList;
+        return CloneAttach();
     }
 
     /// <summary>
