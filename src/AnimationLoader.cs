@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using System;
 using System.IO;
-using System.Linq;
 
 /// <summary>
 /// Loads, shares and releases animation clips. Each scene keeps its loaders in its own static list.
