@@ -72,11 +72,11 @@ namespace Protocols
         CMD_PRODUCE_HALOS_RSP,
         CMD_SYNC_SERVER_TIME_NTF,
         CMD_SYNTHRSIZE_JEWEL_RSP,
-        // issue 20
+        // production
         CMD_SYNTHRSIZE_JEWEL_REQ,
         CMD_PRODUCE_HALOS_REQ,
         CMD_ITEM_UPDATE_NTF,
-        // issue 7: activity centre
+        // activity centre
         CMD_PLAYER_ACTIVITY_DiscountGiftPackage_OpenUI_Req,
         CMD_PLAYER_ACTIVITY_ClaimReward_Req,
         CMD_PLAYER_ACTIVITY_ClaimReward_Rsp,
@@ -86,14 +86,14 @@ namespace Protocols
         CMD_PLAYER_ACTIVITY_SecretZone_Reset_Req,
         CMD_PLAYER_ACTIVITY_SecretZone_Draw_Req,
         CMD_MALL_PLAYER_BUY_MERCHANDISE_REQ,
-        // issue 15: story campaign
+        // story campaign
         CMD_PLAYER_STAGE_INFO_RSP,
         CMD_DRAMA_QUEST_LIST_RSP,
         CMD_DRAMA_BUY_THEW_REQ,
         CMD_DRAMA_ENTER_STAGE_REQ,
-        // issue 21: quest guides
+        // quest guides
         CMD_QUEST_LIST_NTF,
-        // issue 22: wait-room teams
+        // wait-room teams
         CMD_DANCESCENE_TeamOperationReq,
         CMD_DANCESCENE_WaitRoomStateNtf,
         CMD_LOGIN_CREATE_ACCOUNT_REQ,
@@ -116,7 +116,7 @@ namespace Protocols
         CMD_MALL_GOODS_LIST_REQ,
         CMD_WISH_GET_WISH_LIST_REQ,
         CMD_PLAYER_ACTIVITY_GET_LIST_REQ,
-        // issue 13: guild battle
+        // guild battle
         CMD_DANCEGROUP_WarOpenEnrollUIReq,
         CMD_DANCEGROUP_WarOpenPrepareUIReq,
         CMD_DANCEGROUP_WarParticipateMemberListReq,
@@ -125,7 +125,7 @@ namespace Protocols
         CMD_DANCEGROUP_WarOpenRewardUIRsp,
         CMD_DANCEGROUP_WarSettingRsp,
         CMD_PLAYER_LEAVE_SCENE_REQ,
-        // issue 9: friends
+        // friends
         CMD_FRIEND_RECOMMEND_FRIEND_REQ,
         CMD_FRIEND_SEARCH_FRIEND_REQ,
         CMD_FRIEND_APPLY_ADD_FRIEND_REQ,
@@ -134,7 +134,7 @@ namespace Protocols
         CMD_FRIEND_CHANGE_REMARK_NAME_REQ,
         CMD_PLAYER_GET_ATTR_REQ,
         CMD_PLAYER_GET_LINE_LIST_RSP,
-        // issue 10: auction
+        // auction
         CMD_PLAYER_ACTIVITY_AUCTION_OPEN_UI_REQ,
         CMD_PLAYER_ACTIVITY_AUCTION_CLOSE_UI_REQ,
         CMD_PLAYER_ACTIVITY_DARK_AUCTION_OPEN_UI_REQ,
@@ -145,28 +145,28 @@ namespace Protocols
         CMD_FRIEND_FRIEND_INFO_CHANGE_NTF,
         CMD_FRIEND_ADD_FRIEND_NTF,
         CMD_FRIEND_REMOVE_FRIEND_NTF,
-        // issue 17: lucky draw
+        // lucky draw
         CMD_PLAYER_INDIANA_RESULT_QUERY_REQ,
         CMD_PLAYER_INDIANA_RESULT_RECORD_REQ,
         CMD_PLAYER_INDIANA_CLIENT_CLOSE_UI,
-        // issue 16: couple date
+        // couple date
         CMD_PLAYER_LOVER_DATE_LIST_REQ,
         CMD_PLAYER_LOVER_DATE_LIST_RSP,
         CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_REQ,
         CMD_PLAYER_DATE_LOVE_VALUE_EXCHANGE_RSP,
-        // issue 19: game settings
+        // game settings
         CMD_MUSIC_GET_NEWBIE_TEACH_REQ,
         CMD_PLAYER_OFFSET_REQ,
         CMD_PLAYER_SETTING_NTF,
-        // issue 8: VIP
+        // VIP
         CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ,
         CMD_PLAYER_CHECK_GET_REWARD_RSP,
         CMD_PLAYER_VIP_DUE_TIME_NTF,
         CMD_PLAYER_GET_SPECIAL_FAIRY_RSP,
-        // issue 18: month card
+        // month card
         CMD_PLAYER_ACTIVITY_MonthCard_Check_Req,
         CMD_PLAYER_ACTIVITY_MonthCard_State_Ntf,
-        // issue 12: guild boss
+        // guild boss
         CMD_GUILDBOSS_SELECT_BOSS_OPEN_UI_REQ,
         CMD_GUILDBOSS_PREPARE_OPEN_UI_REQ,
         CMD_GUILDBOSS_SELECT_BOSS_REQ,
