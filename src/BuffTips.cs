@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Protocols;
 using StaticData;
-using StaticDataPersistentSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using LEngine;
 
 public class BuffTips : MonoBehaviour, 
                        IStaticAttachedCommonUI {

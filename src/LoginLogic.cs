@@ -5,7 +5,6 @@ using System.Collections;
 using UnityEngine;
 
 using Protocols;
-using Module.Log;
 using Protocols.Error;
 using StaticData;
 using StaticData.DynamicType;
