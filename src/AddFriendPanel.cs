@@ -222,7 +222,7 @@ public class AddFriendPanel : MonoBehaviour
             }
             else
             {
-                GameObject obj = Instantiate(m_SampleFriendElemPrefab.gameObject) as GameObject;
+                GameObject obj = Instantiate(m_SampleFriendElemPrefab.gameObject);
                 obj.transform.SetParent(parent);
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localScale = Vector3.one;

@@ -77,7 +77,7 @@ public class BubbleTipsPool
 
         for (int i = 0; i < count; i++)
         {
-            GameObject tipObj = (GameObject)GameObject.Instantiate(m_ItemPreb);
+            GameObject tipObj = GameObject.Instantiate(m_ItemPreb);
             tipObj.transform.SetParent(m_ParentTran);
             tipObj.transform.localPosition = m_InitPos;
             tipObj.transform.localScale = Vector3.one;

@@ -80,7 +80,7 @@ public class GameMain : MonoBehaviour
 
         // The storage token is refreshed only when the last fetch had no error and no fetch is
         // running. The interval is counted down only while that holds.
-        if ((int)OSSPhotoLoader.stsToken.errorCode == 0 && !StSToken.s_IsLoading)
+        if (OSSPhotoLoader.stsToken.errorCode == 0 && !StSToken.s_IsLoading)
         {
             double surplus_seconds = (OSSPhotoLoader.stsToken.ExpriationTime - ServerTime.Instance.CurServerTime).TotalSeconds;
             intervalTime -= Time.deltaTime;

@@ -261,7 +261,7 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
                 }
                 else
                 {
-                    GameObject uiGo = (Instantiate(m_BuffItemPrefab.gameObject)) as GameObject;
+                    GameObject uiGo = Instantiate(m_BuffItemPrefab.gameObject);
                     m_BuffItems.Add(uiGo.GetComponent<BuffItem>());
                 }
             }

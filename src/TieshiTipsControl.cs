@@ -214,7 +214,7 @@ public class TieshiTipsControl : MonoBehaviour
             m_UsedTipObjList = new List<int>();
             for (int i = 0; i < m_InitItemCount; ++i)
             {
-                GameObject tipObj = (GameObject)Instantiate(m_TipItemPreb);
+                GameObject tipObj = Instantiate(m_TipItemPreb);
                 tipObj.transform.SetParent(m_Transform);
                 tipObj.transform.localPosition = m_Bottom.localPosition;
                 tipObj.transform.localScale = Vector3.one;
