@@ -128,9 +128,9 @@ public class LoginLogic : LogicModule
         m_MainPlayerAttr.Merge(dict);
         EventManager.BroadcastL2UEvent("L2U_PlayerAttr_ChangeAttrRsp");
 
-        if (rsp.dictErrors.Count > 0 && rsp.dictErrors.ContainsKey(m_key))
+        if (rsp.dictErrors.Count > 0 && rsp.dictErrors.ContainsKey(HeadIconKey))
         {
-            SetHeadIconDone(rsp.dictErrors[m_key] == ErrorID.Success);
+            SetHeadIconDone(rsp.dictErrors[HeadIconKey] == ErrorID.Success);
         }
     }
 
@@ -289,33 +289,33 @@ public class LoginLogic : LogicModule
         if (ntf.errorCode == ErrorID.Success)
         {
             UIManager.HideUI(EWndID.UI_SelectServer);
-            SystemSettingNtf settingNotfy = ntf.infos[EPlayerInfoType.SystemSetting] as SystemSettingNtf;
-            if (settingNotfy != null)
+            SystemSettingNtf settingNtf = ntf.infos[EPlayerInfoType.SystemSetting] as SystemSettingNtf;
+            if (settingNtf != null)
             {
-                ServerSetting.ItemSetting = settingNotfy.itemSetting;
-                ServerSetting.ChatSetting = settingNotfy.chatSetting;
-                ServerSetting.CoupleSetting = settingNotfy.coupleSetting;
-                ServerSetting.SceneSetting = settingNotfy.sceneSetting;
-                ServerSetting.WishSetting = settingNotfy.wishSetting;
-                ServerSetting.VipItemSetting = settingNotfy.vipItemSetting;
-                ServerSetting.SwitchSetting = settingNotfy.switchSetting ?? new SwitchSetting();
-                ServerSetting.DramaSetting = settingNotfy.dramaSetting;
-                ServerSetting.LoverDateSetting = settingNotfy.activitySetting == null ? null : settingNotfy.activitySetting.loverDate;
-                ServerSetting.IndianaSetting = settingNotfy.activitySetting == null ? null : settingNotfy.activitySetting.indiana;
+                ServerSetting.ItemSetting = settingNtf.itemSetting;
+                ServerSetting.ChatSetting = settingNtf.chatSetting;
+                ServerSetting.CoupleSetting = settingNtf.coupleSetting;
+                ServerSetting.SceneSetting = settingNtf.sceneSetting;
+                ServerSetting.WishSetting = settingNtf.wishSetting;
+                ServerSetting.VipItemSetting = settingNtf.vipItemSetting;
+                ServerSetting.SwitchSetting = settingNtf.switchSetting ?? new SwitchSetting();
+                ServerSetting.DramaSetting = settingNtf.dramaSetting;
+                ServerSetting.LoverDateSetting = settingNtf.activitySetting == null ? null : settingNtf.activitySetting.loverDate;
+                ServerSetting.IndianaSetting = settingNtf.activitySetting == null ? null : settingNtf.activitySetting.indiana;
                 // 初始化心跳检测配置
-                AutomaticDisconnectionObj.Instance.InitDisconnectTime(settingNotfy.miscSetting == null ? 120 * 1000 : settingNotfy.miscSetting.HeartbeatTimeout);
-                ServerSetting.LoadADSetting = settingNotfy.loadingAD;
+                AutomaticDisconnectionObj.Instance.InitDisconnectTime(settingNtf.miscSetting == null ? 120 * 1000 : settingNtf.miscSetting.HeartbeatTimeout);
+                ServerSetting.LoadADSetting = settingNtf.loadingAD;
             }
-            PlayerBuffNtf buffNotfy = ntf.infos[EPlayerInfoType.Buff] as PlayerBuffNtf;
-            if (buffNotfy != null)
+            PlayerBuffNtf buffNtf = ntf.infos[EPlayerInfoType.Buff] as PlayerBuffNtf;
+            if (buffNtf != null)
             {
-                BuffLogic.Instance.DictBuffs = buffNotfy.m_dictBuffs;
+                BuffLogic.Instance.DictBuffs = buffNtf.m_dictBuffs;
             }
-            PlayerAttrClientNtf attrNoftf = ntf.infos[EPlayerInfoType.Attr] as PlayerAttrClientNtf;
-            if (attrNoftf != null)
+            PlayerAttrClientNtf attrNtf = ntf.infos[EPlayerInfoType.Attr] as PlayerAttrClientNtf;
+            if (attrNtf != null)
             {
-                attrNoftf.Decode();
-                m_MainPlayerAttr.Merge(attrNoftf.AttrsDict);
+                attrNtf.Decode();
+                m_MainPlayerAttr.Merge(attrNtf.AttrsDict);
                 m_MainPlayerAttr.SetRoleId(ntf.roleId);
 
                 if (loginLogic.IsNewRoleCreated)
@@ -479,10 +479,10 @@ public class LoginLogic : LogicModule
             StrAccount = StrPwd = string.Empty;
     }
 
-    public void RemeberTempAcc(string p1, string p2)
+    public void RemeberTempAcc(string account, string password)
     {
-        loginLogic.StrAccount = p1;
-        loginLogic.StrPwd = p2;
+        loginLogic.StrAccount = account;
+        loginLogic.StrPwd = password;
     }
 
     void RequestLineData()
@@ -570,7 +570,7 @@ public class LoginLogic : LogicModule
         }
     }
 
-    private const string m_key = "HeadIcon";
+    private const string HeadIconKey = "HeadIcon";
     public bool m_bSetHeadIconSuccess = false;
     public bool m_bSetHeadIconing = false;
     public void SetHeadIcon(string val)
@@ -579,7 +579,7 @@ public class LoginLogic : LogicModule
         m_bSetHeadIconSuccess = false;
         Dictionary<string, string> dict = new Dictionary<string, string>() 
         {
-            {m_key, val}
+            {HeadIconKey, val}
         };
 
         PlayerChangeAttrReq req = new PlayerChangeAttrReq();     // 设置头像请求
@@ -689,8 +689,8 @@ public class LoginLogic : LogicModule
 
         if (!string.IsNullOrEmpty(photoName))
         {
-            string m_SavePathDir = GlobalDefine.AppDir + GlobalDefine.s_PhotoFaceMidDir;
-            PhotoFtpLoader.DeleteLocalTexture(photoName, m_SavePathDir);
+            string savePathDir = GlobalDefine.AppDir + GlobalDefine.s_PhotoFaceMidDir;
+            PhotoFtpLoader.DeleteLocalTexture(photoName, savePathDir);
         }
     }
 
@@ -701,19 +701,19 @@ public class LoginLogic : LogicModule
 
     // 第三方登陆相关
     #region 第三方登陆相关
-    public void SendThirdLoginInfo(ulong roleId, string roleName, int roleLevel, string contextualModelId, DateTime CRoleTime)
+    public void SendThirdLoginInfo(ulong roleId, string roleName, int roleLevel, string eventId, DateTime roleCreateTime)
     {
         if (PCommonLogic.PlatformID != EPID.Internal)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            long temp = HttpExtensions.ConvertDateTimeInt(CRoleTime);
+            long temp = HttpExtensions.ConvertDateTimeInt(roleCreateTime);
 
             dic.Add("roleId", roleId.ToString());
             dic.Add("roleName", roleName);
             dic.Add("roleLevel", roleLevel <= 1 ? "1" : roleLevel.ToString());
             dic.Add("zoneId", ServerZoneId);
             dic.Add("zoneName", ZoneName);
-            dic.Add("_id", contextualModelId);
+            dic.Add("_id", eventId);
             dic.Add("roleCTime", temp.ToString());
             dic.Add("pid", (short)PCommonLogic.PlatformID + "");
             dic.Add("balance", "0");//最后传0
