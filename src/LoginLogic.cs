@@ -706,7 +706,6 @@ public class LoginLogic : LogicModule
         if (PCommonLogic.PlatformID != EPID.Internal)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            long temp = HttpExtensions.ConvertDateTimeInt(roleCreateTime);
 
             dic.Add("roleId", roleId.ToString());
             dic.Add("roleName", roleName);
@@ -714,7 +713,7 @@ public class LoginLogic : LogicModule
             dic.Add("zoneId", ServerZoneId);
             dic.Add("zoneName", ZoneName);
             dic.Add("_id", eventId);
-            dic.Add("roleCTime", temp.ToString());
+            dic.Add("roleCTime", HttpExtensions.ConvertDateTimeInt(roleCreateTime).ToString());
             dic.Add("pid", (short)PCommonLogic.PlatformID + "");
             dic.Add("balance", "0");//最后传0
             dic.Add("vip", "1");
