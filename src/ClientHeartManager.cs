@@ -42,8 +42,8 @@ public class ClientHeartManager {
             if (m_Time >= m_UpdateTime)
             {
                 m_Time = 0;
-                Protocols.GateClientHeartNtf bodyHunt = new Protocols.GateClientHeartNtf();
-                ClientNet.SendMessage(bodyHunt);
+                Protocols.GateClientHeartNtf heartNtf = new Protocols.GateClientHeartNtf();
+                ClientNet.SendMessage(heartNtf);
             }
         }
     }
