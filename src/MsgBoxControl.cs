@@ -62,9 +62,9 @@ public class MsgBoxControl : MonoBehaviour, IStaticAttachedCommonUI
 
     public void Free()
     {
-        Transform tranform = CommonUI.Instance.GetTransform();
-        if (m_Transform.parent != tranform)
-            m_Transform.SetParent(tranform);
+        Transform rootTran = CommonUI.Instance.GetTransform();
+        if (m_Transform.parent != rootTran)
+            m_Transform.SetParent(rootTran);
 
         SetViewVisible(false);
     }

@@ -135,10 +135,10 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
     }
     public void Free()
     {
-        Transform tranCareer = CommonUI.Instance.GetTransform();
-        if (m_Transform.parent != tranCareer)
+        Transform rootTran = CommonUI.Instance.GetTransform();
+        if (m_Transform.parent != rootTran)
         {
-            m_Transform.SetParent(tranCareer);
+            m_Transform.SetParent(rootTran);
         }
 
         SetViewVisible(false);
