@@ -179,15 +179,15 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
             PlayerAttrData playerData = GamePlayer.MainPlayer.PlayerAttr.AttrData;
             // If the current line id is not in the list, the name cached on playerData by an
             // earlier successful lookup is shown instead.
-            GameLineInfo tempGameLineInfo = WorldLogic.worldLogic.GameLineList.Find(GameLineInfo => GameLineInfo.Id == GamePlayer.MainPlayer.PlayerAttr.AttrData.CurLineId);
+            GameLineInfo curLineInfo = WorldLogic.worldLogic.GameLineList.Find(lineInfo => lineInfo.Id == GamePlayer.MainPlayer.PlayerAttr.AttrData.CurLineId);
 
             // The badge is re-enabled on every refresh because the non-VIP branch below hides it.
             m_VipLevel.gameObject.SetActive(true);
 
-            if (tempGameLineInfo != null)
+            if (curLineInfo != null)
             {
-                m_TxtLineName.text = tempGameLineInfo.Name;
-                playerData.CurLineName = tempGameLineInfo.Name;
+                m_TxtLineName.text = curLineInfo.Name;
+                playerData.CurLineName = curLineInfo.Name;
             }
             else
             {
