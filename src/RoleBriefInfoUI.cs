@@ -135,10 +135,10 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
     }
     public void Free()
     {
-        Transform tranCareer = CommonUI.Instance.GetTransform();
-        if (m_Transform.parent != tranCareer)
+        Transform rootTran = CommonUI.Instance.GetTransform();
+        if (m_Transform.parent != rootTran)
         {
-            m_Transform.SetParent(tranCareer);
+            m_Transform.SetParent(rootTran);
         }
 
         SetViewVisible(false);
@@ -179,15 +179,15 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
             PlayerAttrData playerData = GamePlayer.MainPlayer.PlayerAttr.AttrData;
             // If the current line id is not in the list, the name cached on playerData by an
             // earlier successful lookup is shown instead.
-            GameLineInfo tempGameLineInfo = WorldLogic.worldLogic.GameLineList.Find(GameLineInfo => GameLineInfo.Id == GamePlayer.MainPlayer.PlayerAttr.AttrData.CurLineId);
+            GameLineInfo curLineInfo = WorldLogic.worldLogic.GameLineList.Find(lineInfo => lineInfo.Id == GamePlayer.MainPlayer.PlayerAttr.AttrData.CurLineId);
 
             // The badge is re-enabled on every refresh because the non-VIP branch below hides it.
             m_VipLevel.gameObject.SetActive(true);
 
-            if (tempGameLineInfo != null)
+            if (curLineInfo != null)
             {
-                m_TxtLineName.text = tempGameLineInfo.Name;
-                playerData.CurLineName = tempGameLineInfo.Name;
+                m_TxtLineName.text = curLineInfo.Name;
+                playerData.CurLineName = curLineInfo.Name;
             }
             else
             {
@@ -261,7 +261,7 @@ public class RoleBriefInfoUI : MonoBehaviour , IStaticAttachedCommonUI
                 }
                 else
                 {
-                    GameObject uiGo = (Instantiate(m_BuffItemPrefab.gameObject)) as GameObject;
+                    GameObject uiGo = Instantiate(m_BuffItemPrefab.gameObject);
                     m_BuffItems.Add(uiGo.GetComponent<BuffItem>());
                 }
             }
