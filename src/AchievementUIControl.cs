@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using NetworkInput;
 
 /// <summary>
 /// Achievement window: catalog toggles pick which list is shown, items come from a pool, and

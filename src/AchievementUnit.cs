@@ -2,7 +2,6 @@ using Protocols;
 using StaticData;
 using System.Collections.Generic;
 using System;
-using NetworkInput;
 
 /// <summary>
 /// View model built from one server achievement item plus its static table entry; fields left at
