@@ -2,7 +2,6 @@ using StaticData;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Medal icon loaded from an atlas, drawn through either an Image or a SpriteRenderer depending on
