@@ -64,7 +64,7 @@ public class AchievementRewardBox : MonoBehaviour
             }
             else
             {
-                GameObject tempGo = Instantiate(m_RewardItemPreb) as GameObject;
+                GameObject tempGo = Instantiate(m_RewardItemPreb);
                 tempGo.transform.SetParent(m_Layout);
                 // Resets the RectTransform after SetParent, so the layout is not affected by the
                 // prefab's own position or scale.

@@ -36,7 +36,7 @@ public class CompleteAchievementBox : MonoBehaviour
             else
             {
                 // New rows are created only when the history has grown past the rows already made.
-                GameObject obj = Instantiate(m_CompletedAchievementPreb) as GameObject;
+                GameObject obj = Instantiate(m_CompletedAchievementPreb);
                 obj.transform.SetParent(m_Parent);
                 GlobalFunc.InitialRectTransform(obj.GetComponent<RectTransform>());
                 item = obj.GetComponent<AchievementTipItemBase>();

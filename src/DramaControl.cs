@@ -51,7 +51,7 @@ public class DramaControl : UIWindow
         {
             if (m_SystemIntro == null)
             {
-                var obj = (GameObject)Instantiate(m_SystemDescriptionPre.gameObject);
+                var obj = Instantiate(m_SystemDescriptionPre.gameObject);
                 obj.transform.SetParent(transform);
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localScale = Vector3.one;
@@ -209,7 +209,7 @@ public class DramaControl : UIWindow
             var initGOs = DramaLogic.Instance.GetDramaEntrys();
             for (int i = 0; i < initGOs.Count; i++)
             {
-                var tempGO = (GameObject)Instantiate(m_PreDramaItem.gameObject);
+                var tempGO = Instantiate(m_PreDramaItem.gameObject);
                 var tempScript = tempGO.GetComponent<DramaItem>();
                 tempScript.IntiDramaItem(initGOs[i], this, m_DramaItemPTF);
                 m_DicDramaItemManager.Add(initGOs[i].Id, tempScript);
@@ -334,7 +334,7 @@ public class DramaControl : UIWindow
             }
             else
             {
-                var tempGo = (GameObject)Instantiate(m_PreCampBtnItem.gameObject);
+                var tempGo = Instantiate(m_PreCampBtnItem.gameObject);
                 tempScript = tempGo.GetComponent<CampBtnItem>();
                 tempScript.InitCampBtn(this, m_CampBtnPTF);
             }

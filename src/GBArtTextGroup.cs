@@ -38,7 +38,7 @@ public class GBArtTextGroup : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(m_TempolatePreb) as GameObject;
+                GameObject go = Instantiate(m_TempolatePreb);
                 go.transform.SetParent(transform);
 
                 if (go.GetComponent<RectTransform>() != null)

@@ -31,7 +31,7 @@ public class GBBox : MonoBehaviour
         {
             if (m_EnrollView == null)
             {
-                GameObject go = Instantiate(m_EnrollPreb) as GameObject;
+                GameObject go = Instantiate(m_EnrollPreb);
                 go.transform.SetParent(transform);
 
                 RectTransform rect = go.GetComponent<RectTransform>();
@@ -56,7 +56,7 @@ public class GBBox : MonoBehaviour
         {
             if (m_PrepareView == null)
             {
-                GameObject go = Instantiate(m_PrepareBattlePre) as GameObject;
+                GameObject go = Instantiate(m_PrepareBattlePre);
                 go.transform.SetParent(transform);
 
                 RectTransform rect = go.GetComponent<RectTransform>();
@@ -84,7 +84,7 @@ public class GBBox : MonoBehaviour
         {
             if (m_MemberView == null)
             {
-                GameObject go = Instantiate(m_BattleMemberPre) as GameObject;
+                GameObject go = Instantiate(m_BattleMemberPre);
                 go.transform.SetParent(transform);
 
                 RectTransform rect = go.GetComponent<RectTransform>();
@@ -108,7 +108,7 @@ public class GBBox : MonoBehaviour
         {
             if (m_Intro == null)
             {
-                GameObject go = Instantiate(m_SystemIntroPre) as GameObject;
+                GameObject go = Instantiate(m_SystemIntroPre);
                 go.transform.SetParent(transform);
 
                 RectTransform rect = go.GetComponent<RectTransform>();

@@ -33,7 +33,7 @@ public class GBossBox : MonoBehaviour
             {
                 // Stretched to fill this panel. GlobalFunc.InitialRectTransform runs after the
                 // offsets are set.
-                GameObject obj = (GameObject)Instantiate(m_UnSelectPreb);
+                GameObject obj = Instantiate(m_UnSelectPreb);
                 obj.transform.SetParent(transform);
                 RectTransform RectTransform = obj.GetComponent<RectTransform>();
                 if (RectTransform != null)
@@ -58,7 +58,7 @@ public class GBossBox : MonoBehaviour
         {
             if (null == m_SelectView)
             {
-                GameObject obj = (GameObject)Instantiate(m_SelectedPreb);
+                GameObject obj = Instantiate(m_SelectedPreb);
                 obj.transform.SetParent(transform);
                 RectTransform RectTransform = obj.GetComponent<RectTransform>();
                 if (RectTransform != null)
@@ -83,7 +83,7 @@ public class GBossBox : MonoBehaviour
         {
             if(null == m_PrepareView)
             {
-                GameObject obj = (GameObject)Instantiate(m_PreparePreb);
+                GameObject obj = Instantiate(m_PreparePreb);
                 obj.transform.SetParent(transform);
                 RectTransform RectTransform = obj.GetComponent<RectTransform>();
                 if (RectTransform != null)
@@ -108,7 +108,7 @@ public class GBossBox : MonoBehaviour
         {
             if(null == m_SystemIntro)
             {
-                GameObject systemIntroGo = (GameObject)Instantiate(m_SystemInfoPreb);
+                GameObject systemIntroGo = Instantiate(m_SystemInfoPreb);
                 systemIntroGo.transform.SetParent(transform);
                 systemIntroGo.transform.localPosition = Vector3.zero;
                 systemIntroGo.transform.localScale = Vector3.one;

@@ -85,7 +85,7 @@ public class GBossFightView : MonoBehaviour {
     private GBossChallengeRewardView BossChallengeRewardView {
         get {
             if (m_BossChallengeRewardView == null) {
-                GameObject Go = Instantiate(m_ChallengeRewardPrefab) as GameObject;
+                GameObject Go = Instantiate(m_ChallengeRewardPrefab);
                 Go.transform.SetParent(transform);
                 RectTransform rect = Go.GetComponent<RectTransform>();
                 if (rect != null) {
@@ -281,7 +281,7 @@ public class GBossFightView : MonoBehaviour {
                 if (i < extraObjCount) {
                     extraObjs[i].SetActive(true);
                 } else {
-                    GameObject Go = Instantiate(m_ReportItemPreb.gameObject) as GameObject;
+                    GameObject Go = Instantiate(m_ReportItemPreb.gameObject);
                     m_ReportItems.Add(Go);
                     extraObjs.Add(Go);
                 }
@@ -314,7 +314,7 @@ public class GBossFightView : MonoBehaviour {
                 if (i < reportItemcount) {
                     m_ReportItems[i].SetActive(true);
                 } else {
-                    GameObject Go = Instantiate(m_ReportItemPreb.gameObject) as GameObject;
+                    GameObject Go = Instantiate(m_ReportItemPreb.gameObject);
                     m_ReportItems.Add(Go);
                 }
             }
@@ -344,7 +344,7 @@ public class GBossFightView : MonoBehaviour {
                 if (i < rankItemcount) {
                     m_RankItems[i].SetActive(true);
                 } else {
-                    GameObject Go = Instantiate(m_DamageBaseItemPreb) as GameObject;
+                    GameObject Go = Instantiate(m_DamageBaseItemPreb);
                     m_RankItems.Add(Go);
                 }
             }
@@ -377,7 +377,7 @@ public class GBossFightView : MonoBehaviour {
                 if (i < stageRewardItemcount) {
                     m_StageRewardItems[i].SetActive(true);
                 } else {
-                    GameObject Go = Instantiate(m_RewardItemPreb) as GameObject;
+                    GameObject Go = Instantiate(m_RewardItemPreb);
                     m_StageRewardItems.Add(Go);
                 }
             }

@@ -78,7 +78,7 @@ public class GBossFragmentExchangeInfo : MonoBehaviour {
             Dictionary<int, GuildBossFragmentExchangedConf> fragmentExchangedConfDic = GuildBossLogic.Instance.FragmentExchangedConfDic;
             if (fragmentExchangedConfDic != null) {
                 foreach(var item in fragmentExchangedConfDic) {
-                    GameObject Go = Instantiate(m_FragmentExchangeElem.gameObject) as GameObject;
+                    GameObject Go = Instantiate(m_FragmentExchangeElem.gameObject);
                     FragmentExchangeElem fragmentExchangeElem = Go.GetComponent<FragmentExchangeElem>();
                     m_Elems.Add(item.Key, fragmentExchangeElem);
                     fragmentExchangeElem.InitUI(item.Value);

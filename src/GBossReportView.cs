@@ -193,7 +193,7 @@ public class GBossReportView : MonoBehaviour {
 				if(i < existCount) {
 					unactiveGos[i].SetActive(true);
 				} else {
-					GameObject go = Instantiate(m_ReportItemPrefab.gameObject) as GameObject;
+					GameObject go = Instantiate(m_ReportItemPrefab.gameObject);
 					m_ReportItems.Add(go);
 
 					unactiveGos.Add(go);
@@ -226,7 +226,7 @@ public class GBossReportView : MonoBehaviour {
 				if(i < existCount) {
 					m_ReportItems[i].SetActive(true);
 				} else {
-					GameObject go = Instantiate(m_ReportItemPrefab.gameObject) as GameObject;
+					GameObject go = Instantiate(m_ReportItemPrefab.gameObject);
 					m_ReportItems.Add(go);
 				}
 			}
@@ -254,7 +254,7 @@ public class GBossReportView : MonoBehaviour {
 				if(i < existCount) {
 					m_ReportRankItems[i].SetActive(true);
 				} else {
-					m_ReportRankItems.Add(Instantiate(m_ReportRankItemPrefab.gameObject) as GameObject);
+					m_ReportRankItems.Add(Instantiate(m_ReportRankItemPrefab.gameObject));
 				}
 			}
 		}

@@ -46,7 +46,7 @@ public class MedalInfoView : MonoBehaviour
             }
             for (i = childCount; i < datasLength; i++)
             {
-                obj = GameObject.Instantiate(m_MedalInfoItemPrefab) as GameObject;
+                obj = GameObject.Instantiate(m_MedalInfoItemPrefab);
                 // A newly created prefab instance is assumed active, since SetActive is not called
                 // on it.
                 obj.transform.SetParent(m_ItemParent);
