@@ -68,20 +68,20 @@ public class GBossReportItem : MonoBehaviour {
 				bossReport.RoleName,
 				GetGuildBossDifficultPart(bossReport.Difficult, (int)bossReport.Difficult) + "  " + bossReport.MusicName,
 				GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex),
+				GetBossDifficultStr(bossReport.StageIndex),
 				bossReport.DamageVaule.ToString());
 		case ReportType.FirstFight:
 			return SystemTips.GetTipsContent("GuildBoss_ReportFirstFight",
 				bossReport.dt.ToString("HH:mm:ss"), bossReport.RoleName, GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex));
+				GetBossDifficultStr(bossReport.StageIndex));
 		case ReportType.KillBoss:
 			return SystemTips.GetTipsContent("GuildBoss_ReportKillBoss",
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex), bossReport.RoleName);
+				GetBossDifficultStr(bossReport.StageIndex), bossReport.RoleName);
 		case ReportType.OpenNewStage:
 			return SystemTips.GetTipsContent("GuildBoss_ReportOpenNewStage", 
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex));
+				GetBossDifficultStr(bossReport.StageIndex));
 		case ReportType.PassAllStage:
 			return SystemTips.GetTipsContent("GuildBoss_ReportPassAllStage",
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name);

@@ -102,8 +102,8 @@ public class GBossReportView : MonoBehaviour {
 	}
 
 	public void RefreshBossInfo() {
-		m_BossInfo.ShowView((int)m_GuildBossOpenReportUiRsp.StageIndex, 
-			m_Parent.GetLeftBloodPerByStageId((int)m_GuildBossOpenReportUiRsp.StageIndex), m_Parent.GetFightingStageId());
+		m_BossInfo.ShowView(m_GuildBossOpenReportUiRsp.StageIndex, 
+			m_Parent.GetLeftBloodPerByStageId(m_GuildBossOpenReportUiRsp.StageIndex), m_Parent.GetFightingStageId());
 	}
 
 	public void ShowView() {
