@@ -234,7 +234,7 @@ public class AchievementLogic : LogicModule
                     var achievementCatalog = GetAchievementCatalogById(list[i].Id);
                     // Catalog values 1 to 3 map to slots 0 to 2 of m_AchievementsArray; any other
                     // value is ignored, so the item is not tracked.
-                    if ((int)achievementCatalog > 0 && (int)achievementCatalog < 4)
+                    if (achievementCatalog > AchievementCatalog.None && achievementCatalog < AchievementCatalog.Max)
                     {
                         int index = IndexOf(m_AchievementsArray[(int)achievementCatalog - 1], list[i].Id);
                         if (index < 0)
@@ -270,7 +270,7 @@ public class AchievementLogic : LogicModule
             TotalPoints = ntf.progress.TotalPoint;
 
             var achievementCatalog = GetAchievementCatalogById(ntf.item.Id);
-            if ((int)achievementCatalog > 0 && (int)achievementCatalog < 4)
+            if (achievementCatalog > AchievementCatalog.None && achievementCatalog < AchievementCatalog.Max)
             {
                 List<AchievementItem> list = m_AchievementsArray[(int)achievementCatalog - 1];
                 for (int i = 0; i < list.Count; i++)
@@ -303,7 +303,7 @@ public class AchievementLogic : LogicModule
         if (ntf != null)
         {
             var achievementCatalog = GetAchievementCatalogById(ntf.item.Id);
-            if ((int)achievementCatalog > 0 && (int)achievementCatalog < 4)
+            if (achievementCatalog > AchievementCatalog.None && achievementCatalog < AchievementCatalog.Max)
             {
                 List<AchievementItem> list = m_AchievementsArray[(int)achievementCatalog - 1];
                 bool bSame = false;
