@@ -353,16 +353,16 @@ public class AchievementLogic : LogicModule
         if (msg != null && msg._medal_dict != null)
         {
             allMedals.Clear();
-            int tmpId;
+            int medalId;
             
             var allKeys = new List<int>(msg._medal_dict.Keys);
             for (int i = 0; i < allKeys.Count; i++)
             {
-                tmpId = msg._medal_dict[allKeys[i]];
-                MedalConf _tmpConf = GetMedalConfById(tmpId);
-                if (!allMedals.ContainsKey(tmpId))
+                medalId = msg._medal_dict[allKeys[i]];
+                MedalConf medalConf = GetMedalConfById(medalId);
+                if (!allMedals.ContainsKey(medalId))
                 {
-                    allMedals.Add(tmpId, _tmpConf);
+                    allMedals.Add(medalId, medalConf);
                 }
             }
         }
