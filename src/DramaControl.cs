@@ -206,13 +206,13 @@ public class DramaControl : UIWindow
         int retDramaId = mCurDramaId;
         if (!mInitedDramaList)
         {
-            var initGOs = DramaLogic.Instance.GetDramaEntrys();
-            for (int i = 0; i < initGOs.Count; i++)
+            var dramaEntries = DramaLogic.Instance.GetDramaEntrys();
+            for (int i = 0; i < dramaEntries.Count; i++)
             {
                 var tempGO = Instantiate(m_PreDramaItem.gameObject);
                 var tempScript = tempGO.GetComponent<DramaItem>();
-                tempScript.IntiDramaItem(initGOs[i], this, m_DramaItemPTF);
-                m_DicDramaItemManager.Add(initGOs[i].Id, tempScript);
+                tempScript.IntiDramaItem(dramaEntries[i], this, m_DramaItemPTF);
+                m_DicDramaItemManager.Add(dramaEntries[i].Id, tempScript);
             }
             mInitedDramaList = true;
         }
@@ -351,15 +351,15 @@ public class DramaControl : UIWindow
     }
 
     /// <summary>
-    /// dramaIndex is a story Id key, not a position.
+    /// dramaId is a story Id key, not a position.
     /// </summary>
-    public void SelectDrama(int dramaIndex, bool selectCamp)
+    public void SelectDrama(int dramaId, bool selectCamp)
     {
-        mCurDramaId = dramaIndex;
+        mCurDramaId = dramaId;
 
         foreach (var it in m_DicDramaItemManager)
         {
-            it.Value.ChangeDramaItemStatus(dramaIndex == it.Key);
+            it.Value.ChangeDramaItemStatus(dramaId == it.Key);
         }
         int campId = RefreshCampBtn(mCurDramaId);
         if (selectCamp)
@@ -368,13 +368,13 @@ public class DramaControl : UIWindow
         }
     }
 
-    public void SelectCamp(int campIndex)
+    public void SelectCamp(int campId)
     {
-        mCurCampId = campIndex;
+        mCurCampId = campId;
 
         foreach (var it in m_DicCampBtnManager)
         {
-            it.Value.ChangeBtnStatus(campIndex == it.Key);
+            it.Value.ChangeBtnStatus(campId == it.Key);
         }
         ShowView();
     }
