@@ -35,12 +35,12 @@ public class GBossBox : MonoBehaviour
                 // offsets are set.
                 GameObject obj = Instantiate(m_UnSelectPreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_UnSelectView = obj.GetComponent<GBossUnSelectView>();
                 m_UnSelectView.RegisterParent(this);
@@ -60,12 +60,12 @@ public class GBossBox : MonoBehaviour
             {
                 GameObject obj = Instantiate(m_SelectedPreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_SelectView = obj.GetComponent<GBossSelectView>();
                 m_SelectView.RegisterParent(this);
@@ -85,12 +85,12 @@ public class GBossBox : MonoBehaviour
             {
                 GameObject obj = Instantiate(m_PreparePreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_PrepareView = obj.GetComponent<GBossPrepareView>();
                 m_PrepareView.RegisterParent(this);
