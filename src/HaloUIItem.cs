@@ -35,13 +35,13 @@ public class HaloUIItem : CommonItemBase
 
     TryOnHaloView m_TryOnHaloView;
 
-    StaticData.ProduceItemConf m_MyHalos;
+    StaticData.ProduceItemConf m_Conf;
 
     public StaticData.ProduceItemConf Conf
     {
         get
         {
-            return m_MyHalos;
+            return m_Conf;
         }
     }
 
@@ -61,14 +61,14 @@ public class HaloUIItem : CommonItemBase
     {
         // Only the item whose halo matches targetId gets the selected layout; every other item
         // falls back to the unselected layout with only the try-on button.
-        if (m_MyHalos != null && m_MyHalos.ItemId == targetId)
+        if (m_Conf != null && m_Conf.ItemId == targetId)
         {
             if (ItemStaticData != null)
             {
                 m_SelectImg.SetActive(true);
                 // The build button shows only for halos of level 3 or lower that are not already
                 // marked as max level.
-                m_BuildBtn.SetActive(m_MyHalos.GoodsLevel <= 3 && !m_MaxLevelTag.activeSelf);
+                m_BuildBtn.SetActive(m_Conf.GoodsLevel <= 3 && !m_MaxLevelTag.activeSelf);
                 m_TryOffBtn.SetActive(true);
                 m_TryOnBtn.SetActive(false);
             }
@@ -103,7 +103,7 @@ public class HaloUIItem : CommonItemBase
         base.InitItem(conf.ItemId, false, false);
         m_ItemName.text = (ItemStaticData == null) ? string.Empty : ItemStaticData.Name;
         m_BuildBtn.SetActive(false);
-        m_MyHalos = conf;
+        m_Conf = conf;
         // GoodsLevel is 1-based, so level 1 uses m_LevelSprites[0]; a level outside the sprite
         // range clears the image instead of indexing out of bounds.
         if (conf.GoodsLevel >= 1 && conf.GoodsLevel <= m_LevelSprites.Length)
@@ -142,6 +142,6 @@ public class HaloUIItem : CommonItemBase
     /// </summary>
     public void OnClickBuild()
     {
-        m_TryOnHaloView.OpenBuildBox(m_MyHalos);
+        m_TryOnHaloView.OpenBuildBox(m_Conf);
     }
 }
