@@ -77,12 +77,12 @@ public class GBossReportRankItem : MonoBehaviour {
 		}
 	}
 
-	private void SetRankImage(int rankId) {
+	private void SetRankImage(int rankIndex) {
 		// The first three positions use dedicated rank sprites; later ranks are composed from
 		// digit sprites.
-		if(rankId < 3) {
+		if(rankIndex < 3) {
 			m_ImgRankTxtGo.SetActive(false);
-			m_ImgRank.sprite = GetRankSprite(rankId);
+			m_ImgRank.sprite = GetRankSprite(rankIndex);
 			m_ImgRank.gameObject.SetActive(true);
 			m_ImgRank.SetNativeSize();
 		} else {
@@ -90,12 +90,12 @@ public class GBossReportRankItem : MonoBehaviour {
 
 			// Tens digit of the displayed rank, hidden when zero: idx 3 shows "4", idx 14 shows
 			// "15". Ranks above 99 lose the hundreds digit.
-			int bitIdx = (rankId + 1) / 10 % 10;
-			m_ImgTxtRank[0].gameObject.SetActive(bitIdx == 0 ? false : true);
-			m_ImgTxtRank[0].sprite = GetRankNumSpr(bitIdx);
+			int digit = (rankIndex + 1) / 10 % 10;
+			m_ImgTxtRank[0].gameObject.SetActive(digit == 0 ? false : true);
+			m_ImgTxtRank[0].sprite = GetRankNumSpr(digit);
 
-			bitIdx = (rankId + 1) % 10;
-			m_ImgTxtRank[1].sprite = GetRankNumSpr(bitIdx);
+			digit = (rankIndex + 1) % 10;
+			m_ImgTxtRank[1].sprite = GetRankNumSpr(digit);
 
 			m_ImgRank.gameObject.SetActive(false);
 		} 
