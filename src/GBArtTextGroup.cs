@@ -27,9 +27,9 @@ public class GBArtTextGroup : MonoBehaviour
     public void Init(int quantity)
     {
         // 计算需要总共需要几个数字
-        int digit = GetCount(quantity);
+        int digitCount = GetCount(quantity);
 
-        for (int i = 0; i < digit; i++)
+        for (int i = 0; i < digitCount; i++)
         {
             Image image;
             if (i < m_ImageList.Count)
@@ -50,15 +50,15 @@ public class GBArtTextGroup : MonoBehaviour
                 m_ImageList.Add(image);
             }
             // 获取当前格子应该拥有的数字
-            int number = (quantity / (int)Math.Pow(10, digit - 1 - i)) % 10;
+            int number = (quantity / (int)Math.Pow(10, digitCount - 1 - i)) % 10;
             image.sprite = m_Sprites[number];
             image.gameObject.SetActive(true);
         }
 
         // 多余格子隐藏
-        if (digit < m_ImageList.Count)
+        if (digitCount < m_ImageList.Count)
         {
-            for(int i = digit; i < m_ImageList.Count; ++i)
+            for(int i = digitCount; i < m_ImageList.Count; ++i)
             {
                 m_ImageList[i].gameObject.SetActive(false);
             }
