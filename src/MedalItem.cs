@@ -62,8 +62,8 @@ public class MedalItem : MonoBehaviour
             }       
             else if (m_ObjType == MedalObjType.Renderer)
             {
-                SpriteRenderer image = m_Obj.GetComponent<SpriteRenderer>();
-                image.sprite = CommonUI.Instance.GetMedalDefaultSprite();
+                SpriteRenderer spriteRenderer = m_Obj.GetComponent<SpriteRenderer>();
+                spriteRenderer.sprite = CommonUI.Instance.GetMedalDefaultSprite();
             }       
         }
         // The default sprite shows at once; an atlas icon waits for Update.
@@ -108,8 +108,8 @@ public class MedalItem : MonoBehaviour
                 }
                 else if (m_ObjType == MedalObjType.Renderer)
                 {
-                    SpriteRenderer image = m_Obj.GetComponent<SpriteRenderer>();
-                    image.sprite = icon;
+                    SpriteRenderer spriteRenderer = m_Obj.GetComponent<SpriteRenderer>();
+                    spriteRenderer.sprite = icon;
                 }
             }
             else
