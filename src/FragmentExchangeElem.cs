@@ -166,8 +166,7 @@ public class FragmentExchangeElem : MonoBehaviour
     public void RefreshLeftTimes(int alreadyExchangedTimes)
     {
         // Clamped at 0. For example, a max of 3 with 5 already exchanged gives 0, not -2.
-        int time = Mathf.Max(m_FragmentExchangedConf.MaxExchangeTimes - alreadyExchangedTimes, 0);
-        m_LeftExchangeTime = time;
+        m_LeftExchangeTime = Mathf.Max(m_FragmentExchangedConf.MaxExchangeTimes - alreadyExchangedTimes, 0);
         RefreshExchangeBtn();
     }
 

@@ -111,9 +111,8 @@ public class GBossReportItem : MonoBehaviour {
 		}
 
 		if(difficultStr != null && star != 0) {
-			string returnStr = SystemTips.GetTipsContent("GuildBoss_PartReportInfo", 
+			return SystemTips.GetTipsContent("GuildBoss_PartReportInfo", 
 				               difficultStr, star.ToString());
-			return returnStr;
 		}
 
 		return null;
