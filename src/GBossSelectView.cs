@@ -109,10 +109,10 @@ public class GBossSelectView : MonoBehaviour {
 			m_DifficultyStarImgs[i].gameObject.SetActive(i < (int)(bossInfo.Difficulty));
 		}
 
-		StaticData.GuildBossSelectPhaseConf confs = GuildBossLogic.Instance.GetGuildBossSelectPhaseConf();
-		if(confs != null) {
+		StaticData.GuildBossSelectPhaseConf selectPhaseConf = GuildBossLogic.Instance.GetGuildBossSelectPhaseConf();
+		if(selectPhaseConf != null) {
 			// Item ids are passed as 0, and SetChangeCost only displays the quantities.
-			SetChangeCost(0, confs.SelectBossCostGuildResNum, 0, confs.SelectModCostGuildResNum);
+			SetChangeCost(0, selectPhaseConf.SelectBossCostGuildResNum, 0, selectPhaseConf.SelectModCostGuildResNum);
 		}
 
 		gameObject.SetActive(true);
