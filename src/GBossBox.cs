@@ -33,14 +33,14 @@ public class GBossBox : MonoBehaviour
             {
                 // Stretched to fill this panel. GlobalFunc.InitialRectTransform runs after the
                 // offsets are set.
-                GameObject obj = (GameObject)Instantiate(m_UnSelectPreb);
+                GameObject obj = Instantiate(m_UnSelectPreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_UnSelectView = obj.GetComponent<GBossUnSelectView>();
                 m_UnSelectView.RegisterParent(this);
@@ -58,14 +58,14 @@ public class GBossBox : MonoBehaviour
         {
             if (null == m_SelectView)
             {
-                GameObject obj = (GameObject)Instantiate(m_SelectedPreb);
+                GameObject obj = Instantiate(m_SelectedPreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_SelectView = obj.GetComponent<GBossSelectView>();
                 m_SelectView.RegisterParent(this);
@@ -83,14 +83,14 @@ public class GBossBox : MonoBehaviour
         {
             if(null == m_PrepareView)
             {
-                GameObject obj = (GameObject)Instantiate(m_PreparePreb);
+                GameObject obj = Instantiate(m_PreparePreb);
                 obj.transform.SetParent(transform);
-                RectTransform RectTransform = obj.GetComponent<RectTransform>();
-                if (RectTransform != null)
+                RectTransform rectTransform = obj.GetComponent<RectTransform>();
+                if (rectTransform != null)
                 {
-                    RectTransform.offsetMin = new Vector2(0, 0);
-                    RectTransform.offsetMax = new Vector2(1, 1);
-                    GlobalFunc.InitialRectTransform(RectTransform);
+                    rectTransform.offsetMin = new Vector2(0, 0);
+                    rectTransform.offsetMax = new Vector2(1, 1);
+                    GlobalFunc.InitialRectTransform(rectTransform);
                 }
                 m_PrepareView = obj.GetComponent<GBossPrepareView>();
                 m_PrepareView.RegisterParent(this);
@@ -108,7 +108,7 @@ public class GBossBox : MonoBehaviour
         {
             if(null == m_SystemIntro)
             {
-                GameObject systemIntroGo = (GameObject)Instantiate(m_SystemInfoPreb);
+                GameObject systemIntroGo = Instantiate(m_SystemInfoPreb);
                 systemIntroGo.transform.SetParent(transform);
                 systemIntroGo.transform.localPosition = Vector3.zero;
                 systemIntroGo.transform.localScale = Vector3.one;

@@ -68,20 +68,20 @@ public class GBossReportItem : MonoBehaviour {
 				bossReport.RoleName,
 				GetGuildBossDifficultPart(bossReport.Difficult, (int)bossReport.Difficult) + "  " + bossReport.MusicName,
 				GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex),
+				GetBossDifficultStr(bossReport.StageIndex),
 				bossReport.DamageVaule.ToString());
 		case ReportType.FirstFight:
 			return SystemTips.GetTipsContent("GuildBoss_ReportFirstFight",
 				bossReport.dt.ToString("HH:mm:ss"), bossReport.RoleName, GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex));
+				GetBossDifficultStr(bossReport.StageIndex));
 		case ReportType.KillBoss:
 			return SystemTips.GetTipsContent("GuildBoss_ReportKillBoss",
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex), bossReport.RoleName);
+				GetBossDifficultStr(bossReport.StageIndex), bossReport.RoleName);
 		case ReportType.OpenNewStage:
 			return SystemTips.GetTipsContent("GuildBoss_ReportOpenNewStage", 
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name,
-				GetBossDifficultStr((int)bossReport.StageIndex));
+				GetBossDifficultStr(bossReport.StageIndex));
 		case ReportType.PassAllStage:
 			return SystemTips.GetTipsContent("GuildBoss_ReportPassAllStage",
 				bossReport.dt.ToString("HH:mm:ss"), GuildBossLogic.Instance.BossConf.Name);
@@ -111,9 +111,8 @@ public class GBossReportItem : MonoBehaviour {
 		}
 
 		if(difficultStr != null && star != 0) {
-			string returnStr = SystemTips.GetTipsContent("GuildBoss_PartReportInfo", 
+			return SystemTips.GetTipsContent("GuildBoss_PartReportInfo", 
 				               difficultStr, star.ToString());
-			return returnStr;
 		}
 
 		return null;
