@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Protocols;
 
 /// <summary>
 /// Recycles a fixed window of at most ItemMaxCount CodeItems over a longer code list, shifting the

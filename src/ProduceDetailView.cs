@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Logic;
 
 /// <summary>
 /// Detail panel for a single material, showing its name colored by level, its description, its
