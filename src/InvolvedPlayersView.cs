@@ -140,7 +140,7 @@ public class InvolvedPlayersView : MonoBehaviour
                 }
                 else
                 {
-                    GameObject go = Instantiate(m_TreasureRankPreb) as GameObject;
+                    GameObject go = Instantiate(m_TreasureRankPreb);
                     playerList.Add(go.GetComponent<InvolvedPlayerItem>());
                     go.transform.SetParent(m_RankLayout);
                     GlobalFunc.InitialTransform(go.transform);
@@ -174,7 +174,7 @@ public class InvolvedPlayersView : MonoBehaviour
         }
         for (int i = turnList.Count; i < turnCount; i++)
         {
-            GameObject go = Instantiate(m_TurnItemPreb) as GameObject;
+            GameObject go = Instantiate(m_TurnItemPreb);
             turnList.Add(go.GetComponent<IndianaTurnItem>());
             Transform trans = go.gameObject.transform;
             trans.SetParent(m_TurnLayout);

@@ -76,7 +76,7 @@ public class LuckTreasureControl : UIWindow
         {
             if (m_SystemIntro == null)
             {
-                var g = (GameObject)Instantiate(m_SystemDescriptionPre.gameObject);
+                var g = Instantiate(m_SystemDescriptionPre.gameObject);
                 g.transform.SetParent(transform);
                 g.transform.localPosition = Vector3.zero;
                 g.transform.localScale = Vector3.one;
@@ -497,7 +497,7 @@ public class LuckTreasureControl : UIWindow
                 else
                 {
                     // 新增Item
-                    var g = Instantiate(m_TreasureItem) as GameObject;
+                    var g = Instantiate(m_TreasureItem);
                     m_Elems.Add(g.GetComponent<TreasureItem>());
                     var trans = g.gameObject.transform;
                     trans.SetParent(m_ItemLayout);

@@ -113,7 +113,7 @@ public class MyCodeMessage : MonoBehaviour
         }
         else
         {
-            var g = Instantiate(m_CodeItem) as GameObject;
+            var g = Instantiate(m_CodeItem);
             codeItem = g.GetComponent<CodeItem>();
             var trans = g.gameObject.transform;
             trans.SetParent(m_ItemLayout);
@@ -144,7 +144,7 @@ public class MyCodeMessage : MonoBehaviour
                 else
                 {
                     // 新增Item
-                    var g = Instantiate(m_CodeItem) as GameObject;
+                    var g = Instantiate(m_CodeItem);
                     var trans = g.gameObject.transform;
                     trans.SetParent(m_ItemLayout);
                     GlobalFunc.InitialTransform(trans);

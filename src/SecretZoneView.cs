@@ -149,7 +149,7 @@ public class SecretZoneView : MonoBehaviour
             }
             else
             {
-                GameObject newRecord = (GameObject)Instantiate(m_RecordPreb);
+                GameObject newRecord = Instantiate(m_RecordPreb);
                 newRecord.transform.SetParent(m_RecordParent);
                 // Reset position and scale after reparenting so the new row sits at the parent's
                 // layout origin.
