@@ -20,7 +20,7 @@ public class IndianaBoardItem : MonoBehaviour
     /// </summary>
     public void InitMsg(IndianaAnnouncementItem item)
     {
-        IndianaItemEntry _company = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.entryId);
+        IndianaItemEntry _entry = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.entryId);
         var _items = item.rewardItem.Split(new char[] { ',' });
         int _itemId;
         int _itemCount;
@@ -41,7 +41,7 @@ public class IndianaBoardItem : MonoBehaviour
             }
             m_PlayerName.text = item.rewardRoleName;
             m_Content.text = SystemTips.GetTipsContent("LuckTreasure_AnnounceTxt", item.dtPhase.ToString("yyyy/MM/dd"),
-                _company.Type != 1 ? "10":"1", item.turn.ToString());
+                _entry.Type != 1 ? "10":"1", item.turn.ToString());
             m_ItemMsg.text = _item.Name + "(" + _timeStr + ")";
             // Widths are estimated at 7 units per character from GlobalFunc.GetTextCharCount.
             m_PlayerRect.sizeDelta = new Vector2(GlobalFunc.GetTextCharCount(item.rewardRoleName)*7, 1.2f);
@@ -56,7 +56,7 @@ public class IndianaBoardItem : MonoBehaviour
 
     /// <summary>
     /// A negative time means permanent and zero gives an empty string; positive values step down
-    /// through units by division, e.g. 7200 gives hour 120, day 2, shown with the "All_Hour" tip.
+    /// through units by division, e.g. 7200 gives minute 120, hour 2, shown with the "All_Hour" tip.
     /// </summary>
     private string SetTimeToShow(int time)
     {
@@ -70,29 +70,29 @@ public class IndianaBoardItem : MonoBehaviour
         }
         else
         {
-            int minute = time % 60;
-            int hour = time / 60;
-            if (hour == 0)
+            int second = time % 60;
+            int minute = time / 60;
+            if (minute == 0)
             {
-                return minute + SystemTips.GetTipsContent("All_Second");
+                return second + SystemTips.GetTipsContent("All_Second");
             }
             else
             {
-                if (hour < 60)
+                if (minute < 60)
                 {
-                    return hour + SystemTips.GetTipsContent("All_Minute");
+                    return minute + SystemTips.GetTipsContent("All_Minute");
                 }
                 else
                 {
-                    int day = hour / 60;
-                    if (day < 24)
+                    int hour = minute / 60;
+                    if (hour < 24)
                     {
-                        return day + SystemTips.GetTipsContent("All_Hour");
+                        return hour + SystemTips.GetTipsContent("All_Hour");
                     }
                     else
                     {
-                        int month = day / 24;
-                        return month + SystemTips.GetTipsContent("All_Day");
+                        int day = hour / 24;
+                        return day + SystemTips.GetTipsContent("All_Day");
                     }
                 }
             }
