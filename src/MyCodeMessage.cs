@@ -39,10 +39,10 @@ public class MyCodeMessage : MonoBehaviour
     {
         m_DateTxt.text = SystemTips.GetTipsContent(ETipsCode.LuckTreasure_RecordMsg, item.dtPhase.ToString("yyyy/MM/dd"), item.turn.ToString());
         InitItemInfo(item.item);
-        var fddata = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(itemId);
-        if (fddata != null)
+        var itemData = GlobalFunc.GetStaticDataById<StaticData.ItemStaticData>(itemId);
+        if (itemData != null)
         {
-            m_ItemName.text = fddata.Name;
+            m_ItemName.text = itemData.Name;
         }
         ShowItems(item.records);
         // With more than 12 codes, a "more" button is shown and scrolling stays off until it is
@@ -67,34 +67,34 @@ public class MyCodeMessage : MonoBehaviour
 
     private void ShowItems(List<KeyValuePair<string, int>> records)
     {
-        HideRankItems();
+        HideCodeItems();
         if (records != null)
         {
-            List<KeyValuePair<string, int>> tmp = new List<KeyValuePair<string, int>>();
+            List<KeyValuePair<string, int>> sortedRecords = new List<KeyValuePair<string, int>>();
             for (int i = 0; i < records.Count; i++)
             {
                 // A value of 1 marks a winning code. Inserting it at the front puts winners first;
                 // non-winners keep their order.
                 if (records[i].Value == 1)
                 {
-                    tmp.Insert(0, records[i]);
+                    sortedRecords.Insert(0, records[i]);
                 }
                 else
                 {
-                    tmp.Add(records[i]);
+                    sortedRecords.Add(records[i]);
                 }
             }
-            List<CodeItem> tmpItem = new List<CodeItem>();
+            List<CodeItem> shownItems = new List<CodeItem>();
             // Creates no more views than the list view can hold at once; it is assumed to recycle
             // them while scrolling.
             for (int i = 0; i < records.Count && i < m_CodeListView.ItemMaxCount; i++)
             {
                 CodeItem item = CreateElems();
                 m_CodeElems.Add(item);
-                tmpItem.Add(item);
+                shownItems.Add(item);
             }
 
-            m_CodeListView.RefreshData(tmp, tmpItem);
+            m_CodeListView.RefreshData(sortedRecords, shownItems);
         }
     }
 
@@ -170,19 +170,18 @@ public class MyCodeMessage : MonoBehaviour
         
         if(int.TryParse(itemArr[0], out itemId))
         {
-            var count = 0;
-            if(int.TryParse(itemArr[2], out count))
+            var time = 0;
+            if(int.TryParse(itemArr[2], out time))
             {
-                var time = 0;
-                if(int.TryParse(itemArr[1], out time))
+                var count = 0;
+                if(int.TryParse(itemArr[1], out count))
                 {
-                    // Field 1 goes to Count and field 2 to LeftTime; the local names are swapped
-                    // relative to the fields they hold.
+                    // Field 1 goes to Count and field 2 to LeftTime.
                     m_ItemIcon.InitItem(new CommonItemInfo()
                     {
                         ItemId = itemId,
-                        Count = time,
-                        LeftTime = count
+                        Count = count,
+                        LeftTime = time
                     }, true, false);
                     m_ItemIcon.SetViewVisible(true);
                 }
@@ -194,16 +193,16 @@ public class MyCodeMessage : MonoBehaviour
     /// Hides every active view, returns it to the pool and empties m_CodeElems. Destroyed entries,
     /// which compare equal to null in Unity, are dropped.
     /// </summary>
-    private void HideRankItems()
+    private void HideCodeItems()
     {
         while (m_CodeElems.Count > 0)
         {
-            var rankItem = m_CodeElems[0];
+            var codeItem = m_CodeElems[0];
             m_CodeElems.RemoveAt(0);
-            if (rankItem != null)
+            if (codeItem != null)
             {
-                rankItem.gameObject.SetActive(false);
-                m_ItemsPool.Add(rankItem);
+                codeItem.gameObject.SetActive(false);
+                m_ItemsPool.Add(codeItem);
             }
         }
     }
