@@ -106,29 +106,29 @@ public class CodeListView : MonoBehaviour
         Vector2 _contentVec = m_VLGTrans.anchoredPosition;
         _contentVec.y -= m_ItemList[0].GetPreferredHeight() + m_VerticalLayoutGroup.spacing.y;
         m_VLGTrans.anchoredPosition = _contentVec;
-        CodeItem _go = null;
+        CodeItem _item = null;
         for (int i = 0; i < 3; i++)
         {
             // A moved item shows the code after the bottom one; past the end of the list it is
             // moved hidden instead, so an incomplete final row leaves blank cells.
             if (m_InfoList.Count - 1 > m_BottomIndex)
             {
-                _go = m_ItemList[0];
+                _item = m_ItemList[0];
                 m_ItemList.RemoveAt(0);
-                _go.transform.SetAsLastSibling();
-                _go.InitItem(m_InfoList[m_BottomIndex + 1].Key, m_InfoList[m_BottomIndex + 1].Value == 1);
-                _go.gameObject.SetActive(true);
-                m_ItemList.Add(_go);
+                _item.transform.SetAsLastSibling();
+                _item.InitItem(m_InfoList[m_BottomIndex + 1].Key, m_InfoList[m_BottomIndex + 1].Value == 1);
+                _item.gameObject.SetActive(true);
+                m_ItemList.Add(_item);
                 m_TopIndex++;
                 m_BottomIndex++;
             }
             else
             {
-                _go = m_ItemList[0];
+                _item = m_ItemList[0];
                 m_ItemList.RemoveAt(0);
-                _go.transform.SetAsLastSibling();
-                _go.gameObject.SetActive(false);
-                m_ItemList.Add(_go);
+                _item.transform.SetAsLastSibling();
+                _item.gameObject.SetActive(false);
+                m_ItemList.Add(_item);
                 m_TopIndex++;
                 m_BottomIndex++;
             }
@@ -142,19 +142,19 @@ public class CodeListView : MonoBehaviour
         // are taken from the end and reused at the front for earlier codes.
         _contentVec.y += m_ItemList[0].GetPreferredHeight() + m_VerticalLayoutGroup.spacing.y;
         m_VLGTrans.anchoredPosition = _contentVec;
-        CodeItem _go = null;
+        CodeItem _item = null;
         for (int i = 0; i < 3; i++)
         {
             if (m_TopIndex > 0)
             {
                 m_TopIndex--;
                 m_BottomIndex--;
-                _go = m_ItemList[m_ItemList.Count - 1];
+                _item = m_ItemList[m_ItemList.Count - 1];
                 m_ItemList.RemoveAt(m_ItemList.Count - 1);
-                _go.transform.SetAsFirstSibling();
-                _go.InitItem(m_InfoList[m_TopIndex].Key, m_InfoList[m_TopIndex].Value == 1);
-                m_ItemList.Insert(0, _go);
-                _go.gameObject.SetActive(true);
+                _item.transform.SetAsFirstSibling();
+                _item.InitItem(m_InfoList[m_TopIndex].Key, m_InfoList[m_TopIndex].Value == 1);
+                m_ItemList.Insert(0, _item);
+                _item.gameObject.SetActive(true);
             }
         }
     }
