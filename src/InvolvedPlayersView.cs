@@ -113,13 +113,13 @@ public class InvolvedPlayersView : MonoBehaviour
         }
         // The down arrow is only needed when more than five turn tabs exist.
         m_NextImg.SetActive(_indianaEntry != null && _indianaEntry.TurnNum > 5);
-        CheckCreateActivityDailyRewardItems(playerDic);
+        CheckCreatePlayerItems(playerDic);
         m_EmptyObj.gameObject.SetActive(false);
         m_MyCodeObj.SetActive(true);
         gameObject.SetActive(true);
     }
 
-    private void CheckCreateActivityDailyRewardItems(Dictionary<ulong, IndianaPlayer> dic)
+    private void CheckCreatePlayerItems(Dictionary<ulong, IndianaPlayer> dic)
     {
         // Rows are reused: surplus ones are hidden, missing ones created, so the list never
         // shrinks in memory.

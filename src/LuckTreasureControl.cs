@@ -416,8 +416,8 @@ public class LuckTreasureControl : UIWindow
         m_Type = type;
         foreach (var item in m_ItemDic)
         {
-            var fddata = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.Value.entryId);
-            if (fddata != null && fddata.Type == (int)type && fddata.IsRecommend == 1)
+            var entryConf = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.Value.entryId);
+            if (entryConf != null && entryConf.Type == (int)type && entryConf.IsRecommend == 1)
             {
                 m_RecommendItem.Init(item.Value, this);
             }
@@ -509,12 +509,12 @@ public class LuckTreasureControl : UIWindow
         int j = 0;
         foreach (var item in dic)
         {
-            var fddata = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.Value.entryId);
-            if (fddata != null && fddata.IsRecommend != 1)
+            var entryConf = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(item.Value.entryId);
+            if (entryConf != null && entryConf.IsRecommend != 1)
             {
                 // j can never exceed dic.Count, so the pool filled above is always large enough.
-                TreasureItem codeItem = m_Elems[j++];
-                codeItem.Init(item.Value, this);
+                TreasureItem treasureItem = m_Elems[j++];
+                treasureItem.Init(item.Value, this);
             }
         }
         m_BoundCount = j;
@@ -532,11 +532,11 @@ public class LuckTreasureControl : UIWindow
         {
             m_Elems[i].OnSelected(false);
         }
-        PlayerActivityStatus placeId = ActivityLogic.Instance.GetActivityData().GetActivityStatusByType(StaticData.ACTIVITY_TYPE.Indiana);
-        var fddata = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(entryId);
-        if (fddata != null)
+        PlayerActivityStatus activityStatus = ActivityLogic.Instance.GetActivityData().GetActivityStatusByType(StaticData.ACTIVITY_TYPE.Indiana);
+        var entryConf = ActivityLogic.Instance.GetActivityData().GetLuckTreasureConfsById(entryId);
+        if (entryConf != null)
         {
-            if (fddata.IsRecommend == 1)
+            if (entryConf.IsRecommend == 1)
             {
                 m_RecommendItem.OnSelected(true);
             }
@@ -560,18 +560,18 @@ public class LuckTreasureControl : UIWindow
         {
             // Which item gets the highlight is decided by the sign-in record count. That count
             // must be below m_Elems.Count, or the index throws.
-            GameObject Mesh = m_Elems[SignInData.Instance.SignInRecords.Count].AttachHighlight();
+            GameObject highlight = m_Elems[SignInData.Instance.SignInRecords.Count].AttachHighlight();
             float maskTopY = -m_ItemLayout.rect.yMin;
-            float effectTopY = m_ItemLayout.parent.worldToLocalMatrix.MultiplyPoint(Mesh.transform.parent.parent.position).y; //未调用这个函数时ItemLayout并没有更新位置信息
+            float effectTopY = m_ItemLayout.parent.worldToLocalMatrix.MultiplyPoint(highlight.transform.parent.parent.position).y; //未调用这个函数时ItemLayout并没有更新位置信息
             // The highlight is hidden once its top, padded by half of 84 units, rises past the top
             // edge of the viewport.
             if (maskTopY < effectTopY + (84 / 2f))
             {
-                Mesh.SetActive(false);
+                highlight.SetActive(false);
             }
             else
             {
-                Mesh.SetActive(true);
+                highlight.SetActive(true);
             }
         }
 
@@ -581,8 +581,8 @@ public class LuckTreasureControl : UIWindow
     private void BackToTop()
     {
         // Resets the scroll so the list starts at the top after a tab switch.
-        RectTransform m_rectTransform = m_ItemLayout.GetComponent<RectTransform>();
-        m_rectTransform.anchoredPosition3D = new Vector3(m_rectTransform.anchoredPosition3D.x, 0, 0);
+        RectTransform layoutRect = m_ItemLayout.GetComponent<RectTransform>();
+        layoutRect.anchoredPosition3D = new Vector3(layoutRect.anchoredPosition3D.x, 0, 0);
     }
 
     #region UI事件
