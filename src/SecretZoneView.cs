@@ -294,13 +294,13 @@ public class SecretZoneView : MonoBehaviour
                         // Marks closed cards as drawing in slot order, up to the owned count;
                         // drawType is the number marked, e.g. 3 owned and 5 closed gives drawType
                         // 3.
-                        int haveItemCount2 = m_HaveItemCount;
+                        int itemsLeft = m_HaveItemCount;
                         for (int i = 0; i < m_ItemList.Length; i++)
                         {
-                            if (!m_ItemList[i].IsOpen && haveItemCount2 != 0)
+                            if (!m_ItemList[i].IsOpen && itemsLeft != 0)
                             {
                                 m_ItemList[i].IsDrawing = !m_ItemList[i].IsOpen;
-                                haveItemCount2--;
+                                itemsLeft--;
                                 drawType++;
                             }
                         }
