@@ -119,9 +119,8 @@ public class SynthetizeGemstoneElem : MonoBehaviour
     public void ResetMaterialItemNum(Dictionary<int, int> dic)
     {
         if (dic == null) { return; }
-        CommonItemBase temp = m_TheItem;
-        int itemId = (temp.ItemStaticData == null) ? 0 : temp.ItemStaticData.Id;
-        if (temp.gameObject.activeInHierarchy && dic.ContainsKey(itemId))
+        int itemId = (m_TheItem.ItemStaticData == null) ? 0 : m_TheItem.ItemStaticData.Id;
+        if (m_TheItem.gameObject.activeInHierarchy && dic.ContainsKey(itemId))
         {
             m_TheItem.SetItemNum(dic[itemId]);
         }
