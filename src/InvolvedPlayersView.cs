@@ -113,13 +113,13 @@ public class InvolvedPlayersView : MonoBehaviour
         }
         // The down arrow is only needed when more than five turn tabs exist.
         m_NextImg.SetActive(_indianaEntry != null && _indianaEntry.TurnNum > 5);
-        CheckCreateActivityDailyRewardItems(playerDic);
+        CheckCreatePlayerItems(playerDic);
         m_EmptyObj.gameObject.SetActive(false);
         m_MyCodeObj.SetActive(true);
         gameObject.SetActive(true);
     }
 
-    private void CheckCreateActivityDailyRewardItems(Dictionary<ulong, IndianaPlayer> dic)
+    private void CheckCreatePlayerItems(Dictionary<ulong, IndianaPlayer> dic)
     {
         // Rows are reused: surplus ones are hidden, missing ones created, so the list never
         // shrinks in memory.
@@ -140,7 +140,7 @@ public class InvolvedPlayersView : MonoBehaviour
                 }
                 else
                 {
-                    GameObject go = Instantiate(m_TreasureRankPreb) as GameObject;
+                    GameObject go = Instantiate(m_TreasureRankPreb);
                     playerList.Add(go.GetComponent<InvolvedPlayerItem>());
                     go.transform.SetParent(m_RankLayout);
                     GlobalFunc.InitialTransform(go.transform);
@@ -174,7 +174,7 @@ public class InvolvedPlayersView : MonoBehaviour
         }
         for (int i = turnList.Count; i < turnCount; i++)
         {
-            GameObject go = Instantiate(m_TurnItemPreb) as GameObject;
+            GameObject go = Instantiate(m_TurnItemPreb);
             turnList.Add(go.GetComponent<IndianaTurnItem>());
             Transform trans = go.gameObject.transform;
             trans.SetParent(m_TurnLayout);
