@@ -97,7 +97,7 @@ public class ActivityAnnouncement: MonoBehaviour
             }
             else
             {
-                GameObject itemObj = (GameObject)Instantiate(m_AnnouncementItemPreb);
+                GameObject itemObj = Instantiate(m_AnnouncementItemPreb);
                 itemObj.transform.SetParent(m_ActivityListLayout.transform);
                 itemObj.transform.localScale = Vector3.one;
                 itemObj.transform.localPosition = Vector3.zero;

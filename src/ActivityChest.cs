@@ -70,7 +70,7 @@ public class ActivityChest : ActivityDetailBase
                 }
                 else
                 {
-                    GameObject newContent = Instantiate(m_ChestElemPre) as GameObject;
+                    GameObject newContent = Instantiate(m_ChestElemPre);
                     newContent.transform.SetParent(m_LayOutGroup.transform);
                     GlobalFunc.InitialRectTransform(newContent.GetComponent<RectTransform>());
                     elem = newContent.GetComponent<ActivityChestElem>();

@@ -142,7 +142,7 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                     m_VipRewardItems[i].gameObject.SetActive(true);
                     continue;
                 }
-                GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject) as GameObject;
+                GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject);
                 m_VipRewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
             }
         }

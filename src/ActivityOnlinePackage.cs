@@ -57,7 +57,7 @@ public class ActivityOnlinePackage : ActivityDetailBase
             // list index, so that order must line up with TargetStatus.
             foreach (KeyValuePair<int, StaticData.TotalOnlineGiftConf> item in onlineDic)
             {
-                GameObject temp = Instantiate(m_ActivityElementPre) as GameObject;
+                GameObject temp = Instantiate(m_ActivityElementPre);
                 OnlinePackageElem elem = temp.GetComponent<OnlinePackageElem>();
                 m_Elems.Add(elem);
                 elem.InitUI(item.Value);
@@ -76,7 +76,7 @@ public class ActivityOnlinePackage : ActivityDetailBase
             {
                 for (int i = 0; i < vipItemBaseList.Count; i++)
                 {
-                    GameObject temp = Instantiate(m_DisplayItemPre) as GameObject;
+                    GameObject temp = Instantiate(m_DisplayItemPre);
                     OnlinePackageItem elem = temp.GetComponent<OnlinePackageItem>();
                     m_ElemItems.Add(elem);
                     // A VIP display item: isDisplay is true, so the mask is cleared and the VIP
@@ -93,7 +93,7 @@ public class ActivityOnlinePackage : ActivityDetailBase
             {
                 for (int i = 0; i < luxItemBaseList.Count; i++)
                 {
-                    GameObject temp = Instantiate(m_DisplayItemPre) as GameObject;
+                    GameObject temp = Instantiate(m_DisplayItemPre);
                     OnlinePackageItem elem = temp.GetComponent<OnlinePackageItem>();
                     m_ElemItems.Add(elem);
                     elem.Init(false, true, false);
@@ -108,7 +108,7 @@ public class ActivityOnlinePackage : ActivityDetailBase
             {
                 for (int i = 0; i < commonItemBaseList.Count; i++)
                 {
-                    GameObject temp = Instantiate(m_DisplayItemPre) as GameObject;
+                    GameObject temp = Instantiate(m_DisplayItemPre);
                     OnlinePackageItem elem = temp.GetComponent<OnlinePackageItem>();
                     m_ElemItems.Add(elem);
                     elem.Init(false, true, false);

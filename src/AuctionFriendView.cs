@@ -151,7 +151,7 @@ public class AuctionFriendView : MonoBehaviour
         }
         else
         {
-            var obj = Instantiate(m_AuctionFriendItemPreb) as GameObject;
+            var obj = Instantiate(m_AuctionFriendItemPreb);
             var rect = obj.GetComponent<RectTransform>();
             rect.SetParent(m_Layout);
             GlobalFunc.InitialRectTransform(rect);

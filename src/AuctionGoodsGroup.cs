@@ -58,7 +58,7 @@ public class AuctionGoodsGroup : MonoBehaviour
         }
         else
         {
-            var obj = Instantiate(m_AuctionGoodsPreb) as GameObject;
+            var obj = Instantiate(m_AuctionGoodsPreb);
             obj.transform.SetParent(m_GoodsParent);
             var rect = obj.GetComponent<RectTransform>();
             if (rect != null)

@@ -113,7 +113,7 @@ public class CoupleExchangeView : MonoBehaviour
             }
             else
             {
-                GameObject cloned = Instantiate(m_Prefab.gameObject) as GameObject;
+                GameObject cloned = Instantiate(m_Prefab.gameObject);
                 cloned.transform.SetParent(parent);
                 cloned.transform.localPosition = Vector3.zero;
                 cloned.transform.localScale = Vector3.one;

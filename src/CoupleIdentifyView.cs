@@ -45,7 +45,7 @@ public class CoupleIdentifyView : MonoBehaviour
         {
             if (m_SystemIntro == null)
             {
-                GameObject go = (GameObject)Instantiate(m_SystemInfoPreb);
+                GameObject go = Instantiate(m_SystemInfoPreb);
                 go.transform.SetParent(transform.parent);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;

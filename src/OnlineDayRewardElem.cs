@@ -125,7 +125,7 @@ public class OnlineDayRewardElem : MonoBehaviour
                     continue;
                 }
                 //创建格子
-                GameObject awardItem = Instantiate(m_RewardItemPrefab.gameObject) as GameObject;
+                GameObject awardItem = Instantiate(m_RewardItemPrefab.gameObject);
                 m_RewardItems.Add(awardItem.GetComponent<ActivityRewardItem>());
             }
         }

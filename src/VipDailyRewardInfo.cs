@@ -152,7 +152,7 @@ public class VipDailyRewardInfo : MonoBehaviour
             int start = m_VipDailyRewardItems.Count;
             for (int i = start; i < m_UpgradeRewards.Count; i++)
             {
-                var go = GameObject.Instantiate(m_RewardPrefab) as GameObject;
+                var go = GameObject.Instantiate(m_RewardPrefab);
                 m_VipDailyRewardItems.Add(go.GetComponent<VipRewardItem>());
             }
         }
