@@ -229,14 +229,14 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     }
 
     /// <summary>
-    /// The Go button is enabled only when the activity linked to the shown sex has a nonzero
-    /// status. Otherwise it is greyed to 179/255 per channel.
+    /// The Go button is enabled only when the activity linked to the shown sex is not
+    /// CLOSED. Otherwise it is greyed to 179/255 per channel.
     /// </summary>
     void RefreshGoState()
     {
         int origId = CurShowSex == ESex.Female ? FemaleItemListActivityId : MaleItemListActivityId;
         PlayerActivityStatus status = ActivityLogic.Instance.GetActivityData().GetActivityStatusById(origId);
-        if (status != null && status.activityStatus != 0)
+        if (status != null && status.activityStatus != ACTIVITY_STATUS_TYPE.CLOSED)
         {
             m_GoBtn.interactable = true;
             m_GoText.color = Color.yellow;
@@ -408,7 +408,7 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
         {
             EItemType partType = EItemType.None;
             // Clears every part slot by numeric value from None up to 29.
-            while ((int)partType < 30)
+            while (partType < EItemType.Max)
             {
                 player.RoleFitting.ChangeCloth(partType, null);
                 ++partType;
@@ -608,7 +608,7 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
         if (player != null)
         {
             EItemType partType = EItemType.None;
-            while ((int)partType < 30)
+            while (partType < EItemType.Max)
             {
                 player.RoleFitting.ChangeCloth(partType, null);
                 ++partType;

@@ -82,7 +82,7 @@ public class AuctionFriendView : MonoBehaviour
             var friendInfo = lst[playerId].friendInfo;
             // A newly added friend gets a row only if they pass the same sex filter as
             // GetCurSexList.
-            if (m_Sex == 0 || friendInfo.sex == m_Sex)
+            if (m_Sex == ESex.None || friendInfo.sex == m_Sex)
                 CreateFriendItem(friendInfo);
         }
     }
@@ -107,7 +107,7 @@ public class AuctionFriendView : MonoBehaviour
         for (int i = 0; i < lst.Count; i++)
         {
             // A sex value of 0 means the lot has no requirement, so every friend passes.
-            if (m_Sex == 0 || lst[i].friendInfo.sex == m_Sex)
+            if (m_Sex == ESex.None || lst[i].friendInfo.sex == m_Sex)
                 curList.Add(lst[i]);
         }
         return curList;

@@ -123,7 +123,7 @@ public class CoupleIdentifyView : MonoBehaviour
 
     private void HandlePlayerLoverDateListRsp(PlayerLoverDateListRsp rsp)
     {
-        if ((int)rsp.code == 0)
+        if (rsp.code == Protocols.Error.ErrorID.Success)
         {
             // Both the server total and the returned list must be non-empty before the picker
             // opens.
