@@ -99,17 +99,17 @@ public class CoupleExchangeView : MonoBehaviour
 
     private void CheckCreateElem(RectTransform parent)
     {
-        List<StaticData.LoverDateExchangeConf> momoConfs = new List<StaticData.LoverDateExchangeConf>(ActivityLogic.Instance.GetActivityData().LoverDateExchangeStaticDic.Values);
+        List<StaticData.LoverDateExchangeConf> exchangeConfs = new List<StaticData.LoverDateExchangeConf>(ActivityLogic.Instance.GetActivityData().LoverDateExchangeStaticDic.Values);
         // Starts from m_Elems.Count, so only missing rows are added; after ClearAllElem this
         // rebuilds the whole list in dictionary value order.
-        for (int i = m_Elems.Count; i < momoConfs.Count; i++)
+        for (int i = m_Elems.Count; i < exchangeConfs.Count; i++)
         {
-            CoupleMallItem momoElem;
+            CoupleMallItem elem;
             if (m_UnActiveElems.Count > 0)
             {
-                momoElem = m_UnActiveElems[0];
+                elem = m_UnActiveElems[0];
                 m_UnActiveElems.RemoveAt(0);
-                momoElem.transform.SetParent(parent);
+                elem.transform.SetParent(parent);
             }
             else
             {
@@ -117,11 +117,11 @@ public class CoupleExchangeView : MonoBehaviour
                 cloned.transform.SetParent(parent);
                 cloned.transform.localPosition = Vector3.zero;
                 cloned.transform.localScale = Vector3.one;
-                momoElem = cloned.GetComponent<CoupleMallItem>();
+                elem = cloned.GetComponent<CoupleMallItem>();
             }
 
-            momoElem.InitItem(momoConfs[i], this);
-            m_Elems.Add(momoElem);
+            elem.InitItem(exchangeConfs[i], this);
+            m_Elems.Add(elem);
         }
     }
 

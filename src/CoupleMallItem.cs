@@ -33,9 +33,9 @@ public class CoupleMallItem : CommonItemBase
         }
     }
 
-    public void InitItem(StaticData.LoverDateExchangeConf momoGood, CoupleExchangeView control)
+    public void InitItem(StaticData.LoverDateExchangeConf exchangeConf, CoupleExchangeView control)
     {
-        Conf = momoGood;
+        Conf = exchangeConf;
         m_Control = control;
 
         m_SelectImg.gameObject.SetActive(false);
