@@ -82,31 +82,31 @@ public class CoupleMallItem : CommonItemBase
         }
         else
         {
-            // "minutes" is time % 60 and "hours" is time / 60, yet the labels show hours with the
-            // minute unit, e.g. 7200 gives 120 plus the minute text; under 60 gives empty text.
-            int minutes = time % 60;
-            int hours = time / 60;
-            if (hours == 0)
+            // time is in seconds: under a minute gives empty text, under an hour the whole minutes
+            // with the minute text, e.g. 150 gives 2 plus the minute text.
+            int seconds = time % 60;
+            int minutes = time / 60;
+            if (minutes == 0)
             {
                 uiText.text = string.Empty;
             }
-            else if (hours < 60)
+            else if (minutes < 60)
             {
-                uiText.text = hours + SystemTips.GetTipsContent("All_Minute");
+                uiText.text = minutes + SystemTips.GetTipsContent("All_Minute");
             }
             else
             {
-                // Further divisions by 60 and 24 pick the hour and day labels, e.g. 86400 gives 24
-                // plus the hour text.
-                int day = hours / 60;
-                if (day < 24)
+                // Further divisions by 60 and 24 pick the hour and day labels, e.g. 7200 gives 2
+                // plus the hour text and 86400 gives 1 plus the day text.
+                int hours = minutes / 60;
+                if (hours < 24)
                 {
-                    uiText.text = day + SystemTips.GetTipsContent("All_Hour");
+                    uiText.text = hours + SystemTips.GetTipsContent("All_Hour");
                 }
                 else
                 {
-                    int month = day / 24;
-                    uiText.text = month + SystemTips.GetTipsContent("All_Day");
+                    int days = hours / 24;
+                    uiText.text = days + SystemTips.GetTipsContent("All_Day");
                 }
             }
         }
