@@ -84,7 +84,6 @@ public class CoupleMallItem : CommonItemBase
         {
             // time is in seconds: under a minute gives empty text, under an hour the whole minutes
             // with the minute text, e.g. 150 gives 2 plus the minute text.
-            int seconds = time % 60;
             int minutes = time / 60;
             if (minutes == 0)
             {
