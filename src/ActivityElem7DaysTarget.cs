@@ -31,7 +31,7 @@ public class ActivityElem7DaysTarget : MonoBehaviour
     #endregion
 
     private List<GameItemBase> m_UpgradeRewards;
-    private readonly List<ActivityRewardItem> m_VipRewardItems = new List<ActivityRewardItem>();
+    private readonly List<ActivityRewardItem> m_RewardItems = new List<ActivityRewardItem>();
     #region property
 
     public SevenDayTargetConf SevenDayTargetConf { get; private set; }
@@ -121,38 +121,38 @@ public class ActivityElem7DaysTarget : MonoBehaviour
     /// </summary>
     private void CheckCreateUpgradeRewardItem()
     {
-        if (m_VipRewardItems.Count > m_UpgradeRewards.Count)
+        if (m_RewardItems.Count > m_UpgradeRewards.Count)
         {
             for (int i = 0; i < m_UpgradeRewards.Count; i++)
             {
-                m_VipRewardItems[i].gameObject.SetActive(true);
+                m_RewardItems[i].gameObject.SetActive(true);
             }
-            for (int i = m_UpgradeRewards.Count; i < m_VipRewardItems.Count; i++)
+            for (int i = m_UpgradeRewards.Count; i < m_RewardItems.Count; i++)
             {
-                m_VipRewardItems[i].gameObject.SetActive(false);
+                m_RewardItems[i].gameObject.SetActive(false);
             }
         }
         else
         {
-            int vipRewardCounter = m_VipRewardItems.Count;
+            int curRewardCount = m_RewardItems.Count;
             for (int i = 0; i < m_UpgradeRewards.Count; i++)
             {
-                if (i < vipRewardCounter)
+                if (i < curRewardCount)
                 {
-                    m_VipRewardItems[i].gameObject.SetActive(true);
+                    m_RewardItems[i].gameObject.SetActive(true);
                     continue;
                 }
                 GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject);
-                m_VipRewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
+                m_RewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
             }
         }
         // Active views line up one to one with m_UpgradeRewards by index, because the loops above
         // activate exactly the first m_UpgradeRewards.Count views.
-        for (int i = 0; i < m_VipRewardItems.Count; i++)
+        for (int i = 0; i < m_RewardItems.Count; i++)
         {
-            if (this.m_VipRewardItems[i].gameObject.activeSelf)
+            if (this.m_RewardItems[i].gameObject.activeSelf)
             {
-                var item = m_VipRewardItems[i];
+                var item = m_RewardItems[i];
                 var rectTrans = item.gameObject.transform;
                 // New instances are parented here, and reused ones are parented again, so position
                 // and scale are reset every refresh.
@@ -176,23 +176,23 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                 // Item rewards of every catalog and Resource rewards are passed to the view.
                 if (m_UpgradeRewards[i] is GameNormalItem)
                 {
-                    var vip = (GameNormalItem)m_UpgradeRewards[i];
+                    var normalItem = (GameNormalItem)m_UpgradeRewards[i];
                     item.InitItem(new CommonItemInfo
                     {
-                        ItemId = vip.ItemId,
-                        Count = vip.ItemCount,
-                        LeftTime = vip.ItemDuration
+                        ItemId = normalItem.ItemId,
+                        Count = normalItem.ItemCount,
+                        LeftTime = normalItem.ItemDuration
                     }, false);
                     item.SetViewVisible(true);
                 }
                 else if (m_UpgradeRewards[i].catalog == EItemCatalogues.Resource)
                 {
-                    var vip = (GameResourceItem)m_UpgradeRewards[i];
+                    var resourceItem = (GameResourceItem)m_UpgradeRewards[i];
                     item.InitItem(new CommonItemInfo
                     {
-                        ItemId = vip.ItemId,
-                        Count = vip.ItemCount,
-                        LeftTime = vip.ItemDuration
+                        ItemId = resourceItem.ItemId,
+                        Count = resourceItem.ItemCount,
+                        LeftTime = resourceItem.ItemDuration
                     }, false);
                     item.SetViewVisible(true);
                 }
