@@ -393,14 +393,14 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     /// </summary>
     IEnumerator TryOnAll()
     {
-        List<CommonItemInfo> m_OnList = new List<CommonItemInfo>();
+        List<CommonItemInfo> onList = new List<CommonItemInfo>();
         if (CurShowSex == ESex.Female)
         {
-            m_OnList.AddRange(m_FemaleItems);
+            onList.AddRange(m_FemaleItems);
         }
         else
         {
-            m_OnList.AddRange(m_MaleItems);
+            onList.AddRange(m_MaleItems);
         }
         
         GamePlayer player = CurPlayer;
@@ -421,9 +421,9 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
                 player.RoleFitting.ChangeCloth(curEquip.Key, item);
             }
 
-            for (int i = 0; i < m_OnList.Count; i++)
+            for (int i = 0; i < onList.Count; i++)
             {
-                ItemStaticData isd = GlobalFunc.GetStaticDataById<ItemStaticData>(m_OnList[i].ItemId);
+                ItemStaticData isd = GlobalFunc.GetStaticDataById<ItemStaticData>(onList[i].ItemId);
                 if(isd != null)
                 {
                     player.RoleFitting.TryOnClothLogic(isd);

@@ -75,8 +75,8 @@ public class VipDailyRewardInfo : MonoBehaviour
 
     public void OnClickVipDailyRewardBtn()
     {
-        var CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ = new PlayerGetVipEveryDayRewardReq();
-        ClientNet.SendMessage(CMD_PLAYER_GET_VIPEVERYDAY_REWARD_REQ);
+        var req = new PlayerGetVipEveryDayRewardReq();
+        ClientNet.SendMessage(req);
         // The wait overlay stays until HandleVipEveryDayRewardRsp calls StopWaiting, so that
         // handler must stay registered while a request is outstanding.
         CommonUI.Instance.NetWaitControl.StartWaiting(ProtoID.CMD_PLAYER_GET_VIPEVERYDAY_REWARD_RSP);
