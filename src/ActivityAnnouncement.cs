@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Protocols;
-using StaticData;
 using UnityEngine;
 
 /// <summary>

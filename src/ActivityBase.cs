@@ -1,7 +1,6 @@
 using Protocols;
 using StaticData;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Base for activity detail views; subclasses use m_HasInitUI to build their UI once.

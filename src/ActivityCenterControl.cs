@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Protocols;
 using StaticData;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class ActivityCenterControl : UIWindow
 {

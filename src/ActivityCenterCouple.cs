@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocols;
 using StaticData;
 
 public class ActivityCenterCouple : ActivityDetailBase

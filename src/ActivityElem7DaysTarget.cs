@@ -1,7 +1,5 @@
 using Net;
 using Protocols;
-using StaticData;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using Protocols;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Protocols;
-using ClientDataModel;
-using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 

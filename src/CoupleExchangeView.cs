@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Protocols;
-using ClientDataModel;
-using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>

@@ -1,6 +1,5 @@
 using Protocols;
 using ClientDataModel;
-using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 

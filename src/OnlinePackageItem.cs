@@ -1,5 +1,4 @@
 using Protocols;
-using StaticData;
 using UnityEngine;
 using UnityEngine.UI;
 using Utils;
