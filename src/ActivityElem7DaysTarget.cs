@@ -28,7 +28,7 @@ public class ActivityElem7DaysTarget : MonoBehaviour
 
     #endregion
 
-    private List<GameItemBase> m_UpgradeRewards;
+    private List<GameItemBase> m_Rewards;
     private readonly List<ActivityRewardItem> m_RewardItems = new List<ActivityRewardItem>();
     #region property
 
@@ -102,14 +102,14 @@ public class ActivityElem7DaysTarget : MonoBehaviour
        
         // Item rewards are picked by the main player's sex; resources are the same for both, so
         // the same list is passed twice.
-        m_UpgradeRewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+        m_Rewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
 
         if(data.RewardResource != null)
         {
-            m_UpgradeRewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
+            m_Rewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
         }
      
-        CheckCreateUpgradeRewardItem();
+        CheckCreateRewardItem();
     }
 
     /// <summary>
@@ -117,15 +117,15 @@ public class ActivityElem7DaysTarget : MonoBehaviour
     /// instantiated. With 5 views and 3 rewards, views 3 and 4 are hidden; with 2 views and 4
     /// rewards, 2 new ones are created.
     /// </summary>
-    private void CheckCreateUpgradeRewardItem()
+    private void CheckCreateRewardItem()
     {
-        if (m_RewardItems.Count > m_UpgradeRewards.Count)
+        if (m_RewardItems.Count > m_Rewards.Count)
         {
-            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            for (int i = 0; i < m_Rewards.Count; i++)
             {
                 m_RewardItems[i].gameObject.SetActive(true);
             }
-            for (int i = m_UpgradeRewards.Count; i < m_RewardItems.Count; i++)
+            for (int i = m_Rewards.Count; i < m_RewardItems.Count; i++)
             {
                 m_RewardItems[i].gameObject.SetActive(false);
             }
@@ -133,7 +133,7 @@ public class ActivityElem7DaysTarget : MonoBehaviour
         else
         {
             int curRewardCount = m_RewardItems.Count;
-            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            for (int i = 0; i < m_Rewards.Count; i++)
             {
                 if (i < curRewardCount)
                 {
@@ -144,8 +144,8 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                 m_RewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
             }
         }
-        // Active views line up one to one with m_UpgradeRewards by index, because the loops above
-        // activate exactly the first m_UpgradeRewards.Count views.
+        // Active views line up one to one with m_Rewards by index, because the loops above
+        // activate exactly the first m_Rewards.Count views.
         for (int i = 0; i < m_RewardItems.Count; i++)
         {
             if (this.m_RewardItems[i].gameObject.activeSelf)
@@ -158,23 +158,23 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                 rectTrans.localPosition = Vector3.zero;
                 rectTrans.localScale = Vector3.one;
                 CommonItemInfo itemInfo = new CommonItemInfo();
-                if (m_UpgradeRewards[i].GetType() == typeof(GameNormalItem))
+                if (m_Rewards[i].GetType() == typeof(GameNormalItem))
                 {
-                    itemInfo.ItemId = (m_UpgradeRewards[i] as GameNormalItem).itemId;
-                    itemInfo.Count = (m_UpgradeRewards[i] as GameNormalItem).quantity;
-                    itemInfo.LeftTime = (m_UpgradeRewards[i] as GameNormalItem).duration;
+                    itemInfo.ItemId = (m_Rewards[i] as GameNormalItem).itemId;
+                    itemInfo.Count = (m_Rewards[i] as GameNormalItem).quantity;
+                    itemInfo.LeftTime = (m_Rewards[i] as GameNormalItem).duration;
                 }
                 else
-                    if (m_UpgradeRewards[i].GetType() == typeof(GameResourceItem))
+                    if (m_Rewards[i].GetType() == typeof(GameResourceItem))
                     {
-                        itemInfo.ItemId = (m_UpgradeRewards[i] as GameResourceItem).ItemId;
-                        itemInfo.Count = (m_UpgradeRewards[i] as GameResourceItem).amount;
+                        itemInfo.ItemId = (m_Rewards[i] as GameResourceItem).ItemId;
+                        itemInfo.Count = (m_Rewards[i] as GameResourceItem).amount;
                     }
 
                 // Item rewards of every catalog and Resource rewards are passed to the view.
-                if (m_UpgradeRewards[i] is GameNormalItem)
+                if (m_Rewards[i] is GameNormalItem)
                 {
-                    var normalItem = (GameNormalItem)m_UpgradeRewards[i];
+                    var normalItem = (GameNormalItem)m_Rewards[i];
                     item.InitItem(new CommonItemInfo
                     {
                         ItemId = normalItem.ItemId,
@@ -183,9 +183,9 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                     }, false);
                     item.SetViewVisible(true);
                 }
-                else if (m_UpgradeRewards[i].catalog == EItemCatalogues.Resource)
+                else if (m_Rewards[i].catalog == EItemCatalogues.Resource)
                 {
-                    var resourceItem = (GameResourceItem)m_UpgradeRewards[i];
+                    var resourceItem = (GameResourceItem)m_Rewards[i];
                     item.InitItem(new CommonItemInfo
                     {
                         ItemId = resourceItem.ItemId,

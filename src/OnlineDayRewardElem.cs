@@ -32,7 +32,7 @@ public class OnlineDayRewardElem : MonoBehaviour
     public OnlineRewardStaticData m_OnlineRewardStaticData { get; private set; }
 
     private List<ActivityRewardItem> m_RewardItems = new List<ActivityRewardItem>();
-    private List<GameItemBase> m_UpgradeRewards;
+    private List<GameItemBase> m_Rewards;
 
     //当前状态
     private EOnlineRewardState CurState;
@@ -53,13 +53,13 @@ public class OnlineDayRewardElem : MonoBehaviour
 
         // Rewards are picked for the player's sex. RewardResource is passed as both the male and
         // female list, so it is the same for both.
-        m_UpgradeRewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+        m_Rewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
         if (data.RewardResource != null)
         {
-            m_UpgradeRewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
+            m_Rewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
         }
 
-        CheckCreateUpgradeRewardItem();
+        CheckCreateRewardItem();
     }
 
     /// <summary>
@@ -105,19 +105,19 @@ public class OnlineDayRewardElem : MonoBehaviour
     /// <summary>
     /// 检查奖励UI并创建
     /// </summary>
-    private void CheckCreateUpgradeRewardItem()
+    private void CheckCreateRewardItem()
     {
         // Item views are pooled. Views for the rewards are shown, extra views are hidden, missing
         // ones are created, and views are never destroyed.
-        if (m_RewardItems.Count > m_UpgradeRewards.Count)//如果之前创建的剩余 就隐藏
+        if (m_RewardItems.Count > m_Rewards.Count)//如果之前创建的剩余 就隐藏
         {
             for (int i = 0; i < m_RewardItems.Count; i++)
-                m_RewardItems[i].gameObject.SetActive(i < m_UpgradeRewards.Count);
+                m_RewardItems[i].gameObject.SetActive(i < m_Rewards.Count);
         }
         else//如果创建的不够 就创建
         {
             int curRewardCount = m_RewardItems.Count;
-            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            for (int i = 0; i < m_Rewards.Count; i++)
             {
                 if (i < curRewardCount)
                 {
@@ -134,7 +134,7 @@ public class OnlineDayRewardElem : MonoBehaviour
         for (int i = 0; i < m_RewardItems.Count; i++)
         {
             // Only active views are filled. Because the pool is never smaller than the reward
-            // list, index i is always valid for m_UpgradeRewards.
+            // list, index i is always valid for m_Rewards.
             if (m_RewardItems[i].gameObject.activeSelf == true)
             {
                 var rewardItem = m_RewardItems[i];
@@ -150,21 +150,21 @@ public class OnlineDayRewardElem : MonoBehaviour
                 // their own info from the reward's type.
                 CommonItemInfo itemInfo = new CommonItemInfo();
                 #region 数据兼容
-                if (m_UpgradeRewards[i].GetType() == typeof(Protocols.GameNormalItem))
+                if (m_Rewards[i].GetType() == typeof(Protocols.GameNormalItem))
                 {
-                    itemInfo.ItemId = ((Protocols.GameNormalItem)m_UpgradeRewards[i]).itemId;
-                    itemInfo.Count = ((Protocols.GameNormalItem)m_UpgradeRewards[i]).quantity;
-                    itemInfo.LeftTime = ((Protocols.GameNormalItem)m_UpgradeRewards[i]).duration;
+                    itemInfo.ItemId = ((Protocols.GameNormalItem)m_Rewards[i]).itemId;
+                    itemInfo.Count = ((Protocols.GameNormalItem)m_Rewards[i]).quantity;
+                    itemInfo.LeftTime = ((Protocols.GameNormalItem)m_Rewards[i]).duration;
                 }
-                else if (m_UpgradeRewards[i].GetType() == typeof(Protocols.GameResourceItem))
+                else if (m_Rewards[i].GetType() == typeof(Protocols.GameResourceItem))
                 {
-                    itemInfo.ItemId = ((Protocols.GameResourceItem)m_UpgradeRewards[i]).ItemId;
-                    itemInfo.Count = ((Protocols.GameResourceItem)m_UpgradeRewards[i]).amount;
+                    itemInfo.ItemId = ((Protocols.GameResourceItem)m_Rewards[i]).ItemId;
+                    itemInfo.Count = ((Protocols.GameResourceItem)m_Rewards[i]).amount;
                 }
                 #endregion
-                if (m_UpgradeRewards[i] is Protocols.GameNormalItem)
+                if (m_Rewards[i] is Protocols.GameNormalItem)
                 {
-                    Protocols.GameNormalItem normalItem = (Protocols.GameNormalItem)m_UpgradeRewards[i];
+                    Protocols.GameNormalItem normalItem = (Protocols.GameNormalItem)m_Rewards[i];
                     rewardItem.InitItem(new CommonItemInfo()
                     {
                         ItemId = normalItem.ItemId,
@@ -173,9 +173,9 @@ public class OnlineDayRewardElem : MonoBehaviour
                     }, false);
                     rewardItem.SetViewVisible(true);
                 }
-                else if (m_UpgradeRewards[i].catalog == Protocols.EItemCatalogues.Resource)
+                else if (m_Rewards[i].catalog == Protocols.EItemCatalogues.Resource)
                 {
-                    Protocols.GameResourceItem resourceItem = (Protocols.GameResourceItem)m_UpgradeRewards[i];
+                    Protocols.GameResourceItem resourceItem = (Protocols.GameResourceItem)m_Rewards[i];
                     rewardItem.InitItem(new CommonItemInfo()
                     {
                         ItemId = resourceItem.ItemId,

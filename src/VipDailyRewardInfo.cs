@@ -31,7 +31,7 @@ public class VipDailyRewardInfo : MonoBehaviour
 
     private int m_CurShowVipLevel = 0;
     private List<VipRewardItem> m_VipDailyRewardItems = new List<VipRewardItem>();
-    private List<GameItemBase> m_UpgradeRewards;
+    private List<GameItemBase> m_Rewards;
     #endregion
 
     public void SetVisible(bool flag)
@@ -129,8 +129,8 @@ public class VipDailyRewardInfo : MonoBehaviour
         VIPStaticData vIPStaticData = StaticDataVisitor.Instance.GetDataById<VIPStaticData>(curShowVipLevel);
         // Rewards are picked by the main player's sex from the male and female lists of the shown
         // level's row.
-        m_UpgradeRewards = RewardItem.CreateAndFill(vIPStaticData.VipDailyRewardMale, vIPStaticData.VipDailyRewardFemale).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
-        CheckCreateUpgradeRewardItem();
+        m_Rewards = RewardItem.CreateAndFill(vIPStaticData.VipDailyRewardMale, vIPStaticData.VipDailyRewardFemale).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+        CheckCreateRewardItem();
     }
 
     /// <summary>
@@ -138,11 +138,11 @@ public class VipDailyRewardInfo : MonoBehaviour
     /// missing ones are instantiated. Example: with 5 items and 3 rewards, items 3 and 4 are
     /// hidden; with 2 items and 4 rewards, 2 are added.
     /// </summary>
-    private void CheckCreateUpgradeRewardItem()
+    private void CheckCreateRewardItem()
     {
-        if (m_VipDailyRewardItems.Count > m_UpgradeRewards.Count)
+        if (m_VipDailyRewardItems.Count > m_Rewards.Count)
         {
-            for (int i = m_UpgradeRewards.Count; i < m_VipDailyRewardItems.Count; i++)
+            for (int i = m_Rewards.Count; i < m_VipDailyRewardItems.Count; i++)
             {
                 m_VipDailyRewardItems[i].gameObject.SetActive(false);
             }
@@ -150,14 +150,14 @@ public class VipDailyRewardInfo : MonoBehaviour
         else
         {
             int start = m_VipDailyRewardItems.Count;
-            for (int i = start; i < m_UpgradeRewards.Count; i++)
+            for (int i = start; i < m_Rewards.Count; i++)
             {
                 var go = GameObject.Instantiate(m_RewardPrefab);
                 m_VipDailyRewardItems.Add(go.GetComponent<VipRewardItem>());
             }
         }
 
-        for (int i = 0; i < m_UpgradeRewards.Count; ++i)
+        for (int i = 0; i < m_Rewards.Count; ++i)
         {
             var rewardItem = m_VipDailyRewardItems[i];
             rewardItem.gameObject.SetActive(true);
@@ -168,15 +168,15 @@ public class VipDailyRewardInfo : MonoBehaviour
 
             // Only Normal and Resource rewards are filled; an item for any other catalogue is
             // shown with whatever it held before.
-            if (m_UpgradeRewards[i].catalog == EItemCatalogues.Normal)
+            if (m_Rewards[i].catalog == EItemCatalogues.Normal)
             {
-                var gameNormalItem = m_UpgradeRewards[i] as GameNormalItem;
+                var gameNormalItem = m_Rewards[i] as GameNormalItem;
                 rewardItem.InitItem(new CommonItemInfo { ItemId = gameNormalItem.ItemId, Count = gameNormalItem.ItemCount, LeftTime = gameNormalItem.ItemDuration }, true, false);
                 rewardItem.SetViewVisible(true);
             }
-            else if (m_UpgradeRewards[i].catalog == EItemCatalogues.Resource)
+            else if (m_Rewards[i].catalog == EItemCatalogues.Resource)
             {
-                var gameResouceItem = m_UpgradeRewards[i] as GameResourceItem;
+                var gameResouceItem = m_Rewards[i] as GameResourceItem;
                 rewardItem.InitItem(new CommonItemInfo { ItemId = gameResouceItem.ItemId, Count = gameResouceItem.ItemCount, LeftTime = gameResouceItem.ItemDuration }, true, false);
                 rewardItem.SetViewVisible(true);
             }
