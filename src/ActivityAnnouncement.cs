@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Protocols;
-using StaticData;
 using UnityEngine;
 
 /// <summary>
@@ -97,7 +96,7 @@ public class ActivityAnnouncement: MonoBehaviour
             }
             else
             {
-                GameObject itemObj = (GameObject)Instantiate(m_AnnouncementItemPreb);
+                GameObject itemObj = Instantiate(m_AnnouncementItemPreb);
                 itemObj.transform.SetParent(m_ActivityListLayout.transform);
                 itemObj.transform.localScale = Vector3.one;
                 itemObj.transform.localPosition = Vector3.zero;

@@ -229,14 +229,14 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     }
 
     /// <summary>
-    /// The Go button is enabled only when the activity linked to the shown sex has a nonzero
-    /// status. Otherwise it is greyed to 179/255 per channel.
+    /// The Go button is enabled only when the activity linked to the shown sex is not
+    /// CLOSED. Otherwise it is greyed to 179/255 per channel.
     /// </summary>
     void RefreshGoState()
     {
         int origId = CurShowSex == ESex.Female ? FemaleItemListActivityId : MaleItemListActivityId;
         PlayerActivityStatus status = ActivityLogic.Instance.GetActivityData().GetActivityStatusById(origId);
-        if (status != null && status.activityStatus != 0)
+        if (status != null && status.activityStatus != ACTIVITY_STATUS_TYPE.CLOSED)
         {
             m_GoBtn.interactable = true;
             m_GoText.color = Color.yellow;
@@ -393,14 +393,14 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
     /// </summary>
     IEnumerator TryOnAll()
     {
-        List<CommonItemInfo> m_OnList = new List<CommonItemInfo>();
+        List<CommonItemInfo> onList = new List<CommonItemInfo>();
         if (CurShowSex == ESex.Female)
         {
-            m_OnList.AddRange(m_FemaleItems);
+            onList.AddRange(m_FemaleItems);
         }
         else
         {
-            m_OnList.AddRange(m_MaleItems);
+            onList.AddRange(m_MaleItems);
         }
         
         GamePlayer player = CurPlayer;
@@ -408,7 +408,7 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
         {
             EItemType partType = EItemType.None;
             // Clears every part slot by numeric value from None up to 29.
-            while ((int)partType < 30)
+            while (partType < EItemType.Max)
             {
                 player.RoleFitting.ChangeCloth(partType, null);
                 ++partType;
@@ -421,9 +421,9 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
                 player.RoleFitting.ChangeCloth(curEquip.Key, item);
             }
 
-            for (int i = 0; i < m_OnList.Count; i++)
+            for (int i = 0; i < onList.Count; i++)
             {
-                ItemStaticData isd = GlobalFunc.GetStaticDataById<ItemStaticData>(m_OnList[i].ItemId);
+                ItemStaticData isd = GlobalFunc.GetStaticDataById<ItemStaticData>(onList[i].ItemId);
                 if(isd != null)
                 {
                     player.RoleFitting.TryOnClothLogic(isd);
@@ -608,7 +608,7 @@ public class ActivityCenterMallRecommend : ActivityDetailBase
         if (player != null)
         {
             EItemType partType = EItemType.None;
-            while ((int)partType < 30)
+            while (partType < EItemType.Max)
             {
                 player.RoleFitting.ChangeCloth(partType, null);
                 ++partType;

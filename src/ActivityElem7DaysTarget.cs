@@ -1,7 +1,5 @@
 using Net;
 using Protocols;
-using StaticData;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,8 +28,8 @@ public class ActivityElem7DaysTarget : MonoBehaviour
 
     #endregion
 
-    private List<GameItemBase> m_UpgradeRewards;
-    private readonly List<ActivityRewardItem> m_VipRewardItems = new List<ActivityRewardItem>();
+    private List<GameItemBase> m_Rewards;
+    private readonly List<ActivityRewardItem> m_RewardItems = new List<ActivityRewardItem>();
     #region property
 
     public SevenDayTargetConf SevenDayTargetConf { get; private set; }
@@ -104,14 +102,14 @@ public class ActivityElem7DaysTarget : MonoBehaviour
        
         // Item rewards are picked by the main player's sex; resources are the same for both, so
         // the same list is passed twice.
-        m_UpgradeRewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+        m_Rewards = RewardItem.CreateAndFill(data.MaleRewardItem, data.FemaleRewardItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
 
         if(data.RewardResource != null)
         {
-            m_UpgradeRewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
+            m_Rewards.AddRange(RewardItem.CreateAndFill(data.RewardResource, data.RewardResource).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex));
         }
      
-        CheckCreateUpgradeRewardItem();
+        CheckCreateRewardItem();
     }
 
     /// <summary>
@@ -119,40 +117,40 @@ public class ActivityElem7DaysTarget : MonoBehaviour
     /// instantiated. With 5 views and 3 rewards, views 3 and 4 are hidden; with 2 views and 4
     /// rewards, 2 new ones are created.
     /// </summary>
-    private void CheckCreateUpgradeRewardItem()
+    private void CheckCreateRewardItem()
     {
-        if (m_VipRewardItems.Count > m_UpgradeRewards.Count)
+        if (m_RewardItems.Count > m_Rewards.Count)
         {
-            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            for (int i = 0; i < m_Rewards.Count; i++)
             {
-                m_VipRewardItems[i].gameObject.SetActive(true);
+                m_RewardItems[i].gameObject.SetActive(true);
             }
-            for (int i = m_UpgradeRewards.Count; i < m_VipRewardItems.Count; i++)
+            for (int i = m_Rewards.Count; i < m_RewardItems.Count; i++)
             {
-                m_VipRewardItems[i].gameObject.SetActive(false);
+                m_RewardItems[i].gameObject.SetActive(false);
             }
         }
         else
         {
-            int vipRewardCounter = m_VipRewardItems.Count;
-            for (int i = 0; i < m_UpgradeRewards.Count; i++)
+            int curRewardCount = m_RewardItems.Count;
+            for (int i = 0; i < m_Rewards.Count; i++)
             {
-                if (i < vipRewardCounter)
+                if (i < curRewardCount)
                 {
-                    m_VipRewardItems[i].gameObject.SetActive(true);
+                    m_RewardItems[i].gameObject.SetActive(true);
                     continue;
                 }
-                GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject) as GameObject;
-                m_VipRewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
+                GameObject itemObj = Instantiate(m_RewardItemPrefab.gameObject);
+                m_RewardItems.Add(itemObj.GetComponent<ActivityRewardItem>());
             }
         }
-        // Active views line up one to one with m_UpgradeRewards by index, because the loops above
-        // activate exactly the first m_UpgradeRewards.Count views.
-        for (int i = 0; i < m_VipRewardItems.Count; i++)
+        // Active views line up one to one with m_Rewards by index, because the loops above
+        // activate exactly the first m_Rewards.Count views.
+        for (int i = 0; i < m_RewardItems.Count; i++)
         {
-            if (this.m_VipRewardItems[i].gameObject.activeSelf)
+            if (this.m_RewardItems[i].gameObject.activeSelf)
             {
-                var item = m_VipRewardItems[i];
+                var item = m_RewardItems[i];
                 var rectTrans = item.gameObject.transform;
                 // New instances are parented here, and reused ones are parented again, so position
                 // and scale are reset every refresh.
@@ -160,39 +158,39 @@ public class ActivityElem7DaysTarget : MonoBehaviour
                 rectTrans.localPosition = Vector3.zero;
                 rectTrans.localScale = Vector3.one;
                 CommonItemInfo itemInfo = new CommonItemInfo();
-                if (m_UpgradeRewards[i].GetType() == typeof(GameNormalItem))
+                if (m_Rewards[i].GetType() == typeof(GameNormalItem))
                 {
-                    itemInfo.ItemId = (m_UpgradeRewards[i] as GameNormalItem).itemId;
-                    itemInfo.Count = (m_UpgradeRewards[i] as GameNormalItem).quantity;
-                    itemInfo.LeftTime = (m_UpgradeRewards[i] as GameNormalItem).duration;
+                    itemInfo.ItemId = (m_Rewards[i] as GameNormalItem).itemId;
+                    itemInfo.Count = (m_Rewards[i] as GameNormalItem).quantity;
+                    itemInfo.LeftTime = (m_Rewards[i] as GameNormalItem).duration;
                 }
                 else
-                    if (m_UpgradeRewards[i].GetType() == typeof(GameResourceItem))
+                    if (m_Rewards[i].GetType() == typeof(GameResourceItem))
                     {
-                        itemInfo.ItemId = (m_UpgradeRewards[i] as GameResourceItem).ItemId;
-                        itemInfo.Count = (m_UpgradeRewards[i] as GameResourceItem).amount;
+                        itemInfo.ItemId = (m_Rewards[i] as GameResourceItem).ItemId;
+                        itemInfo.Count = (m_Rewards[i] as GameResourceItem).amount;
                     }
 
                 // Item rewards of every catalog and Resource rewards are passed to the view.
-                if (m_UpgradeRewards[i] is GameNormalItem)
+                if (m_Rewards[i] is GameNormalItem)
                 {
-                    var vip = (GameNormalItem)m_UpgradeRewards[i];
+                    var normalItem = (GameNormalItem)m_Rewards[i];
                     item.InitItem(new CommonItemInfo
                     {
-                        ItemId = vip.ItemId,
-                        Count = vip.ItemCount,
-                        LeftTime = vip.ItemDuration
+                        ItemId = normalItem.ItemId,
+                        Count = normalItem.ItemCount,
+                        LeftTime = normalItem.ItemDuration
                     }, false);
                     item.SetViewVisible(true);
                 }
-                else if (m_UpgradeRewards[i].catalog == EItemCatalogues.Resource)
+                else if (m_Rewards[i].catalog == EItemCatalogues.Resource)
                 {
-                    var vip = (GameResourceItem)m_UpgradeRewards[i];
+                    var resourceItem = (GameResourceItem)m_Rewards[i];
                     item.InitItem(new CommonItemInfo
                     {
-                        ItemId = vip.ItemId,
-                        Count = vip.ItemCount,
-                        LeftTime = vip.ItemDuration
+                        ItemId = resourceItem.ItemId,
+                        Count = resourceItem.ItemCount,
+                        LeftTime = resourceItem.ItemDuration
                     }, false);
                     item.SetViewVisible(true);
                 }

@@ -1,5 +1,4 @@
 using Protocols;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,7 +57,7 @@ public class AuctionGoodsGroup : MonoBehaviour
         }
         else
         {
-            var obj = Instantiate(m_AuctionGoodsPreb) as GameObject;
+            var obj = Instantiate(m_AuctionGoodsPreb);
             obj.transform.SetParent(m_GoodsParent);
             var rect = obj.GetComponent<RectTransform>();
             if (rect != null)

@@ -1,6 +1,5 @@
 using Protocols;
 using ClientDataModel;
-using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,7 +44,7 @@ public class CoupleIdentifyView : MonoBehaviour
         {
             if (m_SystemIntro == null)
             {
-                GameObject go = (GameObject)Instantiate(m_SystemInfoPreb);
+                GameObject go = Instantiate(m_SystemInfoPreb);
                 go.transform.SetParent(transform.parent);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
@@ -123,7 +122,7 @@ public class CoupleIdentifyView : MonoBehaviour
 
     private void HandlePlayerLoverDateListRsp(PlayerLoverDateListRsp rsp)
     {
-        if ((int)rsp.code == 0)
+        if (rsp.code == Protocols.Error.ErrorID.Success)
         {
             // Both the server total and the returned list must be non-empty before the picker
             // opens.
